@@ -1,0 +1,50 @@
+using System;
+using Redemption;
+
+namespace Dorsaren.Domain.TagAutoAssignment
+{
+    /// <summary>
+    /// Address-field cache that considers only primary (To) recipients of the wrapped item.
+    /// </summary>
+    public class ToFieldCache : AddressFieldCache
+    {
+        public ToFieldCache(object item)
+        {
+            this.item = item;
+        }
+
+        /// <summary>
+        /// Recipients of any other type, and null recipients, give an empty string, so they never
+        /// contribute an address.
+        /// </summary>
+        protected override string GetRecipientEmail(SafeRecipient recipient)
+        {
+            if (recipient == null || recipient.Type != (int)Outlook.OlMailRecipientType.olTo)
+            {
+                return String.Empty;
+            }
+
+            EmailAddress address = OutlookItemGetPropertiesHelper.GetEmailAddressFromRecipient(recipient, AllowExchangeConnection);
+            // A missing SMTP address becomes an empty string, so callers never receive null.
+            string email = address.SmtpAddress ?? String.Empty;
+            return email;
+        }
+
+        public override string GetValue()
+        {
+            if (item == null)
+            {
+                return String.Empty;
+            }
+
+            // The helper is only called while readCompleted is false; once it is set, the cached
+            // fieldValue is returned as is.
+            if (!readCompleted)
+            {
+                fieldValue = OutlookItemGetPropertiesHelper.GetAllTOSmtpAddresses(item) ?? String.Empty;
+            }
+
+            return fieldValue;
+        }
+    }
+}
