@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds the whole solution and runs the tests under Mono (with Xvfb where there is no display).
+# Prints the runner's result as one closing line "N passed, N failed"; exits non-zero on a failed build or test.
+set -o pipefail
+cd "$(dirname "$0")"
+dotnet build Dorsaren.sln -nologo -v q || { echo "0 passed, 0 failed (build failed)"; exit 1; }
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+run=(mono "$runner" tests/Dorsaren.Tests/bin/Debug/net48/Dorsaren.Tests.dll -noappdomain -parallel none)
+[ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
+export MONO_IOMAP=all
+"${run[@]}" 2>&1 | tee /tmp/dorsaren-test.log
+status=${PIPESTATUS[0]}
+summary=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' /tmp/dorsaren-test.log | tail -1)
+total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary")
+failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$summary")
+if [ -z "$summary" ]; then echo "0 passed, 0 failed (the runner gave no summary)"; exit 1; fi
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+[ "$status" -eq 0 ] && [ "$((failed + errors))" -eq 0 ]
