@@ -91,7 +91,7 @@ namespace Dorsaren.Forms
 
             // Recorded after closing so the pane stays closed rather than being shown embedded
             // again.
-            ApplicationConfiguration.GetInstance().TaggerPosition = ApplicationConfiguration.TaggerPositions.EmbeddedClosed;   
+            ApplicationConfiguration.GetInstance().TaggerPosition = (byte)Dorsaren.Domain.Tagging.TaggerPosition.Off;   
         }
 
         private void ADXExplorerTaggerForm_ADXLeave(object sender, ADXLeaveEventArgs e)

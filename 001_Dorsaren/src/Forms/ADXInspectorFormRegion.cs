@@ -11,7 +11,7 @@ using Dorsaren.Domain.Tagging;
 using Dorsaren.Domain.ConversationTagging;
 using Dorsaren.Model.Tagger;
 using Dorsaren.Inf;
-using Dorsaren.Domain.TagActions;
+using static Dorsaren.Domain.TagActions;
 
 namespace Dorsaren.Forms
 {

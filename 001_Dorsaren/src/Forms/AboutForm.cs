@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Dorsaren.Domain;
-using Dorsaren.Controls;
 using Dorsaren.Domain.Config;
 
 namespace Dorsaren.Forms

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dorsaren.Domain.Config;
 using Dorsaren.Domain;
-using Dorsaren.Util;
-using Dorsaren.Domain.Log;
 
 namespace Dorsaren.Forms
 {

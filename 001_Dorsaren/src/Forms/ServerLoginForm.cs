@@ -5,8 +5,6 @@ using System.Management;
 using System.Web;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Dorsaren.Person.Model;
-using Dorsaren.DorsarenServerProxy;
 
 namespace Dorsaren.Forms
 {
@@ -102,9 +100,9 @@ namespace Dorsaren.Forms
             switch (e.Status)
             {
 
-                // Only SyncStartup counts as a completed sign-in: it returns OK and marks a
+                // Only ok counts as a completed sign-in: it returns OK and marks a
                 // synchronisation as required and in progress. Every other status returns Cancel.
-                case ServerLoginClosedEventArgs.LoginCompletionStatus.SyncStartup:
+                case ServerLoginClosedEventArgs.LoginCompletionStatus.ok:
                     DialogResult = DialogResult.OK;
                     AddinModule module = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
                     module.MasterConfiguration.SyncRequired = true;

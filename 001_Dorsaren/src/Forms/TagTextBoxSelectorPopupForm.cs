@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
-using Dorsaren.Controls;
 using Dorsaren.Domain;
-using Dorsaren.Presentation;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 

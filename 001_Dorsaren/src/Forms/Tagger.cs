@@ -1068,10 +1068,10 @@ namespace Dorsaren.Forms {
 
             model.ApplyTags(this.TagsString, false, false);
 
-            // If the user made changes in the unrecognized-tags prompt, DeleteToAll actions run;
-            // otherwise DeleteToRecipients actions run.
+            // If the user made changes in the unrecognized-tags prompt, all actions run;
+            // otherwise only smart-folder actions run (as TaggerModel.ExecutePendingTagsActions).
             Domain.TagActions.Actions actions = (runMoveToActions) ?
-                   TagActions.Actions.DeleteToAll : TagActions.Actions.DeleteToRecipients;
+                   TagActions.Actions.All : TagActions.Actions.SmartFolder;
 
             string tags = this.model.ExecutePendingTagActions(this.TagsString, actions);
             this.ctlTextBoxSelector1.LoadText(tags);
@@ -1154,9 +1154,9 @@ namespace Dorsaren.Forms {
         public void ApplyTagActionsNow(Domain.TagActions.Actions actions) {
             log.Debug("ApplyTagActionsNow");
 
-            // Nothing runs without a model, in mode None, or in the edit inspector. The finally
+            // Nothing runs without a model, in mode NotSet, or in the edit inspector. The finally
             // clears pending actions and hides the actions button even if execution throws.
-            if (this.model == null || this.model.Mode == TaggerModel.TaggerModelMode.None)
+            if (this.model == null || this.model.Mode == TaggerModel.TaggerModelMode.NotSet)
                 return;
 
             if (IsInEditInspector)

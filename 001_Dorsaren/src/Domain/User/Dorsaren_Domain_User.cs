@@ -49,6 +49,11 @@ namespace Dorsaren.Domain.User
 	  One = 1,
 
 	  ///<summary>
+	  ///  Two seconds
+	  ///</summary>
+	  Two = 2,
+
+	  ///<summary>
 	  ///  Three seconds
 	  ///</summary>
 	  Three = 3,

@@ -8,13 +8,9 @@ using Microsoft.Search.Interop;
 
 using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Security.Principal;
-using Dorsaren.Utilities.Logging;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Tagging;
-using Dorsaren.Domain.Config.Tags;
 using Dorsaren.Domain.User;
-using Dorsaren.Utilities.Diagnostics;
-using Dorsaren.Utilities;
 using Dorsaren.Inf;
 using DevExpress.XtraEditors.ViewInfo;
 using Dorsaren.Forms.Controls;

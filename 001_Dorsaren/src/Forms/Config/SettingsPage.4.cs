@@ -4,10 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Tagging;
-using Dorsaren.Forms.AutoFileForm;
-using Dorsaren.Net.AutoFile;
-using Dorsaren.Net.Registration;
-using Dorsaren.Net.Support;
 using Dorsaren.Services;
 
 namespace Dorsaren.Forms.Config

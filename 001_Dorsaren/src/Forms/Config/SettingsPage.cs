@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Dorsaren.Domain;
-using Dorsaren.Domain.Config.Tags;
 using Dorsaren.Domain.ConversationTagging;
 using Dorsaren.Domain.User;
-using Dorsaren.Forms.ConfigFolderSelector;
-using Dorsaren.Helpers;
 using Dorsaren.Model.Config.Tags;
 using Microsoft.Win32;
 using DevExpress.XtraEditors;
@@ -26,7 +23,6 @@ namespace Dorsaren.Forms.Config {
 		private EmbeddedTaggerPositionOption taggerPositionTop;
 		private EmbeddedTaggerPositionOption taggerPositionBottom;
 
-		private System.ComponentModel.IContainer components;
 		private PanelControl panelPrefsMain;
 		private PanelControl panelPrefsBorder;
 		private PanelControl panelSettingsHeader;

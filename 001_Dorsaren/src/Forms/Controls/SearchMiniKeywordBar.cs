@@ -64,6 +64,11 @@ namespace Dorsaren.Forms.Controls
             }
         }
 
+        public void FocusTextBox()
+        {
+            textEdit.Focus();
+        }
+
         private void clearTextBox()
         {
             textEdit.Text = "";

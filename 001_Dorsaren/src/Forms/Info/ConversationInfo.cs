@@ -164,7 +164,7 @@ namespace Dorsaren.Forms.Info
             dorsarenSimpleButtonAttachments.ForeColor =
             dorsarenSimpleButtonConversations.ForeColor = Domain.ColorScheme.GetForeColor(true);
             panelControlMainBorder.Appearance.BorderColor = panelHeader.Appearance.BorderColor;
-            checkEditFrom.ForeColor = checkEditTo.ForeColor = Domain.ColorScheme.GetForeColor();
+            checkEditFrom.ForeColor = checkEditTo.ForeColor = Domain.ColorScheme.GetForeColor(false);
 
             // The Silver scheme gets a flat header two pixels shorter and shifted up, so the
             // buttons move up to stay aligned.

@@ -147,6 +147,24 @@ namespace Dorsaren.Forms.Info {
 			this.Setup();
 		}
 
+		/// <summary>
+		/// Subscribes to the selection changes of the explorer hosting the info pane (undone in
+		/// Disposed), as ConversationInfo.Setup does.
+		/// </summary>
+		private void Setup() {
+			if(addin == null) {
+				return;
+			}
+
+			ADXExplorerInfoForm form = this.FindForm() as ADXExplorerInfoForm;
+			if(form != null) {
+				explorerId = addin.GetOutlookWindowHandle(form.ExplorerObj);
+				addin.OutlookEventsHandler.GetExplorerInstanceData(explorerId).SelectionChangeEvent += OutlookEventsHandler_OutlookExplorerSelectionChangeEvent;
+			}
+
+			isSetup = true;
+		}
+
 		private void InviteOrTagCloudInfo_Disposed(object sender, System.EventArgs e) {
 			if(addin != null) {
 				// Detaches from the explorer's selection events so they no longer reach this

@@ -6,11 +6,6 @@ using Dorsaren.Model.Config.Subscriptions;
 using Dorsaren.Model.Config.Tags;
 using Dorsaren.Model;
 using Dorsaren.Forms.Config.Tags;
-using Dorsaren.Forms.Config.Tags.TagTree;
-using Dorsaren.Forms.Config.Tags.TagTree.Events;
-using Dorsaren.Forms.Config.Tags.Vocabulary;
-using Dorsaren.Model.Config.Vocabulary;
-using Dorsaren.Model.Config.Threshold;
 using Dorsaren.Forms.TeamFeedConfig.Subscriptions;
 using Dorsaren.Forms.TeamFeedConfig.Groups;
 using Dorsaren.Model.Config;
@@ -411,15 +406,4 @@ namespace Dorsaren.Forms.TeamFeedConfig
 			HelpSystem.HelpTopicView(helpTopic);
 		}
 	}
-
-	#region Enumerations
-
-	public enum TeamFeedConfigPage
-	{
-		Settings,
-		Groups,
-		Alerts
-	}
-
-	#endregion Enumerations
 }

@@ -3,8 +3,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Dorsaren.Model.Config.Sync;
 using Dorsaren.Model.Config.Tags;
-using Dorsaren.Model.Utility;
-using Dorsaren.UI.Utility;
 
 namespace Dorsaren.Forms.Config.Tags
 {
