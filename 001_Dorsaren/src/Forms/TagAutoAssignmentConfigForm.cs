@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.XtraEditors;
+using Dorsaren.Domain;
+using Dorsaren.Domain.Config;
+using Dorsaren.Domain.TagAutoAssignment;
+using Dorsaren.Model.Config.Tags;
+
+namespace Dorsaren.Forms
+{
+    /// <summary>
+    /// Window around the auto-assigned tags page, opened from the toolbar and the tagger to add a
+    /// rule. The rules are edited on a copy of the configuration that OK writes back.
+    /// </summary>
+    public partial class TagAutoAssignmentConfigForm : XtraForm
+    {
+        private readonly TagsConfigModel model;
+
+        public TagAutoAssignmentConfigForm(IWebServiceProxy webservice, MasterConfiguration configuration)
+        {
+            InitializeComponent();
+            model = new TagsConfigModel(this, webservice, configuration);
+            tagAutoAssignmentPage.Model = model;
+        }
+
+        /// <summary>
+        /// Adds an empty rule ("From is ...") and focuses it; call after Show.
+        /// </summary>
+        public void AddNewTagAssignment()
+        {
+            AddNewTagAssignment(new List<Tag>());
+        }
+
+        /// <summary>
+        /// Adds a rule that assigns the given tags.
+        /// </summary>
+        public void AddNewTagAssignment(List<Tag> tags)
+        {
+            tagAutoAssignmentPage.CreateNewRow(OutlookItemFieldName.From, ComparisonType.Is, string.Empty, tags);
+        }
+
+        private void simpleButtonOK_Click(object sender, EventArgs e)
+        {
+            if (!ValidateChildren())
+            {
+                return;
+            }
+            model.OnOK();
+            Close();
+        }
+
+        private void simpleButtonCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void simpleButtonHelp_Click(object sender, EventArgs e)
+        {
+            HelpSystem.HelpTopicView("Auto_Assigned_Tags");
+        }
+
+        private void TagAutoAssignmentConfigForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+        {
+            model.Dispose();
+        }
+    }
+}
