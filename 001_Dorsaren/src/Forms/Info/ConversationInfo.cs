@@ -436,11 +436,11 @@ namespace Dorsaren.Forms.Info
         private void ResetItemCounts()
         {
             // If the panel has no height yet, the space is taken from the host splitter instead.
-            // This requires the control to sit four parents below a Reader.Info.
+            // This requires the control to sit four parents below an Info.
             int pixelsToTest = panelControlMainBorder.Height - 3;
             if (pixelsToTest < 1)
             {
-                var f = Parent.Parent.Parent.Parent as Reader.Info;
+                var f = Parent.Parent.Parent.Parent as Info;
                 pixelsToTest = f.splitContainerControl.Panel1.Height - this.Top - panelControlMainBorder.Top - 6;
             }
 
@@ -1234,7 +1234,7 @@ namespace Dorsaren.Forms.Info
             SetExpandoButtonLeft();
             ResetItemCounts();
 
-            Dorsaren.Forms.Reader.Info info = Parent.Parent.Parent.Parent as Reader.Info;
+            Info info = Parent.Parent.Parent.Parent as Info;
             // The threshold is the splitter position at which Panel1 is down to its minimum.
             // Anything smaller means the pane has room to show results.
             if (info.splitContainerControl.SplitterPosition <
@@ -1292,7 +1292,7 @@ namespace Dorsaren.Forms.Info
 
         private void dorsarenSimpleButtonExpando_Click(object sender, EventArgs e)
         {
-            Dorsaren.Forms.Reader.Info info = Parent.Parent.Parent.Parent as Reader.Info;
+            Info info = Parent.Parent.Parent.Parent as Info;
             if (Convert.ToString(dorsarenSimpleButtonExpando.Tag) != "off")
             {                
                 dorsarenSimpleButtonExpando.Tag = "off";

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using Dorsaren.Properties;
-using Dorsaren.UI.Controls;
 using log4net;
 using AddinExpress.MSO;
 using DevExpress.XtraEditors;
@@ -157,7 +156,7 @@ namespace Dorsaren.Forms.Reader
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReaderForm));
-            this.conversationReader = new Dorsaren.UI.Controls.ConversationReader();
+            this.conversationReader = new ConversationReader();
             this.SuspendLayout();
             // 
             // conversationReader
