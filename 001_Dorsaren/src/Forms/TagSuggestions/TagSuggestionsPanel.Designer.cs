@@ -91,7 +91,6 @@ namespace Dorsaren.Forms.TagSuggestions
             // 
             // linkLabelClose
             // 
-            this.linkLabelClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.linkLabelClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.linkLabelClose.AutoSize = true;
             this.linkLabelClose.Location = new System.Drawing.Point(220, 44);
