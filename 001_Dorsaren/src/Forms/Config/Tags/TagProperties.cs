@@ -4,7 +4,7 @@ using System.ComponentModel;
 using DevExpress.XtraEditors;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Config;
-using Outlook = Microsoft.Office.Interop.Outlook;
+using Dorsaren.Inf;
 
 namespace Dorsaren.Forms.Config.Tags
 {
@@ -189,18 +189,14 @@ namespace Dorsaren.Forms.Config.Tags
         }
 
         /// <summary>
-        /// Outlook's folder picker chooses the folder tagged items move to.
+        /// Chooses the folder tagged items move to.
         /// </summary>
         private void simpleButtonChooseFolder_Click(object sender, EventArgs e)
         {
             Raise(MoveToFolderButtonClick);
-            Outlook.NameSpace nameSpace = null;
-            Outlook.MAPIFolder folder = null;
             try
             {
-                AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
-                nameSpace = addin.OutlookApp.GetNamespace("MAPI");
-                folder = nameSpace.PickFolder();
+                OutlookFolderInfo folder = OutlookFolderPicker.Pick();
                 if (folder != null)
                 {
                     foreach (TagSettings settings in selectedSettings)
@@ -216,8 +212,6 @@ namespace Dorsaren.Forms.Config.Tags
             }
             finally
             {
-                Utils.ReleaseCOMIfNotNull(folder);
-                Utils.ReleaseCOMIfNotNull(nameSpace);
                 Raise(MoveToFolderDialogClosed);
             }
         }
