@@ -81,6 +81,10 @@ namespace DorsarenServer
                 Search(call, p[1].Split(';'));
                 return true;
             }
+            if (p.Length < 4)
+            {
+                return false;
+            }
             if (!store.IsMember(p[1], call.User))
             {
                 call.Reply(403);
