@@ -40,7 +40,6 @@ using DevExpress.UserSkins;
 using HtmlAgilityPack;
 using log4net;
 using log4net.Config;
-using Rebex.Mail;
 
 namespace Dorsaren
 {

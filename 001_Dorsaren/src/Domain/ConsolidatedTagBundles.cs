@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using Dorsaren.Inf;
-using C5;
 using System.Collections;
 using Dorsaren.Properties;
 
@@ -828,10 +827,10 @@ namespace Dorsaren.Domain
         /// Collects prefix matches from the personal and group collections only, skipping semantic
         /// tags. The TreeSet removes duplicates by name and keeps them in name order.
         /// </summary>
-        public TreeSet<Tag> GetSuggestions(string match)
+        public C5.TreeSet<Tag> GetSuggestions(string match)
         {
             Tag tagToMatch = new Tag(match);
-            TreeSet<Tag> suggestedTags = new TreeSet<Tag>(new TagNameComparer());
+            C5.TreeSet<Tag> suggestedTags = new C5.TreeSet<Tag>(new TagNameComparer());
 
             foreach (Tags tags in this.regularTags)
             {

@@ -3,7 +3,6 @@ using log4net;
 
 using AddinExpress.MSO;
 
-using SecurityManager;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Forms;

@@ -16,10 +16,8 @@ namespace Dorsaren.Inf {
 				throw new ArgumentException("couldn't match one of redemption types to custom type");
 			}
 			
-			// GetTypeFromProgID returns null when the ProgID is not registered, and
-			// Activator.CreateInstance then throws ArgumentNullException.
-			Type theOLType = Type.GetTypeFromProgID(OLObjectName);
-			return Activator.CreateInstance(theOLType);
+			// CreateObject throws when no class is registered under the ProgID.
+			return Microsoft.VisualBasic.Interaction.CreateObject(OLObjectName, "");
 		}
 
 		private static string GetCustomizedTypeNameFromType(Type type) {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Gsafip.SecurityManager;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Model.Tagger;

@@ -7,7 +7,6 @@ using System.Xml.Schema;
 using log4net;
 using System.Collections.Generic;
 using System.Diagnostics;
-using TagBloggerOutlook;
 using Dorsaren.Domain.Utilities;
 
 namespace Dorsaren.Domain.TagAutoAssignment

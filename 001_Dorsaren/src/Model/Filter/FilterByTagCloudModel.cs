@@ -9,7 +9,6 @@ using Microsoft.Office.Interop.Outlook;
 using log4net.Config;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Suggestions;
-using DorsarenConnectors.Core;
 using AddinExpress;
 
 namespace Dorsaren.Model.Filter {
