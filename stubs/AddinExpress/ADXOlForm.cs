@@ -1,0 +1,73 @@
+// Stand-in for Add-in Express's ADXOlForm (AddinExpress.OL): a form that the forms manager docks into an Outlook
+// explorer or inspector window.
+using System;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+
+namespace AddinExpress.OL
+{
+    public class ADXOlForm : Form
+    {
+        public event ADXBeforeFormShowEventHandler ADXBeforeFormShow;
+        public event EventHandler<ADXAfterFormHideEventArgs> ADXAfterFormHide;
+        public event ADXLeaveEventHandler ADXLeave;
+
+        public object ExplorerObj { get; internal set; }
+
+        public object InspectorObj { get; internal set; }
+
+        /// <summary>
+        /// True while the form is shown in the window the user works in.
+        /// </summary>
+        public bool Active
+        {
+            get { return Visible && ParentForm != null && ParentForm == Form.ActiveForm; }
+        }
+
+        public IntPtr CurrentOutlookWindowHandle
+        {
+            get { return ParentForm != null && ParentForm.IsHandleCreated ? ParentForm.Handle : IntPtr.Zero; }
+        }
+
+        internal void RaiseBeforeFormShow()
+        {
+            if (ADXBeforeFormShow != null)
+                ADXBeforeFormShow();
+        }
+
+        internal void RaiseAfterFormHide()
+        {
+            if (ADXAfterFormHide != null)
+                ADXAfterFormHide(this, new ADXAfterFormHideEventArgs());
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            if (ADXLeave != null)
+                ADXLeave(this, new ADXLeaveEventArgs());
+        }
+
+        public class ADXAfterFormHideEventArgs : EventArgs
+        {
+        }
+
+        /// <summary>
+        /// The older name of ADXBeforeFormShow's handler type; it turns into one.
+        /// </summary>
+        public class BeforeFormShow_EventHandler
+        {
+            readonly ADXBeforeFormShowEventHandler handler;
+
+            public BeforeFormShow_EventHandler(ADXBeforeFormShowEventHandler handler)
+            {
+                this.handler = handler;
+            }
+
+            public static implicit operator ADXBeforeFormShowEventHandler(BeforeFormShow_EventHandler h)
+            {
+                return h.handler;
+            }
+        }
+    }
+}
