@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using log4net;
 using Microsoft.Win32;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using Redemption = Redemption;
 using Dorsaren.Domain.OutlookStore;
 using Dorsaren.Domain.TagAutoAssignment;
 using AddinExpress.MSO;

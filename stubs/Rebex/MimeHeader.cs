@@ -1,6 +1,7 @@
 // Stands in for Rebex.Mime.MimeHeader (Rebex mail library): one internet header, its decoded value and its
 // encoded text, non-ASCII text as RFC 2047 encoded-words.
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -81,21 +82,26 @@ namespace Rebex.Mime
                     return word.Value;
                 }
             }
-            byte[] bytes = new byte[text.Length];
-            int count = 0;
+            return encoding.GetString(QuotedPrintable(text, true));
+        }
+
+        /// <summary>Quoted-printable text as bytes (=XX escapes); in an encoded-word "_" is a space.</summary>
+        internal static byte[] QuotedPrintable(string text, bool encodedWord)
+        {
+            List<byte> bytes = new List<byte>(text.Length);
             for (int i = 0; i < text.Length; i++)
             {
                 if (text[i] == '=' && i + 2 < text.Length && Uri.IsHexDigit(text[i + 1]) && Uri.IsHexDigit(text[i + 2]))
                 {
-                    bytes[count++] = Convert.ToByte(text.Substring(i + 1, 2), 16);
+                    bytes.Add(Convert.ToByte(text.Substring(i + 1, 2), 16));
                     i += 2;
                 }
                 else
                 {
-                    bytes[count++] = (byte)(text[i] == '_' ? ' ' : text[i]);
+                    bytes.Add((byte)(encodedWord && text[i] == '_' ? ' ' : text[i]));
                 }
             }
-            return encoding.GetString(bytes, 0, count);
+            return bytes.ToArray();
         }
     }
 }

@@ -1,0 +1,25 @@
+// Stands in for Redemption's SafeMailItem (the Outlook/MAPI library): an Outlook mail item read and written without
+// Outlook's security prompts.
+using System.Runtime.InteropServices;
+
+namespace Redemption
+{
+    [ProgId("DorsarenMAPI2.MySafeMailItem")]
+    public class SafeMailItem : SafeItem
+    {
+        public string To
+        {
+            get { return OutlookItem.To; }
+        }
+
+        public string SentOnBehalfOfName
+        {
+            get { return RDOMail.Of(OutlookItem).SentOnBehalfOfName; }
+        }
+
+        public void Send()
+        {
+            OutlookItem.Send();
+        }
+    }
+}
