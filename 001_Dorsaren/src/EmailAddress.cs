@@ -1,6 +1,7 @@
 using System;
 using Redemption;
 using Dorsaren.Inf;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren
 {

@@ -1,7 +1,7 @@
 using AddinExpress.MSO;
 using AddinExpress.OL;
 using log4net;
-using Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using Dorsaren.Domain.Config;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Model.Tagger;

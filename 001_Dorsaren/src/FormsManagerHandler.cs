@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using AddinExpress.MSO;
 using AddinExpress.OL;
 using Redemption;
 using log4net;
@@ -9,6 +10,7 @@ using Dorsaren.Forms.Info;
 using Dorsaren.Forms.Reader;
 using Dorsaren.Forms.Search;
 using Dorsaren.Inf;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren
 {
@@ -237,7 +239,7 @@ namespace Dorsaren
                 }
                 finally
                 {
-                    if (explorer != null)
+                    if (explorer != null && Marshal.IsComObject(explorer))
                     {
                         Marshal.ReleaseComObject(explorer);
                     }
@@ -292,7 +294,7 @@ namespace Dorsaren
                         }
                         finally
                         {
-                            if (explorer != null)
+                            if (explorer != null && Marshal.IsComObject(explorer))
                             {
                                 Marshal.ReleaseComObject(explorer);
                             }
@@ -340,7 +342,7 @@ namespace Dorsaren
                     }
                     finally
                     {
-                        if (explorer != null)
+                        if (explorer != null && Marshal.IsComObject(explorer))
                         {
                             Marshal.ReleaseComObject(explorer);
                         }

@@ -217,7 +217,7 @@ namespace Dorsaren
 				}
 				finally
 				{
-					if (inbox != null)
+					if (inbox != null && Marshal.IsComObject(inbox))
 						Marshal.ReleaseComObject(inbox);
 				}
 			}
@@ -587,7 +587,7 @@ namespace Dorsaren
 		/// </summary>
 		public static void ReleaseCOMIfNotNull( object item )
 		{
-            if (item != null)
+            if (item != null && Marshal.IsComObject(item))
             {
                 // Decrements the wrapper's reference count. Once it reaches zero, any further use
                 // of the object by any holder throws, so pass only objects no one will use again.

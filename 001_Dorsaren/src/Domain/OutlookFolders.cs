@@ -1,7 +1,8 @@
 using System;
 using System.Reflection;
 
-using Outlook;
+using Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using log4net;
 
 using AddinExpress.MSO;

@@ -7,6 +7,7 @@ using Dorsaren.Forms;
 using log4net;
 using System.Reflection;
 using Dorsaren.Domain.Tagging;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain
 {

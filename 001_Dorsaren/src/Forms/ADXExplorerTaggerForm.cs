@@ -3,6 +3,7 @@ using log4net;
 using System.ComponentModel;
 using AddinExpress.OL;
 using Dorsaren.Model.Tagger;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms
 {

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Outlook;
+using Microsoft.Office.Interop.Outlook;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Group;
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using AddinExpress.MSO;
 using Dorsaren.Forms;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.Filter
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using Redemption;
-using Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 using DevExpress.Utils;
 using log4net;
 using Dorsaren.Domain.ServerIntegration.ServerStructures;

@@ -7,6 +7,7 @@ using Dorsaren.Model.Tagger;
 using Microsoft.Search.Interop;
 using log4net;
 using Dorsaren.Domain.Config;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.Search
 {

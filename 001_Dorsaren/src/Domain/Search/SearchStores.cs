@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using AddinExpress.MSO;
 using log4net;
-using Outlook;
+using Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.Search
 {

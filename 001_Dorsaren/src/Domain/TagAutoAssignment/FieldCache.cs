@@ -5,6 +5,7 @@ using log4net;
 using Redemption;
 using Dorsaren.Domain.Rule;
 using Dorsaren.Inf;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.TagAutoAssignment
 {

@@ -5,6 +5,7 @@ using Dorsaren.Domain.Search;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Model.Tagger;
 using Tag=Dorsaren.Domain.Tag;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms.Reader
 {

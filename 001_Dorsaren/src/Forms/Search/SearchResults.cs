@@ -30,6 +30,7 @@ using Dorsaren.Domain;
 using Dorsaren.Forms;
 using Dorsaren.Model.Search;
 using log4net;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms.Search
 {

@@ -11,6 +11,7 @@ using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
 using Dorsaren.Domain.UI;
 using Dorsaren.Properties;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {

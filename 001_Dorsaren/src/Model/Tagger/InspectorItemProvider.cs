@@ -3,6 +3,7 @@ using C5;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
 using Dorsaren.Domain;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {

@@ -6,6 +6,7 @@ using Dorsaren.Domain.Tagging;
 using Dorsaren.Domain.UI;
 using Dorsaren.Forms;
 using Dorsaren.Properties;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {
