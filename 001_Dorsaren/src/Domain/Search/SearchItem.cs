@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
-using Gsafip.SecurityManager;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Model.Tagger;
 using Microsoft.Search.Interop;
 using log4net;
 using Dorsaren.Domain.Config;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.Search
 {
