@@ -456,11 +456,11 @@ namespace Dorsaren
             statusInfo.TooltipText = "";
 
             var syncStatus = syncConfigModel.CurrentSyncState;
-            // Any connection status other than Success or NotTried shows as a sync error, whatever
+            // Any connection status other than Success or None shows as a sync error, whatever
             // the sync model reports.
             if (_addin.ServerConnection.Status !=
                 ServerConnection.ConnectionStatus.Success &&
-                _addin.ServerConnection.Status != ServerConnection.ConnectionStatus.NotTried)
+                _addin.ServerConnection.Status != ServerConnection.ConnectionStatus.None)
             {
                 syncStatus = Dorsaren.Model.Config.Sync.SyncConfigModel.SyncState.error;
             }
@@ -528,7 +528,7 @@ namespace Dorsaren
                     break;
                 default:
                     //Check on the server status
-                    if (_addin.ServerConnection.Status != ServerConnection.ConnectionStatus.NotTried &&
+                    if (_addin.ServerConnection.Status != ServerConnection.ConnectionStatus.None &&
                        _addin.ServerConnection.Status != ServerConnection.ConnectionStatus.Success)
                     {
                         ShowLoginForm();

@@ -21,27 +21,15 @@ using Dorsaren.Domain.Group;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Dorsaren.Domain.ServerConnection;
 using Dorsaren.Domain.Activation;
 using Dorsaren.Domain.User;
-using Dorsaren.Model.Tagline;
 using System.Text.RegularExpressions;
-using Dorsaren.Domain.ResourcesLogger;
 using log4net;
-using Dorsaren.Domain.ClientTagging;
 using System.Collections;
 using Dorsaren.Domain.OutlookFolderWatcher;
 using Dorsaren.Forms.Search;
-using Dorsaren.Model.Tagger.ProductionTagger;
-using Dorsaren.Model.Tagger.Messages;
-using Dorsaren.Domain.OutlookFolderWatcher.Models;
-using Dorsaren.Model.TagCloud;
-using Dorsaren.Model.SignOn.Messages;
-using Dorsaren.Model.EULA.Messages;
 using Dorsaren.Model.Config.Sync;
-using Dorsaren.Model.SignOn;
 using System.IO;
-using Categories = Dorsaren.Domain.Tagging.Categories;
 using System.Timers;
 
 namespace Dorsaren
@@ -1299,9 +1287,9 @@ namespace Dorsaren
             log.Info("AsyncVerifyConnectionCallback: " + verified);
             AddinModule addin = (AddinExpress.MSO.ADXAddinModule.CurrentInstance) as AddinModule;
 
-            // A failed verification sets signInFailure rather than leaving the status unchanged,
+            // A failed verification sets Failed rather than leaving the status unchanged,
             // so the toolbar refresh below can show it.
-            addin.ServerConnection.SignInStatus = verified ? ServerConnection.SignedInFlag.signedIn : ServerConnection.SignedInFlag.signInFailure;
+            addin.ServerConnection.SignInStatus = verified ? ServerConnection.SignedInFlag.SignedIn : ServerConnection.SignedInFlag.Failed;
 
             if (verified)
             {

@@ -7,7 +7,6 @@ using log4net;
 using Microsoft.Win32;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Redemption = Redemption;
-using Dorsaren.Domain.OutlookStore;
 using Dorsaren.Domain.TagAutoAssignment;
 using AddinExpress.MSO;
 using Dorsaren.Inf;

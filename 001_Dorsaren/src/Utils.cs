@@ -9,18 +9,17 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Redemption;
 using Dorsaren.Domain.Group;
+using Group = Dorsaren.Domain.Group.Group;
 using Dorsaren.Domain.Search;
-using Dorsaren.Domain.TagActions;
+using static Dorsaren.Domain.TagActions;
 using Dorsaren.Forms;
 using Dorsaren.Domain;
 using Dorsaren.Inf;
 using Microsoft.Win32;
-using Dorsaren.Domain.Search.Http;
 using log4net;
 using DevExpress.Utils;
 using Dorsaren.Properties;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using Dorsaren.Forms.ActionEditor;
 using System.Drawing;
 
 namespace Dorsaren

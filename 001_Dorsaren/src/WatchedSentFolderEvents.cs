@@ -43,7 +43,7 @@ namespace Dorsaren
             // Each new item restarts the countdown, so a burst of sent items is handled in one
             // batch only after the folder has been quiet for the whole delay.
             processItemTimer.Stop();
-            User.InboxDelaySeconds inboxProcessingDelay = addinModule.MasterConfiguration.UserConfiguration.InboxProcessingDelay;
+            Domain.User.InboxDelaySeconds inboxProcessingDelay = addinModule.MasterConfiguration.UserConfiguration.InboxProcessingDelay;
             // An InboxProcessingDelay of 0 maps to a 1 ms interval because a Windows Forms Timer
             // rejects 0; otherwise the setting is seconds, so 30 becomes 30000 ms.
             processItemTimer.Interval = (inboxProcessingDelay == 0) ? 1 : (int)inboxProcessingDelay * 1000;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Dorsaren.Domain.Group;
-using Dorsaren.Domain.Group.RoleDefinition;
+using static Dorsaren.Domain.Group.RoleDefinition;
 
 namespace Dorsaren.Domain
 {

@@ -1,5 +1,5 @@
 using System;
-using Dorsaren.Domain.Search.Subscription;
+using static Dorsaren.Domain.Search.Subscription;
 using Dorsaren.Properties;
 
 namespace Dorsaren.Domain

@@ -244,6 +244,10 @@ namespace Dorsaren.Domain
             /// </summary>
             ExcludeCreateActions = MoveTo | Set | Unset | MarkRead | MarkUnread,
             DeferActionsOnIncomingMail = 256,
+            /// <summary>
+            /// The actions that only change tags and read state, leaving the item in its folder.
+            /// </summary>
+            SmartFolder = Set | Unset | MarkRead | MarkUnread,
         };
 
         private static log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

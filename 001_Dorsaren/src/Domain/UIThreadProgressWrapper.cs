@@ -2,7 +2,6 @@ using System.Reflection;
 using log4net;
 using System.Windows.Forms;
 using Dorsaren.Forms;
-using Dorsaren.Forms.Impl;
 
 namespace Dorsaren.Domain
 {

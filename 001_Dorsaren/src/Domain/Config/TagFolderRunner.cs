@@ -8,7 +8,6 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using Dorsaren.Forms;
 using Dorsaren.Inf;
 using Redemption;
-using Dorsaren.Addin;
 using Dorsaren.Domain.Search;
 using Dorsaren.Properties;
 

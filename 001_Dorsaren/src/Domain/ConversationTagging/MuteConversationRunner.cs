@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using log4net;
-using Dorsaren.Business;
 using Dorsaren.Domain.Search;
 using Dorsaren.Forms;
 using Dorsaren.Inf;

@@ -5,7 +5,6 @@ using Dorsaren.Model.Search;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Domain.Config;
-using Dorsaren.Domain.Transition;
 
 namespace Dorsaren.Domain.ConversationTagging
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Dorsaren.Domain.Calendar;
 namespace Dorsaren.Domain.Group
 {
     class GroupMembersBound

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.ComponentModel;
 using System.Runtime.Serialization.Formatters.Binary;
-using Dorsaren.WebServiceProxy;
 
 namespace Dorsaren.Domain.Group
 {

@@ -5,7 +5,6 @@ using Redemption;
 using Outlook;
 using DevExpress.Utils;
 using log4net;
-using Dorsaren.Domain.ServerIntegration.ServerStructures;
 using AddinExpress.MSO;
 
 namespace Dorsaren.Domain.Info

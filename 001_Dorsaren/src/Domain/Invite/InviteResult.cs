@@ -1,5 +1,5 @@
 using System.Net;
-using Dorsaren.Domain.Group.GroupMembersRepository;
+using static Dorsaren.Domain.Group.GroupMembersRepository;
 
 
 namespace Dorsaren.Domain.Invite

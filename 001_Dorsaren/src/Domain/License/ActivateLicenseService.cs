@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.ComponentModel;
 using log4net;
-using Dorsaren.Functional;
 
 namespace Dorsaren.Domain.License
 {

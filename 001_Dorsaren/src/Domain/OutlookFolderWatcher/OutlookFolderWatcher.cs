@@ -52,7 +52,7 @@ namespace Dorsaren.Domain.OutlookFolderWatcher
                 var module = ADXAddinModule.CurrentInstance as AddinModule;
                 session = module.OutlookApp.Session;
 
-                foreach (var item in foldersConfig.WatchedFolder)
+                foreach (WatchedFolder item in foldersConfig.WatchedFolder)
                 {
                     try
                     {

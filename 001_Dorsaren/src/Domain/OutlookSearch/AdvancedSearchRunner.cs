@@ -6,8 +6,6 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using Redemption;
 using Dorsaren.Properties;
 using Dorsaren.Forms;
-using Dorsaren.Domain.Outlook;
-using Dorsaren.Domain.Error;
 using Dorsaren.Inf;
 
 namespace Dorsaren.Domain.OutlookSearch

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 using log4net;
 
-using Utility = Dorsaren.Domain.Utils;
+using Utility = Dorsaren.Utils;
 using Dorsaren.Inf;
 using Dorsaren.Model.Search;
 

@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using Dorsaren.Forms;
 using Dorsaren.Domain.Config;
 using Dorsaren.Model.Search;
-using Dorsaren.Addin;
 
 namespace Dorsaren.Domain.Search
 {

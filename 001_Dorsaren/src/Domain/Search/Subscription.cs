@@ -8,6 +8,8 @@ namespace Dorsaren.Domain.Search
 	[XmlRoot(Namespace = "http://www.zaltefen.net/dorsaren")]
 	public class Subscription
 	{
+		public const string XMLNS = "http://www.zaltefen.net/dorsaren";
+		public const string ElementName = "Subscription";
 		private string name;
 		private string query;
 		private string description;

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Text;
 using log4net;
 using Redemption;
-using Dorsaren.Domain.Rule;
 using Dorsaren.Inf;
 
 namespace Dorsaren.Domain.TagAutoAssignment

@@ -1,4 +1,3 @@
-using Dorsaren.Domain.Outlook;
 
 namespace Dorsaren.Domain.TagAutoAssignment
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using log4net;
-using Dorsaren.Domain.Error;
 using Dorsaren.Domain.Search;
 using Microsoft.Office.Interop.Outlook;
 using Dorsaren.Properties;

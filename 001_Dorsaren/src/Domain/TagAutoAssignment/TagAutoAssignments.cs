@@ -8,7 +8,6 @@ using log4net;
 using System.Collections.Generic;
 using System.Diagnostics;
 using TagBloggerOutlook;
-using Dorsaren.Domain.Utilities;
 
 namespace Dorsaren.Domain.TagAutoAssignment
 {

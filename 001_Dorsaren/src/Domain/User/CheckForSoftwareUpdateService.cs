@@ -6,8 +6,6 @@ using System.Web;
 using log4net;
 using Dorsaren.Properties;
 using Dorsaren.Domain.Config;
-using Dorsaren.WebServiceProxy;
-using Dorsaren.Listeners;
 
 namespace Dorsaren.Domain.User
 {

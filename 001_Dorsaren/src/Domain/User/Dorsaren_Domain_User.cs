@@ -1,7 +1,5 @@
 namespace Dorsaren.Domain.User
 {
-	using Configuration = Dorsaren.Domain.Config.Configuration;
-
 	/// <summary>
 	/// Class for handling the details of retrieving user configuration.
 	/// </summary>

@@ -2,7 +2,6 @@ using System;
 using Dorsaren.Domain.Config;
 using log4net;
 using System.Reflection;
-using Dorsaren.Domain.Web;
 using Dorsaren.Inf;
 using Dorsaren.Domain;
 using Dorsaren.Domain.User;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Reflection;
-using Dorsaren.MSO;
 using log4net;
 using AddinExpress.MSO;
 using AddinExpress.OL;
@@ -41,8 +40,8 @@ namespace Dorsaren.Model.Filter {
                         activeFolder = currentView.CurrentFolder;
                         // Path and name are read late-bound through the helper rather than through
                         // typed interop members.
-                        string folderPath = (string)Dorsaren.MSO.Utils.OLLateBoundPropertyGetHelper(activeFolder, "FolderPath");
-                        string folderName = (string)Dorsaren.MSO.Utils.OLLateBoundPropertyGetHelper(activeFolder, "Name");
+                        string folderPath = (string)Utils.OLLateBoundPropertyGetHelper(activeFolder, "FolderPath");
+                        string folderName = (string)Utils.OLLateBoundPropertyGetHelper(activeFolder, "Name");
                         log.InfoFormat("Setting FolderPath on GET : FolderPath: {0} FolderName: {1}", folderPath, folderName);
                         // Assigned to the field directly, so resolving the folder here never
                         // raises FolderChanged.

@@ -9,7 +9,6 @@ using log4net;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
-using Dorsaren.Domain.UI;
 using Dorsaren.Properties;
 
 namespace Dorsaren.Model.Tagger

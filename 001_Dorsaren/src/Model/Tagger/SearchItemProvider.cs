@@ -3,7 +3,6 @@ using C5;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Domain.Tagging;
-using Dorsaren.Domain.UI;
 using Dorsaren.Forms;
 using Dorsaren.Properties;
 

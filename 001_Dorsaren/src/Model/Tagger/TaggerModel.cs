@@ -4,13 +4,10 @@ using System.Reflection;
 using System.Text;
 using log4net;
 using Dorsaren.Domain;
-using Dorsaren.Domain.Appointment;
 using Dorsaren.Domain.Group.Message;
 using Dorsaren.Forms;
-using Dorsaren.Model.Addins;
 using Dorsaren.Properties;
 using C5;
-using Dorsaren.Services.Partner;
 
 namespace Dorsaren.Model.Tagger
 {

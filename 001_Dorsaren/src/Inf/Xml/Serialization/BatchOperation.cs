@@ -1,5 +1,4 @@
 using System;
-using Dorsaren.Domain.Admin;
 
 namespace Dorsaren.Inf.Xml.Serialization {
     /// <summary>

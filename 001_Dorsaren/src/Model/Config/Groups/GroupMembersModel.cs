@@ -8,12 +8,9 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using log4net;
 using Dorsaren.Domain;
-using Dorsaren.Domain.TagSearch;
-using Dorsaren.Domain.Tags;
 using Dorsaren.Domain.Group;
 using Dorsaren.Domain.User;
 using Dorsaren.Domain.Invite;
-using Dorsaren.Domain.Query;
 using Dorsaren.Domain.Config;
 using Role = Dorsaren.Domain.Group.RoleDefinition.Role;
 

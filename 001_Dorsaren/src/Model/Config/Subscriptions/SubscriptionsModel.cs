@@ -84,7 +84,7 @@ namespace Dorsaren.Model.Config.Subscriptions
             repository.LoadSubscriptions();
         }
 
-        private void AsyncLoadCallback(SubscriptionRepositoryStatus status, Subscriptions results)
+        private void AsyncLoadCallback(SubscriptionRepositoryStatus status, Domain.Search.Subscriptions results)
         {
             // When signed out and a context exists, LoadCompleted is raised and execution then
             // falls through to the status check. The return only happens on the path without a
@@ -113,7 +113,7 @@ namespace Dorsaren.Model.Config.Subscriptions
             }
 
             // A failed load or a null result leaves the current list untouched.
-            if (status != SubscriptionRepositoryStatus.OK || results == null)
+            if (status != SubscriptionRepositoryStatus.success || results == null)
             {
                 return;
             }
