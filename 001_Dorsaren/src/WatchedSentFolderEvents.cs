@@ -85,16 +85,7 @@ namespace Dorsaren
                     {
                         if (item != null)
                         {                     
-                            // Do the private tags
-                            ProcessPrivateTags(item);
-
-                            // Have to do the tagged conversations execute here, as the message itself must be flagged as public
-                            // SPrint-19:P-617
-                            // This should change in DevX 8.3, as timing issues should not be so much an issue.
-                            ProcessDeferredConversationTagging(item);
-
-                            // Do deferred move-to actions
-                            ProcessDeferredMoveToActions(item);
+                            ProcessQueuedItem(item);
                         }
                     }
                     finally
@@ -112,6 +103,23 @@ namespace Dorsaren
 
             log.InfoFormat("OnTimedProcessItemAdd finished");
         }        
+
+        /// <summary>
+        /// Handles one item of the folder once the delay has passed.
+        /// </summary>
+        protected virtual void ProcessQueuedItem(object item)
+        {
+            // Do the private tags
+            ProcessPrivateTags(item);
+
+            // Have to do the tagged conversations execute here, as the message itself must be flagged as public
+            // SPrint-19:P-617
+            // This should change in DevX 8.3, as timing issues should not be so much an issue.
+            ProcessDeferredConversationTagging(item);
+
+            // Do deferred move-to actions
+            ProcessDeferredMoveToActions(item);
+        }
 
         private void ProcessDeferredConversationTagging(object item)
         {
