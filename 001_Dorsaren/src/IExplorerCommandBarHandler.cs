@@ -13,7 +13,7 @@ namespace Dorsaren
 	public interface IExplorerCommandBarHandler
 	{
 		bool Created { get; }
-		ADXCommandBarButton StatusMessageButton { get; set; }
+		ADXCommandBarButton StatusMessageButton { get; }
 
 		void SetDorsarenFilterPaneViewState(bool hidden);
 		void SetDorsarenInfoPaneViewState(ADXOlExplorerLayout position);
