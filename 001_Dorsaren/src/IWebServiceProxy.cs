@@ -1,15 +1,13 @@
 using System.Collections.Generic;
 using System.Net;
-using Dorsaren.Domain;
-using Dorsaren.Domain.User;
-using Dorsaren.Domain.Activation;
-using Dorsaren.Domain.Group;
 using Dorsaren.Domain.Config;
-using Dorsaren.Services;
-using Dorsaren.Domain.License;
-using Dorsaren.Inf;
-using Dorsaren.Domain.Search;
+using Dorsaren.Domain.Group;
 using Dorsaren.Domain.Invite;
+using Dorsaren.Domain.License;
+using Dorsaren.Domain.Search;
+using Dorsaren.Domain.User;
+using Dorsaren.Inf;
+using Dorsaren.Services;
 
 namespace Dorsaren
 {
