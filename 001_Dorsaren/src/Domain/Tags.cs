@@ -102,6 +102,14 @@ namespace Dorsaren.Domain
         }
 
         /// <summary>
+        /// The tag with the name (case ignored), or null.
+        /// </summary>
+        public Tag this[string tagName]
+        {
+            get { return tags.Find(new Tag(tagName).Equals); }
+        }
+
+        /// <summary>
         /// A tag already in the collection (names compare ignoring case) is not added twice.
         /// </summary>
         public void Add(Tag tag)
@@ -115,6 +123,32 @@ namespace Dorsaren.Domain
             if (TagAdded != null)
             {
                 TagAdded(this, new TagEventArgs(tag));
+            }
+        }
+
+        /// <summary>
+        /// Adds the tags not in the collection yet, with one TagsAdded event for them all;
+        /// updateCategories tells the listeners whether Outlook categories are to be made too.
+        /// </summary>
+        public void Add(List<Tag> newTags, bool updateCategories)
+        {
+            List<Tag> added = new List<Tag>();
+            foreach (Tag tag in newTags)
+            {
+                if (!tags.Contains(tag))
+                {
+                    tags.Add(tag);
+                    added.Add(tag);
+                }
+            }
+            if (added.Count == 0)
+            {
+                return;
+            }
+            LocallyModified = true;
+            if (TagsAdded != null)
+            {
+                TagsAdded(this, new TagsEventArgs(added, updateCategories));
             }
         }
 
