@@ -74,7 +74,15 @@ namespace Dorsaren.Domain.Tagging
         /// </summary>
         public static string GenerateCacheKey(object item)
         {
-            return Utils.OLLateBoundPropertyGetHelper(item, "ConversationIndex", true) as string ?? string.Empty;
+            try
+            {
+                return Utils.OLLateBoundPropertyGetHelper(item, "ConversationIndex", true) as string ?? string.Empty;
+            }
+            catch (MissingMemberException)
+            {
+                // The item kind has no conversation index.
+                return string.Empty;
+            }
         }
 
         /// <summary>
