@@ -1,22 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 
 namespace Dorsaren.Domain
 {
     /// <summary>
-    /// The tags shown on the tag bar, in bar order. Each BarTag's Order is its 1-based position.
+    /// The tags shown on the tag bar, in bar order. Each BarTag's Order is its 1-based position,
+    /// so the XML holds only the tags, in order, as Tag elements.
     /// </summary>
     [Serializable]
-    public class ToolBarTags
+    public class ToolBarTags : IXmlSerializable
     {
-        private List<BarTag> datasource = new List<BarTag>();
+        private readonly List<BarTag> datasource = new List<BarTag>();
 
-        [XmlElement("BarTag")]
         public List<BarTag> Datasource
         {
             get { return datasource; }
-            set { datasource = value; }
         }
 
         /// <summary>
@@ -71,6 +72,36 @@ namespace Dorsaren.Domain
         private int IndexOf(Tag tag)
         {
             return datasource.FindIndex(delegate(BarTag barTag) { return tag.Equals(barTag.Item); });
+        }
+
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        public void ReadXml(XmlReader reader)
+        {
+            bool isEmpty = reader.IsEmptyElement;
+            reader.ReadStartElement();
+            if (isEmpty)
+            {
+                return;
+            }
+            while (reader.MoveToContent() == XmlNodeType.Element)
+            {
+                Tag tag = new Tag();
+                tag.ReadXml(reader);
+                AddTag(tag);
+            }
+            reader.ReadEndElement();
+        }
+
+        public void WriteXml(XmlWriter writer)
+        {
+            foreach (BarTag barTag in datasource)
+            {
+                barTag.Item.WriteXml(writer);
+            }
         }
 
         private void Renumber()
