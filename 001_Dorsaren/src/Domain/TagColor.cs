@@ -1,12 +1,13 @@
 namespace Dorsaren.Domain
 {
     /// <summary>
-    /// A tag's colour. The numbers are Outlook's category colour constants, so a value converts to
-    /// and from an Outlook category colour by a plain cast (see TagColorConverter).
+    /// A tag's colour. The numbers are Outlook's category colour constants (OlCategoryColor, with
+    /// no colour as -1), so a value converts to and from an Outlook category colour by a plain cast
+    /// (see TagColorConverter and Categories).
     /// </summary>
     public enum TagColor
     {
-        None = 0,
+        None = -1,
         Red = 1,
         Orange = 2,
         Peach = 3,
