@@ -167,6 +167,30 @@ namespace Dorsaren.Domain
         }
 
         /// <summary>
+        /// Removes the tags that are in the collection, with one TagsRemoved event for them all.
+        /// </summary>
+        public void Remove(List<Tag> oldTags)
+        {
+            List<Tag> removed = new List<Tag>();
+            foreach (Tag tag in oldTags)
+            {
+                if (tags.Remove(tag))
+                {
+                    removed.Add(tag);
+                }
+            }
+            if (removed.Count == 0)
+            {
+                return;
+            }
+            LocallyModified = true;
+            if (TagsRemoved != null)
+            {
+                TagsRemoved(this, new TagsEventArgs(removed, true));
+            }
+        }
+
+        /// <summary>
         /// Renames oldTag to newTag in place. When newTag is already another tag of the
         /// collection the two are merged: oldTag is dropped (EXISTING_ITEM).
         /// </summary>
