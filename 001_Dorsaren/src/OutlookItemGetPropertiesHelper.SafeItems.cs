@@ -1,6 +1,5 @@
 using System;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using Redemption = Redemption;
 using Dorsaren.Inf;
 
 namespace Dorsaren

@@ -4,6 +4,7 @@ using System.Text;
 using log4net;
 using Redemption;
 using Dorsaren.Inf;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.TagAutoAssignment
 {

@@ -10,6 +10,7 @@ using Dorsaren.Domain;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
 using Dorsaren.Properties;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {

@@ -5,6 +5,7 @@ using Dorsaren.Domain.Search;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
 using Dorsaren.Properties;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {
