@@ -1599,6 +1599,16 @@ namespace Dorsaren.Properties
             get { return ResourceManager.GetString("EM_TagCloud_NotAvaliableInSearchFolders", resourceCulture); }
         }
 
+        internal static string EM_TagConfig_DeleteChildTags
+        {
+            get { return ResourceManager.GetString("EM_TagConfig_DeleteChildTags", resourceCulture); }
+        }
+
+        internal static string EM_TagConfig_DeleteTag
+        {
+            get { return ResourceManager.GetString("EM_TagConfig_DeleteTag", resourceCulture); }
+        }
+
         internal static string EM_TagConfig_DeleteTagAllBundledInstances
         {
             get { return ResourceManager.GetString("EM_TagConfig_DeleteTagAllBundledInstances", resourceCulture); }
@@ -1614,9 +1624,19 @@ namespace Dorsaren.Properties
             get { return ResourceManager.GetString("EM_TagConfig_DeleteTagLoad", resourceCulture); }
         }
 
+        internal static string EM_TagConfig_DeleteTagOnContent
+        {
+            get { return ResourceManager.GetString("EM_TagConfig_DeleteTagOnContent", resourceCulture); }
+        }
+
         internal static string EM_TagConfig_DeleteTagProgress
         {
             get { return ResourceManager.GetString("EM_TagConfig_DeleteTagProgress", resourceCulture); }
+        }
+
+        internal static string EM_TagConfig_DeleteTags
+        {
+            get { return ResourceManager.GetString("EM_TagConfig_DeleteTags", resourceCulture); }
         }
 
         internal static string EM_TagConfig_DeleteTags_Caption
@@ -1637,6 +1657,11 @@ namespace Dorsaren.Properties
         internal static string EM_TagConfig_RenameTagLoad
         {
             get { return ResourceManager.GetString("EM_TagConfig_RenameTagLoad", resourceCulture); }
+        }
+
+        internal static string EM_TagConfig_RenameTagOnContent
+        {
+            get { return ResourceManager.GetString("EM_TagConfig_RenameTagOnContent", resourceCulture); }
         }
 
         internal static string EM_TagConfig_RenameTagProgress
