@@ -51,7 +51,7 @@ namespace Dorsaren.Domain.TransportHeader
                 int pspropTagTransportMessageHeaders = safeMailItem.GetIDsFromNames(PR_TRANSPORT_MESSAGE_HEADERS, InternetHeaderTagline);                
                 // OR-ing in the PT_UNICODE type turns the named-property id into a full property
                 // tag that can be read and written as a string.
-                pspropTagTransportMessageHeaders = pspropTagTransportMessageHeaders | Convert.ToInt32(MAPIProperty.DorsarenMapiPropertiesType.PT_UNICODE);
+                pspropTagTransportMessageHeaders = pspropTagTransportMessageHeaders | Convert.ToInt32(MAPITypes.PropTypes.PT_UNICODE);
 
                 // The cast gives null when the field is missing or not a string, and that takes
                 // the else branch.
