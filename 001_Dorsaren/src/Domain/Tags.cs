@@ -35,7 +35,7 @@ namespace Dorsaren.Domain
         /// </summary>
         public const TagColor TAG_OL2007_DEFAULT_COLOR = TagColor.Green;
 
-        private List<Tag> tags = new List<Tag>();
+        private readonly List<Tag> tags = new List<Tag>();
         private TagBundleTree tagBundleTree;
         private int localVersion;
 
