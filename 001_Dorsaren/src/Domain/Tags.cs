@@ -288,6 +288,26 @@ namespace Dorsaren.Domain
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
+            ReadTagElements(reader, delegate(Tag tag)
+            {
+                if (!tags.Contains(tag))
+                {
+                    tags.Add(tag);
+                }
+            }, delegate(XmlReader bundlesReader)
+            {
+                tagBundleTree = new TagBundleTree();
+                tagBundleTree.ReadXml(bundlesReader);
+            });
+        }
+
+        /// <summary>
+        /// Reads the children of the element the reader is on: each Tag element is handed to
+        /// addTag, a TagBundles element to readBundles (skipped when that is null), anything else
+        /// is skipped.
+        /// </summary>
+        internal static void ReadTagElements(XmlReader reader, Action<Tag> addTag, Action<XmlReader> readBundles)
+        {
             bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement();
             if (isEmpty)
@@ -300,15 +320,11 @@ namespace Dorsaren.Domain
                 {
                     Tag tag = new Tag();
                     tag.ReadXml(reader);
-                    if (!tags.Contains(tag))
-                    {
-                        tags.Add(tag);
-                    }
+                    addTag(tag);
                 }
-                else if (reader.LocalName == "TagBundles")
+                else if (reader.LocalName == "TagBundles" && readBundles != null)
                 {
-                    tagBundleTree = new TagBundleTree();
-                    tagBundleTree.ReadXml(reader);
+                    readBundles(reader);
                 }
                 else
                 {

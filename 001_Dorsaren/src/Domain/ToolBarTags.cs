@@ -81,19 +81,7 @@ namespace Dorsaren.Domain
 
         public void ReadXml(XmlReader reader)
         {
-            bool isEmpty = reader.IsEmptyElement;
-            reader.ReadStartElement();
-            if (isEmpty)
-            {
-                return;
-            }
-            while (reader.MoveToContent() == XmlNodeType.Element)
-            {
-                Tag tag = new Tag();
-                tag.ReadXml(reader);
-                AddTag(tag);
-            }
-            reader.ReadEndElement();
+            Tags.ReadTagElements(reader, AddTag, null);
         }
 
         public void WriteXml(XmlWriter writer)
