@@ -43,7 +43,7 @@ namespace Dorsaren
             // Each new item restarts the countdown, so a burst of sent items is handled in one
             // batch only after the folder has been quiet for the whole delay.
             processItemTimer.Stop();
-            User.InboxDelaySeconds inboxProcessingDelay = addinModule.MasterConfiguration.UserConfiguration.InboxProcessingDelay;
+            Domain.User.InboxDelaySeconds inboxProcessingDelay = addinModule.MasterConfiguration.UserConfiguration.InboxProcessingDelay;
             // An InboxProcessingDelay of 0 maps to a 1 ms interval because a Windows Forms Timer
             // rejects 0; otherwise the setting is seconds, so 30 becomes 30000 ms.
             processItemTimer.Interval = (inboxProcessingDelay == 0) ? 1 : (int)inboxProcessingDelay * 1000;
@@ -85,16 +85,7 @@ namespace Dorsaren
                     {
                         if (item != null)
                         {                     
-                            // Do the private tags
-                            ProcessPrivateTags(item);
-
-                            // Have to do the tagged conversations execute here, as the message itself must be flagged as public
-                            // SPrint-19:P-617
-                            // This should change in DevX 8.3, as timing issues should not be so much an issue.
-                            ProcessDeferredConversationTagging(item);
-
-                            // Do deferred move-to actions
-                            ProcessDeferredMoveToActions(item);
+                            ProcessQueuedItem(item);
                         }
                     }
                     finally
@@ -112,6 +103,23 @@ namespace Dorsaren
 
             log.InfoFormat("OnTimedProcessItemAdd finished");
         }        
+
+        /// <summary>
+        /// Handles one item of the folder once the delay has passed.
+        /// </summary>
+        protected virtual void ProcessQueuedItem(object item)
+        {
+            // Do the private tags
+            ProcessPrivateTags(item);
+
+            // Have to do the tagged conversations execute here, as the message itself must be flagged as public
+            // SPrint-19:P-617
+            // This should change in DevX 8.3, as timing issues should not be so much an issue.
+            ProcessDeferredConversationTagging(item);
+
+            // Do deferred move-to actions
+            ProcessDeferredMoveToActions(item);
+        }
 
         private void ProcessDeferredConversationTagging(object item)
         {
