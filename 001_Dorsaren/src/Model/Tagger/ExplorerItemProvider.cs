@@ -9,8 +9,8 @@ using log4net;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Tagging;
 using Dorsaren.Forms;
-using Dorsaren.Domain.UI;
 using Dorsaren.Properties;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Model.Tagger
 {
