@@ -1,0 +1,267 @@
+// Stand-in for the DevExpress forms, panels and simple controls (DevExpress.XtraEditors XtraForm,
+// XtraUserControl, PanelControl, GroupControl, PopupContainerControl, XtraScrollableControl,
+// LabelControl, ListBoxControl, SplitterControl, VScrollBar, LabelAutoSizeMode, ImageLocation):
+// the matching WinForms control with its appearance put on its colours, font and alignment.
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+    public enum LabelAutoSizeMode { Default, None, Vertical }
+
+    public enum ImageLocation { Default, MiddleLeft, MiddleCenter, MiddleRight, BeforeText }
+
+    public class XtraForm : Form
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+
+        public XtraForm()
+        {
+            appearance = AppearanceObject.For(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+    }
+
+    public class XtraUserControl : UserControl
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+
+        public XtraUserControl()
+        {
+            appearance = AppearanceObject.For(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+    }
+
+    public class XtraScrollableControl : ScrollableControl
+    {
+        private readonly AppearanceObject appearance;
+
+        public XtraScrollableControl()
+        {
+            appearance = AppearanceObject.For(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+    }
+
+    /// <summary>A panel that paints its gradient (BackColor to BackColor2) and a one-pixel border in BorderColor.</summary>
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+        private BorderStyles borderStyle;
+
+        public PanelControl()
+        {
+            appearance = AppearanceObject.For(this);
+            appearance.Changed += (s, e) => Invalidate();
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            Padding = new Padding(2);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+        public ContentAlignment ContentImageAlignment { get; set; }
+        public bool UseDisabledStatePainter { get; set; }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                Padding = new Padding(value == BorderStyles.NoBorder ? 0 : 2);
+                Invalidate();
+            }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            appearance.FillBackground(e.Graphics, ClientRectangle);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (borderStyle != BorderStyles.NoBorder)
+            {
+                Color border = appearance.BorderColor.IsEmpty ? SystemColors.ControlDark : appearance.BorderColor;
+                using (var pen = new Pen(border))
+                {
+                    e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
+                }
+            }
+        }
+    }
+
+    /// <summary>A panel with its Text as a caption line at the top, unless ShowCaption is off.</summary>
+    public class GroupControl : PanelControl
+    {
+        private bool showCaption;
+
+        public GroupControl()
+        {
+            ShowCaption = true;
+        }
+
+        public bool ShowCaption
+        {
+            get { return showCaption; }
+            set
+            {
+                showCaption = value;
+                Padding = new Padding(Padding.Left, value ? Font.Height + 6 : Padding.Left, Padding.Right, Padding.Bottom);
+                Invalidate();
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (showCaption)
+            {
+                TextRenderer.DrawText(e.Graphics, Text, Font, new Point(4, 3), ForeColor);
+            }
+        }
+    }
+
+    public class PopupContainerControl : PanelControl
+    {
+    }
+
+    public class LabelControl : Label
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+        private LabelAutoSizeMode autoSizeMode;
+        private SuperToolTip superTip;
+        private string toolTip;
+
+        public LabelControl()
+        {
+            appearance = AppearanceObject.For(this);
+            appearance.Changed += (s, e) => TextAlign = appearance.TextOptions.ToContentAlignment(ContentAlignment.TopLeft);
+            AutoSize = true;
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        /// <summary>Default: the label fits its text; None: its size stays; Vertical: its height fits the wrapped text.</summary>
+        public LabelAutoSizeMode AutoSizeMode
+        {
+            get { return autoSizeMode; }
+            set
+            {
+                autoSizeMode = value;
+                AutoSize = value == LabelAutoSizeMode.Default;
+                FitHeight();
+            }
+        }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple; }
+            set { base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        public SuperToolTip SuperTip
+        {
+            get { return superTip; }
+            set { superTip = value; Utils.ToolTipController.Attach(this, null, superTip, toolTip); }
+        }
+
+        public string ToolTip
+        {
+            get { return toolTip; }
+            set { toolTip = value; Utils.ToolTipController.Attach(this, null, superTip, toolTip); }
+        }
+
+        private void FitHeight()
+        {
+            if (autoSizeMode == LabelAutoSizeMode.Vertical && Width > 0)
+            {
+                int height = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak).Height + Padding.Vertical;
+                if (height != Height)
+                {
+                    Height = height;
+                }
+            }
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            FitHeight();
+        }
+
+        protected override void OnFontChanged(System.EventArgs e)
+        {
+            base.OnFontChanged(e);
+            FitHeight();
+        }
+
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            FitHeight();
+        }
+    }
+
+    public class ListBoxControl : ListBox, ISupportInitialize
+    {
+        private readonly AppearanceObject appearance;
+
+        public ListBoxControl()
+        {
+            appearance = AppearanceObject.For(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple; }
+            set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class SplitterControl : Splitter
+    {
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+    }
+
+    public class VScrollBar : System.Windows.Forms.VScrollBar
+    {
+    }
+}
