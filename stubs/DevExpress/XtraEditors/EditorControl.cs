@@ -239,8 +239,18 @@ namespace DevExpress.XtraEditors
             control.MouseEnter += (s, e) => OnMouseEnter(e);
             control.MouseLeave += (s, e) => OnMouseLeave(e);
             control.MouseHover += (s, e) => OnMouseHover(e);
-            control.GotFocus += (s, e) => base.OnGotFocus(e);
-            control.LostFocus += (s, e) => base.OnLostFocus(e);
+            control.GotFocus += (s, e) =>
+            {
+                properties.AppearanceFocused.ApplyTo(control);
+                base.OnGotFocus(e);
+            };
+            control.LostFocus += (s, e) =>
+            {
+                control.ResetBackColor();
+                control.ResetForeColor();
+                properties.Appearance.ApplyTo(control);
+                base.OnLostFocus(e);
+            };
             AttachToolTip();
         }
 
