@@ -19,6 +19,7 @@ namespace AddinExpress.MSO
         {
             currentInstance = this;
             host = Application.Current;
+            HostUi.Attach(this);
         }
 
         public static ADXAddinModule CurrentInstance { get { return currentInstance; } }

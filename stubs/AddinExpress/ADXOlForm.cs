@@ -12,6 +12,8 @@ namespace AddinExpress.OL
         public event EventHandler<ADXAfterFormHideEventArgs> ADXAfterFormHide;
         public event ADXLeaveEventHandler ADXLeave;
 
+        internal bool Docked;
+
         public object ExplorerObj { get; internal set; }
 
         public object InspectorObj { get; internal set; }

@@ -62,7 +62,7 @@ namespace AddinExpress.OL
         {
             Microsoft.Office.Interop.Outlook.Application host = Microsoft.Office.Interop.Outlook.Application.Current;
             ADXOlForm form;
-            return host != null && forms.TryGetValue(host.ActiveWindow(), out form) && form.Visible ? form : null;
+            return host != null && forms.TryGetValue(host.ActiveWindow(), out form) && form.Docked ? form : null;
         }
 
         void ApplyToAll()
@@ -100,16 +100,17 @@ namespace AddinExpress.OL
                         form = Create(explorer, inspector);
                         forms[window] = form;
                     }
-                    if (!form.Visible)
+                    if (!form.Docked)
                         form.RaiseBeforeFormShow();
                     ((IPaneHost)host).ShowPane(form, region);
+                    form.Docked = true;
                 }
                 else if (form != null)
                 {
-                    bool wasShown = form.Visible;
                     ((IPaneHost)host).HidePane(form);
-                    if (wasShown)
+                    if (form.Docked)
                         form.RaiseAfterFormHide();
+                    form.Docked = false;
                     if (Cached == ADXOlCachingStrategy.Uncached)
                         Forget(window);
                 }

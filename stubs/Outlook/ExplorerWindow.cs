@@ -1,4 +1,11 @@
-// Stand-in for Outlook's explorer window: folder list, the current folder's items, reading pane, the add-in's panes.
+// Stand-in for Outlook's explorer window: the folder list, the current folder's items (sender, subject, received time,
+// categories; the view's filter applies), a reading pane, a New Mail button, an area where add-ins put their ribbon or
+// command bars, the item and folder context menus, and the places where add-in panes dock. A host program calls
+// ExplorerWindow.Run(application): Startup is raised once the window shows, Quit when it closes.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.Office.Interop.Outlook
@@ -7,12 +14,315 @@ namespace Microsoft.Office.Interop.Outlook
     {
         internal static bool Running;
 
+        /// <summary>
+        /// Raised when an explorer window opens, for add-ins to put their controls in (AddinArea, ItemMenu, FolderMenu).
+        /// </summary>
+        internal static event Action<ExplorerWindow> Opened;
+
+        /// <summary>
+        /// A key pressed in an explorer or inspector window; listeners set Handled when it was their shortcut.
+        /// </summary>
+        internal static event EventHandler<KeyEventArgs> ShortcutKey;
+
+        internal readonly Application Application;
+        internal readonly Explorer Explorer;
+        internal readonly Panel AddinArea = new Panel { Dock = DockStyle.Top, AutoSize = true };
+        internal readonly ContextMenuStrip ItemMenu = new ContextMenuStrip();
+        internal readonly ContextMenuStrip FolderMenu = new ContextMenuStrip();
+        readonly TreeView folderTree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+        readonly ListView itemList = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, HideSelection = false };
+        readonly TextBox readingPane = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+        readonly SplitContainer center = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 260 };
+        readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
+        readonly Timer refreshTimer = new Timer { Interval = 1000 };
+        string shownSignature, folderSignature;
+        bool filling;
+
+        ExplorerWindow(Application application)
+        {
+            Application = application;
+            Explorer = application.ActiveExplorer();
+            Explorer.Window = this;
+            Text = Explorer.Caption;
+            Size = new Size(1100, 720);
+            KeyPreview = true;
+
+            Panel navigation = new Panel { Dock = DockStyle.Left, Width = 220 };
+            Panel items = new Panel { Dock = DockStyle.Fill };
+            Panel reading = new Panel { Dock = DockStyle.Fill };
+            Panel todo = new Panel { Dock = DockStyle.Right, Width = 0 };
+            navigation.Controls.Add(folderTree);
+            items.Controls.Add(itemList);
+            reading.Controls.Add(readingPane);
+            center.Panel1.Controls.Add(items);
+            center.Panel2.Controls.Add(reading);
+            Panel folderView = new Panel { Dock = DockStyle.Fill, Visible = false };
+            AddRegions(items, PaneRegion.ItemsTop, PaneRegion.ItemsBottom, PaneRegion.ItemsLeft, PaneRegion.ItemsRight);
+            AddRegions(reading, PaneRegion.ReadingTop, PaneRegion.ReadingBottom, PaneRegion.ReadingLeft, PaneRegion.ReadingRight);
+            regions[PaneRegion.NavigationBottom] = AddRegion(navigation, DockStyle.Bottom);
+            regions[PaneRegion.TodoBar] = todo;
+            regions[PaneRegion.FolderView] = folderView;
+
+            ToolStrip hostBar = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+            hostBar.Items.Add("New Mail", null, (s, e) => ((OutlookItem)application.CreateItem(OlItemType.olMailItem)).Display());
+            Controls.Add(center);
+            Controls.Add(folderView);
+            Controls.Add(todo);
+            Controls.Add(new Splitter { Dock = DockStyle.Left });
+            Controls.Add(navigation);
+            Controls.Add(AddinArea);
+            Controls.Add(hostBar);
+
+            foreach (string column in new[] { "From", "Subject", "Received", "Categories" })
+                itemList.Columns.Add(column, column == "Subject" ? 360 : 170);
+            itemList.SelectedIndexChanged += (s, e) => { if (!filling) SelectionChanged(); };
+            itemList.DoubleClick += (s, e) => { foreach (OutlookItem item in SelectedItems()) item.Display(); };
+            itemList.ContextMenuStrip = ItemMenu;
+            folderTree.ContextMenuStrip = FolderMenu;
+            folderTree.AfterSelect += (s, e) => { if (!filling) Explorer.CurrentFolder = (MAPIFolder)e.Node.Tag; };
+            folderTree.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) folderTree.SelectedNode = e.Node; };
+            ItemMenu.Opening += (s, e) =>
+            {
+                ItemMenu.Items.Clear();
+                List<OutlookItem> selected = SelectedItems();
+                ItemMenu.Items.Add("Open", null, (o, a) => selected.ForEach(i => i.Display()));
+                ItemMenu.Items.Add("Delete", null, (o, a) => selected.ForEach(i => i.Delete()));
+                application.Raise(HostEventKind.ItemContextMenuDisplay, Explorer, Explorer.Selection);
+                e.Cancel = selected.Count == 0;
+            };
+            FolderMenu.Opening += (s, e) => { FolderMenu.Items.Clear(); application.Raise(HostEventKind.FolderContextMenuDisplay, Explorer, Explorer.CurrentFolder); e.Cancel = FolderMenu.Items.Count == 0; };
+            ItemMenu.Closed += (s, e) => application.Raise(HostEventKind.ContextMenuClose, Explorer);
+            Activated += (s, e) => application.Activate(Explorer);
+            ResizeBegin += (s, e) => application.Raise(HostEventKind.ExplorerBeforeSize, Explorer);
+            Resize += (s, e) =>
+            {
+                Explorer.Width = Width;
+                if (WindowState == FormWindowState.Maximized)
+                    application.Raise(HostEventKind.ExplorerBeforeMaximize, Explorer);
+            };
+            Shown += (s, e) => { application.Raise(HostEventKind.ExplorerActivate, Explorer); application.RaiseStartup(); };
+            FormClosing += (s, e) => { application.RaiseQuit(); application.Raise(HostEventKind.ExplorerClose, Explorer); };
+            refreshTimer.Tick += (s, e) => RefreshIfChanged();
+            application.HostEvent += HostEvent;
+            FillFolders();
+            FillItems();
+            CreateHandle();
+            refreshTimer.Start();
+        }
+
+        /// <summary>
+        /// Shows the explorer window of the application and runs it until it is closed.
+        /// </summary>
+        public static void Run(Application application)
+        {
+            Running = true;
+            using (ExplorerWindow window = new ExplorerWindow(application))
+            {
+                if (Opened != null)
+                    Opened(window);
+                System.Windows.Forms.Application.Run(window);
+            }
+            Running = false;
+        }
+
+        internal static void OnShortcutKey(KeyEventArgs e)
+        {
+            if (ShortcutKey != null)
+                ShortcutKey(null, e);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            OnShortcutKey(e);
+            base.OnKeyDown(e);
+        }
+
+        void AddRegions(Panel owner, PaneRegion top, PaneRegion bottom, PaneRegion left, PaneRegion right)
+        {
+            regions[left] = AddRegion(owner, DockStyle.Left);
+            regions[right] = AddRegion(owner, DockStyle.Right);
+            regions[top] = AddRegion(owner, DockStyle.Top);
+            regions[bottom] = AddRegion(owner, DockStyle.Bottom);
+        }
+
+        static Panel AddRegion(Panel owner, DockStyle dock)
+        {
+            Panel region = new Panel { Dock = dock, Width = 0, Height = 0 };
+            owner.Controls.Add(region);
+            return region;
+        }
+
         void IPaneHost.ShowPane(Form pane, PaneRegion region)
         {
+            Control host = regions[region];
+            if (pane.Parent != host)
+            {
+                pane.TopLevel = false;
+                pane.FormBorderStyle = FormBorderStyle.None;
+                pane.Dock = host.Dock;
+                if (pane.Dock == DockStyle.Left || pane.Dock == DockStyle.Right)
+                    pane.Width = Math.Min(Math.Max(pane.Width, 200), 320);
+                else if (pane.Dock != DockStyle.Fill)
+                    pane.Height = Math.Min(Math.Max(pane.Height, 60), 240);
+                host.Controls.Add(pane);
+            }
+            pane.Show();
+            FitRegions();
         }
 
         void IPaneHost.HidePane(Form pane)
         {
+            pane.Hide();
+            if (pane.Parent != null)
+                pane.Parent.Controls.Remove(pane);
+            FitRegions();
+        }
+
+        /// <summary>
+        /// Sizes each dock region to the panes in it; a pane docked as the folder's view covers the item list and
+        /// reading pane.
+        /// </summary>
+        void FitRegions()
+        {
+            foreach (Control region in regions.Values)
+            {
+                List<Control> panes = region.Controls.Cast<Control>().ToList();
+                if (region.Dock == DockStyle.Left || region.Dock == DockStyle.Right)
+                    region.Width = panes.Sum(c => c.Width);
+                else if (region.Dock != DockStyle.Fill)
+                    region.Height = panes.Sum(c => c.Height);
+                else
+                    region.Visible = panes.Count > 0;
+            }
+            center.Visible = !regions[PaneRegion.FolderView].Visible;
+        }
+
+        void HostEvent(object sender, HostEventArgs e)
+        {
+            if (e.Source != Explorer || IsDisposed)
+                return;
+            if (e.Kind == HostEventKind.ExplorerFolderSwitch)
+            {
+                Text = Explorer.Caption;
+                SelectFolderNode(folderTree.Nodes);
+                FillItems();
+            }
+            else if (e.Kind == HostEventKind.ViewChange)
+            {
+                FillItems();
+            }
+        }
+
+        void SelectFolderNode(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag == Explorer.CurrentFolder)
+                {
+                    filling = true;
+                    folderTree.SelectedNode = node;
+                    filling = false;
+                }
+                SelectFolderNode(node.Nodes);
+            }
+        }
+
+        void FillFolders()
+        {
+            filling = true;
+            folderTree.BeginUpdate();
+            folderTree.Nodes.Clear();
+            foreach (MailStore store in Application.Mailbox.Stores)
+            {
+                TreeNode root = AddFolderNode(folderTree.Nodes, store.Root);
+                if (store.SearchFolders.Count > 0)
+                {
+                    TreeNode searches = root.Nodes.Add("Search Folders");
+                    foreach (MAPIFolder folder in store.SearchFolders)
+                        AddFolderNode(searches.Nodes, folder);
+                }
+            }
+            folderTree.ExpandAll();
+            folderTree.EndUpdate();
+            filling = false;
+            SelectFolderNode(folderTree.Nodes);
+            folderSignature = FolderSignature();
+        }
+
+        internal static TreeNode AddFolderNode(TreeNodeCollection nodes, MAPIFolder folder)
+        {
+            TreeNode node = nodes.Add(folder.Name);
+            node.Tag = folder;
+            foreach (MAPIFolder child in folder.Folders)
+                AddFolderNode(node.Nodes, child);
+            return node;
+        }
+
+        string FolderSignature()
+        {
+            return string.Join("|", Application.Mailbox.AllFolders().Select(f => f.EntryID + f.Name));
+        }
+
+        string ItemSignature(List<OutlookItem> shown)
+        {
+            return string.Join("|", shown.Select(i => i.EntryID + i.Subject + i.Categories + i.UnRead + i.SenderName));
+        }
+
+        void RefreshIfChanged()
+        {
+            if (FolderSignature() != folderSignature)
+                FillFolders();
+            if (ItemSignature(Explorer.ShownItems()) != shownSignature)
+                FillItems();
+        }
+
+        /// <summary>
+        /// Lists the items the explorer shows, keeping the selection where it can.
+        /// </summary>
+        void FillItems()
+        {
+            List<OutlookItem> shown = Explorer.ShownItems();
+            HashSet<object> selected = new HashSet<object>(Explorer.Selection.Cast<object>());
+            filling = true;
+            itemList.BeginUpdate();
+            itemList.Items.Clear();
+            foreach (OutlookItem item in shown)
+            {
+                ListViewItem row = new ListViewItem(new[] { item.SenderName, item.Subject, item.ReceivedTime == DateTime.MinValue ? "" : item.ReceivedTime.ToString("g"), item.Categories });
+                row.Tag = item;
+                row.Selected = selected.Contains(item);
+                if (item.UnRead)
+                    row.Font = new Font(itemList.Font, FontStyle.Bold);
+                itemList.Items.Add(row);
+            }
+            itemList.EndUpdate();
+            filling = false;
+            shownSignature = ItemSignature(shown);
+            if (SelectedItems().Count != selected.Count)
+                SelectionChanged();
+            else
+                ShowReadingPane();
+        }
+
+        List<OutlookItem> SelectedItems()
+        {
+            return itemList.SelectedItems.Cast<ListViewItem>().Select(r => (OutlookItem)r.Tag).ToList();
+        }
+
+        void SelectionChanged()
+        {
+            List<OutlookItem> selected = SelectedItems();
+            if (selected.Count == 1)
+                selected[0].UnRead = false;
+            Explorer.Select(selected.Cast<object>());
+            ShowReadingPane();
+        }
+
+        void ShowReadingPane()
+        {
+            OutlookItem item = SelectedItems().FirstOrDefault();
+            readingPane.Text = item == null ? "" : "From: " + item.SenderName + (item.SenderEmailAddress.Length > 0 ? " <" + item.SenderEmailAddress + ">" : "") + "\r\nTo: " + item.To +
+                "\r\nCC: " + item.CC + "\r\nSubject: " + item.Subject + "\r\nCategories: " + item.Categories + "\r\n\r\n" + item.Body.Replace("\r\n", "\n").Replace("\n", "\r\n");
         }
     }
 }

@@ -1,11 +1,31 @@
-// Stand-in for Outlook's "Select Folder" dialog.
+// Stand-in for Outlook's "Select Folder" dialog (NameSpace.PickFolder).
+using System.Windows.Forms;
+
 namespace Microsoft.Office.Interop.Outlook
 {
     internal static class FolderPicker
     {
+        /// <summary>
+        /// Lets the user choose a folder of the mailbox; null when cancelled.
+        /// </summary>
         internal static MAPIFolder Pick(Mailbox mailbox)
         {
-            return null;
+            using (Form dialog = new Form { Text = "Select Folder", Width = 320, Height = 420, StartPosition = FormStartPosition.CenterParent })
+            {
+                TreeView tree = new TreeView { Dock = DockStyle.Fill };
+                foreach (MailStore store in mailbox.Stores)
+                    ExplorerWindow.AddFolderNode(tree.Nodes, store.Root);
+                tree.ExpandAll();
+                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
+                Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+                buttons.Controls.AddRange(new Control[] { cancel, ok });
+                dialog.Controls.Add(tree);
+                dialog.Controls.Add(buttons);
+                dialog.AcceptButton = ok;
+                dialog.CancelButton = cancel;
+                return dialog.ShowDialog() == DialogResult.OK && tree.SelectedNode != null ? (MAPIFolder)tree.SelectedNode.Tag : null;
+            }
         }
     }
 }

@@ -42,8 +42,8 @@ namespace Microsoft.Office.Interop.Outlook
                 item.Save();
             if (application.Inspectors.Contains(this))
                 application.Closed(this);
-            if (Window != null && !Window.IsDisposed)
-                Window.Close();
+            if (Window != null)
+                ((InspectorWindow)Window).CloseWindow();
         }
     }
 }

@@ -272,9 +272,14 @@ namespace Microsoft.Office.Interop.Outlook
             }
         }
 
-        public void Display(object modal = null)
+        public void Display()
         {
             Application.OpenInspector(this);
+        }
+
+        public void Display(object modal)
+        {
+            Display();
         }
 
         /// <summary>
