@@ -1,6 +1,6 @@
 // Stand-in for Outlook's Attachments collection (Microsoft.Office.Interop.Outlook) of one item.
 using System.IO;
-using System.Text;
+using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Outlook
 {
@@ -16,7 +16,8 @@ namespace Microsoft.Office.Interop.Outlook
         public int Count { get { return owner.AttachmentList.Count; } }
 
         /// <summary>
-        /// Attaches a file (by path) or an Outlook item (as its saved text), named displayName when given.
+        /// Attaches a file (by path) or an Outlook item (as its saved text), named displayName when given; anything else throws as
+        /// Outlook does.
         /// </summary>
         public Attachment Add(object source, object type = null, object position = null, object displayName = null)
         {
@@ -31,10 +32,14 @@ namespace Microsoft.Office.Interop.Outlook
                 File.Delete(temp);
                 name = name ?? item.Subject + ".msg";
             }
+            else if (source is string && File.Exists((string)source))
+            {
+                data = File.ReadAllBytes((string)source);
+                name = name ?? Path.GetFileName((string)source);
+            }
             else
             {
-                data = File.Exists((string)source) ? File.ReadAllBytes((string)source) : Encoding.UTF8.GetBytes((string)source);
-                name = name ?? Path.GetFileName((string)source);
+                throw new COMException("Cannot find the file or item to attach.");
             }
             Attachment attachment = new Attachment(owner, name, data);
             owner.AttachmentList.Add(attachment);
