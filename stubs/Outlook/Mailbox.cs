@@ -25,6 +25,7 @@
 //           <Field tag="0x8001001F" type="string">value</Field>         MAPI property bag entry (tag in hex)
 //         </Item>
 //       </Folder>
+//       <SearchFolder name="Tags: Work" scope="'Inbox'" filter="(DASL)" subfolders="true"/>   a saved AdvancedSearch
 //     </Store>
 //   </Mailbox>
 // Missing ids are made on load and written back on save; a store without default folders gets the standard set.
@@ -161,6 +162,8 @@ namespace Microsoft.Office.Interop.Outlook
                 MailStore store = mailbox.AddStore((string)s.Attribute("name") ?? "Personal Folders", (string)s.Attribute("id"), (string)s.Attribute("rootId"));
                 foreach (XElement f in s.Elements("Folder"))
                     mailbox.LoadFolder(store.Root, f);
+                foreach (XElement f in s.Elements("SearchFolder"))
+                    store.AddSearchFolder((string)f.Attribute("name"), (string)f.Attribute("scope"), (string)f.Attribute("filter"), (bool?)f.Attribute("subfolders") ?? true, (string)f.Attribute("id"));
             }
             if (mailbox.Stores.Count == 0)
                 mailbox.AddStore("Personal Folders", null, null);
@@ -276,7 +279,9 @@ namespace Microsoft.Office.Interop.Outlook
                 new XElement("NamedProps", namedProps.Select(p => new XElement("NamedProp",
                     new XAttribute("guid", p.Key.Split('|')[0]), new XAttribute("name", p.Key.Substring(p.Key.IndexOf('|') + 1)), new XAttribute("id", p.Value)))),
                 Stores.Select(s => new XElement("Store", new XAttribute("name", s.Name), new XAttribute("id", s.StoreID), new XAttribute("rootId", s.Root.EntryID),
-                    s.Root.Folders.Select(SaveFolder))));
+                    s.Root.Folders.Select(SaveFolder), s.SearchFolders.Select(f => new XElement("SearchFolder", new XAttribute("name", f.Name),
+                        new XAttribute("id", f.EntryID), new XAttribute("scope", f.SearchScope), new XAttribute("filter", f.SearchFilter),
+                        new XAttribute("subfolders", f.SearchSubFolders))))));
             new XDocument(root).Save(Path);
         }
 
@@ -319,6 +324,19 @@ namespace Microsoft.Office.Interop.Outlook
             Name = name;
             StoreID = storeId;
             Root = new MAPIFolder(this, null, name, 0, rootId);
+        }
+
+        /// <summary>
+        /// A search folder: its items are the items under scope that meet filter (see Search), found again on each read.
+        /// </summary>
+        internal MAPIFolder AddSearchFolder(string name, string scope, string filter, bool subFolders, string entryId)
+        {
+            MAPIFolder folder = new MAPIFolder(this, null, name, 0, entryId)
+            {
+                IsSearchFolder = true, SearchScope = scope, SearchFilter = filter, SearchSubFolders = subFolders
+            };
+            SearchFolders.Add(folder);
+            return folder;
         }
 
         internal MAPIFolder GetDefaultFolder(int olDefaultFolders)

@@ -47,12 +47,7 @@ namespace Microsoft.Office.Interop.Outlook
             MailStore store = application.Mailbox.DefaultStore;
             if (store.SearchFolders.Any(f => f.Name == name))
                 throw new System.Runtime.InteropServices.COMException("A search folder named '" + name + "' already exists.");
-            MAPIFolder folder = new MAPIFolder(store, null, name, 0, null)
-            {
-                IsSearchFolder = true, SearchScope = Scope, SearchFilter = Filter, SearchSubFolders = SearchSubFolders
-            };
-            store.SearchFolders.Add(folder);
-            return folder;
+            return store.AddSearchFolder(name, Scope, Filter, SearchSubFolders, null);
         }
 
         /// <summary>
