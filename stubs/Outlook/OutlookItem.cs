@@ -19,6 +19,7 @@ namespace Microsoft.Office.Interop.Outlook
         internal Application Application;
         internal event Action<string> PropertyChange;
         readonly Attachments attachments;
+        string entryId;
 
         protected OutlookItem()
         {
@@ -65,7 +66,14 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal Mailbox Mailbox { get { return Application.Mailbox; } }
 
-        public string EntryID { get; internal set; }
+        /// <summary>
+        /// "" until the item is first stored.
+        /// </summary>
+        public string EntryID
+        {
+            get { return entryId ?? ""; }
+            internal set { entryId = value; }
+        }
 
         public string EntryId { get { return EntryID; } }
 
