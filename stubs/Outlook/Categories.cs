@@ -21,7 +21,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             if (Item(name) != null)
                 throw new System.Runtime.InteropServices.COMException("A category named '" + name + "' already exists.");
-            Category category = new Category { Name = name, Color = color == null ? 0 : Convert.ToInt32(color) };
+            Category category = new Category { Name = name, Color = color == null ? -1 : Convert.ToInt32(color) };
             List.Add(category);
             return category;
         }

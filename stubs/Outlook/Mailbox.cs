@@ -154,7 +154,7 @@ namespace Microsoft.Office.Interop.Outlook
             mailbox.OwnerName = (string)root.Attribute("owner") ?? mailbox.OwnerName;
             mailbox.OwnerAddress = (string)root.Attribute("address") ?? mailbox.OwnerAddress;
             foreach (XElement c in root.Elements("Categories").Elements("Category"))
-                mailbox.Categories.Add((string)c.Attribute("name"), (int?)c.Attribute("color") ?? 0);
+                mailbox.Categories.Add((string)c.Attribute("name"), (int?)c.Attribute("color") ?? -1);
             foreach (XElement p in root.Elements("NamedProps").Elements("NamedProp"))
                 mailbox.namedProps[(string)p.Attribute("guid") + "|" + (string)p.Attribute("name")] = (int)p.Attribute("id");
             foreach (XElement s in root.Elements("Store"))
