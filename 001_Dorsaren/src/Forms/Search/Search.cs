@@ -19,6 +19,7 @@ namespace Dorsaren.Forms.Search
         private SearchModel model;
         private KeywordSearchModel keywordModel;
         private SearchByTagTreeModel tagTreeModel;
+        private SearchByTagTreeModel tagPruneModel;
         private readonly TaggerModel taggerModel = new TaggerModel { Mode = TaggerModel.TaggerModelMode.Search };
 
         public Search()
@@ -48,9 +49,12 @@ namespace Dorsaren.Forms.Search
                 AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
                 keywordModel = new KeywordSearchModel();
                 tagTreeModel = new SearchByTagTreeModel(addin.AllBundles);
+                tagPruneModel = new SearchByTagTreeModel(addin.AllBundles);
                 MoreSearchModel moreModel = new MoreSearchModel();
                 DateTimeSearchModel dateModel = new DateTimeSearchModel();
-                foreach (ISearchCriteriaModel criteria in new ISearchCriteriaModel[] { keywordModel, tagTreeModel, moreModel, dateModel })
+                // The tags chosen in the search bar and those picked in the tag cloud search as one.
+                ISearchCriteriaModel tagModel = new CompositeSearchByTagModel(tagTreeModel, tagPruneModel);
+                foreach (ISearchCriteriaModel criteria in new ISearchCriteriaModel[] { keywordModel, tagModel, moreModel, dateModel })
                 {
                     model.AddCriteriaModel(criteria);
                     criteria.PropertyChanged += criteria_PropertyChanged;
@@ -61,7 +65,7 @@ namespace Dorsaren.Forms.Search
                 searchBar.DateTimeSearchModel = dateModel;
                 searchResults.MoreSearchModel = moreModel;
                 searchResults.Model = model;
-                tagCloud.FilteredTags = tagTreeModel.FilteredTags;
+                tagCloud.FilteredTags = tagPruneModel.FilteredTags;
 
                 model.SearchLocations = new SearchLocations(model.UserConfiguration.SearchLocations);
                 searchLocationsTree.Model = model;
@@ -169,9 +173,12 @@ namespace Dorsaren.Forms.Search
             tagCloud.Clear();
         }
 
+        /// <summary>
+        /// A tag picked in the cloud narrows the results to (or excludes) that tag.
+        /// </summary>
         private void tagCloud_TagClicked(object sender, TagClickedEventArgs e)
         {
-            tagTreeModel.ChangeFilter(e.TagName, e.Condition);
+            tagPruneModel.ChangeFilter(e.TagName, e.Condition);
             RunSearch();
         }
 

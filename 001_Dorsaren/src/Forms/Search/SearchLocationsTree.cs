@@ -46,12 +46,16 @@ namespace Dorsaren.Forms.Search
                 if (!OutlookFoldersOnlyView)
                 {
                     treeLocations.Nodes.Add(NewNode(LocationCode.Everywhere, Resources.SearchLocationsTree_NodeName_AllLocations, null, null));
-                    folderParent = treeLocations.Nodes.Add(NewNode(LocationCode.AllLocal, Resources.SearchLocationsTree_NodeName_AllLocal, null, null)).Nodes;
+                    TreeNode allLocal = NewNode(LocationCode.AllLocal, Resources.SearchLocationsTree_NodeName_AllLocal, null, null);
+                    treeLocations.Nodes.Add(allLocal);
+                    folderParent = allLocal.Nodes;
                 }
                 AddFolders(folderParent);
                 if (!OutlookFoldersOnlyView)
                 {
-                    AddGroups(treeLocations.Nodes.Add(NewNode(LocationCode.AllGroups, Resources.SearchLocationsTree_NodeName_AllGroups, null, null)).Nodes);
+                    TreeNode allGroups = NewNode(LocationCode.AllGroups, Resources.SearchLocationsTree_NodeName_AllGroups, null, null);
+                    treeLocations.Nodes.Add(allGroups);
+                    AddGroups(allGroups.Nodes);
                 }
                 if (Model != null)
                 {

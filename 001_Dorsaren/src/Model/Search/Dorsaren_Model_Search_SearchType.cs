@@ -26,7 +26,7 @@ namespace Dorsaren.Model.Search
   ///<summary>
   /// Model of the search-by-tag tree.
   ///</summary>
-  public interface ISearchByTagTreeModel
+  public interface ISearchByTagTreeModel : ISearchCriteriaModel
   {
     ///<summary>
     /// Gets the tag filters by condition.

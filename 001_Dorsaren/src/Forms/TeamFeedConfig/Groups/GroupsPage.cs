@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Dorsaren.Domain.Config;
@@ -99,7 +98,7 @@ namespace Dorsaren.Forms.TeamFeedConfig.Groups
             {
                 details.Add(Convert.ToString(e.ErrorDetails));
             }
-            string condition = Regex.Replace(e.ConditionType.ToString().Replace("_", " "), "(?<=[a-z])([A-Z])", " $1");
+            string condition = System.Text.RegularExpressions.Regex.Replace(e.ConditionType.ToString().Replace("_", " "), "(?<=[a-z])([A-Z])", " $1");
             labelControlStatus.Text = condition + ": " + string.Join(", ", details.ToArray());
         }
 
