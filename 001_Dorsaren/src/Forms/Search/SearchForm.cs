@@ -22,7 +22,7 @@ namespace Dorsaren.Forms.Search
         {
             InitializeComponent();
             HideOnClose = true;
-            InitializeModel();
+            search.Model = SearchView.CreateModel(this);
             // Created now, so results can be marshalled to the form before it is first shown.
             CreateHandle();
         }
@@ -31,21 +31,6 @@ namespace Dorsaren.Forms.Search
         /// While true, closing the window hides it; the add-in clears it to close for good.
         /// </summary>
         public bool HideOnClose { get; set; }
-
-        private void InitializeModel()
-        {
-            SearchModel model = new SearchModel(this, false, false);
-            AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
-            SearchHandler handler = new SearchHandler();
-            handler.WebServiceProxy = addin.WebServices;
-            handler.MasterConfiguration = addin.MasterConfiguration;
-            handler.DefaultLocationStoreName = addin.DefaultLocationStorename;
-            handler.FolderNames = addin.OutlookFolderNames;
-            model.SearchHandler = handler;
-            model.UserConfiguration = addin.MasterConfiguration.UserConfiguration;
-            model.UserGroups = addin.MasterConfiguration.UserGroups;
-            search.Model = model;
-        }
 
         /// <summary>
         /// Searches for the keywords (which may use the search syntax, e.g. from:"Ann"). The

@@ -29,7 +29,16 @@ namespace Dorsaren.Forms.Search
 
         private void InitializeModel()
         {
-            SearchModel model = new SearchModel(this, false, false);
+            search.Model = CreateModel(this);
+        }
+
+        /// <summary>
+        /// The search model for a Search control hosted by owner, wired to the running add-in;
+        /// the floating SearchForm builds its model here too.
+        /// </summary>
+        internal static SearchModel CreateModel(Control owner)
+        {
+            SearchModel model = new SearchModel(owner, false, false);
             // Requires the current add-in instance to be an AddinModule. Any other type gives null
             // here, and the next member access throws.
             AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
@@ -41,7 +50,7 @@ namespace Dorsaren.Forms.Search
             model.SearchHandler = handler;
             model.UserConfiguration = addin.MasterConfiguration.UserConfiguration;
             model.UserGroups = addin.MasterConfiguration.UserGroups;
-            search.Model = model;
+            return model;
         }
 
         /// <summary>
