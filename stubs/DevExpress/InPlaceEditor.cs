@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraGrid.Repository (imported by the add-in, nothing of it named): here
 // the editor that a grid or tree list lays over a cell to edit it, made from the cell's repository item.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -55,9 +56,46 @@ namespace DevExpress.XtraGrid.Repository
                 var textItem = Editor.Properties as RepositoryItemTextEdit;
                 post(textItem != null ? textItem.Parse(Editor, Editor.EditValue) : Editor.EditValue);
             }
+            bool hadFocus = Editor.ContainsFocus;
             host.Controls.Remove(Editor);
             Editor.Dispose();
+            if (hadFocus && !host.IsDisposed)
+            {
+                host.Focus();
+            }
             closed();
+        }
+
+        /// <summary>Stores an edited value in a record's field, converted to the field's type; a value that does not convert is dropped.</summary>
+        internal static void Store(PropertyDescriptor field, object record, object value)
+        {
+            if (field == null || record == null || field.IsReadOnly || Equals(field.GetValue(record), value))
+            {
+                return;
+            }
+            try
+            {
+                if (value == null || field.PropertyType.IsInstanceOfType(value))
+                {
+                    field.SetValue(record, value);
+                }
+                else if (field.Converter != null && field.Converter.CanConvertFrom(value.GetType()))
+                {
+                    field.SetValue(record, field.Converter.ConvertFrom(value));
+                }
+                else if (TypeDescriptor.GetConverter(value).CanConvertTo(field.PropertyType))
+                {
+                    field.SetValue(record, TypeDescriptor.GetConverter(value).ConvertTo(value, field.PropertyType));
+                }
+                else
+                {
+                    field.SetValue(record, Convert.ChangeType(value, field.PropertyType));
+                }
+            }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is NotSupportedException || e is OverflowException)
+            {
+                // The editor's value has no form the field takes; the field keeps its value.
+            }
         }
     }
 }

@@ -282,11 +282,7 @@ namespace DevExpress.XtraTreeList
             {
                 ValidatingEditor(this, new BaseContainerValidateEditorEventArgs(value));
             }
-            PropertyDescriptor field = Field(column);
-            if (field != null && !field.IsReadOnly && node.Record != null && !Equals(field.GetValue(node.Record), value))
-            {
-                field.SetValue(node.Record, value == null || field.PropertyType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, field.PropertyType));
-            }
+            InPlaceEditor.Store(Field(column), node.Record, value);
         }
 
         private void EditorClosed()
@@ -295,10 +291,6 @@ namespace DevExpress.XtraTreeList
             if (HiddenEditor != null)
             {
                 HiddenEditor(this, EventArgs.Empty);
-            }
-            if (!IsDisposed)
-            {
-                Focus();
             }
         }
 
