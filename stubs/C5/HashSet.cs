@@ -14,9 +14,9 @@ namespace C5
         {
         }
 
-        public void AddAll(SCG.IEnumerable<T> items)
+        public void AddAll<U>(SCG.IEnumerable<U> items) where U : T
         {
-            UnionWith(items);
+            UnionWith((SCG.IEnumerable<T>)items);
         }
 
         public void RemoveAll(SCG.IEnumerable<T> items)

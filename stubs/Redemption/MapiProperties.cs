@@ -10,12 +10,25 @@ namespace Redemption
         // PR_MESSAGE_DELIVERY_TIME is the item's ReceivedTime.
         private const int PropIdDeliveryTime = 0x0E06;
 
+        // PR_SENT_REPRESENTING_ADDRTYPE, _EMAIL_ADDRESS and _SMTP_ADDRESS read the item's sender.
+        private const int PropIdSenderAddressType = 0x0064, PropIdSenderAddress = 0x0065, PropIdSenderSmtpAddress = 0x5D02;
+
         /// <summary>The value under a tag, null when not set. A string reads the same as PT_STRING8 or PT_UNICODE.</summary>
         internal static object Get(Outlook.OutlookItem item, int tag)
         {
             if (PropId(tag) == PropIdDeliveryTime)
             {
                 return item.Values.ContainsKey("ReceivedTime") ? (object)item.ReceivedTime : null;
+            }
+            string sender = item.Get<string>("SenderEmailAddress");
+            switch (PropId(tag))
+            {
+                case PropIdSenderAddressType:
+                    return string.IsNullOrEmpty(sender) ? null : sender.Contains("@") ? "SMTP" : "EX";
+                case PropIdSenderAddress:
+                    return sender;
+                case PropIdSenderSmtpAddress:
+                    return sender != null && sender.Contains("@") ? sender : null;
             }
             object value;
             return item.Fields.TryGetValue(tag, out value) || (IsString(tag) && item.Fields.TryGetValue(tag ^ 1, out value)) ? value : null;

@@ -17,6 +17,16 @@ namespace Redemption
             get { return RDOMail.Of(OutlookItem).SentOnBehalfOfName; }
         }
 
+        public string Body
+        {
+            get { return OutlookItem.Body; }
+        }
+
+        public string HTMLBody
+        {
+            get { return OutlookItem.HTMLBody; }
+        }
+
         public void Send()
         {
             OutlookItem.Send();
