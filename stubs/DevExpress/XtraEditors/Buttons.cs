@@ -189,9 +189,7 @@ namespace DevExpress.XtraEditors
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            int x = Width - ArrowWidth / 2 - 1;
-            int y = Height / 2 - 1;
-            e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 3, y), new Point(x + 4, y), new Point(x, y + 4) });
+            EditorControl.DrawArrow(e.Graphics, ClientRectangle);
         }
     }
 }

@@ -299,18 +299,23 @@ namespace DevExpress.XtraEditors
                     continue;
                 }
                 int width = editorButton.Width > 0 ? editorButton.Width + 4 : 18;
+                EditorButton pressed = editorButton;
                 var button = new Button
                 {
+                    Padding = Padding.Empty,
                     FlatStyle = FlatStyle.Flat,
                     Image = editorButton.Image,
-                    Text = editorButton.Image != null ? string.Empty : GlyphText(editorButton),
                     Enabled = editorButton.Enabled,
                     TabStop = false,
                     Bounds = new Rectangle(x, 0, width, buttonPanel.Height),
                     Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left,
                 };
-                button.FlatAppearance.BorderSize = 0;
-                EditorButton pressed = editorButton;
+                button.FlatAppearance.BorderSize = editorButton.Image != null ? 0 : 1;
+                button.FlatAppearance.BorderColor = SystemColors.ControlDark;
+                if (editorButton.Image == null)
+                {
+                    button.Paint += (s, e) => DrawGlyph(e.Graphics, ((Control)s).ClientRectangle, pressed);
+                }
                 button.Click += (s, e) => OnButtonPressed(new ButtonPressedEventArgs(pressed));
                 Utils.ToolTipController.Attach(button, toolTipController, editorButton.SuperTip, editorButton.ToolTip);
                 buttonPanel.Controls.Add(button);
@@ -319,18 +324,27 @@ namespace DevExpress.XtraEditors
             buttonPanel.Width = x;
         }
 
-        private static string GlyphText(EditorButton button)
+        /// <summary>A button without an image shows its kind: an arrow to drop down, a cross to close, else its caption.</summary>
+        private static void DrawGlyph(Graphics graphics, Rectangle bounds, EditorButton button)
         {
-            switch (button.Kind)
+            if (button.Kind == ButtonPredefines.Combo || button.Kind == ButtonPredefines.DropDown)
             {
-                case ButtonPredefines.Combo:
-                case ButtonPredefines.DropDown:
-                    return "\u25BE";
-                case ButtonPredefines.Close:
-                    return "\u00D7";
-                default:
-                    return string.IsNullOrEmpty(button.Caption) ? "\u2026" : button.Caption;
+                DrawArrow(graphics, bounds);
+                return;
             }
+            string text = button.Kind == ButtonPredefines.Close ? "x" : string.IsNullOrEmpty(button.Caption) ? "..." : button.Caption;
+            using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+            {
+                graphics.DrawString(text, SystemFonts.DefaultFont, SystemBrushes.ControlText, bounds, format);
+            }
+        }
+
+        /// <summary>A small downward arrow at the middle of the right 14 pixels of the bounds.</summary>
+        internal static void DrawArrow(Graphics graphics, Rectangle bounds)
+        {
+            int x = bounds.Right - 8;
+            int y = bounds.Top + bounds.Height / 2 - 1;
+            graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 3, y), new Point(x + 4, y), new Point(x, y + 4) });
         }
 
         /// <summary>A button of the editor was pressed: the settings' ButtonClick handlers hear of it.</summary>

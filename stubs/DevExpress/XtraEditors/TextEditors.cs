@@ -356,7 +356,7 @@ namespace DevExpress.XtraEditors
 
         internal override void ShowValueInBox()
         {
-            int index = Combo.Items.IndexOf(EditValue);
+            int index = EditValue == null ? -1 : Combo.Items.IndexOf(EditValue);
             Combo.SelectedIndex = index;
             if (index < 0 && Combo.DropDownStyle != ComboBoxStyle.DropDownList)
             {

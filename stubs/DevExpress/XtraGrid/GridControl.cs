@@ -539,7 +539,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             // With a preview the cell text keeps to the first line and the preview fills the rest.
             int previewLines = ShowsPreview ? Math.Max(1, PreviewLineCount) : 0;
             style.Alignment = previewLines > 0 ? DataGridViewContentAlignment.TopLeft : DataGridViewContentAlignment.MiddleLeft;
-            int height = grid.Font.Height + 7 + previewLines * grid.Font.Height;
+            int height = grid.Font.Height + 7 + previewLines * (grid.Font.Height + 2);
             grid.RowTemplate.Height = height;
             foreach (DataGridViewRow gridRow in grid.Rows)
             {
@@ -576,7 +576,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 Image image = Images != null ? Images[column.ImageIndex] : null;
                 if (image != null)
                 {
-                    e.PaintBackground(e.ClipBounds, false);
+                    e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
                     e.Graphics.DrawImage(image, e.CellBounds.X + (e.CellBounds.Width - image.Width) / 2, e.CellBounds.Y + (e.CellBounds.Height - image.Height) / 2);
                     e.Handled = true;
                 }
@@ -586,12 +586,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 return;
             }
-            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
             var args = new RowCellCustomDrawEventArgs(e.Graphics, e.CellBounds, column, e.RowIndex);
             CustomDrawCell(this, args);
             if (!args.Handled)
             {
-                e.PaintContent(e.ClipBounds);
+                e.Paint(e.ClipBounds, DataGridViewPaintParts.ContentForeground);
             }
             e.Handled = true;
         }
@@ -608,9 +608,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             string text = field != null && record != null ? Convert.ToString(field.GetValue(record)) : string.Empty;
             int lineHeight = grid.Font.Height + 7;
             int left = e.RowBounds.Left + (grid.RowHeadersVisible ? grid.RowHeadersWidth : 0) + 4;
-            var bounds = new Rectangle(left, e.RowBounds.Top + lineHeight, grid.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) - 8, e.RowBounds.Height - lineHeight);
+            var bounds = new Rectangle(left, e.RowBounds.Top + lineHeight, e.RowBounds.Right - left - 4, e.RowBounds.Height - lineHeight);
             Color color = appearance.Preview.ForeColor.IsEmpty ? SystemColors.GrayText : appearance.Preview.ForeColor;
-            TextRenderer.DrawText(e.Graphics, text, grid.Font, bounds, color, TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);
+            using (var brush = new SolidBrush(color))
+            using (var format = new StringFormat { Trimming = StringTrimming.EllipsisWord })
+            {
+                e.Graphics.DrawString(text, grid.Font, brush, bounds, format);
+            }
         }
 
         /// <summary>Cell text through the column's display format, or its combo box's.</summary>

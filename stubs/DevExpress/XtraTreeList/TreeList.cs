@@ -175,15 +175,19 @@ namespace DevExpress.XtraTreeList
 
         public TreeListHitInfo CalcHitInfo(Point point)
         {
-            TreeNode view = HitTest(point).Node;
+            TreeNode view = TopNode;
+            while (view != null && !(view.Bounds.Top <= point.Y && point.Y < view.Bounds.Bottom))
+            {
+                view = view.NextVisibleNode;
+            }
             var node = view != null ? view.Tag as TreeListNode : null;
             if (node == null)
             {
                 return new TreeListHitInfo(null, HitInfoType.None);
             }
-            // Left of the text come the select image, and left of that the state image.
-            int imageLeft = view.Bounds.Left - (ImageList != null && view.ImageIndex >= 0 ? ImageList.ImageSize.Width + 3 : 0);
-            int stateLeft = imageLeft - (base.StateImageList != null && view.StateImageIndex >= 0 ? base.StateImageList.ImageSize.Width : 0);
+            // Left of the text come the select image, and left of that the state image (with a few pixels between).
+            int imageLeft = view.Bounds.Left - (ImageList != null && view.ImageIndex >= 0 ? ImageList.ImageSize.Width + 4 : 0);
+            int stateLeft = imageLeft - (base.StateImageList != null && view.StateImageIndex >= 0 ? base.StateImageList.ImageSize.Width + 4 : 0);
             HitInfoType type = point.X >= view.Bounds.Left ? HitInfoType.Cell
                 : point.X >= imageLeft ? HitInfoType.SelectImage
                 : point.X >= stateLeft ? HitInfoType.StateImage : HitInfoType.None;
