@@ -66,7 +66,7 @@ namespace DevExpress.XtraEditors
         {
             appearance = AppearanceObject.For(this);
             appearance.Changed += (s, e) => Invalidate();
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
             Padding = new Padding(2);
         }
 

@@ -7,7 +7,10 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.Popup
 {
-    /// <summary>A drop-down holding one control; made once per control and shown again each time.</summary>
+    /// <summary>
+    /// A drop-down holding one control; made once per control and shown again each time. It goes
+    /// (with the control) when the editor that first showed it is disposed.
+    /// </summary>
     internal sealed class PopupHost
     {
         private static readonly Dictionary<Control, PopupHost> hosts = new Dictionary<Control, PopupHost>();
@@ -15,7 +18,7 @@ namespace DevExpress.XtraEditors.Popup
         private readonly ToolStripControlHost item;
         private Action closed;
 
-        private PopupHost(Control content)
+        private PopupHost(Control owner, Control content)
         {
             item = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
             dropDown.Items.Add(item);
@@ -29,6 +32,7 @@ namespace DevExpress.XtraEditors.Popup
                 }
             };
             content.Disposed += (s, e) => hosts.Remove(content);
+            owner.Disposed += (s, e) => dropDown.Dispose();
         }
 
         /// <summary>Shows the control below the owner, at the control's size; closed runs when it closes.</summary>
@@ -37,7 +41,7 @@ namespace DevExpress.XtraEditors.Popup
             PopupHost host;
             if (!hosts.TryGetValue(content, out host))
             {
-                host = new PopupHost(content);
+                host = new PopupHost(owner, content);
                 hosts.Add(content, host);
             }
             host.closed = closed;

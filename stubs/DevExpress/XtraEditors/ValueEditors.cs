@@ -296,8 +296,8 @@ namespace DevExpress.XtraEditors
     /// <summary>Two track bars, one for each end of the range.</summary>
     public class RangeTrackBarControl : EditorControl
     {
-        private readonly TrackBar lower = new TrackBar { TickStyle = TickStyle.None, Dock = DockStyle.Top };
-        private readonly TrackBar upper = new TrackBar { TickStyle = TickStyle.None, Dock = DockStyle.Fill };
+        private readonly TrackBar lower = new TrackBar { TickStyle = TickStyle.None, Dock = DockStyle.Top, AutoSize = false };
+        private readonly TrackBar upper = new TrackBar { TickStyle = TickStyle.None, Dock = DockStyle.Fill, AutoSize = false };
 
         public RangeTrackBarControl() : base(new RepositoryItemRangeTrackBar())
         {
