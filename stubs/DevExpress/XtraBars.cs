@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars.Docking;
 
 namespace DevExpress.XtraBars
@@ -95,21 +96,13 @@ namespace DevExpress.XtraBars
     {
     }
 
-    public class BarItems : Collection<BarItem>
+    public class BarItems : NotifyingCollection<BarItem>
     {
         private readonly BarManager manager;
 
         internal BarItems(BarManager manager)
         {
             this.manager = manager;
-        }
-
-        public void AddRange(BarItem[] items)
-        {
-            foreach (var item in items)
-            {
-                Add(item);
-            }
         }
 
         protected override void InsertItem(int index, BarItem item)
@@ -195,15 +188,8 @@ namespace DevExpress.XtraBars
         internal bool BeginGroup { get; private set; }
     }
 
-    public class LinksInfo : Collection<LinkPersistInfo>
+    public class LinksInfo : NotifyingCollection<LinkPersistInfo>
     {
-        public void AddRange(LinkPersistInfo[] links)
-        {
-            foreach (var link in links)
-            {
-                Add(link);
-            }
-        }
     }
 
     public class PopupMenu : Component, ISupportInitialize

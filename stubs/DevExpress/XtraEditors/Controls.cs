@@ -163,7 +163,7 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    /// <summary>A list that reports every change, so the editor showing it can follow.</summary>
+    /// <summary>A list that takes ranges and reports every change (a range once), so whatever shows it can follow.</summary>
     public class NotifyingCollection<T> : Collection<T>
     {
         private int updates;
@@ -270,14 +270,7 @@ namespace DevExpress.XtraEditors.Controls
         internal string Caption { get; private set; }
     }
 
-    public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
+    public class LookUpColumnInfoCollection : NotifyingCollection<LookUpColumnInfo>
     {
-        public void AddRange(LookUpColumnInfo[] columns)
-        {
-            foreach (var column in columns)
-            {
-                Add(column);
-            }
-        }
     }
 }

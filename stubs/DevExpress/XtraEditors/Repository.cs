@@ -405,15 +405,8 @@ namespace DevExpress.XtraEditors.Repository
         internal override Type DefaultEditorType { get { return typeof(MarqueeProgressBarControl); } }
     }
 
-    public class RepositoryItemCollection : Collection<RepositoryItem>
+    public class RepositoryItemCollection : NotifyingCollection<RepositoryItem>
     {
-        public void AddRange(RepositoryItem[] items)
-        {
-            foreach (var item in items)
-            {
-                Add(item);
-            }
-        }
     }
 
     /// <summary>The two ends of a range track bar.</summary>

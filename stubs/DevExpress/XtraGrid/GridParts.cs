@@ -10,6 +10,7 @@ using System.Linq;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;
@@ -18,15 +19,8 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid
 {
-    public class ViewRepositoryCollection : Collection<BaseView>
+    public class ViewRepositoryCollection : NotifyingCollection<BaseView>
     {
-        public void AddRange(BaseView[] views)
-        {
-            foreach (var view in views)
-            {
-                Add(view);
-            }
-        }
     }
 
     public class GridGroupSummaryItem
@@ -147,7 +141,7 @@ namespace DevExpress.XtraGrid.Columns
         }
     }
 
-    public class GridColumnCollection : Collection<GridColumn>
+    public class GridColumnCollection : NotifyingCollection<GridColumn>
     {
         private readonly GridView view;
 
@@ -160,14 +154,6 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[string fieldName]
         {
             get { return this.FirstOrDefault(c => c.FieldName == fieldName); }
-        }
-
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (var column in columns)
-            {
-                Add(column);
-            }
         }
 
         protected override void InsertItem(int index, GridColumn item)
@@ -197,26 +183,17 @@ namespace DevExpress.XtraGrid.Columns
     }
 
     /// <summary>The sort columns of a view; the first GroupCount of them group the rows.</summary>
-    public class GridColumnSortInfoCollection : Collection<GridColumnSortInfo>
+    public class GridColumnSortInfoCollection : NotifyingCollection<GridColumnSortInfo>
     {
-        internal event EventHandler Changed;
-
         internal int GroupCount { get; set; }
-
-        public void AddRange(GridColumnSortInfo[] sorts)
-        {
-            foreach (var sort in sorts)
-            {
-                Items.Add(sort);
-            }
-            Raise();
-        }
 
         public void ClearAndAddRange(GridColumnSortInfo[] sorts, int groupCount)
         {
-            Items.Clear();
+            BeginUpdate();
+            Clear();
             GroupCount = groupCount;
             AddRange(sorts);
+            EndUpdate();
         }
 
         internal int IndexOfColumn(GridColumn column)
@@ -229,14 +206,6 @@ namespace DevExpress.XtraGrid.Columns
                 }
             }
             return -1;
-        }
-
-        private void Raise()
-        {
-            if (Changed != null)
-            {
-                Changed(this, EventArgs.Empty);
-            }
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -111,15 +112,8 @@ namespace DevExpress.XtraTreeList.Columns
         public int VisibleIndex { get; set; }
     }
 
-    public class TreeListColumnCollection : Collection<TreeListColumn>
+    public class TreeListColumnCollection : NotifyingCollection<TreeListColumn>
     {
-        public void AddRange(TreeListColumn[] columns)
-        {
-            foreach (var column in columns)
-            {
-                Add(column);
-            }
-        }
     }
 }
 
