@@ -67,7 +67,6 @@ namespace DevExpress.XtraEditors
             appearance = AppearanceObject.For(this);
             appearance.Changed += (s, e) => Invalidate();
             SetStyle(ControlStyles.ResizeRedraw, true);
-            Padding = new Padding(2);
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
@@ -81,9 +80,25 @@ namespace DevExpress.XtraEditors
             set
             {
                 borderStyle = value;
-                Padding = new Padding(value == BorderStyles.NoBorder ? 0 : 2);
+                PerformLayout();
                 Invalidate();
             }
+        }
+
+        /// <summary>Children keep clear of the border (and a caption line where one is shown).</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle area = base.DisplayRectangle;
+                int border = borderStyle == BorderStyles.NoBorder ? 0 : 1;
+                return new Rectangle(area.X + border, area.Y + border + CaptionHeight, area.Width - 2 * border, area.Height - 2 * border - CaptionHeight);
+            }
+        }
+
+        internal virtual int CaptionHeight
+        {
+            get { return 0; }
         }
 
         public void BeginInit()
@@ -117,12 +132,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A panel with its Text as a caption line at the top, unless ShowCaption is off.</summary>
     public class GroupControl : PanelControl
     {
-        private bool showCaption;
-
-        public GroupControl()
-        {
-            ShowCaption = true;
-        }
+        private bool showCaption = true;
 
         public bool ShowCaption
         {
@@ -130,9 +140,14 @@ namespace DevExpress.XtraEditors
             set
             {
                 showCaption = value;
-                Padding = new Padding(Padding.Left, value ? Font.Height + 6 : Padding.Left, Padding.Right, Padding.Bottom);
+                PerformLayout();
                 Invalidate();
             }
+        }
+
+        internal override int CaptionHeight
+        {
+            get { return showCaption ? Font.Height + 6 : 0; }
         }
 
         protected override void OnPaint(PaintEventArgs e)
