@@ -160,8 +160,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Hidden where it is placed; it shows in its editor's drop-down.</summary>
     public class PopupContainerControl : PanelControl
     {
+        public PopupContainerControl()
+        {
+            Visible = false;
+        }
     }
 
     public class LabelControl : Label

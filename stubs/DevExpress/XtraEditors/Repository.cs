@@ -88,6 +88,8 @@ namespace DevExpress.XtraEditors.Repository
         internal virtual void CopyParts(RepositoryItem item)
         {
             CopyAppearance(item.appearance, appearance);
+            CopyAppearance(item.appearanceFocused, appearanceFocused);
+            CopyAppearance(item.appearanceDisabled, appearanceDisabled);
         }
 
         internal static void CopyAppearance(AppearanceObject from, AppearanceObject to)

@@ -64,7 +64,10 @@ namespace DevExpress.XtraEditors
 
         internal override void ApplyProperties()
         {
-            check.Text = Properties.Caption;
+            if (Properties.Caption != null)
+            {
+                check.Text = Properties.Caption;
+            }
             base.ApplyProperties();
         }
     }

@@ -439,7 +439,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>Rebuilds the TreeView from the visible nodes.</summary>
         private void ShowNodes()
         {
-            if (sortLocks > 0)
+            if (sortLocks > 0 || quiet > 0)
             {
                 return;
             }
