@@ -3,6 +3,7 @@ using log4net;
 using System.ComponentModel;
 using AddinExpress.OL;
 using Dorsaren.Model.Tagger;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms
 {
@@ -91,7 +92,7 @@ namespace Dorsaren.Forms
 
             // Recorded after closing so the pane stays closed rather than being shown embedded
             // again.
-            ApplicationConfiguration.GetInstance().TaggerPosition = ApplicationConfiguration.TaggerPositions.EmbeddedClosed;   
+            ApplicationConfiguration.GetInstance().TaggerPosition = (byte)Dorsaren.Domain.Tagging.TaggerPosition.Off;   
         }
 
         private void ADXExplorerTaggerForm_ADXLeave(object sender, ADXLeaveEventArgs e)

@@ -3,8 +3,8 @@ using System.Reflection;
 using System.Text;
 using log4net;
 using Redemption;
-using Dorsaren.Domain.Rule;
 using Dorsaren.Inf;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Domain.TagAutoAssignment
 {

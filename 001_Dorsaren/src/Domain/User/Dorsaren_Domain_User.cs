@@ -1,7 +1,5 @@
 namespace Dorsaren.Domain.User
 {
-	using Configuration = Dorsaren.Domain.Config.Configuration;
-
 	/// <summary>
 	/// Class for handling the details of retrieving user configuration.
 	/// </summary>
@@ -47,6 +45,11 @@ namespace Dorsaren.Domain.User
 	  ///  One second
 	  ///</summary>
 	  One = 1,
+
+	  ///<summary>
+	  ///  Two seconds
+	  ///</summary>
+	  Two = 2,
 
 	  ///<summary>
 	  ///  Three seconds

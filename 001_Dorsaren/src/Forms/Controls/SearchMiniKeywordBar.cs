@@ -1,4 +1,5 @@
 using System;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms.Controls
 {
@@ -62,6 +63,11 @@ namespace Dorsaren.Forms.Controls
                 tableLayout_Components.Enabled = (sender as System.Windows.Forms.Control).Enabled;
                 textEdit.Enabled = (sender as System.Windows.Forms.Control).Enabled;
             }
+        }
+
+        public void FocusTextBox()
+        {
+            textEdit.Focus();
         }
 
         private void clearTextBox()
