@@ -1,7 +1,9 @@
 // Stand-in for the DevExpress forms, panels and simple controls (DevExpress.XtraEditors XtraForm,
 // XtraUserControl, PanelControl, GroupControl, PopupContainerControl, XtraScrollableControl,
-// LabelControl, ListBoxControl, SplitterControl, VScrollBar, LabelAutoSizeMode, ImageLocation):
+// LabelControl, ListBoxControl, SplitContainerControl, SplitterControl, VScrollBar, LabelAutoSizeMode,
+// ImageLocation):
 // the matching WinForms control with its appearance put on its colours, font and alignment.
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -271,6 +273,83 @@ namespace DevExpress.XtraEditors
 
         public void EndInit()
         {
+        }
+    }
+
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+    /// <summary>One side of a split container: its controls and the least size it keeps when the splitter moves.</summary>
+    public class SplitGroupPanel
+    {
+        private readonly SplitterPanel panel;
+
+        internal SplitGroupPanel(SplitterPanel panel)
+        {
+            this.panel = panel;
+        }
+
+        public Control.ControlCollection Controls { get { return panel.Controls; } }
+        public int Height { get { return panel.Height; } }
+        public int MinSize { get; set; }
+    }
+
+    /// <summary>
+    /// A WinForms SplitContainer; Horizontal puts the panels side by side, and SplitterPosition is
+    /// the size of the fixed panel (of the first where none is fixed), kept within the panels' least sizes.
+    /// </summary>
+    public class SplitContainerControl : SplitContainer
+    {
+        private readonly SplitGroupPanel panel1;
+        private readonly SplitGroupPanel panel2;
+
+        public SplitContainerControl()
+        {
+            panel1 = new SplitGroupPanel(base.Panel1);
+            panel2 = new SplitGroupPanel(base.Panel2);
+            Panel1MinSize = 0;
+            Panel2MinSize = 0;
+            Horizontal = true;
+            SplitterMoving += (s, e) =>
+            {
+                int position = Orientation == Orientation.Vertical ? e.SplitX : e.SplitY;
+                e.Cancel = position < panel1.MinSize || Length - position - SplitterWidth < panel2.MinSize;
+            };
+        }
+
+        public new SplitGroupPanel Panel1 { get { return panel1; } }
+        public new SplitGroupPanel Panel2 { get { return panel2; } }
+        public Rectangle SplitterBounds { get { return SplitterRectangle; } }
+
+        public bool Horizontal
+        {
+            get { return Orientation == Orientation.Vertical; }
+            set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+        }
+
+        public new SplitFixedPanel FixedPanel
+        {
+            get { return (SplitFixedPanel)base.FixedPanel; }
+            set { base.FixedPanel = (FixedPanel)value; }
+        }
+
+        public int SplitterPosition
+        {
+            get { return FixedPanel == SplitFixedPanel.Panel2 ? Length - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set
+            {
+                int distance = FixedPanel == SplitFixedPanel.Panel2 ? Length - value - SplitterWidth : value;
+                int most = Length - SplitterWidth - panel2.MinSize;
+                distance = Math.Max(panel1.MinSize, Math.Min(most, distance));
+                if (distance > 0 && distance <= most)
+                {
+                    SplitterDistance = distance;
+                }
+            }
+        }
+
+        private int Length
+        {
+            get { return Orientation == Orientation.Vertical ? Width : Height; }
         }
     }
 
