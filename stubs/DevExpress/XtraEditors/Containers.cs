@@ -1,7 +1,9 @@
 // Stand-in for the DevExpress forms, panels and simple controls (DevExpress.XtraEditors XtraForm,
 // XtraUserControl, PanelControl, GroupControl, PopupContainerControl, XtraScrollableControl,
-// LabelControl, ListBoxControl, SplitterControl, VScrollBar, LabelAutoSizeMode, ImageLocation):
+// LabelControl, ListBoxControl, SplitContainerControl, SplitterControl, VScrollBar, LabelAutoSizeMode,
+// ImageLocation):
 // the matching WinForms control with its appearance put on its colours, font and alignment.
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -66,8 +68,7 @@ namespace DevExpress.XtraEditors
         {
             appearance = AppearanceObject.For(this);
             appearance.Changed += (s, e) => Invalidate();
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
-            Padding = new Padding(2);
+            SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
@@ -81,9 +82,25 @@ namespace DevExpress.XtraEditors
             set
             {
                 borderStyle = value;
-                Padding = new Padding(value == BorderStyles.NoBorder ? 0 : 2);
+                PerformLayout();
                 Invalidate();
             }
+        }
+
+        /// <summary>Children keep clear of the border (and a caption line where one is shown).</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle area = base.DisplayRectangle;
+                int border = borderStyle == BorderStyles.NoBorder ? 0 : 1;
+                return new Rectangle(area.X + border, area.Y + border + CaptionHeight, area.Width - 2 * border, area.Height - 2 * border - CaptionHeight);
+            }
+        }
+
+        internal virtual int CaptionHeight
+        {
+            get { return 0; }
         }
 
         public void BeginInit()
@@ -117,12 +134,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A panel with its Text as a caption line at the top, unless ShowCaption is off.</summary>
     public class GroupControl : PanelControl
     {
-        private bool showCaption;
-
-        public GroupControl()
-        {
-            ShowCaption = true;
-        }
+        private bool showCaption = true;
 
         public bool ShowCaption
         {
@@ -130,9 +142,14 @@ namespace DevExpress.XtraEditors
             set
             {
                 showCaption = value;
-                Padding = new Padding(Padding.Left, value ? Font.Height + 6 : Padding.Left, Padding.Right, Padding.Bottom);
+                PerformLayout();
                 Invalidate();
             }
+        }
+
+        internal override int CaptionHeight
+        {
+            get { return showCaption ? Font.Height + 6 : 0; }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -145,8 +162,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Hidden where it is placed; it shows in its editor's drop-down.</summary>
     public class PopupContainerControl : PanelControl
     {
+        public PopupContainerControl()
+        {
+            Visible = false;
+        }
     }
 
     public class LabelControl : Label
@@ -251,6 +273,83 @@ namespace DevExpress.XtraEditors
 
         public void EndInit()
         {
+        }
+    }
+
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+    /// <summary>One side of a split container: its controls and the least size it keeps when the splitter moves.</summary>
+    public class SplitGroupPanel
+    {
+        private readonly SplitterPanel panel;
+
+        internal SplitGroupPanel(SplitterPanel panel)
+        {
+            this.panel = panel;
+        }
+
+        public Control.ControlCollection Controls { get { return panel.Controls; } }
+        public int Height { get { return panel.Height; } }
+        public int MinSize { get; set; }
+    }
+
+    /// <summary>
+    /// A WinForms SplitContainer; Horizontal puts the panels side by side, and SplitterPosition is
+    /// the size of the fixed panel (of the first where none is fixed), kept within the panels' least sizes.
+    /// </summary>
+    public class SplitContainerControl : SplitContainer
+    {
+        private readonly SplitGroupPanel panel1;
+        private readonly SplitGroupPanel panel2;
+
+        public SplitContainerControl()
+        {
+            panel1 = new SplitGroupPanel(base.Panel1);
+            panel2 = new SplitGroupPanel(base.Panel2);
+            Panel1MinSize = 0;
+            Panel2MinSize = 0;
+            Horizontal = true;
+            SplitterMoving += (s, e) =>
+            {
+                int position = Orientation == Orientation.Vertical ? e.SplitX : e.SplitY;
+                e.Cancel = position < panel1.MinSize || Length - position - SplitterWidth < panel2.MinSize;
+            };
+        }
+
+        public new SplitGroupPanel Panel1 { get { return panel1; } }
+        public new SplitGroupPanel Panel2 { get { return panel2; } }
+        public Rectangle SplitterBounds { get { return SplitterRectangle; } }
+
+        public bool Horizontal
+        {
+            get { return Orientation == Orientation.Vertical; }
+            set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+        }
+
+        public new SplitFixedPanel FixedPanel
+        {
+            get { return (SplitFixedPanel)base.FixedPanel; }
+            set { base.FixedPanel = (FixedPanel)value; }
+        }
+
+        public int SplitterPosition
+        {
+            get { return FixedPanel == SplitFixedPanel.Panel2 ? Length - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set
+            {
+                int distance = FixedPanel == SplitFixedPanel.Panel2 ? Length - value - SplitterWidth : value;
+                int most = Length - SplitterWidth - panel2.MinSize;
+                distance = Math.Max(panel1.MinSize, Math.Min(most, distance));
+                if (distance > 0 && distance <= most)
+                {
+                    SplitterDistance = distance;
+                }
+            }
+        }
+
+        private int Length
+        {
+            get { return Orientation == Orientation.Vertical ? Width : Height; }
         }
     }
 

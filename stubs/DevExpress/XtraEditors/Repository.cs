@@ -88,6 +88,8 @@ namespace DevExpress.XtraEditors.Repository
         internal virtual void CopyParts(RepositoryItem item)
         {
             CopyAppearance(item.appearance, appearance);
+            CopyAppearance(item.appearanceFocused, appearanceFocused);
+            CopyAppearance(item.appearanceDisabled, appearanceDisabled);
         }
 
         internal static void CopyAppearance(AppearanceObject from, AppearanceObject to)
@@ -405,15 +407,8 @@ namespace DevExpress.XtraEditors.Repository
         internal override Type DefaultEditorType { get { return typeof(MarqueeProgressBarControl); } }
     }
 
-    public class RepositoryItemCollection : Collection<RepositoryItem>
+    public class RepositoryItemCollection : NotifyingCollection<RepositoryItem>
     {
-        public void AddRange(RepositoryItem[] items)
-        {
-            foreach (var item in items)
-            {
-                Add(item);
-            }
-        }
     }
 
     /// <summary>The two ends of a range track bar.</summary>
