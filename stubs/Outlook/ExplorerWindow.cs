@@ -32,7 +32,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly TreeView folderTree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
         readonly ListView itemList = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, HideSelection = false };
         readonly TextBox readingPane = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
-        readonly SplitContainer center = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 260 };
+        readonly SplitContainer center = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
         readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
         readonly Timer refreshTimer = new Timer { Interval = 1000 };
         string shownSignature, folderSignature;
@@ -44,13 +44,13 @@ namespace Microsoft.Office.Interop.Outlook
             Explorer = application.ActiveExplorer();
             Explorer.Window = this;
             Text = Explorer.Caption;
-            Size = new Size(1100, 720);
+            Size = new Size(Math.Min(Screen.PrimaryScreen.WorkingArea.Width, 1400), Math.Min(Screen.PrimaryScreen.WorkingArea.Height, 1000));
             KeyPreview = true;
 
             Panel navigation = new Panel { Dock = DockStyle.Left, Width = 220 };
             Panel items = new Panel { Dock = DockStyle.Fill };
             Panel reading = new Panel { Dock = DockStyle.Fill };
-            Panel todo = new Panel { Dock = DockStyle.Right, Width = 0 };
+            Panel todo = new Panel { Dock = DockStyle.Right, Width = 0, MinimumSize = new Size(1, 1) };
             navigation.Controls.Add(folderTree);
             items.Controls.Add(itemList);
             reading.Controls.Add(readingPane);
@@ -100,7 +100,12 @@ namespace Microsoft.Office.Interop.Outlook
                 if (WindowState == FormWindowState.Maximized)
                     application.Raise(HostEventKind.ExplorerBeforeMaximize, Explorer);
             };
-            Shown += (s, e) => { application.Raise(HostEventKind.ExplorerActivate, Explorer); application.RaiseStartup(); };
+            Shown += (s, e) =>
+            {
+                center.SplitterDistance = center.Height * 2 / 3;
+                application.Raise(HostEventKind.ExplorerActivate, Explorer);
+                application.RaiseStartup();
+            };
             FormClosing += (s, e) => { application.RaiseQuit(); application.Raise(HostEventKind.ExplorerClose, Explorer); };
             refreshTimer.Tick += (s, e) => RefreshIfChanged();
             application.HostEvent += HostEvent;
@@ -147,7 +152,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         static Panel AddRegion(Panel owner, DockStyle dock)
         {
-            Panel region = new Panel { Dock = dock, Width = 0, Height = 0 };
+            Panel region = new Panel { Dock = dock, Width = 0, Height = 0, MinimumSize = new Size(1, 1) };
             owner.Controls.Add(region);
             return region;
         }
@@ -160,14 +165,16 @@ namespace Microsoft.Office.Interop.Outlook
                 pane.TopLevel = false;
                 pane.FormBorderStyle = FormBorderStyle.None;
                 pane.Dock = host.Dock;
+                // A control squeezed to no size is unmapped under X11, which sends Mono's embedded forms round in circles.
+                pane.MinimumSize = new Size(Math.Max(pane.MinimumSize.Width, 1), Math.Max(pane.MinimumSize.Height, 1));
                 if (pane.Dock == DockStyle.Left || pane.Dock == DockStyle.Right)
                     pane.Width = Math.Min(Math.Max(pane.Width, 200), 320);
                 else if (pane.Dock != DockStyle.Fill)
-                    pane.Height = Math.Min(Math.Max(pane.Height, 60), 240);
+                    pane.Height = Math.Min(Math.Max(pane.Height, 60), 200);
                 host.Controls.Add(pane);
             }
-            pane.Show();
             FitRegions();
+            pane.Show();
         }
 
         void IPaneHost.HidePane(Form pane)

@@ -11,7 +11,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly Inspector inspector;
         readonly OutlookItem item;
         readonly TextBox to, cc, subject, categories, body;
-        readonly Panel paneArea = new Panel { Dock = DockStyle.Bottom, Height = 0 };
+        readonly Panel paneArea = new Panel { Dock = DockStyle.Bottom, Height = 0, MinimumSize = new Size(1, 1) };
         bool closing;
 
         internal InspectorWindow(Inspector inspector)
