@@ -1,11 +1,19 @@
 // Stands in for C5's HashSet<T>: a set under an equality comparer, handing on to System.Collections.Generic.HashSet<T>.
+using System;
+using System.Runtime.Serialization;
 using SCG = System.Collections.Generic;
 
 namespace C5
 {
+    [Serializable]
     public class HashSet<T> : SCG.HashSet<T>, ICollectionValue<T>
     {
         public HashSet()
+        {
+        }
+
+        protected HashSet(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 

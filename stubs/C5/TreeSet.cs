@@ -1,11 +1,19 @@
 // Stands in for C5's TreeSet<T>: a set kept in the order of a comparer, handing on to System.Collections.Generic.SortedSet<T>.
+using System;
+using System.Runtime.Serialization;
 using SCG = System.Collections.Generic;
 
 namespace C5
 {
+    [Serializable]
     public class TreeSet<T> : SCG.SortedSet<T>
     {
         public TreeSet()
+        {
+        }
+
+        protected TreeSet(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 
