@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Utils (appearance settings, tool tips, image collections, format info):
 // plain classes whose values are mapped onto the WinForms controls that use them.
 using System;
+using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -195,15 +196,32 @@ namespace DevExpress.Utils
         internal Keys Key { get; private set; }
     }
 
-    /// <summary>The images of an ImageCollection as they are kept in a form's resources.</summary>
+    /// <summary>The images of an ImageCollection as they are kept in a form's resources: an ImageListStreamer under "ImageStream".</summary>
     [Serializable]
-    public class ImageCollectionStreamer
+    public class ImageCollectionStreamer : ISerializable
     {
         private readonly Image[] images;
 
-        public ImageCollectionStreamer(params Image[] images)
+        protected ImageCollectionStreamer(SerializationInfo info, StreamingContext context)
         {
-            this.images = images ?? new Image[0];
+            using (ImageList list = new ImageList())
+            {
+                list.ImageStream = (ImageListStreamer)info.GetValue("ImageStream", typeof(ImageListStreamer));
+                images = new Image[list.Images.Count];
+                for (int i = 0; i < images.Length; i++)
+                {
+                    images[i] = list.Images[i];
+                }
+            }
+        }
+
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            using (ImageList list = new ImageList())
+            {
+                list.Images.AddRange(images);
+                info.AddValue("ImageStream", list.ImageStream);
+            }
         }
 
         internal Image[] Images { get { return images; } }
