@@ -23,6 +23,11 @@ namespace Dorsaren.Forms
 
         #endregion
 
+        public ADXExplorerTaggerForm()
+        {
+            InitializeComponent();
+        }
+
         public void TagBarAboutToApplyTags_Handler(Object sender, EventArgs e)
         {
             tagSuggestionsControl1.OnLostFocus();
