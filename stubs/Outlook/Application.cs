@@ -18,6 +18,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly NameSpace session;
         readonly Explorers explorers = new Explorers();
         object activeWindow;
+        bool windowActive;
 
         /// <summary>
         /// Opens the mailbox file (a missing file starts an empty mailbox with the standard folders) and one explorer
@@ -88,13 +89,41 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal void Activate(object window)
         {
-            if (window == activeWindow)
+            if (window == activeWindow && windowActive)
                 return;
             object old = activeWindow;
             activeWindow = window;
-            if (old != null)
+            if (old != null && old != window && windowActive)
                 Raise(old is Explorer ? HostEventKind.ExplorerDeactivate : HostEventKind.InspectorDeactivate, old);
+            windowActive = true;
             Raise(window is Explorer ? HostEventKind.ExplorerActivate : HostEventKind.InspectorActivate, window);
+        }
+
+        /// <summary>
+        /// The active Outlook window lost the focus to a window that is not Outlook's (an add-in's dialog): it is
+        /// deactivated, and activated again when it gets the focus back.
+        /// </summary>
+        internal void Deactivate(object window)
+        {
+            if (window != activeWindow || !windowActive)
+                return;
+            windowActive = false;
+            Raise(window is Explorer ? HostEventKind.ExplorerDeactivate : HostEventKind.InspectorDeactivate, window);
+        }
+
+        /// <summary>
+        /// A modal dialog disables the other windows while it runs, which deactivates the active one (where no window
+        /// manager tells of activation, the only sign of it). Windows call it once the message that changed Enabled
+        /// has been handled, as the dialog's caller has by the time Windows gives the focus back.
+        /// </summary>
+        internal void WindowEnabled(object window, bool enabled)
+        {
+            if (window != activeWindow)
+                return;
+            if (enabled)
+                Activate(window);
+            else
+                Deactivate(window);
         }
 
         public object CreateItem(OlItemType itemType)

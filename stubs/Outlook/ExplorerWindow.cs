@@ -93,6 +93,8 @@ namespace Microsoft.Office.Interop.Outlook
             FolderMenu.Opening += (s, e) => { FolderMenu.Items.Clear(); application.Raise(HostEventKind.FolderContextMenuDisplay, Explorer, Explorer.CurrentFolder); e.Cancel = FolderMenu.Items.Count == 0; };
             ItemMenu.Closed += (s, e) => application.Raise(HostEventKind.ContextMenuClose, Explorer);
             Activated += (s, e) => application.Activate(Explorer);
+            Deactivate += (s, e) => application.Deactivate(Explorer);
+            EnabledChanged += (s, e) => BeginInvoke((Action)(() => application.WindowEnabled(Explorer, Enabled)));
             ResizeBegin += (s, e) => application.Raise(HostEventKind.ExplorerBeforeSize, Explorer);
             Resize += (s, e) =>
             {
@@ -103,7 +105,7 @@ namespace Microsoft.Office.Interop.Outlook
             Shown += (s, e) =>
             {
                 center.SplitterDistance = center.Height * 2 / 3;
-                application.Raise(HostEventKind.ExplorerActivate, Explorer);
+                application.Activate(Explorer);
                 application.RaiseStartup();
             };
             FormClosing += (s, e) => { application.RaiseQuit(); application.Raise(HostEventKind.ExplorerClose, Explorer); };

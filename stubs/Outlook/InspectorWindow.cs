@@ -48,6 +48,8 @@ namespace Microsoft.Office.Interop.Outlook
             Controls.Add(fields);
             Controls.Add(bar);
             Activated += (s, e) => item.Application.Activate(inspector);
+            Deactivate += (s, e) => item.Application.Deactivate(inspector);
+            EnabledChanged += (s, e) => BeginInvoke((Action)(() => item.Application.WindowEnabled(inspector, Enabled)));
             FormClosed += (s, e) => { closing = true; inspector.Close(1); };
         }
 
