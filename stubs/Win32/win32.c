@@ -1,8 +1,8 @@
 /* Stand-in for the Windows functions of user32.dll and kernel32.dll that the add-in calls through P/Invoke.
  * Windows is the host system and is not rebuilt here: this answers as a machine with no native Win32 windows would
  * (no window found, nothing focused or active, messages unanswered, no library loaded, no activation context).
- * Built twice from this one file, as libuser32.so and libkernel32.so beside the assemblies, the names under which
- * Mono looks for "user32.dll" and "kernel32.dll". */
+ * Built twice from this one file, as libuser32.so and libkernel32.so beside the assemblies, where Dorsaren.dll.config
+ * sends the add-in's calls. */
 #include <stddef.h>
 #include <stdint.h>
 
