@@ -101,7 +101,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         /// <summary>
         /// The active Outlook window lost the focus to a window that is not Outlook's (an add-in's dialog): it is
-        /// deactivated, and activated again when it gets the focus back.
+        /// deactivated, and activated again (Activate) when it gets the focus back.
         /// </summary>
         internal void Deactivate(object window)
         {
@@ -109,21 +109,6 @@ namespace Microsoft.Office.Interop.Outlook
                 return;
             windowActive = false;
             Raise(window is Explorer ? HostEventKind.ExplorerDeactivate : HostEventKind.InspectorDeactivate, window);
-        }
-
-        /// <summary>
-        /// A modal dialog disables the other windows while it runs, which deactivates the active one (where no window
-        /// manager tells of activation, the only sign of it). Windows call it once the message that changed Enabled
-        /// has been handled, as the dialog's caller has by the time Windows gives the focus back.
-        /// </summary>
-        internal void WindowEnabled(object window, bool enabled)
-        {
-            if (window != activeWindow)
-                return;
-            if (enabled)
-                Activate(window);
-            else
-                Deactivate(window);
         }
 
         public object CreateItem(OlItemType itemType)

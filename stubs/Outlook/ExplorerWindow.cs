@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Microsoft.Office.Interop.Outlook
@@ -13,6 +14,7 @@ namespace Microsoft.Office.Interop.Outlook
     public class ExplorerWindow : Form, IPaneHost
     {
         internal static bool Running;
+        static readonly PropertyInfo ShowWithoutActivation = typeof(Form).GetProperty("ShowWithoutActivation", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>
         /// Raised when an explorer window opens, for add-ins to put their controls in (AddinArea, ItemMenu, FolderMenu).
@@ -94,7 +96,6 @@ namespace Microsoft.Office.Interop.Outlook
             ItemMenu.Closed += (s, e) => application.Raise(HostEventKind.ContextMenuClose, Explorer);
             Activated += (s, e) => application.Activate(Explorer);
             Deactivate += (s, e) => application.Deactivate(Explorer);
-            EnabledChanged += (s, e) => BeginInvoke((Action)(() => application.WindowEnabled(Explorer, Enabled)));
             ResizeBegin += (s, e) => application.Raise(HostEventKind.ExplorerBeforeSize, Explorer);
             Resize += (s, e) =>
             {
@@ -107,8 +108,14 @@ namespace Microsoft.Office.Interop.Outlook
                 center.SplitterDistance = center.Height * 2 / 3;
                 application.Activate(Explorer);
                 application.RaiseStartup();
+                System.Windows.Forms.Application.Idle += FollowAddinWindows;
             };
-            FormClosing += (s, e) => { application.RaiseQuit(); application.Raise(HostEventKind.ExplorerClose, Explorer); };
+            FormClosing += (s, e) =>
+            {
+                System.Windows.Forms.Application.Idle -= FollowAddinWindows;
+                application.RaiseQuit();
+                application.Raise(HostEventKind.ExplorerClose, Explorer);
+            };
             refreshTimer.Tick += (s, e) => RefreshIfChanged();
             application.HostEvent += HostEvent;
             FillFolders();
@@ -142,6 +149,20 @@ namespace Microsoft.Office.Interop.Outlook
         {
             OnShortcutKey(e);
             base.OnKeyDown(e);
+        }
+
+        /// <summary>
+        /// Windows gives the focus to a window as it shows: while one of the add-in's own windows is up (a dialog, or a
+        /// pop-up shown to take the focus), the Outlook window that was active is deactivated, and it is activated again
+        /// once none is left. Checked whenever the message queue runs empty, as no window manager may be there to tell.
+        /// </summary>
+        void FollowAddinWindows(object sender, EventArgs e)
+        {
+            object active = Application.ActiveWindow();
+            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivation.GetValue(f, null)))
+                Application.Deactivate(active);
+            else
+                Application.Activate(active);
         }
 
         void AddRegions(Panel owner, PaneRegion top, PaneRegion bottom, PaneRegion left, PaneRegion right)

@@ -49,7 +49,6 @@ namespace Microsoft.Office.Interop.Outlook
             Controls.Add(bar);
             Activated += (s, e) => item.Application.Activate(inspector);
             Deactivate += (s, e) => item.Application.Deactivate(inspector);
-            EnabledChanged += (s, e) => BeginInvoke((Action)(() => item.Application.WindowEnabled(inspector, Enabled)));
             FormClosed += (s, e) => { closing = true; inspector.Close(1); };
         }
 
