@@ -340,6 +340,19 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
+        /// A disposed tree no longer follows its data source.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            var list = dataSource as IBindingList;
+            if (disposing && list != null)
+            {
+                list.ListChanged -= DataSourceListChanged;
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Builds the nodes from the records. A record keeps the node object its key had before,
         /// so nodes held by callers stay valid across reloads.
         /// </summary>
