@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -195,18 +196,35 @@ namespace DevExpress.Utils
         internal Keys Key { get; private set; }
     }
 
-    /// <summary>The images of an ImageCollection as they are kept in a form's resources.</summary>
+    /// <summary>
+    /// The images of an ImageCollection as they are kept in a form's resources: a WinForms image
+    /// list stream under the name ImageStream.
+    /// </summary>
     [Serializable]
-    public class ImageCollectionStreamer
+    public class ImageCollectionStreamer : ISerializable
     {
-        private readonly Image[] images;
+        private readonly ImageListStreamer stream;
 
-        public ImageCollectionStreamer(params Image[] images)
+        protected ImageCollectionStreamer(SerializationInfo info, StreamingContext context)
         {
-            this.images = images ?? new Image[0];
+            stream = (ImageListStreamer)info.GetValue("ImageStream", typeof(ImageListStreamer));
         }
 
-        internal Image[] Images { get { return images; } }
+        internal IEnumerable<Image> Images
+        {
+            get
+            {
+                using (var list = new ImageList { ImageStream = stream })
+                {
+                    return list.Images.Cast<Image>().ToList();
+                }
+            }
+        }
+
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("ImageStream", stream);
+        }
     }
 
     public class ImageCollection : Component, ISupportInitialize

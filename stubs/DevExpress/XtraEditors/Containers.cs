@@ -57,7 +57,10 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get { return appearance; } }
     }
 
-    /// <summary>A panel that paints its gradient (BackColor to BackColor2) and a one-pixel border in BorderColor.</summary>
+    /// <summary>
+    /// A panel that paints its gradient (BackColor to BackColor2), its appearance image as tiled
+    /// background, and a one-pixel border in BorderColor.
+    /// </summary>
     public class PanelControl : Panel, ISupportInitialize
     {
         private readonly AppearanceObject appearance;
@@ -67,7 +70,14 @@ namespace DevExpress.XtraEditors
         public PanelControl()
         {
             appearance = AppearanceObject.For(this);
-            appearance.Changed += (s, e) => Invalidate();
+            appearance.Changed += (s, e) =>
+            {
+                if (appearance.Image != null)
+                {
+                    BackgroundImage = appearance.Image;
+                }
+                Invalidate();
+            };
             SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
