@@ -1,13 +1,13 @@
 // Stand-in for DevExpress.Utils (appearance settings, tool tips, image collections, format info):
 // plain classes whose values are mapped onto the WinForms controls that use them.
 using System;
-using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -196,35 +196,35 @@ namespace DevExpress.Utils
         internal Keys Key { get; private set; }
     }
 
-    /// <summary>The images of an ImageCollection as they are kept in a form's resources: an ImageListStreamer under "ImageStream".</summary>
+    /// <summary>
+    /// The images of an ImageCollection as they are kept in a form's resources: a WinForms image
+    /// list stream under the name ImageStream.
+    /// </summary>
     [Serializable]
     public class ImageCollectionStreamer : ISerializable
     {
-        private readonly Image[] images;
+        private readonly ImageListStreamer stream;
 
         protected ImageCollectionStreamer(SerializationInfo info, StreamingContext context)
         {
-            using (ImageList list = new ImageList())
+            stream = (ImageListStreamer)info.GetValue("ImageStream", typeof(ImageListStreamer));
+        }
+
+        internal IEnumerable<Image> Images
+        {
+            get
             {
-                list.ImageStream = (ImageListStreamer)info.GetValue("ImageStream", typeof(ImageListStreamer));
-                images = new Image[list.Images.Count];
-                for (int i = 0; i < images.Length; i++)
+                using (var list = new ImageList { ImageStream = stream })
                 {
-                    images[i] = list.Images[i];
+                    return list.Images.Cast<Image>().ToList();
                 }
             }
         }
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            using (ImageList list = new ImageList())
-            {
-                list.Images.AddRange(images);
-                info.AddValue("ImageStream", list.ImageStream);
-            }
+            info.AddValue("ImageStream", stream);
         }
-
-        internal Image[] Images { get { return images; } }
     }
 
     public class ImageCollection : Component, ISupportInitialize
