@@ -267,6 +267,9 @@ namespace DevExpress.XtraEditors
         public ListBoxControl()
         {
             appearance = AppearanceObject.For(this);
+            // One pixel, as DevExpress draws it: callers size a list to its items plus 2 (Mono's 3D border leaves a
+            // list so sized no room for one item and then fails selecting it).
+            base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
