@@ -1,0 +1,34 @@
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace Dorsaren.Tests.Jobs
+{
+    [Collection("Addin")]
+    public class StartupTests
+    {
+        private readonly AddinHost host;
+
+        public StartupTests(AddinHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>G7: start-up creates the add-in's folders once and the module is the current instance.</summary>
+        [Fact]
+        public void StartupCreatesTheSearchAndTeamFeedFolders()
+        {
+            string[] names = host.Ui(() =>
+            {
+                MAPIFolder inbox = host.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
+                MAPIFolder root = (MAPIFolder)inbox.Parent;
+                System.Collections.Generic.List<string> found = new System.Collections.Generic.List<string>();
+                foreach (MAPIFolder f in root.Folders)
+                    found.Add(f.Name);
+                return found.ToArray();
+            });
+            Assert.Contains("Dorsaren Search", names);
+            Assert.Contains("TeamFeed", names);
+            Assert.Same(host.Addin, AddinExpress.MSO.ADXAddinModule.CurrentInstance);
+        }
+    }
+}
