@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the whole solution and runs the tests under Mono (with Xvfb where there is no display).
-# Prints the runner's result as one closing line "N passed, N failed"; exits non-zero on a failed build or test.
+# Arguments go to the runner (e.g. -class Dorsaren.Tests.Jobs.StartupTests). Prints the runner's result as one closing line "N passed, N failed"; exits non-zero on a failed build or test.
 set -o pipefail
 cd "$(dirname "$0")"
 dotnet build Dorsaren.sln -nologo -v q || { echo "0 passed, 0 failed (build failed)"; exit 1; }
@@ -12,7 +12,7 @@ work=$(mktemp -d)
 trap 'rm -rf "$work"' EXIT
 cp -r tests/Dorsaren.Tests/bin/Debug/net48 "$work/bin"
 export XDG_CONFIG_HOME="$work/config" XDG_DATA_HOME="$work/data" MONO_IOMAP=all
-run=(mono "$runner" "$work/bin/Dorsaren.Tests.dll" -noappdomain -parallel none)
+run=(mono "$runner" "$work/bin/Dorsaren.Tests.dll" -noappdomain -parallel none "$@")
 [ -z "$DISPLAY" ] && run=(xvfb-run -a -s "-screen 0 1600x1200x24" "${run[@]}")
 # The add-in reads its folder from its assembly's code base as Windows writes it ("file:///C:/..." less
 # "file:///"), which here leaves the path without its leading "/": run from the root folder, as the start does.
