@@ -178,6 +178,9 @@ namespace Microsoft.Office.Interop.Outlook
         /// </summary>
         internal bool SendItem(OutlookItem item)
         {
+            // A new mail has its conversation index (Outlook's starts a conversation) while ItemSend runs.
+            if (item.ConversationIndex.Length == 0)
+                item.Values["ConversationIndex"] = "01" + DateTime.Now.Ticks.ToString("X10").Substring(0, 10) + Guid.NewGuid().ToString("N").ToUpperInvariant();
             if (!Raise(HostEventKind.ItemSend, item))
                 return false;
             CloseInspectors(item);
@@ -186,8 +189,6 @@ namespace Microsoft.Office.Interop.Outlook
             item.SentOn = DateTime.Now;
             item.ReceivedTime = item.SentOn;
             item.Values["Sent"] = true;
-            if (item.ConversationIndex.Length == 0)
-                item.Values["ConversationIndex"] = "01" + DateTime.Now.Ticks.ToString("X10").Substring(0, 10) + Guid.NewGuid().ToString("N").ToUpperInvariant();
             bool toSelf = item.Recipients.Any(r => string.Equals(r.Address, Mailbox.OwnerAddress, StringComparison.OrdinalIgnoreCase));
             OutlookItem copy = toSelf ? item.Copy() : null;
             if (item.DeleteAfterSubmit)

@@ -150,6 +150,38 @@ namespace Dorsaren.Tests
             return Ui(() => System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray());
         }
 
+        /// <summary>The first control of this type in the window (depth first), or null.</summary>
+        public static T Find<T>(Control root) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Clicks the window's visible, enabled button with this text (the "&amp;" of its access key left out) once the UI
+        /// thread is back in its message loop, so that a window the click opens can be answered; false when there is none.
+        /// </summary>
+        public static bool Press(Control root, string text)
+        {
+            foreach (Control child in root.Controls)
+            {
+                Button button = child as Button;
+                if (button != null && button.Visible && button.Enabled && button.Text.Replace("&", "") == text)
+                {
+                    button.BeginInvoke((Action)button.PerformClick);
+                    return true;
+                }
+                if (Press(child, text))
+                    return true;
+            }
+            return false;
+        }
+
         private void AnswerDialogs()
         {
             foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())

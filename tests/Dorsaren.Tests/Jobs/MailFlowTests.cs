@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Dorsaren.Domain;
+using Dorsaren.Domain.TagAutoAssignment;
+using Dorsaren.Forms;
+using Dorsaren.Forms.TagSuggestions;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace Dorsaren.Tests.Jobs
+{
+    /// <summary>C1–C7: what the add-in does to mail being sent and mail arriving.</summary>
+    [Collection("Addin")]
+    public class MailFlowTests : IDisposable
+    {
+        private readonly AddinHost host;
+
+        public MailFlowTests(AddinHost host)
+        {
+            this.host = host;
+            host.Ui(() =>
+            {
+                host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new Tag("Itinerary"));
+                host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new Tag("Diary"));
+                host.Addin.MasterConfiguration.UserConfiguration.AllTagsSettings["Diary"].IsPrivate = true;
+            });
+        }
+
+        public void Dispose()
+        {
+            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Itinerary"), new Tag("Diary") }));
+        }
+
+        /// <summary>Sends a new mail as the inspector's Send button does; false when the send was cancelled.</summary>
+        internal static bool Send(AddinHost host, string subject, string to, string categories, string body = "Hello.")
+        {
+            return host.Ui(() =>
+            {
+                MailItem mail = (MailItem)host.Outlook.CreateItem(OlItemType.olMailItem);
+                mail.Subject = subject;
+                mail.To = to;
+                mail.Body = body;
+                mail.Categories = categories;
+                mail.Send();
+                return mail.Sent;
+            });
+        }
+
+        /// <summary>A mail arriving with the Internet headers its sender's Dorsaren wrote (Items.ItemAdd raised).</summary>
+        internal static MailItem Deliver(AddinHost host, MAPIFolder folder, string subject, string from, string headers)
+        {
+            return host.Ui(() =>
+            {
+                MailItem mail = (MailItem)host.Outlook.CreateItem(OlItemType.olMailItem);
+                mail.Subject = subject;
+                mail.Body = "Hi Alice.";
+                mail.SenderName = from;
+                mail.SenderEmailAddress = from;
+                mail.ReceivedTime = DateTime.Now;
+                mail.Fields[0x007D001E] = "Received: from mx.example.com\r\n" + headers + "Subject: " + subject + "\r\n";
+                mail.Move(folder);
+                return mail;
+            });
+        }
+
+        private const int PrComment = 0x3004001F;
+
+        /// <summary>A MAPI property of the item, as Redemption reads it.</summary>
+        private string Property(MailItem item, int tag)
+        {
+            return host.Ui(() => new Redemption.SafeMailItem { Item = item }.get_Fields(tag) as string);
+        }
+
+        /// <summary>The Comment Internet header set on the item for sending.</summary>
+        private string Header(MailItem item)
+        {
+            return Property(item, host.Ui(() => new Redemption.SafeMailItem { Item = item }.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Comment")) | 0x1F);
+        }
+
+        private MailItem SentCopy(string subject)
+        {
+            MAPIFolder sent = host.Folder(OlDefaultFolders.olFolderSentMail);
+            Assert.True(host.WaitFor(() => host.Mails(sent, subject).Length == 1));
+            return host.Mails(sent, subject)[0];
+        }
+
+        /// <summary>C1: the public tags of a sent mail travel with it as the Comment header, the comment property and a tagline.</summary>
+        [Fact]
+        public void SentMailCarriesItsPublicTags()
+        {
+            Assert.True(Send(host, "C1 trip plan", "bob@example.com", "Itinerary"));
+
+            MailItem sent = SentCopy("C1 trip plan");
+            Assert.Contains("x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end", Header(sent));
+            Assert.Contains("x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end", Property(sent, PrComment));
+            Assert.EndsWith("Tags: Itinerary", host.Ui(() => sent.Body).TrimEnd());
+        }
+
+        /// <summary>C2: an untagged mail is offered for tagging on send; the tags typed there go on the mail and become personal tags.</summary>
+        [Fact]
+        public void UntaggedMailIsTaggedFromTheSuggestionsDialog()
+        {
+            Func<Form, DialogResult?> answer = host.Answer;
+            host.Answer = form =>
+            {
+                if (form is TagSuggestionsDialog)
+                {
+                    AddinHost.Find<TagTextBoxSelector>(form).Text = "Voyage";
+                    AddinHost.Press(form, "Send with Tags");
+                }
+                else
+                {
+                    AddinHost.Press(form, "Yes");
+                }
+                return null;
+            };
+            try
+            {
+                Assert.True(Send(host, "C2 voyage", "bob@example.com", ""));
+                Assert.Equal("Voyage", host.Ui(() => SentCopy("C2 voyage").Categories));
+                Assert.True(host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Contains(new Tag("Voyage"))));
+            }
+            finally
+            {
+                host.Answer = answer;
+                host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new Tag("Voyage")));
+            }
+        }
+
+        /// <summary>C3 (Pro): the reminder is a Pro feature; here the licence check holds, so the mail goes without asking.</summary>
+        [Fact]
+        public void AttachmentReminderIsLeftOutWithoutAProLicence()
+        {
+            List<string> asked = new List<string>();
+            Func<Form, DialogResult?> answer = host.Answer;
+            host.Answer = form => { asked.Add(form.Text); return DialogResult.Cancel; };
+            try
+            {
+                Assert.True(host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.ShowCheckAttachmentsPrompt));
+                Assert.False(host.Ui(() => host.Addin.MailManager.ProEdition));
+                Assert.True(Send(host, "C3 report", "bob@example.com", "Itinerary", "The report is attached."));
+                Assert.Empty(asked);
+                Assert.Equal(0, host.Ui(() => SentCopy("C3 report").Attachments.Count));
+            }
+            finally
+            {
+                host.Answer = answer;
+            }
+        }
+
+        /// <summary>C5: a private tag is kept off the wire and put back on the sent copy once Sent Items gets it.</summary>
+        [Fact]
+        public void SentCopyGetsItsPrivateTagsBack()
+        {
+            Assert.True(Send(host, "C5 notes", "bob@example.com", "Itinerary, Diary"));
+
+            MailItem sent = SentCopy("C5 notes");
+            Assert.True(host.WaitFor(() => Tags.Split(sent.Categories, Tagger.TagSeparators).Contains(new Tag("Diary"))));
+            Assert.Contains(new Tag("Itinerary"), host.Ui(() => Tags.Split(sent.Categories, Tagger.TagSeparators)));
+            Assert.DoesNotContain("Diary", Header(sent));
+        }
+
+        /// <summary>C6: mail arriving in the Inbox gets its sender's traveling tags and the tags of the rules it matches.</summary>
+        [Fact]
+        public void IncomingMailIsTaggedFromTravelingTagsAndRules()
+        {
+            TagAutoAssignments rules = host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.TagAutoAssignments);
+            TagAutoAssignment rule = new TagAutoAssignment(OutlookItemFieldName.From, ComparisonType.Is, "carol@example.com", new List<Tag> { new Tag("Itinerary") });
+            host.Ui(() => rules.Datasource.Add(rule));
+            try
+            {
+                MailItem mail = Deliver(host, host.Folder(OlDefaultFolders.olFolderInbox), "C6 budget", "carol@example.com",
+                    "Comment: x-dorsaren-tags-start(Budget, Q3)x-dorsaren-tags-end\r\n");
+
+                Assert.True(host.WaitFor(() => Tags.Split(mail.Categories, Tagger.TagSeparators).Count == 3));
+                Assert.Equal(new[] { "Budget", "Q3", "Itinerary" }, host.Ui(() => Tags.Split(mail.Categories, Tagger.TagSeparators).Select(t => t.Name).ToArray()));
+            }
+            finally
+            {
+                host.Ui(() =>
+                {
+                    rules.Datasource.Remove(rule);
+                    host.Addin.Configuration.OtherPeoplesTags.Remove(new List<Tag> { new Tag("Budget"), new Tag("Q3") });
+                });
+            }
+        }
+    }
+}
