@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -150,30 +151,51 @@ namespace Dorsaren.Tests
             return Ui(() => System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray());
         }
 
-        /// <summary>The first control of this type in the window (depth first), or null.</summary>
-        public static T Find<T>(Control root) where T : Control
+        /// <summary>The first control of this type in the window (depth first) that matches, or null.</summary>
+        public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
         {
             foreach (Control child in root.Controls)
             {
-                T found = child as T ?? Find<T>(child);
+                T found = child as T;
+                if (found == null || (match != null && !match(found)))
+                    found = Find(child, match);
                 if (found != null)
                     return found;
             }
             return null;
         }
 
+        /// <summary>A click of the mouse on the control: its MouseClick and Click are raised, as WinForms does.</summary>
+        public static void Click(Control control)
+        {
+            Raise(control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            Raise(control, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>A key pressed in the control: its KeyDown is raised, as WinForms does.</summary>
+        public static void Key(Control control, Keys key)
+        {
+            Raise(control, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
         /// <summary>
         /// Clicks the window's visible, enabled button with this text (the "&amp;" of its access key left out) once the UI
         /// thread is back in its message loop, so that a window the click opens can be answered; false when there is none.
+        /// The button may also be named by its Name.
         /// </summary>
         public static bool Press(Control root, string text)
         {
             foreach (Control child in root.Controls)
             {
                 Button button = child as Button;
-                if (button != null && button.Visible && button.Enabled && button.Text.Replace("&", "") == text)
+                if (button != null && button.Visible && button.Enabled && (button.Text.Replace("&", "") == text || button.Name == text))
                 {
-                    button.BeginInvoke((Action)button.PerformClick);
+                    button.BeginInvoke((Action)(() => Click(button)));
                     return true;
                 }
                 if (Press(child, text))

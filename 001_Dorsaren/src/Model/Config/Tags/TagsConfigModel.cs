@@ -24,6 +24,8 @@ namespace Dorsaren.Model.Config.Tags
         {
             liveConfiguration = configuration;
             masterConfiguration = configuration.Clone();
+            // Tags added or removed on the copy make or drop their Outlook categories as on the original.
+            masterConfiguration.Categories = configuration.Categories;
             userSettingsMemento = ApplicationConfiguration.GetInstance().UserSettingsMemento;
         }
 
