@@ -280,6 +280,15 @@ namespace DevExpress.XtraEditors
             set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
 
+        /// <summary>Reads the DataSource's items again (a plain list does not tell of its changes).</summary>
+        public new void ResetBindings()
+        {
+            if (DataManager != null)
+            {
+                DataManager.Refresh();
+            }
+        }
+
         public void BeginInit()
         {
         }

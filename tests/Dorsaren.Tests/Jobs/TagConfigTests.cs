@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using AddinExpress.MSO;
+using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Dorsaren.Domain;
 using Dorsaren.Forms;
+using Dorsaren.Forms.Config.Tags;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 
@@ -46,6 +48,13 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => host.Addin.ConfigForm == null));
         }
 
+        /// <summary>Closes the Options window with Cancel where a failed test left it open.</summary>
+        internal static void CloseOptions(AddinHost host)
+        {
+            host.Ui(() => host.Addin.ConfigForm != null && AddinHost.Press(host.Addin.ConfigForm, "simpleButtonCancel"));
+            host.WaitFor(() => host.Addin.ConfigForm == null);
+        }
+
         private TreeList TagTree(ConfigForm2 form)
         {
             return host.Ui(() => AddinHost.Find<TreeList>(AddinHost.Find<TagBundler>(form)));
@@ -65,28 +74,74 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void TagAddedInOptionsIsKeptOnOk()
         {
-            ConfigForm2 form = OpenOptions(host, "Tags");
-            TreeList tree = TagTree(form);
-            host.Ui(() => tree.FocusedNode = Node(tree, i => i.IsBundleRoot && i.BundleRoot.IsPersonalRoot));
-            host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonAddChildTag"));
-            Assert.True(host.WaitFor(() => tree.ActiveEditor != null));
-            host.Ui(() =>
-            {
-                tree.ActiveEditor.Text = "Expedition";
-                AddinHost.Key(tree.ActiveEditor, Keys.Return);
-            });
-            host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "Expedition"));
-            host.Ui(() => AddinHost.Find<DevExpress.XtraEditors.CheckEdit>(form, c => c.Name == "checkEditPrivate").Checked = true);
-            PressOk(host, form);
             try
             {
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.IsBundleRoot && i.BundleRoot.IsPersonalRoot));
+                host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonAddChildTag"));
+                Assert.True(host.WaitFor(() => tree.ActiveEditor != null));
+                host.Ui(() =>
+                {
+                    tree.ActiveEditor.Text = "Expedition";
+                    AddinHost.Key(tree.ActiveEditor, Keys.Return);
+                });
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "Expedition"));
+                host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditPrivate").Checked = true);
+                PressOk(host, form);
+
                 Assert.True(host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Contains(new Tag("Expedition"))));
                 Assert.True(host.Ui(() => host.Addin.Configuration.AllTagsSettings["Expedition"].IsPrivate));
                 Assert.Contains("Expedition", host.Ui(() => host.Outlook.Session.Categories.Cast<Category>().Select(c => c.Name).ToArray()));
             }
             finally
             {
+                CloseOptions(host);
                 host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new Tag("Expedition")));
+            }
+        }
+
+        /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
+        [Fact]
+        public void TagBarTagsChosenAndOrderedInOptions()
+        {
+            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("Alpha"), new Tag("Beta") }, true));
+            Func<Form, DialogResult?> answer = host.Answer;
+            bool barWindowSeen = false;
+            host.Answer = form =>
+            {
+                barWindowSeen |= form is TagBarConfigForm;
+                ListBoxControl list = AddinHost.Find<ListBoxControl>(form);
+                if (list != null && list.Items.Count == 2 && list.SelectedIndex == 0)
+                {
+                    list.SelectedIndex = 1;
+                    AddinHost.Press(form, "simpleButtonUp");
+                }
+                else
+                {
+                    AddinHost.Press(form, list != null ? "Ok" : "OK");
+                }
+                return null;
+            };
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(form);
+                foreach (string name in new[] { "Alpha", "Beta" })
+                {
+                    host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == name));
+                    host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
+                }
+                host.Ui(() => AddinHost.Press(form, "simpleButtonConfigureTagBar"));
+                Assert.True(host.WaitFor(() => barWindowSeen && host.Windows<TagBarConfigForm>().Length == 0));
+                PressOk(host, form);
+                Assert.Equal(new[] { "Beta", "Alpha" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).ToArray()));
+            }
+            finally
+            {
+                host.Answer = answer;
+                CloseOptions(host);
+                host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Alpha"), new Tag("Beta") }));
             }
         }
     }

@@ -18,6 +18,7 @@ namespace Dorsaren.Forms.Config.Tags
         private MasterConfiguration masterConfiguration;
         private IUserSettingsMemento userSettingsMemento;
         private readonly List<TagSettings> selectedSettings = new List<TagSettings>();
+        private readonly List<string> selectedNames = new List<string>();
         /// <summary>
         /// Set while the controls are filled from the settings, so their events change nothing.
         /// </summary>
@@ -92,9 +93,11 @@ namespace Dorsaren.Forms.Config.Tags
         public void LoadTagProperties(string tagName)
         {
             selectedSettings.Clear();
+            selectedNames.Clear();
             if (!string.IsNullOrEmpty(tagName) && masterConfiguration != null)
             {
                 selectedSettings.Add(masterConfiguration.UserConfiguration.AllTagsSettings[tagName]);
+                selectedNames.Add(tagName);
             }
             labelControlTagName.Text = tagName;
             LoadControls();
@@ -106,7 +109,8 @@ namespace Dorsaren.Forms.Config.Tags
         public void LoadTagsProperties(List<TagBundleListItem> selectedTags)
         {
             selectedSettings.Clear();
-            List<string> names = new List<string>();
+            List<string> names = selectedNames;
+            names.Clear();
             foreach (TagBundleListItem item in selectedTags)
             {
                 if (!item.IsBundleRoot && !item.IsNewTagPlaceholder)
@@ -180,6 +184,18 @@ namespace Dorsaren.Forms.Config.Tags
                 actions.MarkAsUnRead = checkEditMarkUnread.Checked;
                 actions.CreateTask = checkEditCreateTask.Checked;
                 actions.CreateAppointment = checkEditCreateAppointment.Checked;
+            }
+            // The tag bar shows the tags of ToolBarTags, in its order.
+            foreach (string name in selectedNames)
+            {
+                if (checkEditShowOnTagBar.Checked)
+                {
+                    masterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag(name));
+                }
+                else
+                {
+                    masterConfiguration.UserConfiguration.ToolBarTags.RemoveTag(new Tag(name));
+                }
             }
             masterConfiguration.UserConfiguration.AllTagsSettings.LocallyModified = true;
             if (PropertyChanged != null)
