@@ -178,7 +178,8 @@ namespace Dorsaren.Tests
             Raise(control, "OnKeyDown", new KeyEventArgs(key));
         }
 
-        private static void Raise(Control control, string method, EventArgs e)
+        /// <summary>Raises one of the control's events through its On... method (e.g. "OnLostFocus"), as WinForms does.</summary>
+        public static void Raise(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }

@@ -83,6 +83,16 @@ namespace DevExpress.XtraGrid
         {
             base.DataSource = list;
         }
+
+        /// <summary>A grid disposed of lets go of its list, which may live on (Mono's grid would go on following it).</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                base.DataSource = null;
+            }
+            base.Dispose(disposing);
+        }
     }
 }
 

@@ -166,9 +166,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void IncomingMailIsTaggedFromTravelingTagsAndRules()
         {
-            TagAutoAssignments rules = host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.TagAutoAssignments);
-            TagAutoAssignment rule = new TagAutoAssignment(OutlookItemFieldName.From, ComparisonType.Is, "carol@example.com", new List<Tag> { new Tag("Itinerary") });
-            host.Ui(() => rules.Datasource.Add(rule));
+            host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Add(
+                new TagAutoAssignment(OutlookItemFieldName.From, ComparisonType.Is, "carol@example.com", new List<Tag> { new Tag("Itinerary") })));
             try
             {
                 MailItem mail = Deliver(host, host.Folder(OlDefaultFolders.olFolderInbox), "C6 budget", "carol@example.com",
@@ -179,11 +178,8 @@ namespace Dorsaren.Tests.Jobs
             }
             finally
             {
-                host.Ui(() =>
-                {
-                    rules.Datasource.Remove(rule);
-                    host.Addin.Configuration.OtherPeoplesTags.Remove(new List<Tag> { new Tag("Budget"), new Tag("Q3") });
-                });
+                TagConfigTests.RemoveRules(host, "carol@example.com");
+                host.Ui(() => host.Addin.Configuration.OtherPeoplesTags.Remove(new List<Tag> { new Tag("Budget"), new Tag("Q3") }));
             }
         }
     }

@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Dorsaren.Domain;
+using Dorsaren.Domain.TagAutoAssignment;
 using Dorsaren.Forms;
 using Dorsaren.Forms.Config.Tags;
 using Microsoft.Office.Interop.Outlook;
@@ -142,6 +146,198 @@ namespace Dorsaren.Tests.Jobs
                 host.Answer = answer;
                 CloseOptions(host);
                 host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Alpha"), new Tag("Beta") }));
+            }
+        }
+
+        /// <summary>
+        /// Runs what follows the add-in's next sync: the configuration asks for one, and Outlook's window is activated
+        /// again (as when the user comes back to it).
+        /// </summary>
+        internal static void SyncOnActivation(AddinHost host)
+        {
+            host.Ui(() =>
+            {
+                host.Addin.MasterConfiguration.SyncRequired = true;
+                host.Outlook.Deactivate(host.Outlook.ActiveExplorer());
+                host.Outlook.Activate(host.Outlook.ActiveExplorer());
+            });
+        }
+
+        /// <summary>Removes tags a test made, and puts back the Outlook categories that removing them takes away.</summary>
+        internal static void RemoveTags(AddinHost host, params string[] names)
+        {
+            host.Ui(() =>
+            {
+                Category[] categories = host.Outlook.Session.Categories.Cast<Category>().ToArray();
+                host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(names.Select(n => new Tag(n)).ToList());
+                foreach (Category category in categories.Where(c => host.Outlook.Session.Categories.Item(c.Name) == null))
+                    host.Outlook.Session.Categories.Add(category.Name, category.Color);
+            });
+        }
+
+        /// <summary>Removes the auto-assignment rules a test made (by the value they look for).</summary>
+        internal static void RemoveRules(AddinHost host, string value)
+        {
+            host.Ui(() =>
+            {
+                System.ComponentModel.BindingList<TagAutoAssignment> rules = host.Addin.Configuration.TagAutoAssignments.Datasource;
+                foreach (TagAutoAssignment rule in rules.Where(r => r.FieldValue == value).ToList())
+                    rules.Remove(rule);
+            });
+        }
+
+        /// <summary>Opens the editor of a rule grid's cell (by its column caption), as a click on the cell does.</summary>
+        internal static Control EditCell(AddinHost host, GridControl grid, int row, string column)
+        {
+            host.Ui(() =>
+            {
+                DataGridViewColumn gridColumn = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == column);
+                grid.CurrentCell = grid.Rows[row].Cells[gridColumn.Index];
+                grid.BeginEdit(true);
+            });
+            Assert.True(host.WaitFor(() => ((GridView)grid.MainView).ActiveEditor != null));
+            return host.Ui(() => ((GridView)grid.MainView).ActiveEditor);
+        }
+
+        /// <summary>B5: a rule made in the auto-assigned tags window (from the ribbon) is the add-in's after OK.</summary>
+        [Fact]
+        public void RuleMadeInTheAutoAssignWindowIsKept()
+        {
+            Func<Form, DialogResult?> answer = host.Answer;
+            host.Answer = form => { AddinHost.Press(form, "Yes"); return null; };
+            try
+            {
+                PressRibbon(host, "adxRibbonButton_70A02E91-1298-464d-A495-D8FB9948149F");
+                Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
+                TagAutoAssignmentConfigForm form = host.Windows<TagAutoAssignmentConfigForm>()[0];
+                GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(form));
+                int row = host.Ui(() => ((GridView)grid.MainView).FocusedRowHandle);
+
+                Control value = EditCell(host, grid, row, "Value");
+                host.Ui(() =>
+                {
+                    value.Text = "erin@example.com";
+                    AddinHost.Key(value, Keys.Return);
+                });
+                TagTextBoxSelector tags = AddinHost.Find<TagTextBoxSelector>(EditCell(host, grid, row, "Assign Tags"));
+                host.Ui(() =>
+                {
+                    tags.Text = "Client";
+                    AddinHost.Raise(tags, "OnLostFocus", EventArgs.Empty);
+                });
+                host.Ui(() => AddinHost.Press(form, "simpleButtonOK"));
+                Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Length == 0));
+
+                TagAutoAssignment rule = host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Single(r => r.FieldValue == "erin@example.com"));
+                Assert.Equal(OutlookItemFieldName.From, rule.FieldName);
+                Assert.Equal(ComparisonType.Is, rule.Comparison);
+                Assert.Equal(new[] { new Tag("Client") }, rule.AssignTags);
+            }
+            finally
+            {
+                host.Answer = answer;
+                host.Ui(() =>
+                {
+                    foreach (TagAutoAssignmentConfigForm form in host.Windows<TagAutoAssignmentConfigForm>())
+                        form.Close();
+                });
+                RemoveRules(host, "erin@example.com");
+                RemoveTags(host, "Client");
+            }
+        }
+
+        /// <summary>B6: "run now" on a rule in the Options window tags the matching mail of the current folder and reports how many.</summary>
+        [Fact]
+        public void RuleRunNowTagsTheMatchingMailOfTheFolder()
+        {
+            MAPIFolder projects = host.Ui(() => host.Folder(OlDefaultFolders.olFolderInbox).Folders.Cast<MAPIFolder>().First(f => f.Name == "Projects"));
+            MailItem[] mails = { host.Deliver(projects, "B6 first", "Frank", "frank@example.com"), host.Deliver(projects, "B6 second", "Frank", "frank@example.com") };
+            host.Select(projects);
+            host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Add(
+                new TagAutoAssignment(OutlookItemFieldName.From, ComparisonType.Is, "frank@example.com", new List<Tag> { new Tag("Archive") })));
+            string report = null;
+            Func<Form, DialogResult?> answer = host.Answer;
+            host.Answer = form =>
+            {
+                if (form is TagAutoAssignmentRunNowForm)
+                    AddinHost.Press(form, "Ok");
+                else if (!AddinHost.Press(form, "Yes") && AddinHost.Press(form, "OK"))
+                    report = AddinHost.Find<LabelControl>(form, l => l.Name == "labelMessage").Text;
+                return null;
+            };
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Auto Assigned Tags");
+                GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(form));
+                host.Ui(() =>
+                {
+                    int column = grid.Columns["colRunNow"].Index;
+                    grid.CurrentCell = grid.Rows[0].Cells[column];
+                    AddinHost.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(column, 0));
+                });
+
+                Assert.Contains("2 items were tagged.", report);
+                Assert.All(mails, m => Assert.Equal("Archive", host.Ui(() => m.Categories)));
+            }
+            finally
+            {
+                host.Answer = answer;
+                CloseOptions(host);
+                RemoveRules(host, "frank@example.com");
+                host.Ui(() => Array.ForEach(mails, m => m.Delete()));
+            }
+        }
+
+        /// <summary>
+        /// B7 [WDS]: on the Tools page, adding brackets to the tag names on the mail needs Windows Search, which is absent
+        /// here: the conversion finds no mail and ends leaving the mail as it was; importing the Outlook categories (no
+        /// Windows Search needed) makes them tags, kept on OK.
+        /// </summary>
+        [Fact]
+        public void ToolsPageImportsCategoriesAndFindsNoMailToConvertWithoutWindowsSearch()
+        {
+            MailItem mail = host.Deliver(host.Folder(OlDefaultFolders.olFolderInbox), "B7 tagged", "Gail", "gail@example.com");
+            host.Ui(() => { mail.Categories = "Finance"; mail.Save(); });
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tools & Support");
+                SimpleButton addBrackets = host.Ui(() => AddinHost.Find<SimpleButton>(form, b => b.Name == "simpleButtonAddBrackets"));
+                Assert.False(host.Ui(() => { AddinHost.Click(addBrackets); return addBrackets.Enabled; }));
+                Assert.True(host.WaitFor(() => addBrackets.Enabled));
+                Assert.Equal("Finance", host.Ui(() => mail.Categories));
+
+                host.Ui(() => AddinHost.Press(form, "simpleButtonImportCategories"));
+                Assert.True(host.WaitFor(() => AddinHost.Find<LabelControl>(form, l => l.Name == "labelControlImportStatus").Text == "Outlook categories imported."));
+                PressOk(host, form);
+                Assert.True(host.Ui(() => new[] { "Finance", "Planning", "Projects" }.All(n => host.Addin.MasterConfiguration.UserConfiguration.Tags.Contains(new Tag(n)))));
+            }
+            finally
+            {
+                CloseOptions(host);
+                RemoveTags(host, "Finance", "Planning", "Projects");
+                host.Ui(() => mail.Delete());
+            }
+        }
+
+        /// <summary>B4: once the installer asks for it, the next sync makes the Outlook categories tags, and marks the import done.</summary>
+        [Fact]
+        public void CategoriesBecomeTagsAfterTheInstallerAsks()
+        {
+            string folder = ApplicationConfiguration.GetInstance().UserDataLocation;
+            File.WriteAllText(Path.Combine(folder, "CategoriesImportRequest"), "");
+            try
+            {
+                SyncOnActivation(host);
+
+                Assert.True(host.WaitFor(() => new[] { "Finance", "Planning", "Projects" }.All(n => host.Addin.MasterConfiguration.UserConfiguration.Tags.Contains(new Tag(n)))));
+                Assert.False(File.Exists(Path.Combine(folder, "CategoriesImportRequest")));
+                Assert.True(File.Exists(Path.Combine(folder, "CategoriesImported")));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, "CategoriesImportRequest"));
+                File.Delete(Path.Combine(folder, "CategoriesImported"));
+                RemoveTags(host, "Finance", "Planning", "Projects");
             }
         }
     }
