@@ -13,6 +13,9 @@ namespace Microsoft.Office.Interop.Outlook
             using (Form dialog = new Form { Text = "Select Folder", Width = 320, Height = 420, StartPosition = FormStartPosition.CenterParent })
             {
                 TreeView tree = new TreeView { Dock = DockStyle.Fill };
+                // Kept as chosen: Mono's tree forgets its selection when the dialog closes.
+                MAPIFolder chosen = null;
+                tree.AfterSelect += (s, e) => chosen = (MAPIFolder)e.Node.Tag;
                 foreach (MailStore store in mailbox.Stores)
                     ExplorerWindow.AddFolderNode(tree.Nodes, store.Root);
                 tree.ExpandAll();
@@ -24,7 +27,7 @@ namespace Microsoft.Office.Interop.Outlook
                 dialog.Controls.Add(buttons);
                 dialog.AcceptButton = ok;
                 dialog.CancelButton = cancel;
-                return dialog.ShowDialog() == DialogResult.OK && tree.SelectedNode != null ? (MAPIFolder)tree.SelectedNode.Tag : null;
+                return dialog.ShowDialog() == DialogResult.OK ? chosen : null;
             }
         }
     }

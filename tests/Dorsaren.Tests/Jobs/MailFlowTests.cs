@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Dorsaren.Domain;
 using Dorsaren.Domain.TagAutoAssignment;
 using Dorsaren.Forms;
+using Dorsaren.Forms.Config;
 using Dorsaren.Forms.TagSuggestions;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
@@ -77,6 +78,11 @@ namespace Dorsaren.Tests.Jobs
         private string Header(MailItem item)
         {
             return Property(item, host.Ui(() => new Redemption.SafeMailItem { Item = item }.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Comment")) | 0x1F);
+        }
+
+        private static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
         }
 
         private MailItem SentCopy(string subject)
@@ -160,6 +166,51 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => Tags.Split(sent.Categories, Tagger.TagSeparators).Contains(new Tag("Diary"))));
             Assert.Contains(new Tag("Itinerary"), host.Ui(() => Tags.Split(sent.Categories, Tagger.TagSeparators)));
             Assert.DoesNotContain("Diary", Header(sent));
+        }
+
+        /// <summary>C7: a folder chosen in Options › Settings › Incoming Mail Folders is watched after OK: mail arriving there is processed.</summary>
+        [Fact]
+        public void FolderChosenInOptionsIsWatched()
+        {
+            Func<Form, DialogResult?> answer = host.Answer;
+            bool adding = false, chosen = false;
+            host.Answer = form =>
+            {
+                if (form.Text == "Select Folder")
+                {
+                    TreeView folders = AddinHost.Find<TreeView>(form);
+                    folders.SelectedNode = Flatten(folders.Nodes).First(n => n.Text == "Projects");
+                    chosen = true;
+                    return DialogResult.OK;
+                }
+                if (chosen)
+                    AddinHost.Press(form, "OK");
+                else if (!adding)
+                    adding = AddinHost.Press(form, "Add...");
+                return null;
+            };
+            MAPIFolder projects = host.Ui(() => host.Folder(OlDefaultFolders.olFolderInbox).Folders.Cast<MAPIFolder>().First(f => f.Name == "Projects"));
+            try
+            {
+                ConfigForm2 options = TagConfigTests.OpenOptions(host, "Settings");
+                host.Ui(() => AddinHost.Press(options, "Incoming Mail Folders..."));
+                Assert.True(host.WaitFor(() => chosen && host.Windows<WatchedFoldersForm>().Length == 0));
+                TagConfigTests.PressOk(host, options);
+                Assert.Equal(new[] { projects.EntryID }, host.Ui(() => host.Addin.Configuration.WatchedFoldersConfig.WatchedFolder.Cast<Dorsaren.Domain.OutlookFolderWatcher.WatchedFolder>().Select(f => f.EntryId).ToArray()));
+
+                MailItem mail = Deliver(host, projects, "C7 watched", "dan@example.com", "Comment: x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end\r\n");
+                Assert.True(host.WaitFor(() => mail.Categories == "Itinerary"));
+            }
+            finally
+            {
+                host.Answer = answer;
+                TagConfigTests.CloseOptions(host);
+                host.Ui(() =>
+                {
+                    host.Addin.Configuration.WatchedFoldersConfig.WatchedFolder.Clear();
+                    host.Addin.OutlookFolderWatcher.SetupFoldersToWatch();
+                });
+            }
         }
 
         /// <summary>C6: mail arriving in the Inbox gets its sender's traveling tags and the tags of the rules it matches.</summary>
