@@ -118,7 +118,7 @@ namespace AddinExpress.OL
         }
 
         /// <summary>
-        /// Drops the form of a window that closed.
+        /// Drops the form of a window that closed; a form still shown there is hidden first (ADXAfterFormHide).
         /// </summary>
         internal void Forget(object window)
         {
@@ -126,6 +126,9 @@ namespace AddinExpress.OL
             if (forms.TryGetValue(window, out form))
             {
                 forms.Remove(window);
+                if (form.Docked)
+                    Manager.Run(form.RaiseAfterFormHide);
+                form.Docked = false;
                 form.Dispose();
             }
         }

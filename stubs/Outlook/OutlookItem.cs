@@ -174,9 +174,12 @@ namespace Microsoft.Office.Interop.Outlook
             set { Set("SentOn", value); }
         }
 
+        /// <summary>
+        /// True once the item has gone out: sent from here, or received (it has a received time), as Outlook has it.
+        /// </summary>
         public bool Sent
         {
-            get { return Get<bool>("Sent"); }
+            get { return Get<bool>("Sent") || ReceivedTime != DateTime.MinValue; }
         }
 
         /// <summary>
