@@ -1,0 +1,238 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using Dorsaren.Domain;
+using Dorsaren.Forms;
+using Dorsaren.Forms.Config.Tools;
+using Dorsaren.Forms.TagSuggestions;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+using static Dorsaren.Tests.UiSteps;
+
+namespace Dorsaren.Tests.Jobs
+{
+    /// <summary>Jobs A1-A12: tagging Outlook items.</summary>
+    [Collection("Addin")]
+    public class TaggingTests
+    {
+        private readonly AddinHost host;
+        private readonly MAPIFolder inbox;
+
+        public TaggingTests(AddinHost host)
+        {
+            this.host = host;
+            inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+        }
+
+        /// <summary>The tagger embedded above the mail list (A2), showing the tags of the selection.</summary>
+        private Tagger EmbeddedTagger
+        {
+            get { return host.Ui(() => Find<Tagger>(host.Windows<ADXExplorerTaggerForm>().Single())); }
+        }
+
+        private MailItem Mail(string subject, string categories = "")
+        {
+            MailItem mail = host.Deliver(inbox, subject, "Tess Tagger", "tess@example.com", "About " + subject);
+            host.Ui(() =>
+            {
+                mail.Categories = categories;
+                mail.Save();
+            });
+            return mail;
+        }
+
+        /// <summary>Clicks the items in the list and waits for the tagger to follow (its selection change is delayed).</summary>
+        private void Select(MAPIFolder folder, params object[] items)
+        {
+            host.Select(folder, items);
+            host.Settle(500);
+        }
+
+        private void PersonalTag(string name)
+        {
+            host.Ui(() => host.Addin.PersonalTags.Add(new Tag(name)));
+        }
+
+        /// <summary>Types the tags into the tagger's box and presses Enter.</summary>
+        private void TypeAndEnter(Tagger tagger, string tags)
+        {
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(tagger));
+            host.Ui(() =>
+            {
+                box.Focus();
+                box.Text = tags;
+                Key(box, Keys.Enter);
+            });
+        }
+
+        /// <summary>Right-clicks a tag in the tagger and chooses a menu item (given by its text's resource name).</summary>
+        private void TagMenu(Tagger tagger, string tag, string itemResource)
+        {
+            ContextMenu menu = (ContextMenu)typeof(Tagger).GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tagger);
+            host.Ui(() => ChooseFromContextMenu(Find<TagTextBoxSelector>(tagger), tag, menu, Text(itemResource)));
+        }
+
+        [Fact]
+        public void A1_TaggerButtonPopupTagsTheSelectedMailAndAddsTheNewTagToPersonalTags()
+        {
+            MailItem mail = Mail("A1 tag me");
+            Select(inbox, mail);
+            using (Answers answers = new Answers(host, "buttonYes"))
+            {
+                host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
+                TagSuggestionsPopup popup = host.Windows<TagSuggestionsPopup>().Single();
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(popup).Text = "A1-Fresh";
+                    Find<Button>(popup, "button2").PerformClick();
+                });
+                Assert.Single(answers.Messages);
+            }
+            Assert.Equal("A1-Fresh", host.Ui(() => mail.Categories));
+            Assert.True(host.Ui(() => host.Addin.PersonalTags.Contains(new Tag("A1-Fresh"))));
+            Assert.Empty(host.Windows<TagSuggestionsPopup>());
+        }
+
+        [Fact]
+        public void A2_EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
+        {
+            MailItem mail = Mail("A2 follow me", "A2-Old");
+            Select(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            Assert.Equal("A2-Old", host.Ui(() => tagger.TagsString));
+            using (new Answers(host, "buttonYes"))
+            {
+                TypeAndEnter(tagger, "A2-Old; A2-Fresh");
+            }
+            Assert.Equal("A2-Old, A2-Fresh", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
+        {
+            MailItem mail = Mail("A3 open me");
+            host.Ui(() => mail.Display());
+            host.Settle();
+            ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(region).Text = "A3-Fresh";
+                    region.ParentForm.Close();
+                });
+            }
+            Assert.Equal("A3-Fresh", host.Ui(() => mail.Categories));
+            Assert.Empty(host.Windows<ADXInspectorFormRegion>());
+        }
+
+        [Fact]
+        public void A4_TagBarTogglesItsTagOnAllSelectedMails()
+        {
+            MailItem one = Mail("A4 bar one", "Finance");
+            MailItem two = Mail("A4 bar two");
+            host.Ui(() =>
+            {
+                Tag tag = new Tag("A4-Bar");
+                host.Addin.PersonalTags.Add(tag);
+                host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(tag);
+                host.Addin.MasterConfiguration.OnConfigurationChanged();
+            });
+            ADXRibbonGallery bar = host.Ui(() => host.Addin.Components<ADXRibbonGallery>().Single());
+            int button = host.Ui(() => Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == "A4-Bar"));
+
+            Select(inbox, one, two);
+            host.Ui(() => bar.Choose(button));
+            Assert.Equal(new[] { "Finance, A4-Bar", "A4-Bar" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+
+            Select(inbox, one);
+            Select(inbox, one, two);
+            host.Ui(() => bar.Choose(button));
+            Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        [Fact]
+        public void A5_TagMenuAssignsATagOfOneMailToTheWholeSelection()
+        {
+            PersonalTag("A5-Part");
+            MailItem one = Mail("A5 one", "A5-Part");
+            MailItem two = Mail("A5 two", "Finance");
+            Select(inbox, one, two);
+            TagMenu(EmbeddedTagger, "A5-Part", "Tagger_menuAssignTagToEntireSelection");
+            Assert.Equal(new[] { "A5-Part", "Finance, A5-Part" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        [Fact]
+        public void A6_TagMenuTagsEveryMessageOfTheConversation()
+        {
+            PersonalTag("A6-Thread");
+            MailItem first = Mail("A6 thread", "A6-Thread");
+            MailItem reply = Mail("RE: A6 thread");
+            MailItem other = Mail("A6 thread elsewhere");
+            Select(inbox, first);
+            TagMenu(EmbeddedTagger, "A6-Thread", "Tagger_menuTagConversation");
+            Assert.True(host.WaitFor(() => reply.Categories == "A6-Thread"));
+            Assert.Equal(new[] { "A6-Thread", "" }, host.Ui(() => new[] { first.Categories, other.Categories }));
+        }
+
+        [Fact]
+        public void A7_ActionsButtonRunsTheTagsActions()
+        {
+            MAPIFolder projects = host.Ui(() => inbox.Folders.Cast<MAPIFolder>().Single(f => f.Name == "Projects"));
+            host.Ui(() =>
+            {
+                host.Addin.PersonalTags.Add(new Tag("A7-File"));
+                TagActions actions = host.Addin.MasterConfiguration.UserConfiguration.AllTagsSettings["A7-File"].TagActions;
+                actions.MoveToAction = true;
+                actions.MoveToFolderName = projects.Name;
+                actions.MoveToEntryFolderID = projects.EntryID;
+                actions.MoveToStoreFolderID = projects.StoreID;
+                actions.MarkAsRead = true;
+            });
+            MailItem mail = Mail("A7 file me");
+            Select(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            host.Ui(() =>
+            {
+                TagTextBoxSelector box = Find<TagTextBoxSelector>(tagger);
+                box.Focus();
+                box.Text = "A7-File";
+                DevExpress.XtraEditors.PopupContainerEdit edit = Find<DevExpress.XtraEditors.PopupContainerEdit>(tagger);
+                edit.OnButtonPressed(new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(edit.Properties.Buttons[1]));
+            });
+            TagActionsPopUpForm actionsForm = host.Windows<TagActionsPopUpForm>().Single(f => f.Visible);
+            host.Ui(() => Find<Button>(actionsForm, "cmdRunActions").PerformClick());
+            MailItem filed = host.Mails(projects, "A7 file me").Single();
+            Assert.Equal("A7-File", host.Ui(() => filed.Categories));
+            Assert.False(host.Ui(() => filed.UnRead));
+            Assert.Empty(host.Mails(inbox, "A7 file me"));
+        }
+
+        [Fact]
+        public void A8_TagFolderContentsTagsEveryItemOfTheFolder()
+        {
+            MAPIFolder folder = host.Ui(() => inbox.Folders.Add("A8 Bulk"));
+            MailItem one = host.Deliver(folder, "A8 one", "Tess Tagger", "tess@example.com");
+            MailItem two = host.Deliver(folder, "A8 two", "Tess Tagger", "tess@example.com");
+            host.Ui(() => { two.Categories = "Finance"; two.Save(); });
+            host.Ui(() => host.Explorer.CurrentFolder = folder);
+            ADXCommandBarButton menuItem = host.Ui(() => host.Addin.Components<ADXCommandBarButton>().Single(b => b.Caption == "Tag Folder Contents..."));
+            host.Ui(() => menuItem.Press());
+            TagFolderForm form = host.Windows<TagFolderForm>().Single();
+            using (Answers answers = new Answers(host, "buttonOK"))
+            {
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(form, "tagTextBoxSelectorAssign").Text = "A8-Bulk";
+                    Find<DevExpress.XtraEditors.CheckEdit>(form, "checkEditFolderNames").Checked = true;
+                    Find<Button>(form, "simpleButtonProceed").PerformClick();
+                });
+                Assert.Equal(new[] { Text("EM_BatchFolderTaggingCompleted") }, answers.Messages);
+            }
+            host.Ui(() => form.Close());
+            Assert.Equal(new[] { "A8-Bulk, A8 Bulk", "Finance, A8-Bulk, A8 Bulk" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+
+namespace Dorsaren.Tests
+{
+    /// <summary>
+    /// What a user does in the add-in's windows, done as the window system would: keys and mouse clicks go through
+    /// the control's window procedure, a context menu's choice is made while it is open, message boxes are answered
+    /// by pressing their buttons. Called on the UI thread.
+    /// </summary>
+    internal static class UiSteps
+    {
+        private const int WmKeyDown = 0x100, WmKeyUp = 0x101, WmRButtonDown = 0x204, WmRButtonUp = 0x205;
+        private static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo MenuWindow = typeof(Menu).GetField("Wnd", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly ResourceManager Resources = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
+
+        /// <summary>A text of the add-in's resources, as its windows show it.</summary>
+        public static string Text(string name)
+        {
+            return Resources.GetString(name);
+        }
+
+        public static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>The one control of this type (with this name, if given) inside root.</summary>
+        public static T Find<T>(Control root, string name = null) where T : Control
+        {
+            return All(root).OfType<T>().Single(c => name == null || c.Name == name);
+        }
+
+        public static void Key(Control control, Keys key)
+        {
+            Send(control, WmKeyDown, (IntPtr)key, IntPtr.Zero);
+            Send(control, WmKeyUp, (IntPtr)key, IntPtr.Zero);
+        }
+
+        /// <summary>A right click at a point of the control (client coordinates).</summary>
+        public static void RightClick(Control control, Point at)
+        {
+            IntPtr position = (IntPtr)((at.Y << 16) | (at.X & 0xFFFF));
+            Send(control, WmRButtonDown, (IntPtr)2, position);
+            Send(control, WmRButtonUp, IntPtr.Zero, position);
+        }
+
+        /// <summary>
+        /// Right-clicks the text at the middle of its first occurrence in the box and, in the context menu that opens,
+        /// chooses the item with this text (later menus opened by the same click are closed unchosen).
+        /// </summary>
+        public static void ChooseFromContextMenu(TextBoxBase box, string boxText, ContextMenu menu, string itemText)
+        {
+            bool chosen = false;
+            EventHandler popup = null;
+            popup = (s, e) =>
+            {
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += (s2, e2) =>
+                {
+                    timer.Dispose();
+                    ((Control)MenuWindow.GetValue(menu)).Hide();
+                    if (!chosen)
+                    {
+                        chosen = true;
+                        menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == itemText).PerformClick();
+                    }
+                };
+                timer.Start();
+            };
+            menu.Popup += popup;
+            try
+            {
+                Point at = box.GetPositionFromCharIndex(box.Text.IndexOf(boxText, StringComparison.Ordinal) + boxText.Length / 2);
+                RightClick(box, new Point(at.X + 1, at.Y + box.Font.Height / 2));
+            }
+            finally
+            {
+                menu.Popup -= popup;
+            }
+            if (!chosen)
+                throw new InvalidOperationException("No menu opened on " + boxText);
+        }
+
+        /// <summary>A ribbon button of the add-in, found by its caption's resource name.</summary>
+        public static ADXRibbonButton RibbonButton(AddinModule addin, string captionResource)
+        {
+            return addin.Components<ADXRibbonButton>().First(b => b.Caption == Text(captionResource) && b.Visible);
+        }
+
+        private static void Send(Control control, int message, IntPtr wParam, IntPtr lParam)
+        {
+            WndProc.Invoke(control, new object[] { Message.Create(control.Handle, message, wParam, lParam) });
+        }
+    }
+
+    /// <summary>
+    /// While it lives, the add-in's message boxes are answered by pressing one button (buttonYes, buttonNo ...; a
+    /// message with only OK gets OK) and their texts are kept; progress windows are left to finish.
+    /// </summary>
+    internal sealed class Answers : IDisposable
+    {
+        private readonly AddinHost host;
+        private readonly Func<Form, DialogResult?> previous;
+        public readonly List<string> Messages = new List<string>();
+
+        public Answers(AddinHost host, string button)
+        {
+            this.host = host;
+            previous = host.Answer;
+            host.Answer = form =>
+            {
+                if (!(form is Forms.MessageAndProgressForm))
+                    return DialogResult.Cancel;
+                Control chosen = UiSteps.All(form).FirstOrDefault(c => c.Name == button && c.Visible)
+                    ?? UiSteps.All(form).FirstOrDefault(c => c.Name == "buttonOK" && c.Visible);
+                if (chosen == null)
+                    return null;
+                Messages.Add(UiSteps.Find<Control>(form, "labelMessage").Text);
+                ((Button)chosen).PerformClick();
+                return null;
+            };
+        }
+
+        public void Dispose()
+        {
+            host.Answer = previous;
+        }
+    }
+}
