@@ -234,5 +234,62 @@ namespace Dorsaren.Tests.Jobs
             host.Ui(() => form.Close());
             Assert.Equal(new[] { "A8-Bulk, A8 Bulk", "Finance, A8-Bulk, A8 Bulk" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
+
+        /// <summary>A9 needs the Professional edition (and Windows Search): its check runs first and refuses.</summary>
+        [Fact]
+        public void A9_WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
+        {
+            MailItem mail = Mail("A9 watch me");
+            host.Ui(() => mail.Display());
+            host.Settle();
+            ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
+            DevExpress.XtraEditors.CheckEdit watch = host.Ui(() => Find<DevExpress.XtraEditors.CheckEdit>(region, "chkTagConversation"));
+            using (Answers answers = new Answers(host, "buttonNo"))
+            {
+                host.Ui(() => watch.Checked = true);
+                Assert.Equal(new[] { Text("EM_ProfessionalFeature_Text") }, answers.Messages);
+            }
+            Assert.False(host.Ui(() => watch.Checked));
+            host.Ui(() => region.ParentForm.Close());
+            Assert.Equal(0, host.Ui(() => host.Addin.Configuration.WatchedConversations.Count));
+        }
+
+        /// <summary>A10 needs Windows Search, which is not here: the add-in says so and leaves the mail alone.</summary>
+        [Fact]
+        public void A10_MuteSaysWindowsSearchIsRequired()
+        {
+            MailItem mail = Mail("A10 mute me");
+            Select(inbox, mail);
+            using (Answers answers = new Answers(host, "buttonNo"))
+            {
+                host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_MuteButtonUpCaption").Press());
+                Assert.Equal(new[] { string.Format(Text("EM_MuteWDSRequired"), Domain.Search.SearchHandler.PreferredVersion) }, answers.Messages);
+            }
+            Assert.Single(host.Mails(inbox, "A10 mute me"));
+            Assert.Equal("", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A11_RenamingATagInItsEditorRenamesItOnEveryTaggedItem()
+        {
+            PersonalTag("A11-Old");
+            MailItem mail = Mail("A11 rename", "A11-Old");
+            MailItem sent = host.Deliver(host.Folder(OlDefaultFolders.olFolderSentMail), "A11 sent", "Alice Example", "alice@example.com");
+            host.Ui(() => { sent.Categories = "Finance, A11-Old"; sent.Save(); });
+            Select(inbox, mail);
+            TagMenu(EmbeddedTagger, "A11-Old", "Tagger_menuEditTag");
+            InPlaceTagEditorForm editor = host.Windows<InPlaceTagEditorForm>().Single();
+            using (Answers answers = new Answers(host, "buttonYes"))
+            {
+                host.Ui(() =>
+                {
+                    Find<DevExpress.XtraEditors.TextEdit>(editor, "textEdit_TagName").Text = "A11-New";
+                    Find<Button>(editor, "Ok").PerformClick();
+                });
+                Assert.Single(answers.Messages);
+            }
+            Assert.Equal(new[] { "A11-New", "Finance, A11-New" }, host.Ui(() => new[] { mail.Categories, sent.Categories }));
+            Assert.True(host.Ui(() => host.Addin.PersonalTags.Contains(new Tag("A11-New")) && !host.Addin.PersonalTags.Contains(new Tag("A11-Old"))));
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace Dorsaren.Model.Config.Tags
         private readonly MasterConfiguration liveConfiguration;
         private readonly MasterConfiguration masterConfiguration;
         private readonly IUserSettingsMemento userSettingsMemento;
+        private readonly ConfigCategoriesCache categoriesCache = new ConfigCategoriesCache();
 
         /// <summary>
         /// The owner and the web service are not needed here: the copy is written back on the UI
@@ -24,6 +25,8 @@ namespace Dorsaren.Model.Config.Tags
         {
             liveConfiguration = configuration;
             masterConfiguration = configuration.Clone();
+            // Outlook categories follow the copy's tag edits only on OK: they are recorded here.
+            masterConfiguration.Categories = categoriesCache;
             userSettingsMemento = ApplicationConfiguration.GetInstance().UserSettingsMemento;
         }
 
@@ -62,6 +65,7 @@ namespace Dorsaren.Model.Config.Tags
             bool modified = masterConfiguration.LocallyModified;
             masterConfiguration.PrepareForSync();
             liveConfiguration.Reset(masterConfiguration.UserConfiguration, masterConfiguration.UserGroups);
+            categoriesCache.ApplyChanges(liveConfiguration.Categories);
             if (modified)
             {
                 liveConfiguration.SyncRequired = true;
