@@ -291,5 +291,47 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal(new[] { "A11-New", "Finance, A11-New" }, host.Ui(() => new[] { mail.Categories, sent.Categories }));
             Assert.True(host.Ui(() => host.Addin.PersonalTags.Contains(new Tag("A11-New")) && !host.Addin.PersonalTags.Contains(new Tag("A11-Old"))));
         }
+
+        [Fact]
+        public void A12_TaggingAGroupMessageSendsItsNewTagsToTheServer()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.Ui(() =>
+                {
+                    ServerConnection connection = host.Addin.ServerConnection;
+                    connection.ClearLoginState();
+                    connection.LoadServerConfiguration(new Uri(server.Root), "alice@example.com", "a12-secret", false, false,
+                        ProxyConfigurationOption.NoProxy, null, 0, null, null);
+                    Assert.True(host.Addin.WebServices.VerifyConnection());
+                    connection.SignInStatus = ServerConnection.SignedInFlag.SignedIn;
+                });
+                try
+                {
+                    // The local copy of the group message that opening it from a group search makes (D2).
+                    MailItem message = host.Ui(() => (MailItem)host.Addin.DefaultSearchHandler.LoadServerItemFromUrl(
+                        server.Root + "groups/team@groups.example/messages/0003"));
+                    string localTags = host.Ui(() => message.Categories);
+                    host.Ui(() => message.Display());
+                    host.Settle();
+                    ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
+                    using (new Answers(host, "buttonYes"))
+                    {
+                        host.Ui(() =>
+                        {
+                            Find<TagTextBoxSelector>(region).Text = "budget; A12-Group";
+                            region.ParentForm.Close();
+                        });
+                    }
+                    string tagsFile = System.IO.Path.Combine(server.DataFolder, "messages", "team@groups.example", "tags.txt");
+                    Assert.True(host.WaitFor(() => System.IO.File.ReadAllText(tagsFile).Contains("0003\tbudget, A12-Group")), System.IO.File.ReadAllText(tagsFile));
+                    Assert.Equal(localTags, host.Ui(() => message.Categories));
+                }
+                finally
+                {
+                    host.Ui(() => host.Addin.ServerConnection.SignOut());
+                }
+            }
+        }
     }
 }
