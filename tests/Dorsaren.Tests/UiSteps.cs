@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using AddinExpress.MSO;
+using Dorsaren.Domain;
+using Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Tests
 {
@@ -98,6 +100,30 @@ namespace Dorsaren.Tests
         public static ADXRibbonButton RibbonButton(AddinModule addin, string captionResource)
         {
             return addin.Components<ADXRibbonButton>().First(b => b.Caption == Text(captionResource) && b.Visible);
+        }
+
+        /// <summary>A mail from someone else arriving in the folder, already carrying these categories.</summary>
+        public static MailItem Tagged(this AddinHost host, MAPIFolder folder, string subject, string categories = "")
+        {
+            MailItem mail = host.Deliver(folder, subject, "Tess Tagger", "tess@example.com", "About " + subject);
+            host.Ui(() =>
+            {
+                mail.Categories = categories;
+                mail.Save();
+            });
+            return mail;
+        }
+
+        /// <summary>Clicks the items in the list and waits for the tagger to follow (its selection change is delayed).</summary>
+        public static void SelectAndWait(this AddinHost host, MAPIFolder folder, params object[] items)
+        {
+            host.Select(folder, items);
+            host.Settle(500);
+        }
+
+        public static void PersonalTag(this AddinHost host, string name)
+        {
+            host.Ui(() => host.Addin.PersonalTags.Add(new Tag(name)));
         }
 
         private static void Send(Control control, int message, IntPtr wParam, IntPtr lParam)

@@ -32,29 +32,6 @@ namespace Dorsaren.Tests.Jobs
             get { return host.Ui(() => Find<Tagger>(host.Windows<ADXExplorerTaggerForm>().Single())); }
         }
 
-        private MailItem Mail(string subject, string categories = "")
-        {
-            MailItem mail = host.Deliver(inbox, subject, "Tess Tagger", "tess@example.com", "About " + subject);
-            host.Ui(() =>
-            {
-                mail.Categories = categories;
-                mail.Save();
-            });
-            return mail;
-        }
-
-        /// <summary>Clicks the items in the list and waits for the tagger to follow (its selection change is delayed).</summary>
-        private void Select(MAPIFolder folder, params object[] items)
-        {
-            host.Select(folder, items);
-            host.Settle(500);
-        }
-
-        private void PersonalTag(string name)
-        {
-            host.Ui(() => host.Addin.PersonalTags.Add(new Tag(name)));
-        }
-
         /// <summary>Types the tags into the tagger's box and presses Enter.</summary>
         private void TypeAndEnter(Tagger tagger, string tags)
         {
@@ -77,8 +54,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A1_TaggerButtonPopupTagsTheSelectedMailAndAddsTheNewTagToPersonalTags()
         {
-            MailItem mail = Mail("A1 tag me");
-            Select(inbox, mail);
+            MailItem mail = host.Tagged(inbox, "A1 tag me");
+            host.SelectAndWait(inbox, mail);
             using (Answers answers = new Answers(host, "buttonYes"))
             {
                 host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
@@ -98,8 +75,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A2_EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
         {
-            MailItem mail = Mail("A2 follow me", "A2-Old");
-            Select(inbox, mail);
+            MailItem mail = host.Tagged(inbox, "A2 follow me", "A2-Old");
+            host.SelectAndWait(inbox, mail);
             Tagger tagger = EmbeddedTagger;
             Assert.Equal("A2-Old", host.Ui(() => tagger.TagsString));
             using (new Answers(host, "buttonYes"))
@@ -112,7 +89,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
         {
-            MailItem mail = Mail("A3 open me");
+            MailItem mail = host.Tagged(inbox, "A3 open me");
             host.Ui(() => mail.Display());
             host.Settle();
             ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
@@ -131,8 +108,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A4_TagBarTogglesItsTagOnAllSelectedMails()
         {
-            MailItem one = Mail("A4 bar one", "Finance");
-            MailItem two = Mail("A4 bar two");
+            MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
+            MailItem two = host.Tagged(inbox, "A4 bar two");
             host.Ui(() =>
             {
                 Tag tag = new Tag("A4-Bar");
@@ -143,12 +120,12 @@ namespace Dorsaren.Tests.Jobs
             ADXRibbonGallery bar = host.Ui(() => host.Addin.Components<ADXRibbonGallery>().Single());
             int button = host.Ui(() => Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == "A4-Bar"));
 
-            Select(inbox, one, two);
+            host.SelectAndWait(inbox, one, two);
             host.Ui(() => bar.Choose(button));
             Assert.Equal(new[] { "Finance, A4-Bar", "A4-Bar" }, host.Ui(() => new[] { one.Categories, two.Categories }));
 
-            Select(inbox, one);
-            Select(inbox, one, two);
+            host.SelectAndWait(inbox, one);
+            host.SelectAndWait(inbox, one, two);
             host.Ui(() => bar.Choose(button));
             Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
@@ -156,10 +133,10 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A5_TagMenuAssignsATagOfOneMailToTheWholeSelection()
         {
-            PersonalTag("A5-Part");
-            MailItem one = Mail("A5 one", "A5-Part");
-            MailItem two = Mail("A5 two", "Finance");
-            Select(inbox, one, two);
+            host.PersonalTag("A5-Part");
+            MailItem one = host.Tagged(inbox, "A5 one", "A5-Part");
+            MailItem two = host.Tagged(inbox, "A5 two", "Finance");
+            host.SelectAndWait(inbox, one, two);
             TagMenu(EmbeddedTagger, "A5-Part", "Tagger_menuAssignTagToEntireSelection");
             Assert.Equal(new[] { "A5-Part", "Finance, A5-Part" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
@@ -167,11 +144,11 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A6_TagMenuTagsEveryMessageOfTheConversation()
         {
-            PersonalTag("A6-Thread");
-            MailItem first = Mail("A6 thread", "A6-Thread");
-            MailItem reply = Mail("RE: A6 thread");
-            MailItem other = Mail("A6 thread elsewhere");
-            Select(inbox, first);
+            host.PersonalTag("A6-Thread");
+            MailItem first = host.Tagged(inbox, "A6 thread", "A6-Thread");
+            MailItem reply = host.Tagged(inbox, "RE: A6 thread");
+            MailItem other = host.Tagged(inbox, "A6 thread elsewhere");
+            host.SelectAndWait(inbox, first);
             TagMenu(EmbeddedTagger, "A6-Thread", "Tagger_menuTagConversation");
             Assert.True(host.WaitFor(() => reply.Categories == "A6-Thread"));
             Assert.Equal(new[] { "A6-Thread", "" }, host.Ui(() => new[] { first.Categories, other.Categories }));
@@ -191,8 +168,8 @@ namespace Dorsaren.Tests.Jobs
                 actions.MoveToStoreFolderID = projects.StoreID;
                 actions.MarkAsRead = true;
             });
-            MailItem mail = Mail("A7 file me");
-            Select(inbox, mail);
+            MailItem mail = host.Tagged(inbox, "A7 file me");
+            host.SelectAndWait(inbox, mail);
             Tagger tagger = EmbeddedTagger;
             host.Ui(() =>
             {
@@ -214,9 +191,8 @@ namespace Dorsaren.Tests.Jobs
         public void A8_TagFolderContentsTagsEveryItemOfTheFolder()
         {
             MAPIFolder folder = host.Ui(() => inbox.Folders.Add("A8 Bulk"));
-            MailItem one = host.Deliver(folder, "A8 one", "Tess Tagger", "tess@example.com");
-            MailItem two = host.Deliver(folder, "A8 two", "Tess Tagger", "tess@example.com");
-            host.Ui(() => { two.Categories = "Finance"; two.Save(); });
+            MailItem one = host.Tagged(folder, "A8 one");
+            MailItem two = host.Tagged(folder, "A8 two", "Finance");
             host.Ui(() => host.Explorer.CurrentFolder = folder);
             ADXCommandBarButton menuItem = host.Ui(() => host.Addin.Components<ADXCommandBarButton>().Single(b => b.Caption == "Tag Folder Contents..."));
             host.Ui(() => menuItem.Press());
@@ -239,7 +215,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A9_WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
         {
-            MailItem mail = Mail("A9 watch me");
+            MailItem mail = host.Tagged(inbox, "A9 watch me");
             host.Ui(() => mail.Display());
             host.Settle();
             ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
@@ -258,8 +234,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A10_MuteSaysWindowsSearchIsRequired()
         {
-            MailItem mail = Mail("A10 mute me");
-            Select(inbox, mail);
+            MailItem mail = host.Tagged(inbox, "A10 mute me");
+            host.SelectAndWait(inbox, mail);
             using (Answers answers = new Answers(host, "buttonNo"))
             {
                 host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_MuteButtonUpCaption").Press());
@@ -272,11 +248,10 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A11_RenamingATagInItsEditorRenamesItOnEveryTaggedItem()
         {
-            PersonalTag("A11-Old");
-            MailItem mail = Mail("A11 rename", "A11-Old");
-            MailItem sent = host.Deliver(host.Folder(OlDefaultFolders.olFolderSentMail), "A11 sent", "Alice Example", "alice@example.com");
-            host.Ui(() => { sent.Categories = "Finance, A11-Old"; sent.Save(); });
-            Select(inbox, mail);
+            host.PersonalTag("A11-Old");
+            MailItem mail = host.Tagged(inbox, "A11 rename", "A11-Old");
+            MailItem sent = host.Tagged(host.Folder(OlDefaultFolders.olFolderSentMail), "A11 sent", "Finance, A11-Old");
+            host.SelectAndWait(inbox, mail);
             TagMenu(EmbeddedTagger, "A11-Old", "Tagger_menuEditTag");
             InPlaceTagEditorForm editor = host.Windows<InPlaceTagEditorForm>().Single();
             using (Answers answers = new Answers(host, "buttonYes"))

@@ -22,8 +22,8 @@ namespace Dorsaren.Domain.Tagging
         public string SearchCriteria
         {
             // Matches Keywords equal to the text form of oldTag. A quote inside the tag text is
-            // not escaped.
-            get { return string.Format("\"urn:schemas-microsoft-com:office:office#Keywords\" = '{0}'", oldTag); }
+            // doubled, so it stays inside the quoted literal.
+            get { return string.Format("\"urn:schemas-microsoft-com:office:office#Keywords\" = '{0}'", oldTag.ToString().Replace("'", "''")); }
         }
 
         public void ProcessResult(IProgressCallback progress, object item)
