@@ -26,13 +26,18 @@ namespace Dorsaren.Tests.Rules
             this.server = server;
         }
 
-        /// <summary>A proxy signed in to the root as the user (not the add-in's own connection).</summary>
-        internal static WebServiceProxy Proxy(string root, string user, string password = "secret")
+        /// <summary>A connection signed in to the root as the user (not the add-in's own connection).</summary>
+        internal static ServerConnection Connection(string root, string user, string password = "secret")
         {
             ServerConnection connection = new ServerConnection { ServerAddr = new Uri(root), UserAccountVerified = true };
             connection.CredentialCache.Add(connection.ServerAddr, "Basic", new NetworkCredential(user, password));
             connection.SignInStatus = ServerConnection.SignedInFlag.SignedIn;
-            return new WebServiceProxy(connection);
+            return connection;
+        }
+
+        private static WebServiceProxy Proxy(string root, string user)
+        {
+            return new WebServiceProxy(Connection(root, user));
         }
 
         private static Configuration Config(string tag, EntityTag etag)
