@@ -92,6 +92,11 @@ namespace Dorsaren.Domain.TagAutoAssignment
                 safeMailItem = (SafeMailItem) MAPIFactory.CreateNewObject(typeof(SafeMailItem));
                 safeMailItem.Item = item;
                 var sb = new StringBuilder(fieldValue);
+                if (sb.Length > 0)
+                {
+                    // An earlier call returned before the separator after its last address.
+                    sb.Append("; ");
+                }
                 for (int i = nextInspectedRecipient; i <= safeMailItem.Recipients.Count; i++)
                 {
                     nextInspectedRecipient = i + 1;
@@ -123,7 +128,7 @@ namespace Dorsaren.Domain.TagAutoAssignment
                             }
                         }
                         else if (comparisonType == ComparisonType.DoesNotHave &&
-                                 sb.Length > seekValue.Length)
+                                 Utils.Contains(sb.ToString(), seekValue))
                         {
                             fieldValue = sb.ToString();
                             return false;
