@@ -147,7 +147,7 @@ namespace Dorsaren.Domain.ConversationTagging
             writer.WriteElementString("ConversationID", "http://www.zaltefen.net/dorsaren", ConversationID);
             writer.WriteElementString("TagsString", "http://www.zaltefen.net/dorsaren", TagsString);
             // Only the date is written, so the time part of LastUsed is lost on a round trip.
-            writer.WriteElementString("LastUsed", "http://www.zaltefen.net/dorsaren", LastUsed.ToString("dd/MM/yyyy"));
+            writer.WriteElementString("LastUsed", "http://www.zaltefen.net/dorsaren", LastUsed.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
             writer.WriteElementString("IsMuted", "http://www.zaltefen.net/dorsaren", IsMuted.ToString());
         }
 
