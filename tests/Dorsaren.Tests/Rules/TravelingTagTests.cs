@@ -149,6 +149,49 @@ namespace Dorsaren.Tests.Rules
             });
         }
 
+        [Theory]
+        [InlineData(false, false, false)]
+        [InlineData(true, false, false)]
+        [InlineData(false, true, true)]
+        public void SentMailGetsHeaderAndOneTaglineUnlessTurnedOffAndTheUnpaidEditionKeepsTheTagline(bool html, bool removeHeaders, bool removeText)
+        {
+            WithTags(mail =>
+            {
+                AddinModule addin = host.Addin;
+                if (html)
+                {
+                    mail.HTMLBody = "<html><body>Hello</body></html>";
+                }
+                else
+                {
+                    mail.Body = "Hello";
+                }
+                addin.Configuration.RemoveTaglineHeaders = removeHeaders;
+                addin.Configuration.TextTaglineRemoved = removeText;
+                DeferredTaggedMessages privates = addin.Configuration.PrivateTaggedMessages;
+                try
+                {
+                    AddinExpress.MSO.ADXOlItemSendEventArgs send = new AddinExpress.MSO.ADXOlItemSendEventArgs(mail);
+                    Assert.True(TravelingTag.AddTravelingTag(send, Public + ", " + Private));
+                    TravelingTag.AddTravelingTag(send, Public + ", " + Private);
+
+                    SafeMailItem safe = new SafeMailItem { Item = mail };
+                    string header = (string)safe.get_Fields(safe.GetIDsFromNames(TransportHeader.PR_TRANSPORT_MESSAGE_HEADERS, TransportHeader.InternetHeaderTagline) | 0x001F);
+                    Assert.Equal(removeHeaders ? null : Marked(Public), header);
+                    Assert.Equal(removeHeaders ? null : Marked(Public), safe.get_Fields(0x3004001F));
+                    string body = html ? mail.HTMLBody : mail.Body;
+                    Assert.Equal(1, body.Split(new[] { " Tags: " + Public }, StringSplitOptions.None).Length - 1);
+                    Assert.StartsWith(html ? "<html><body>Hello</body></html>" : "Hello", body);
+                }
+                finally
+                {
+                    addin.Configuration.RemoveTaglineHeaders = false;
+                    addin.Configuration.TextTaglineRemoved = false;
+                    privates.Remove(DeferredTaggedMessages.GenerateCacheKey(mail));
+                }
+            });
+        }
+
         [Fact]
         public void HeaderValueRoundTripsNonAsciiTagsAndKeepsOtherComments()
         {
