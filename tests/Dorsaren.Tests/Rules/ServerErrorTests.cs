@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using Dorsaren.Domain.Group;
+using Dorsaren.Domain.Search;
 using Xunit;
 
 namespace Dorsaren.Tests.Rules
@@ -9,7 +12,8 @@ namespace Dorsaren.Tests.Rules
     /// <summary>
     /// The server's error answers as WebServiceProxy reads them into the connection status (which the sync status
     /// button and sign-in show): from the server stand-in where it gives the code, else from a listener in the test
-    /// that answers every request with one status, with or without the X-Dorsaren-Server header.
+    /// that answers every request with one status, with or without the X-Dorsaren-Server header. Also alerts deleted
+    /// in one batch as the server reads it, and a repeated alert name (409).
     /// </summary>
     [Collection("Addin")]
     public class ServerErrorTests : IClassFixture<ServerProcess>
@@ -72,6 +76,22 @@ namespace Dorsaren.Tests.Rules
             projects.Name = "Team";
             Assert.Equal(HttpStatusCode.Conflict, alice.CreateOrUpdateGroup(projects, false));
             Assert.Equal(ServerConnection.ConnectionStatus.Success, aliceConnection.Status);
+        }
+
+        [Fact]
+        public void AlertsAreDeletedInOneBatchAndARepeatedNameIsReported()
+        {
+            ServerConnection connection = SyncConflictTests.Connection(server.Root, "zz-alerts@example.com");
+            WebServiceProxy proxy = new WebServiceProxy(connection);
+            foreach (string name in new[] { "Zz one", "Zz two & more", "Zz three" })
+            {
+                Assert.Equal(HttpStatusCode.Created, proxy.CreateSubscription(new Subscription(name) { Query = "budget" }));
+            }
+            Assert.Equal(HttpStatusCode.Conflict, proxy.CreateSubscription(new Subscription("Zz three")));
+            Assert.Equal(ServerConnection.ConnectionStatus.Success, connection.Status);
+
+            Assert.Equal(HttpStatusCode.OK, proxy.DeleteSubscriptions(new List<Subscription> { new Subscription("Zz one"), new Subscription("Zz two & more") }));
+            Assert.Equal(new[] { "Zz three" }, proxy.LoadSubscriptions().subscriptions.SubscriptionsList.Select(a => a.Name));
         }
 
         /// <summary>Answers every request with one status (0: accepts nothing, the port is closed).</summary>
