@@ -10,7 +10,8 @@ namespace Dorsaren.Tests.Rules
 {
     /// <summary>
     /// The query text the search and filter jobs send: the tag query (Windows Search syntax), its SQL twin, the folder
-    /// conditions of either Windows Search version and the criteria of each search model.
+    /// view's tag filter (DASL), the folder conditions of either Windows Search version and the criteria of each search
+    /// model.
     /// </summary>
     public class SearchQueryTests
     {
@@ -50,6 +51,22 @@ namespace Dorsaren.Tests.Rules
                 expected = expected.Replace("{" + tag + "}", string.Format(K, tag));
             }
             Assert.Equal(expected, new TagSqlQueryBuilder().Query(Filters(filters)));
+        }
+
+        [Theory]
+        [InlineData("a:all,b:all", "{K} = 'a' AND {K} = 'b'")]
+        [InlineData("a:oneOf,b:oneOf", "{K} = 'a' OR {K} = 'b'")]
+        [InlineData("x:without,a:all", "{K} <> 'x' AND {K} = 'a'")]
+        [InlineData("a:all,x:without,y:without", "{K} = 'a' AND NOT {K} = 'x' AND NOT {K} = 'y'")]
+        [InlineData("n:none,O'Neil:oneOf", "{K} = 'O''Neil'")]
+        public void FolderFilterJoinsTagsWithTheirConditions(string filters, string expected)
+        {
+            Model.Filter.FilterByTagTreeModel model = new Model.Filter.FilterByTagTreeModel(null);
+            foreach (string[] pair in filters.Split(',').Select(f => f.Split(':')))
+            {
+                model.ChangeFilter(pair[0], (TagFilterCondition)Enum.Parse(typeof(TagFilterCondition), pair[1]));
+            }
+            Assert.Equal(expected.Replace("{K}", "\"urn:schemas-microsoft-com:office:office#Keywords\""), model.Query);
         }
 
         [Theory]
