@@ -13,7 +13,7 @@ namespace Dorsaren.Tests.Rules
 {
     /// <summary>
     /// Tag strings (an item's categories) split, joined and merged; the tags a whole conversation may get; reading
-    /// and writing an item's categories; the tag patterns the tagger and the selection use; a tag list's merge on
+    /// and writing an item's categories; set/unset tag actions; the tag patterns the tagger and the selection use; a tag list's merge on
     /// rename and its XML as the server keeps group tags.
     /// </summary>
     [Collection("Addin")]
@@ -110,6 +110,35 @@ namespace Dorsaren.Tests.Rules
                 Tags.SetTagsToItem(mail, null);
                 Assert.Equal(string.Empty, Tags.GetTagsFromItem(mail));
                 Assert.Equal(string.Empty, Tags.GetTagsFromItem(null));
+            });
+        }
+
+        [Fact]
+        public void SetAndUnsetActionsGiveTheSameTagsInThePreviewAndOnTheSentMail()
+        {
+            host.Ui(() =>
+            {
+                TagsSettings settings = host.Addin.MasterConfiguration.UserConfiguration.AllTagsSettings;
+                TagSettings trigger = new TagSettings();
+                trigger.TagActions.SetTagAction = true;
+                trigger.TagActions.SetTagTags = "Zz Set1, Zz Set2, ";
+                trigger.TagActions.UnsetTagAction = true;
+                trigger.TagActions.UnsetTagTags = "Zz Old, Zz Set2";
+                settings.Add("Zz Trigger", trigger);
+                MailItem reply = (MailItem)host.Mails(host.Folder(OlDefaultFolders.olFolderInbox), "Q3 planning")[0].Reply();
+                string key = Domain.Tagging.DeferredTaggedMessages.GenerateCacheKey(reply);
+                host.Addin.Configuration.TaggedSentMessages.Add(new Domain.Tagging.DeferredTaggedMessage(key, "Zz Trigger", DateTime.Now));
+                try
+                {
+                    Assert.Equal("Zz Trigger, Zz Set1", TagActions.GetSetUnsetTagsResult("Zz Old, Zz Trigger", List("Zz Trigger")));
+                    Assert.Equal("Zz Trigger, Zz Set1", TagActions.ExecuteDeferredSetUnsetActions(reply, "Zz Old, Zz Trigger"));
+                    Assert.Equal("Zz Trigger, Zz Set1", reply.Categories);
+                }
+                finally
+                {
+                    host.Addin.Configuration.TaggedSentMessages.Remove(key);
+                    settings.Remove("Zz Trigger");
+                }
             });
         }
 
