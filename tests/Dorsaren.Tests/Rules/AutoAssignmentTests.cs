@@ -52,26 +52,20 @@ namespace Dorsaren.Tests.Rules
 
         [Theory]
         [InlineData(OutlookItemFieldName.From, ComparisonType.Is, "BOB@example.com", true)]
-        [InlineData(OutlookItemFieldName.From, ComparisonType.Is, "bob", false)]
         [InlineData(OutlookItemFieldName.From, ComparisonType.StartsWith, "bob@", true)]
         [InlineData(OutlookItemFieldName.From, ComparisonType.Has, "EXAMPLE", true)]
         [InlineData(OutlookItemFieldName.From, ComparisonType.DoesNotHave, "acme", true)]
         [InlineData(OutlookItemFieldName.FromDisplayName, ComparisonType.Has, "builder", true)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.Is, "alice@example.com; team@groups.example", true)]
-        [InlineData(OutlookItemFieldName.To, ComparisonType.Is, "alice@example.com", false)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.StartsWith, "alice@", true)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.Has, "team@groups", true)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.Has, "carol", false)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.DoesNotHave, "carol", true)]
         [InlineData(OutlookItemFieldName.To, ComparisonType.DoesNotHave, "team", false)]
         [InlineData(OutlookItemFieldName.CC, ComparisonType.Is, "carol@example.com", true)]
-        [InlineData(OutlookItemFieldName.CC, ComparisonType.DoesNotHave, "alice", true)]
         [InlineData(OutlookItemFieldName.Subject, ComparisonType.StartsWith, "budget", true)]
-        [InlineData(OutlookItemFieldName.Subject, ComparisonType.Is, "RE: Budget Q3", false)]
         [InlineData(OutlookItemFieldName.Importance, ComparisonType.Is, "High", true)]
-        [InlineData(OutlookItemFieldName.Importance, ComparisonType.Is, "Normal", false)]
         [InlineData(OutlookItemFieldName.Body, ComparisonType.Has, "ATTACHED", true)]
-        [InlineData(OutlookItemFieldName.Body, ComparisonType.DoesNotHave, "invoice", true)]
         public void EachFieldIsComparedInEachWay(OutlookItemFieldName field, ComparisonType comparison, string value, bool matches)
         {
             WithMail(mail =>

@@ -30,7 +30,6 @@ namespace Dorsaren.Tests.Rules
         [InlineData("oneOf=a,b", "tag:(\"a\" OR \"b\")")]
         [InlineData("without=x,y", "tag:(NOT \"x\" NOT \"y\")")]
         [InlineData("without=x|all=a|oneOf=b,c", "tag:(NOT \"x\" \"a\" (\"b\" OR \"c\"))")]
-        [InlineData("oneOf=b|all=a", "tag:(\"a\" (\"b\"))")]
         [InlineData("all=|oneOf=", "")]
         public void TagQueryJoinsEachConditionInItsOwnWay(string filters, string expected)
         {

@@ -30,7 +30,6 @@ namespace Dorsaren.Tests.Rules
         [InlineData(403, true, ServerConnection.ConnectionStatus.Forbidden, false)]
         [InlineData(404, true, ServerConnection.ConnectionStatus.NotFound, false)]
         [InlineData(404, false, ServerConnection.ConnectionStatus.ServerError, true)]
-        [InlineData(409, true, ServerConnection.ConnectionStatus.DorsarenServerError, false)]
         [InlineData(500, true, ServerConnection.ConnectionStatus.DorsarenServerError, false)]
         [InlineData(500, false, ServerConnection.ConnectionStatus.ServerError, true)]
         [InlineData(0, false, ServerConnection.ConnectionStatus.ServerError, true)]

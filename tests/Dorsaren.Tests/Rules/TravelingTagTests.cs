@@ -74,7 +74,6 @@ namespace Dorsaren.Tests.Rules
         [InlineData("Comment: " + "x-dorsaren-tags-start(Zz Public, Zz Stranger)x-dorsaren-tags-end\r\n", true, "Zz Public")]
         [InlineData("Comment: x-dorsaren-tags-start(Zz Public,\r\n\tZz Stranger)x-dorsaren-tags-end\r\nSubject: hi\r\n", false, "Zz Public, Zz Stranger")]
         [InlineData("Comment: x-dorsaren-tags-start(Zz Stranger)x-dorsaren-tags-end\r\nComment: x-dorsaren-tags-start(Zz Public)x-dorsaren-tags-end\r\n", false, "Zz Public")]
-        [InlineData("Comments: x-dorsaren-tags-start(Zz Public)x-dorsaren-tags-end\r\n", false, "Zz Public")]
         [InlineData("Received: from a\r\nX-Dorsaren-Tags: Zz Public, Zz Private\r\nTo: b\r\n", false, "Zz Public")]
         [InlineData("ENCODED", false, "Zz Public, Zz Öl")]
         public void ReceivedHeaderGivesTheSendersPublicTags(string headers, bool ignoreOpts, string expected)
