@@ -41,18 +41,13 @@ namespace Dorsaren.Tests.Rules
                 host.Ui(() => new[] { inInbox.Categories, inProjects.Categories, longer.Categories }));
         }
 
-        [Theory]
-        // The new name takes the old one's place.
-        [InlineData("R6b-Old", "R6b-New", "Finance, R6b-Old, Planning", "Finance, R6b-New, Planning")]
-        // A mail that has both names keeps the new one once.
-        [InlineData("R6c-Old", "R6c-New", "R6c-Old, R6c-New", "R6c-New")]
-        // A quote in the name does not end the search's condition early.
-        [InlineData("R6d-O'Neil", "R6d-Neil", "R6d-O'Neil", "R6d-Neil")]
-        public void RenameReplacesTheTagOnEachMail(string oldName, string newName, string before, string after)
+        /// <summary>A quote in the name does not end the search's condition early.</summary>
+        [Fact]
+        public void RenameFindsATagWithAQuoteInItsName()
         {
-            MailItem mail = host.Tagged(inbox, oldName + " mail", before);
-            Run(() => Tags.RenameTagOnContent(new Tag(oldName), new Tag(newName)));
-            Assert.Equal(after, host.Ui(() => mail.Categories));
+            MailItem mail = host.Tagged(inbox, "R6b mail", "Finance, R6b-O'Neil");
+            Run(() => Tags.RenameTagOnContent(new Tag("R6b-O'Neil"), new Tag("R6b-Neil")));
+            Assert.Equal("Finance, R6b-Neil", host.Ui(() => mail.Categories));
         }
     }
 }

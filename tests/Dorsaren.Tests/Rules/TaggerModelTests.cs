@@ -43,5 +43,22 @@ namespace Dorsaren.Tests.Rules
             Assert.Equal(typed.Replace(";", ",").Split(',').Select(t => t.Trim()).Where(t => !t.EndsWith("-Unknown")),
                 host.Ui(() => model.InitialTags).Split(',').Select(t => t.Trim()));
         }
+
+        /// <summary>More mails than the tagger reads at once: they are read and tagged behind a progress window.</summary>
+        [Fact]
+        public void ABigSelectionIsTaggedBehindAProgressWindow()
+        {
+            MAPIFolder folder = host.Ui(() => host.Folder(OlDefaultFolders.olFolderInbox).Folders.Add("R1d Many"));
+            host.PersonalTag("R1d-Many");
+            MailItem[] mails = Enumerable.Range(0, Forms.Tagger.MaxSelectedItems + 1).Select(i => host.Tagged(folder, "R1d " + i, "Finance")).ToArray();
+            host.SelectAndWait(folder, mails);
+            TaggerModel model = host.Ui(() => host.Addin.OutlookEventsHandler.GetActiveExplorerTaggerModel());
+            Assert.True(host.Ui(() => model.TooManyItemsSelected));
+            using (new Answers(host, "buttonOK"))
+            {
+                host.Ui(() => model.ApplyTags("R1d-Many", false, false));
+            }
+            Assert.All(host.Ui(() => mails.Select(m => m.Categories).ToArray()), tags => Assert.Equal("Finance, R1d-Many", tags));
+        }
     }
 }
