@@ -32,6 +32,27 @@ namespace Dorsaren.Tests.Jobs
             get { return host.Ui(() => Find<Tagger>(host.Windows<ADXExplorerTaggerForm>().Single())); }
         }
 
+        /// <summary>Opens the mail in an inspector (double-click) and gives the tagger region at its bottom.</summary>
+        private ADXInspectorFormRegion Open(MailItem mail)
+        {
+            host.Ui(() => mail.Display());
+            host.Settle();
+            return host.Windows<ADXInspectorFormRegion>().Single();
+        }
+
+        /// <summary>Types the tags into the inspector's tagger and closes the window, agreeing to make new tags.</summary>
+        private void TypeAndClose(ADXInspectorFormRegion region, string tags)
+        {
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(region).Text = tags;
+                    region.ParentForm.Close();
+                });
+            }
+        }
+
         /// <summary>Types the tags into the tagger's box and presses Enter.</summary>
         private void TypeAndEnter(Tagger tagger, string tags)
         {
@@ -90,17 +111,7 @@ namespace Dorsaren.Tests.Jobs
         public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
         {
             MailItem mail = host.Tagged(inbox, "A3 open me");
-            host.Ui(() => mail.Display());
-            host.Settle();
-            ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
-            using (new Answers(host, "buttonYes"))
-            {
-                host.Ui(() =>
-                {
-                    Find<TagTextBoxSelector>(region).Text = "A3-Fresh";
-                    region.ParentForm.Close();
-                });
-            }
+            TypeAndClose(Open(mail), "A3-Fresh");
             Assert.Equal("A3-Fresh", host.Ui(() => mail.Categories));
             Assert.Empty(host.Windows<ADXInspectorFormRegion>());
         }
@@ -215,10 +226,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A9_WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
         {
-            MailItem mail = host.Tagged(inbox, "A9 watch me");
-            host.Ui(() => mail.Display());
-            host.Settle();
-            ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
+            ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A9 watch me"));
             DevExpress.XtraEditors.CheckEdit watch = host.Ui(() => Find<DevExpress.XtraEditors.CheckEdit>(region, "chkTagConversation"));
             using (Answers answers = new Answers(host, "buttonNo"))
             {
@@ -287,17 +295,7 @@ namespace Dorsaren.Tests.Jobs
                     MailItem message = host.Ui(() => (MailItem)host.Addin.DefaultSearchHandler.LoadServerItemFromUrl(
                         server.Root + "groups/team@groups.example/messages/0003"));
                     string localTags = host.Ui(() => message.Categories);
-                    host.Ui(() => message.Display());
-                    host.Settle();
-                    ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
-                    using (new Answers(host, "buttonYes"))
-                    {
-                        host.Ui(() =>
-                        {
-                            Find<TagTextBoxSelector>(region).Text = "budget; A12-Group";
-                            region.ParentForm.Close();
-                        });
-                    }
+                    TypeAndClose(Open(message), "budget; A12-Group");
                     string tagsFile = System.IO.Path.Combine(server.DataFolder, "messages", "team@groups.example", "tags.txt");
                     Assert.True(host.WaitFor(() => System.IO.File.ReadAllText(tagsFile).Contains("0003\tbudget, A12-Group")), System.IO.File.ReadAllText(tagsFile));
                     Assert.Equal(localTags, host.Ui(() => message.Categories));
