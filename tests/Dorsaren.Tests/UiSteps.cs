@@ -115,10 +115,12 @@ namespace Dorsaren.Tests
         }
 
         /// <summary>Clicks the items in the list and waits for the tagger to follow (its selection change is delayed).</summary>
-        public static void SelectAndWait(this AddinHost host, MAPIFolder folder, params object[] items)
+        public static void SelectAndWait(this AddinHost host, MAPIFolder folder, params MailItem[] items)
         {
+            string[] ids = host.Ui(() => items.Select(i => i.EntryID).OrderBy(i => i).ToArray());
             host.Select(folder, items);
-            host.Settle(500);
+            if (!host.WaitFor(() => host.Addin.OutlookEventsHandler.GetActiveExplorerTaggerModel().CurrentItems.Select(i => i.EntryID).OrderBy(i => i).SequenceEqual(ids)))
+                throw new TimeoutException("The tagger did not follow the selection");
         }
 
         public static void PersonalTag(this AddinHost host, string name)

@@ -36,7 +36,7 @@ namespace Dorsaren.Tests.Jobs
         private ADXInspectorFormRegion Open(MailItem mail)
         {
             host.Ui(() => mail.Display());
-            host.Settle();
+            Assert.True(host.WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ADXInspectorFormRegion>().Any(r => Find<Tagger>(r).Model != null)));
             return host.Windows<ADXInspectorFormRegion>().Single();
         }
 

@@ -42,7 +42,7 @@ namespace Dorsaren.Tests.Rules
             });
             MailItem one = host.Tagged(inbox, subject + " one", first);
             MailItem two = second == null ? null : host.Tagged(inbox, subject + " two", second);
-            host.SelectAndWait(inbox, two == null ? new object[] { one } : new object[] { one, two });
+            host.SelectAndWait(inbox, two == null ? new[] { one } : new[] { one, two });
             ADXRibbonGallery bar = host.Ui(() => host.Addin.Components<ADXRibbonGallery>().Single());
             host.Ui(() => bar.Choose(Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == "R5-Bar")));
             Assert.Equal(firstAfter, host.Ui(() => one.Categories));
