@@ -81,6 +81,8 @@ namespace Dorsaren.Tests.Jobs
             {
                 host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
                 TagSuggestionsPopup popup = host.Windows<TagSuggestionsPopup>().Single();
+                // Suggestions are a Professional feature (and need Windows Search): the panel says so instead.
+                Assert.True(host.Ui(() => Find<TagSuggestionsPanel>(popup).EnableProEditionRestriction));
                 host.Ui(() =>
                 {
                     Find<TagTextBoxSelector>(popup).Text = "A1-Fresh";
