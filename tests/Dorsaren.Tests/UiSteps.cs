@@ -102,12 +102,13 @@ namespace Dorsaren.Tests
             return addin.Components<ADXRibbonButton>().First(b => b.Caption == Text(captionResource) && b.Visible);
         }
 
-        /// <summary>A mail from someone else arriving in the folder, already carrying these categories.</summary>
+        /// <summary>A mail from someone else arriving unread in the folder, already carrying these categories.</summary>
         public static MailItem Tagged(this AddinHost host, MAPIFolder folder, string subject, string categories = "")
         {
             MailItem mail = host.Deliver(folder, subject, "Tess Tagger", "tess@example.com", "About " + subject);
             host.Ui(() =>
             {
+                mail.UnRead = true;
                 mail.Categories = categories;
                 mail.Save();
             });

@@ -189,10 +189,12 @@ namespace Dorsaren.Tests.Jobs
                 TagTextBoxSelector box = Find<TagTextBoxSelector>(tagger);
                 box.Focus();
                 box.Text = "A7-File";
+                // The tagger's Actions button (TaggerButtons.Actions), shown once a tag with actions is typed.
                 DevExpress.XtraEditors.PopupContainerEdit edit = Find<DevExpress.XtraEditors.PopupContainerEdit>(tagger);
+                Assert.True(edit.Properties.Buttons[1].Visible);
                 edit.OnButtonPressed(new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(edit.Properties.Buttons[1]));
             });
-            TagActionsPopUpForm actionsForm = host.Windows<TagActionsPopUpForm>().Single(f => f.Visible);
+            TagActionsPopUpForm actionsForm = host.Ui(() => System.Windows.Forms.Application.OpenForms.OfType<TagActionsPopUpForm>().Single(f => f.Visible));
             host.Ui(() => Find<Button>(actionsForm, "cmdRunActions").PerformClick());
             MailItem filed = host.Mails(projects, "A7 file me").Single();
             Assert.Equal("A7-File", host.Ui(() => filed.Categories));
