@@ -128,7 +128,6 @@ namespace AddinExpress.OL
                 forms.Remove(window);
                 if (form.Docked)
                     Manager.Run(form.RaiseAfterFormHide);
-                form.Docked = false;
                 form.Dispose();
             }
         }

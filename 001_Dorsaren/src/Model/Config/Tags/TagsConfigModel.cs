@@ -55,7 +55,7 @@ namespace Dorsaren.Model.Config.Tags
         }
 
         /// <summary>
-        /// Writes the edited copy and the toolbar settings back. A locally modified copy asks for
+        /// Writes the edited copy, its category changes and the toolbar settings back. A locally modified copy asks for
         /// a sync, which the add-in runs when the explorer is next activated.
         /// </summary>
         public void OnOK()
