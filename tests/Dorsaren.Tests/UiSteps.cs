@@ -20,6 +20,7 @@ namespace Dorsaren.Tests
     {
         private const int WmKeyDown = 0x100, WmKeyUp = 0x101, WmRButtonDown = 0x204, WmRButtonUp = 0x205;
         private static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+        // Mono's WinForms keeps an open context menu's window here; hiding it ends the menu's loop, as a choice does.
         private static readonly FieldInfo MenuWindow = typeof(Menu).GetField("Wnd", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly ResourceManager Resources = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
 
