@@ -15,6 +15,7 @@ namespace Dorsaren.Model.Config.Tags
         private readonly MasterConfiguration liveConfiguration;
         private readonly MasterConfiguration masterConfiguration;
         private readonly IUserSettingsMemento userSettingsMemento;
+        private readonly ConfigCategoriesCache categoriesCache = new ConfigCategoriesCache();
 
         /// <summary>
         /// The owner and the web service are not needed here: the copy is written back on the UI
@@ -24,8 +25,8 @@ namespace Dorsaren.Model.Config.Tags
         {
             liveConfiguration = configuration;
             masterConfiguration = configuration.Clone();
-            // Tags added or removed on the copy make or drop their Outlook categories as on the original.
-            masterConfiguration.Categories = configuration.Categories;
+            // Outlook categories follow the copy's tag edits only on OK: they are recorded here.
+            masterConfiguration.Categories = categoriesCache;
             userSettingsMemento = ApplicationConfiguration.GetInstance().UserSettingsMemento;
         }
 
@@ -54,7 +55,7 @@ namespace Dorsaren.Model.Config.Tags
         }
 
         /// <summary>
-        /// Writes the edited copy and the toolbar settings back. A locally modified copy asks for
+        /// Writes the edited copy, its category changes and the toolbar settings back. A locally modified copy asks for
         /// a sync, which the add-in runs when the explorer is next activated.
         /// </summary>
         public void OnOK()
@@ -64,6 +65,7 @@ namespace Dorsaren.Model.Config.Tags
             bool modified = masterConfiguration.LocallyModified;
             masterConfiguration.PrepareForSync();
             liveConfiguration.Reset(masterConfiguration.UserConfiguration, masterConfiguration.UserGroups);
+            categoriesCache.ApplyChanges(liveConfiguration.Categories);
             if (modified)
             {
                 liveConfiguration.SyncRequired = true;
