@@ -150,6 +150,47 @@ namespace Dorsaren.Tests
             return Ui(() => System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray());
         }
 
+        /// <summary>
+        /// Signs the add-in in to the server as its sign-in form does: the server address and account (no proxy) loaded
+        /// into its server connection, the connection verified, then synchronized (tags, groups, members).
+        /// </summary>
+        public void SignIn(ServerProcess server, string account = "alice@example.com")
+        {
+            Ui(() =>
+            {
+                Addin.ServerConnection.ClearLoginState();
+                Addin.ServerConnection.LoadServerConfiguration(new Uri(server.Root), account, "secret", false, false,
+                    Dorsaren.Domain.ProxyConfigurationOption.NoProxy, null, 0, null, null);
+            });
+            bool verified = Addin.WebServices.VerifyConnection();
+            Ui(() =>
+            {
+                Addin.ServerConnection.SignInStatus = verified ? ServerConnection.SignedInFlag.SignedIn : ServerConnection.SignedInFlag.Failed;
+                Addin.ServerConnection.UserAccountVerified = verified;
+                Addin.SyncConfigModel.RunSync(Dorsaren.Domain.Config.SyncType.sync, false);
+            });
+            WaitFor(() => !Addin.SyncConfigModel.SyncInProgress, 30000);
+        }
+
+        public void SignOut()
+        {
+            Ui(() => Addin.ServerConnection.SignOut());
+        }
+
+        /// <summary>The control of this name (its designer name) inside the window or control.</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>A mouse click on the control: Click is raised as the mouse raises it, also on buttons that take no
+        /// focus (which PerformClick passes over).</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         private void AnswerDialogs()
         {
             foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
