@@ -187,8 +187,20 @@ namespace Dorsaren.Tests
         /// focus (which PerformClick passes over).</summary>
         public static void Click(Control control)
         {
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { EventArgs.Empty });
+            Raise(control, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>A key pressed in the control (KeyDown raised).</summary>
+        public static void Key(Control control, Keys key)
+        {
+            Raise(control, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        /// <summary>Raises a control's event through its On... method, as Windows input does (e.g. "OnMouseClick").</summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { e });
         }
 
         private void AnswerDialogs()

@@ -4,6 +4,7 @@ using System.Resources;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DevExpress.XtraEditors;
+using Dorsaren.Domain.Group;
 using Dorsaren.Domain.Search;
 using Dorsaren.Forms.Search;
 using Microsoft.Office.Interop.Outlook;
@@ -86,6 +87,87 @@ namespace Dorsaren.Tests.Jobs
                     host.SignOut();
                 }
             }
+        }
+
+        /// <summary>D3: keywords entered in the quick-search box open the Dorsaren Search folder, whose search view takes
+        /// them and searches; its local search answers that Windows Search is required.</summary>
+        [Fact]
+        public void QuickSearchSearchesInTheDorsarenSearchFolder()
+        {
+            string asked = null;
+            host.Answer = form => { asked = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.No; };
+            MAPIFolder before = host.Ui(() => host.Explorer.CurrentFolder);
+            try
+            {
+                host.Ui(() =>
+                {
+                    RichTextBox box = AddinHost.Find<RichTextBox>(host.Addin.QuickSearchToolBar, "textEdit");
+                    box.Text = "budget";
+                    AddinHost.Key(box, Keys.Return);
+                });
+                Assert.Equal("Dorsaren Search", host.Ui(() => host.Explorer.CurrentFolder.Name));
+                SearchView view = (SearchView)host.Ui(() => host.Addin.formsManagerHandler.adxExplorerSearch.GetCurrentForm());
+                Assert.True(host.Ui(() => view.Visible));
+                Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(view, "textEditKeywords").Text));
+                Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+            }
+            finally
+            {
+                host.Answer = form => DialogResult.Cancel;
+                host.Ui(() => host.Explorer.CurrentFolder = before);
+            }
+        }
+
+        /// <summary>D4: a TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of
+        /// the TeamFeed settings, and removed from the server when removed there and saved.</summary>
+        [Fact]
+        public void AlertIsCreatedListedAndDeleted()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                host.Answer = form =>
+                {
+                    if (!(form is CreateSubscriptionForm))
+                        return DialogResult.Cancel;
+                    ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
+                    groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
+                    AddinHost.Find<TextEdit>(form, "textEditName").Text = "Releases";
+                    AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
+                    return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
+                };
+                try
+                {
+                    Search search = SearchEverywhere("release");
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
+                    Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
+
+                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12").Press());
+                    Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
+                    DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
+                    host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(settings, "labelNavSubs"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
+                    host.Ui(() =>
+                    {
+                        AddinHost.Click(AddinHost.Find<Control>(settings, "subscriptionsPage1").Controls["simpleButtonRemove"]);
+                        AddinHost.Click(AddinHost.Find<Control>(settings, "TeamFeedConfig").Controls["simpleButtonOK"]);
+                    });
+                    Assert.True(host.WaitFor(() => Alerts().Length == 0));
+                }
+                finally
+                {
+                    host.Answer = form => DialogResult.Cancel;
+                    host.Ui(() => host.Addin.SearchForm.Hide());
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>The alerts the server keeps for the signed-in user: name, group and query.</summary>
+        private string[] Alerts()
+        {
+            return host.Addin.WebServices.LoadSubscriptions().subscriptions.SubscriptionsList
+                .Select(a => a.Name + " " + a.GroupEmail.Address + " " + a.Query).ToArray();
         }
 
         /// <summary>Runs a keyword search over every folder and group, as a search about a person does (its local part
