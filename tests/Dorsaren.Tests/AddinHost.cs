@@ -199,7 +199,7 @@ namespace Dorsaren.Tests
         /// <summary>Raises a control's event through its On... method, as Windows input does (e.g. "OnMouseClick").</summary>
         public static void Raise(Control control, string method, EventArgs e)
         {
-            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            control.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(control, new object[] { e });
         }
 

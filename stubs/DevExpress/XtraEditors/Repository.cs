@@ -316,13 +316,15 @@ namespace DevExpress.XtraEditors.Repository
     {
         private readonly LookUpColumnInfoCollection columns = new LookUpColumnInfoCollection();
         private object dataSource;
+        private string displayMember;
+        private string valueMember;
 
         internal override Type DefaultEditorType { get { return typeof(LookUpEdit); } }
 
         public LookUpColumnInfoCollection Columns { get { return columns; } }
         public object DataSource { get { return dataSource; } set { dataSource = value; OnChanged(); } }
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
+        public string DisplayMember { get { return displayMember; } set { displayMember = value; OnChanged(); } }
+        public string ValueMember { get { return valueMember; } set { valueMember = value; OnChanged(); } }
         public DefaultBoolean AllowNullInput { get; set; }
         public int DropDownRows { get; set; }
         public string NullText { get; set; }

@@ -422,7 +422,8 @@ namespace DevExpress.XtraEditors
 
         internal override void ApplyProperties()
         {
-            if (Combo.DataSource != Properties.DataSource)
+            if (Combo.DataSource != Properties.DataSource || Combo.DisplayMember != (Properties.DisplayMember ?? string.Empty) ||
+                Combo.ValueMember != (Properties.ValueMember ?? string.Empty))
             {
                 WhileShowing(() =>
                 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using AddinExpress.OL;
+using Dorsaren.Forms.Filter;
 using Dorsaren.Forms.Reader;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
@@ -48,25 +49,87 @@ namespace Dorsaren.Tests.Jobs
         {
             MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
             host.Select(inbox);
-            ADXOlFormsCollectionItem pane = host.Addin.formsManagerHandler.adxExplorerFilter;
-            ADXRibbonButton button = host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4"));
-            bool shown = host.Ui(() => pane.Enabled);
-            if (shown)
-                host.Ui(() => button.Press());
-            host.Ui(() => button.Press());
+            Filter filter = ShowFilterPane();
+            host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "radioGroupTagged")));
+            Assert.Equal("NOT(\"urn:schemas-microsoft-com:office:office#Keywords\" IS NULL)", host.Ui(() => inbox.View.Filter));
+            host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonClear")));
+            Assert.Equal("", host.Ui(() => inbox.View.Filter));
+        }
+
+        /// <summary>E3: the filter pane's Search Folder button saves its "Tagged" filter as an Outlook search folder over
+        /// the mailbox's folders, which holds the tagged mails and not the others.</summary>
+        [Fact]
+        public void FilterIsSavedAsASearchFolder()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem tagged = host.Deliver(inbox, "E3 tagged", "Carol", "carol@example.com");
+            MailItem plain = host.Deliver(inbox, "E3 plain", "Carol", "carol@example.com");
+            host.Ui(() => { tagged.Categories = "Finance"; tagged.Save(); });
+            string told = null;
+            host.Answer = form => { told = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.OK; };
+            Filter filter = ShowFilterPane();
             try
             {
-                Control filter = host.Ui(() => AddinHost.Find<Control>(pane.GetCurrentForm(), "Filter"));
-                host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "radioGroupTagged")));
-                Assert.Equal("NOT(\"urn:schemas-microsoft-com:office:office#Keywords\" IS NULL)", host.Ui(() => inbox.View.Filter));
-                host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonClear")));
-                Assert.Equal("", host.Ui(() => inbox.View.Filter));
+                host.Ui(() =>
+                {
+                    AddinHost.Click(AddinHost.Find<Control>(filter, "radioGroupTagged"));
+                    AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonSearchFolder"));
+                });
+                string name = SearchTests.Text.GetString("Filter_AnyTagsToggle");
+                Assert.Equal(string.Format(SearchTests.Text.GetString("EM_Filter_SearchFolderCreated"), name), told);
+                string[] found = host.Ui(() => host.Outlook.Mailbox.DefaultStore.SearchFolders.Single(f => f.Name == name)
+                    .Items.Cast<object>().OfType<MailItem>().Select(m => m.Subject).ToArray());
+                Assert.Contains("E3 tagged", found);
+                Assert.DoesNotContain("E3 plain", found);
             }
             finally
             {
-                if (!shown)
-                    host.Ui(() => button.Press());
+                host.Answer = form => DialogResult.Cancel;
+                host.Ui(() =>
+                {
+                    AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonClear"));
+                    tagged.Delete();
+                    plain.Delete();
+                });
             }
+        }
+
+        /// <summary>E4: the info pane shows a card for the selected mail's sender; a sender not in Contacts is offered
+        /// "Add to Contacts", which opens a new contact filled from the mail.</summary>
+        [Fact]
+        public void ContactPaneShowsTheSenderAndAddsThemToContacts()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem mail = host.Deliver(inbox, "E4 hello", "Dana Pike", "dana@example.com");
+            Control card = host.Ui(() => AddinHost.Find<Control>(host.Addin.formsManagerHandler.adxExplorerInfo.GetCurrentForm(), "contactInfo"));
+            // The pane reads the Contacts folder (and starts following the selection) once it has been shown a while.
+            Assert.True(host.WaitFor(() => AddinHost.Find<DevExpress.XtraEditors.LookUpEdit>(card, "lookUpEditContacts").Properties.DataSource != null));
+            host.Select(inbox, mail);
+            LinkLabel add = host.Ui(() => AddinHost.Find<LinkLabel>(card, "linkLabelPhone1"));
+            string addText = SearchTests.Text.GetString("EM_ContactInfo_AddToContacts");
+            Assert.True(host.WaitFor(() => AddinHost.Find<Control>(card, "lookUpEditContacts").Text == "Dana Pike" && add.Text == addText));
+            host.Ui(() => AddinHost.Raise(add, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(add.Links[0])));
+            Inspector opened = host.Ui(() => host.Outlook.Inspectors.Single());
+            try
+            {
+                ContactItem contact = (ContactItem)opened.CurrentItem;
+                Assert.Equal(new[] { "Dana Pike", "dana@example.com", "Pike, Dana" },
+                    host.Ui(() => new[] { contact.Get<string>("FullName"), contact.Get<string>("Email1Address"), contact.Get<string>("FileAs") }));
+            }
+            finally
+            {
+                host.Ui(() => { opened.Close(1); mail.Delete(); });
+            }
+        }
+
+        /// <summary>The filter pane as the ribbon's Filter button shows it (pressed twice when it was already shown).</summary>
+        private Filter ShowFilterPane()
+        {
+            ADXRibbonButton button = host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4"));
+            if (host.Ui(() => host.Addin.formsManagerHandler.adxExplorerFilter.Enabled))
+                host.Ui(() => button.Press());
+            host.Ui(() => button.Press());
+            return host.Ui(() => AddinHost.Find<Filter>(host.Addin.formsManagerHandler.adxExplorerFilter.GetCurrentForm(), "Filter"));
         }
     }
 }
