@@ -122,6 +122,62 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>E5: for the sender of the selected mail who shares a TeamFeed group, the people pane's tag cloud lists
+        /// the tags of their messages in that group, as the server counts them.</summary>
+        [Fact]
+        public void PeoplePaneShowsTheSendersTeamFeedTags()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+                MailItem mail = host.Deliver(inbox, "E5 hello", "Bob", "bob@example.com");
+                try
+                {
+                    Control people = host.Ui(() => AddinHost.Find<Control>(host.Addin.formsManagerHandler.adxExplorerInfo.GetCurrentForm(), "inviteOrTagCloudInfo"));
+                    // As the add-in does once a sign-in is verified: the pane loads the groups' members.
+                    host.Ui(() => host.Addin.InviteOrTagCloudInfo.RefreshModel());
+                    host.Select(inbox, mail);
+                    host.Settle(1000);
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud")));
+                    Control cloud = host.Ui(() => AddinHost.Find<Control>(people, "flowLayoutCloud"));
+                    Assert.True(host.WaitFor(() => cloud.Controls.Count > 1));
+                    string[] shown = host.Ui(() => cloud.Controls.Cast<Control>().Select(c => c.Text).ToArray());
+                    Assert.Equal("Tags used by Bob in Team: ", shown[0]);
+                    Assert.Equal(new[] { "planning", "release" }, shown.Skip(1).OrderBy(t => t));
+                }
+                finally
+                {
+                    host.Ui(() => mail.Delete());
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>E6: choosing "right of the mail list" in the ribbon's contact pane menu re-docks the info pane there,
+        /// keeps the choice in the settings and checks only that menu entry.</summary>
+        [Fact]
+        public void ContactPaneMenuRedocksThePaneAndKeepsTheChoice()
+        {
+            ADXOlFormsCollectionItem pane = host.Addin.formsManagerHandler.adxExplorerInfo;
+            ADXOlExplorerLayout before = host.Ui(() => pane.ExplorerLayout);
+            ADXRibbonCheckBox[] menu = host.Ui(() => host.Addin.Components<ADXRibbonMenu>().First(m => m.Id == "adxRibbonMenu_6d04b2675a384d22a3d638c1ee559934")
+                .Controls.OfType<ADXRibbonCheckBox>().ToArray());
+            ADXRibbonCheckBox right = menu.Single(b => b.Id == "adxRibbonCheckBox_2929f1f1400f4e7d9c25f6498d0f686d");
+            try
+            {
+                host.Ui(() => right.Press());
+                Form form = host.Ui(() => (Form)pane.GetCurrentForm());
+                Assert.True(host.Ui(() => form.Visible && form.Parent.Dock == DockStyle.Right && form.Parent.Parent.Controls.OfType<ListView>().Any()));
+                Assert.Equal(ADXOlExplorerLayout.RightSubpane, host.Ui(() => ApplicationConfiguration.GetInstance().InfoPanePosition));
+                Assert.Equal(new[] { right }, host.Ui(() => menu.Where(b => b.Pressed).ToArray()));
+            }
+            finally
+            {
+                host.Ui(() => host.Addin.formsManagerHandler.ShowExplorerContactInfo(before, true));
+            }
+        }
+
         /// <summary>The filter pane as the ribbon's Filter button shows it (pressed twice when it was already shown).</summary>
         private Filter ShowFilterPane()
         {
