@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -151,6 +150,33 @@ namespace Dorsaren.Tests
             return Ui(() => System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray());
         }
 
+        /// <summary>
+        /// Signs the add-in in to the server as its sign-in form does: the server address and account (no proxy) loaded
+        /// into its server connection, the connection verified, then synchronized (tags, groups, members).
+        /// </summary>
+        public void SignIn(ServerProcess server, string account = "alice@example.com")
+        {
+            Ui(() =>
+            {
+                Addin.ServerConnection.ClearLoginState();
+                Addin.ServerConnection.LoadServerConfiguration(new Uri(server.Root), account, "secret", false, false,
+                    Dorsaren.Domain.ProxyConfigurationOption.NoProxy, null, 0, null, null);
+            });
+            bool verified = Addin.WebServices.VerifyConnection();
+            Ui(() =>
+            {
+                Addin.ServerConnection.SignInStatus = verified ? ServerConnection.SignedInFlag.SignedIn : ServerConnection.SignedInFlag.Failed;
+                Addin.ServerConnection.UserAccountVerified = verified;
+                Addin.SyncConfigModel.RunSync(Dorsaren.Domain.Config.SyncType.sync, false);
+            });
+            WaitFor(() => !Addin.SyncConfigModel.SyncInProgress, 30000);
+        }
+
+        public void SignOut()
+        {
+            Ui(() => Addin.ServerConnection.SignOut());
+        }
+
         /// <summary>The first control of this type in the window (depth first) that matches, or null.</summary>
         public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
         {
@@ -165,23 +191,30 @@ namespace Dorsaren.Tests
             return null;
         }
 
-        /// <summary>A click of the mouse on the control: its MouseClick and Click are raised, as WinForms does.</summary>
+        /// <summary>The control of this name (its designer name) inside the window or control.</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>A mouse click on the control: Click is raised as the mouse raises it, also on buttons that take no
+        /// focus (which PerformClick passes over).</summary>
         public static void Click(Control control)
         {
-            Raise(control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             Raise(control, "OnClick", EventArgs.Empty);
         }
 
-        /// <summary>A key pressed in the control: its KeyDown is raised, as WinForms does.</summary>
+        /// <summary>A key pressed in the control (KeyDown raised).</summary>
         public static void Key(Control control, Keys key)
         {
             Raise(control, "OnKeyDown", new KeyEventArgs(key));
         }
 
-        /// <summary>Raises one of the control's events through its On... method (e.g. "OnLostFocus"), as WinForms does.</summary>
+        /// <summary>Raises a control's event through its On... method, as Windows input does (e.g. "OnMouseClick").</summary>
         public static void Raise(Control control, string method, EventArgs e)
         {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+            control.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { e });
         }
 
         /// <summary>

@@ -41,7 +41,8 @@ namespace Dorsaren.Tests.Jobs
             PressRibbon(host, "adxRibbonButton_E6EB8189-C1CA-4532-A4CF-C87B170BA064");
             Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
             ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
-            host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, c => c.Text == page && c.Parent.Parent.Name == "panelControlNav")));
+            host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(form, c => c.Text == page && c.Parent.Parent.Name == "panelControlNav"),
+                "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
             return form;
         }
 

@@ -1,0 +1,183 @@
+using System;
+using System.Linq;
+using System.Resources;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using DevExpress.XtraEditors;
+using Dorsaren.Domain.Group;
+using Dorsaren.Domain.Search;
+using Dorsaren.Forms.Search;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+using Search = Dorsaren.Forms.Search.Search;
+
+namespace Dorsaren.Tests.Jobs
+{
+    [Collection("Addin")]
+    public class SearchTests
+    {
+        internal static readonly ResourceManager Text = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
+        private readonly AddinHost host;
+
+        public SearchTests(AddinHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>D1: the ribbon's Search opens the search window; a keyword search everywhere lists the TeamFeed
+        /// messages found on the server, and its local part answers that Windows Search is required.</summary>
+        [Fact]
+        public void SearchWindowListsGroupMessagesAndAsksForWindowsSearch()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                string asked = null;
+                host.Answer = form => { asked = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.No; };
+                Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
+                SavedSearchLocations places = host.Ui(() => search.Model.UserConfiguration.SearchLocations);
+                try
+                {
+                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74").Press());
+                    Assert.True(host.Ui(() => host.Addin.SearchForm.Visible));
+                    host.Ui(() =>
+                    {
+                        PopupContainerEdit locations = AddinHost.Find<PopupContainerEdit>(search, "popupContainerEditLocations");
+                        locations.OnButtonPressed(new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(locations.Properties.Buttons[0]));
+                        AddinHost.Find<TreeView>(locations.Properties.PopupControl, "treeLocations").Nodes[0].Checked = true;
+                        DevExpress.XtraEditors.Popup.PopupHost.Close(locations.Properties.PopupControl);
+                        AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "redesign";
+                        AddinHost.Find<SimpleButton>(search, "simpleButtonSearch").PerformClick();
+                    });
+                    Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
+                    Assert.Equal(new[] { "Website redesign kick-off in Projects" },
+                        host.Ui(() => search.Model.ResultsList.Select(i => i.Subject + " in " + i.Location).ToArray()));
+                    Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                }
+                finally
+                {
+                    host.Answer = form => DialogResult.Cancel;
+                    host.Ui(() => { search.Model.UserConfiguration.SearchLocations = places; host.Addin.SearchForm.Hide(); });
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>D2: opening a TeamFeed message found by a search brings it from the server into Outlook (as a
+        /// received message in Drafts) and shows it.</summary>
+        [Fact]
+        public void OpeningAGroupResultShowsTheServerMessage()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                try
+                {
+                    Search search = SearchEverywhere("redesign");
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "dorsarenSimpleButtonOpen")));
+                    MailItem opened = host.Ui(() => (MailItem)host.Outlook.Inspectors.Single().CurrentItem);
+                    Assert.Equal("Website redesign kick-off", host.Ui(() => opened.Subject));
+                    Assert.True(host.Ui(() => opened.Sent));
+                    Assert.Equal("Drafts", host.Ui(() => ((MAPIFolder)opened.Parent).Name));
+                    host.Ui(() => opened.Close(OlInspectorClose.olSave));
+                }
+                finally
+                {
+                    host.Ui(() => host.Addin.SearchForm.Hide());
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>D3: keywords entered in the quick-search box open the Dorsaren Search folder, whose search view takes
+        /// them and searches; its local search answers that Windows Search is required.</summary>
+        [Fact]
+        public void QuickSearchSearchesInTheDorsarenSearchFolder()
+        {
+            string asked = null;
+            host.Answer = form => { asked = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.No; };
+            MAPIFolder before = host.Ui(() => host.Explorer.CurrentFolder);
+            try
+            {
+                host.Ui(() =>
+                {
+                    RichTextBox box = AddinHost.Find<RichTextBox>(host.Addin.QuickSearchToolBar, "textEdit");
+                    box.Text = "budget";
+                    AddinHost.Key(box, Keys.Return);
+                });
+                Assert.Equal("Dorsaren Search", host.Ui(() => host.Explorer.CurrentFolder.Name));
+                SearchView view = (SearchView)host.Ui(() => host.Addin.formsManagerHandler.adxExplorerSearch.GetCurrentForm());
+                Assert.True(host.Ui(() => view.Visible));
+                Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(view, "textEditKeywords").Text));
+                Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+            }
+            finally
+            {
+                host.Answer = form => DialogResult.Cancel;
+                host.Ui(() => host.Explorer.CurrentFolder = before);
+            }
+        }
+
+        /// <summary>D4: a TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of
+        /// the TeamFeed settings, and removed from the server when removed there and saved.</summary>
+        [Fact]
+        public void AlertIsCreatedListedAndDeleted()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                host.Answer = form =>
+                {
+                    if (!(form is CreateSubscriptionForm))
+                        return DialogResult.Cancel;
+                    ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
+                    groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
+                    AddinHost.Find<TextEdit>(form, "textEditName").Text = "Releases";
+                    AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
+                    return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
+                };
+                try
+                {
+                    Search search = SearchEverywhere("release");
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
+                    Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
+
+                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12").Press());
+                    Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
+                    DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
+                    host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(settings, "labelNavSubs"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
+                    host.Ui(() =>
+                    {
+                        AddinHost.Click(AddinHost.Find<Control>(settings, "subscriptionsPage1").Controls["simpleButtonRemove"]);
+                        AddinHost.Click(AddinHost.Find<Control>(settings, "TeamFeedConfig").Controls["simpleButtonOK"]);
+                    });
+                    Assert.True(host.WaitFor(() => Alerts().Length == 0));
+                }
+                finally
+                {
+                    host.Answer = form => DialogResult.Cancel;
+                    host.Ui(() => host.Addin.SearchForm.Hide());
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>The alerts the server keeps for the signed-in user: name, group and query.</summary>
+        private string[] Alerts()
+        {
+            return host.Addin.WebServices.LoadSubscriptions().subscriptions.SubscriptionsList
+                .Select(a => a.Name + " " + a.GroupEmail.Address + " " + a.Query).ToArray();
+        }
+
+        /// <summary>Runs a keyword search over every folder and group, as a search about a person does (its local part
+        /// asks for Windows Search and is answered No), and waits for its results.</summary>
+        internal Search SearchEverywhere(string keywords)
+        {
+            Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
+            host.Ui(() => host.Addin.SearchForm.ExecuteKeywordsQuery(keywords, true, true));
+            Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
+            return search;
+        }
+    }
+}
