@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using Dorsaren.Domain;
 using Dorsaren.Domain.TagAutoAssignment;
 using Dorsaren.Forms;
@@ -153,6 +155,44 @@ namespace Dorsaren.Tests.Jobs
             finally
             {
                 host.Answer = answer;
+            }
+        }
+
+        /// <summary>C4: a TeamFeed group chosen in the publish box of the message being written goes as a CC recipient.</summary>
+        [Fact]
+        public void GroupChosenToPublishToIsAddedAsCc()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                MailItem mail = host.Ui(() => (MailItem)host.Outlook.CreateItem(OlItemType.olMailItem));
+                try
+                {
+                    host.Ui(() =>
+                    {
+                        mail.Subject = "C4 release notes";
+                        mail.To = "bob@example.com";
+                        mail.Categories = "Itinerary";
+                        mail.Display();
+                    });
+                    Assert.True(host.WaitFor(() => host.Windows<ADXInspectorFormRegion>().Any(r => AddinHost.Find<PublishToGroupComboBox>(r) != null)));
+                    PopupContainerEdit publish = host.Ui(() => AddinHost.Find<PopupContainerEdit>(AddinHost.Find<PublishToGroupComboBox>(host.Windows<ADXInspectorFormRegion>()[0])));
+                    host.Ui(() =>
+                    {
+                        publish.OnButtonPressed(new ButtonPressedEventArgs(publish.Properties.Buttons[0]));
+                        AddinHost.Find<CheckEdit>(publish.Properties.PopupControl, c => c.Text == "team@groups.example").Checked = true;
+                        DevExpress.XtraEditors.Popup.PopupHost.Close(publish.Properties.PopupControl);
+                        mail.Send();
+                    });
+
+                    MailItem sent = SentCopy("C4 release notes");
+                    Assert.Equal("team@groups.example", host.Ui(() => sent.Recipients.Single(r => r.Type == (int)OlMailRecipientType.olCC).Address));
+                }
+                finally
+                {
+                    host.Ui(() => mail.Close(1));
+                    host.SignOut();
+                }
             }
         }
 

@@ -320,6 +320,35 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B3: after a sync with the server, the Outlook category of a tag takes the tag's colour.</summary>
+        [Fact]
+        public void CategoryTakesItsTagsColourAfterASync()
+        {
+            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new Tag("Scarlet")));
+            try
+            {
+                host.Ui(() => host.Addin.Configuration.AllTagsSettings["Scarlet"].TagColor = TagColor.Red);
+                Func<int> colour = () => (int)host.Outlook.Session.Categories.Item("Scarlet").Color;
+                Assert.NotEqual((int)TagColor.Red, host.Ui(colour));
+                using (ServerProcess server = new ServerProcess())
+                {
+                    host.SignIn(server);
+                    try
+                    {
+                        Assert.True(host.WaitFor(() => colour() == (int)TagColor.Red));
+                    }
+                    finally
+                    {
+                        host.SignOut();
+                    }
+                }
+            }
+            finally
+            {
+                RemoveTags(host, "Scarlet");
+            }
+        }
+
         /// <summary>B4: once the installer asks for it, the next sync makes the Outlook categories tags, and marks the import done.</summary>
         [Fact]
         public void CategoriesBecomeTagsAfterTheInstallerAsks()
