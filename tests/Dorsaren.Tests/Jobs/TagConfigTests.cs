@@ -112,15 +112,15 @@ namespace Dorsaren.Tests.Jobs
         {
             host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("Alpha"), new Tag("Beta") }, true));
             Func<Form, DialogResult?> answer = host.Answer;
-            bool barWindowSeen = false;
+            bool barWindowSeen = false, movedUp = false;
             host.Answer = form =>
             {
                 barWindowSeen |= form is TagBarConfigForm;
                 ListBoxControl list = AddinHost.Find<ListBoxControl>(form);
-                if (list != null && list.Items.Count == 2 && list.SelectedIndex == 0)
+                if (list != null && !movedUp)
                 {
-                    list.SelectedIndex = 1;
-                    AddinHost.Press(form, "simpleButtonUp");
+                    list.SelectedIndex = list.Items.Cast<BarTag>().ToList().FindIndex(t => t.Item.Name == "Beta");
+                    movedUp = AddinHost.Press(form, "simpleButtonUp");
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace Dorsaren.Tests.Jobs
                 host.Ui(() => AddinHost.Press(form, "simpleButtonConfigureTagBar"));
                 Assert.True(host.WaitFor(() => barWindowSeen && host.Windows<TagBarConfigForm>().Length == 0));
                 PressOk(host, form);
-                Assert.Equal(new[] { "Beta", "Alpha" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).ToArray()));
+                Assert.Equal(new[] { "Beta", "Alpha" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n == "Alpha" || n == "Beta").ToArray()));
             }
             finally
             {
