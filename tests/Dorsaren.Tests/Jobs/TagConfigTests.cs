@@ -53,24 +53,24 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => host.Addin.ConfigForm == null));
         }
 
-        /// <summary>Closes the Options window with Cancel where a failed test left it open.</summary>
+        /// <summary>Closes the Options window left open (with Cancel, or OK once the window has ruled Cancel out).</summary>
         internal static void CloseOptions(AddinHost host)
         {
-            host.Ui(() => host.Addin.ConfigForm != null && AddinHost.Press(host.Addin.ConfigForm, "simpleButtonCancel"));
+            host.Ui(() => host.Addin.ConfigForm != null && (AddinHost.Press(host.Addin.ConfigForm, "simpleButtonCancel") || AddinHost.Press(host.Addin.ConfigForm, "simpleButtonOK")));
             host.WaitFor(() => host.Addin.ConfigForm == null);
         }
 
-        private TreeList TagTree(ConfigForm2 form)
+        internal static TreeList TagTree(AddinHost host, ConfigForm2 form)
         {
             return host.Ui(() => AddinHost.Find<TreeList>(AddinHost.Find<TagBundler>(form)));
         }
 
-        private static TreeListNode Node(TreeList tree, Func<TagBundleListItem, bool> match)
+        internal static TreeListNode Node(TreeList tree, Func<TagBundleListItem, bool> match)
         {
             return Nodes(tree.Nodes).First(n => match((TagBundleListItem)tree.GetDataRecordByNode(n)));
         }
 
-        private static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes)
+        internal static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes)
         {
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
@@ -82,7 +82,7 @@ namespace Dorsaren.Tests.Jobs
             try
             {
                 ConfigForm2 form = OpenOptions(host, "Tags");
-                TreeList tree = TagTree(form);
+                TreeList tree = TagTree(host, form);
                 host.Ui(() => tree.FocusedNode = Node(tree, i => i.IsBundleRoot && i.BundleRoot.IsPersonalRoot));
                 host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonAddChildTag"));
                 Assert.True(host.WaitFor(() => tree.ActiveEditor != null));
@@ -131,7 +131,7 @@ namespace Dorsaren.Tests.Jobs
             try
             {
                 ConfigForm2 form = OpenOptions(host, "Tags");
-                TreeList tree = TagTree(form);
+                TreeList tree = TagTree(host, form);
                 foreach (string name in new[] { "Alpha", "Beta" })
                 {
                     host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == name));
