@@ -128,8 +128,11 @@ namespace Dorsaren.Tests
             });
         }
 
-        /// <summary>A mail from someone else arriving in the folder (Items.ItemAdd is raised).</summary>
-        public MailItem Deliver(MAPIFolder folder, string subject, string fromName, string fromAddress, string body = "")
+        /// <summary>
+        /// A mail from someone else arriving in the folder (Items.ItemAdd is raised); headers are Internet header lines
+        /// ("Name: value\r\n") its sender's mail program wrote, kept as Outlook keeps them (PR_TRANSPORT_MESSAGE_HEADERS).
+        /// </summary>
+        public MailItem Deliver(MAPIFolder folder, string subject, string fromName, string fromAddress, string body = "", string headers = null)
         {
             return Ui(() =>
             {
@@ -139,6 +142,8 @@ namespace Dorsaren.Tests
                 mail.SenderName = fromName;
                 mail.SenderEmailAddress = fromAddress;
                 mail.ReceivedTime = DateTime.Now;
+                if (headers != null)
+                    mail.Fields[0x007D001E] = "Received: from mx.example.com\r\n" + headers + "Subject: " + subject + "\r\n";
                 mail.Move(folder);
                 return mail;
             });

@@ -51,23 +51,6 @@ namespace Dorsaren.Tests.Jobs
             });
         }
 
-        /// <summary>A mail arriving with the Internet headers its sender's Dorsaren wrote (Items.ItemAdd raised).</summary>
-        internal static MailItem Deliver(AddinHost host, MAPIFolder folder, string subject, string from, string headers)
-        {
-            return host.Ui(() =>
-            {
-                MailItem mail = (MailItem)host.Outlook.CreateItem(OlItemType.olMailItem);
-                mail.Subject = subject;
-                mail.Body = "Hi Alice.";
-                mail.SenderName = from;
-                mail.SenderEmailAddress = from;
-                mail.ReceivedTime = DateTime.Now;
-                mail.Fields[0x007D001E] = "Received: from mx.example.com\r\n" + headers + "Subject: " + subject + "\r\n";
-                mail.Move(folder);
-                return mail;
-            });
-        }
-
         private const int PrComment = 0x3004001F;
 
         /// <summary>A MAPI property of the item, as Redemption reads it.</summary>
@@ -238,7 +221,7 @@ namespace Dorsaren.Tests.Jobs
                 TagConfigTests.PressOk(host, options);
                 Assert.Equal(new[] { projects.EntryID }, host.Ui(() => host.Addin.Configuration.WatchedFoldersConfig.WatchedFolder.Cast<Dorsaren.Domain.OutlookFolderWatcher.WatchedFolder>().Select(f => f.EntryId).ToArray()));
 
-                MailItem mail = Deliver(host, projects, "C7 watched", "dan@example.com", "Comment: x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end\r\n");
+                MailItem mail = host.Deliver(projects, "C7 watched", "Dan", "dan@example.com", "Hi Alice.", "Comment: x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end\r\n");
                 Assert.True(host.WaitFor(() => mail.Categories == "Itinerary"));
             }
             finally
@@ -261,7 +244,7 @@ namespace Dorsaren.Tests.Jobs
                 new TagAutoAssignment(OutlookItemFieldName.From, ComparisonType.Is, "carol@example.com", new List<Tag> { new Tag("Itinerary") })));
             try
             {
-                MailItem mail = Deliver(host, host.Folder(OlDefaultFolders.olFolderInbox), "C6 budget", "carol@example.com",
+                MailItem mail = host.Deliver(host.Folder(OlDefaultFolders.olFolderInbox), "C6 budget", "Carol", "carol@example.com", "Hi Alice.",
                     "Comment: x-dorsaren-tags-start(Budget, Q3)x-dorsaren-tags-end\r\n");
 
                 Assert.True(host.WaitFor(() => Tags.Split(mail.Categories, Tagger.TagSeparators).Count == 3));

@@ -48,7 +48,7 @@ namespace Dorsaren.Tests.Rules
             });
             try
             {
-                MailItem first = Jobs.MailFlowTests.Deliver(host, inbox, "R10 first", "ida@example.com", Traveling("R10 Trip"));
+                MailItem first = host.Deliver(inbox, "R10 first", "Ida", "ida@example.com", "", Traveling("R10 Trip"));
                 Assert.True(host.WaitFor(() => first.Categories == "R10 Trip"));
                 host.Ui(() =>
                 {
@@ -56,7 +56,7 @@ namespace Dorsaren.Tests.Rules
                     first.Save();
                     first.Move(projects);
                 });
-                MailItem second = Jobs.MailFlowTests.Deliver(host, projects, "R10 second", "ida@example.com", Traveling("R10 Trip"));
+                MailItem second = host.Deliver(projects, "R10 second", "Ida", "ida@example.com", "", Traveling("R10 Trip"));
                 Assert.True(host.WaitFor(() => second.Categories == "R10 Trip"));
                 Assert.Equal("", host.Ui(() => first.Categories));
             }
