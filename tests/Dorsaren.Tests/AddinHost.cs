@@ -72,7 +72,19 @@ namespace Dorsaren.Tests
             if (failure != null)
                 throw new InvalidOperationException("The add-in did not start", failure);
             WaitFor(() => ExplorerWindow.Running);
+            // The notes the add-in shows at start (as its trial notice) are kept by title and closed, as the user closes
+            // them before working: while one is up, the Outlook window is not the active one.
+            StartupNotes = Ui(() =>
+            {
+                Form[] notes = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && f != window).ToArray();
+                foreach (Form note in notes)
+                    note.Close();
+                return notes.Select(f => f.Text).ToArray();
+            });
         }
+
+        /// <summary>The titles of the windows the add-in showed at start.</summary>
+        public string[] StartupNotes { get; private set; }
 
         public Explorer Explorer { get { return Ui(() => Outlook.ActiveExplorer()); } }
 
@@ -148,6 +160,18 @@ namespace Dorsaren.Tests
         public T[] Windows<T>() where T : Form
         {
             return Ui(() => System.Windows.Forms.Application.OpenForms.OfType<T>().ToArray());
+        }
+
+        /// <summary>Presses the add-in's ribbon button with this caption, as a click on it in the explorer window does.</summary>
+        public void Press(string caption)
+        {
+            Ui(() => Addin.Components<AddinExpress.MSO.ADXRibbonButton>().First(b => b.Caption == caption).Press());
+        }
+
+        /// <summary>The control of this name inside a window (a form's own fields, as its designer names them).</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).First();
         }
 
         private void AnswerDialogs()
