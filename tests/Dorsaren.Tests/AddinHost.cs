@@ -165,7 +165,7 @@ namespace Dorsaren.Tests
         /// <summary>Presses the add-in's ribbon button with this caption, as a click on it in the explorer window does.</summary>
         public void Press(string caption)
         {
-            Ui(() => Addin.Components<AddinExpress.MSO.ADXRibbonButton>().First(b => b.Caption == caption).Press());
+            Ui(() => Addin.Components<AddinExpress.MSO.ADXRibbonButton>().First(b => b.Caption == caption && b.Visible).Press());
         }
 
         /// <summary>The control of this name inside a window (a form's own fields, as its designer names them).</summary>

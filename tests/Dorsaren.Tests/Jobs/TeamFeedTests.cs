@@ -29,7 +29,7 @@ namespace Dorsaren.Tests.Jobs
             using (ServerProcess server = new ServerProcess())
             {
                 Assert.Equal(HttpStatusCode.Created, Send(server, "PUT", "dorsaren.aspx/groups/f1@groups.example",
-                    "<Group xmlns=\"http://www.zaltefen.net/dorsaren\"><Name>Sign-in check</Name></Group>", "If-None-Match", "*"));
+                    "<Group xmlns=\"http://www.zaltefen.net/dorsaren\"><Name>Sign-in check</Name></Group>", "If-None-Match", "*").Status);
                 SignIn(server);
                 Assert.True(host.Ui(() => host.Addin.ServerConnection.SignedIn));
                 Assert.Equal(Alice, host.Ui(() => host.Addin.ServerConnection.Uid));
@@ -39,6 +39,125 @@ namespace Dorsaren.Tests.Jobs
                 Assert.Equal(ServerConnection.SignedInFlag.SignedOut, host.Ui(() => host.Addin.ServerConnection.SignInStatus));
                 Assert.Equal("", host.Ui(() => host.Addin.ServerConnection.Uid));
             }
+        }
+
+        /// <summary>
+        /// F2: the TeamFeed settings page takes the server address and a manual proxy with its sign-in; OK applies them
+        /// to the connection and to every web request, and keeps them in the user's settings.
+        /// </summary>
+        [Fact]
+        public void TeamFeedSettingsStoreTheServerAddressAndProxy()
+        {
+            Uri address = host.Ui(() => host.Addin.ServerConnection.ServerAddr);
+            try
+            {
+                host.Press("TeamFeed Settings...");
+                Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
+                host.Ui(() =>
+                {
+                    AddinHost.Find<Control>(form, "textEditServerAddress").Text = "http://teamfeed.example:8080/tf/";
+                    AddinHost.Find<DevExpress.XtraEditors.RadioGroup>(form, "radioGroup_ProxyOptions").SelectedIndex = 2;
+                    AddinHost.Find<Control>(form, "textProxyAddress").Text = "proxy.example";
+                    AddinHost.Find<Control>(form, "textProxyPort").Text = "3128";
+                    AddinHost.Find<Control>(form, "textProxyUsername").Text = "pat";
+                    AddinHost.Find<Control>(form, "textProxyPassword").Text = "pw";
+                    AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                });
+                Assert.True(host.WaitFor(() => form.IsDisposed));
+
+                ServerConnection cached = host.Ui(() =>
+                {
+                    ServerConnection c = new ServerConnection();
+                    ApplicationConfiguration.GetInstance().LoadCachedServerConnection(c);
+                    return c;
+                });
+                foreach (ServerConnection connection in new[] { host.Ui(() => host.Addin.ServerConnection), cached })
+                {
+                    Assert.Equal("http://teamfeed.example:8080/tf/", connection.ServerAddr.AbsoluteUri);
+                    Assert.Equal(Domain.ProxyConfigurationOption.Manual, connection.ProxyOpt);
+                    Assert.Equal("proxy.example", connection.ProxyAddr);
+                    Assert.Equal(3128, connection.ProxyPort);
+                    Assert.Equal("pat", connection.ProxyUser);
+                    Assert.Equal("pw", connection.ProxyPwd);
+                }
+                WebProxy proxy = Assert.IsType<WebProxy>(WebRequest.DefaultWebProxy);
+                Assert.Equal(new Uri("http://proxy.example:3128/"), proxy.Address);
+            }
+            finally
+            {
+                host.Ui(() =>
+                {
+                    host.Addin.ServerConnection.ServerAddr = address;
+                    host.Addin.ServerConnection.LoadProxyConfiguration(Domain.ProxyConfigurationOption.NoProxy, null, 0, null, null);
+                    ApplicationConfiguration.GetInstance().CacheUserConfig(host.Addin.ServerConnection);
+                });
+            }
+        }
+
+        /// <summary>
+        /// F3: Alice's edit of the Team group's tags meets another admin's edit on the server: the sync reports the
+        /// conflict on the status button, which opens the conflict list; keeping her copy puts it on the server.
+        /// </summary>
+        [Fact]
+        public void SyncConflictResolvedByKeepingTheLocalCopy()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                const string teamTags = "dorsaren.aspx/groups/team@groups.example/tags";
+                SignIn(server);
+                try
+                {
+                    EditTeamTags("budget");
+                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("budget")));
+                    var theirs = Send(server, "GET", teamTags);
+                    Assert.Equal(HttpStatusCode.Created, Send(server, "PUT", teamTags,
+                        "<Tags xmlns=\"http://www.vendor.example/dorsaren\"><Tag><Name>theirs</Name></Tag></Tags>", "If-Match", theirs.ETag).Status);
+
+                    EditTeamTags("forecast");
+                    Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict));
+                    Func<Form, DialogResult?> answer = host.Answer;
+                    host.Answer = form =>
+                    {
+                        DataGridView grid = AddinHost.Find<DataGridView>(form, "gridConflicts");
+                        Assert.Equal("Team", grid.Rows[0].Cells["columnName"].Value);
+                        grid.Rows[0].Cells["columnResolution"].Value = 1;
+                        AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                        return null;
+                    };
+                    try
+                    {
+                        host.Press("Conflict");
+                    }
+                    finally
+                    {
+                        host.Answer = answer;
+                    }
+                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("forecast")));
+                    string onServer = Send(server, "GET", teamTags).Body;
+                    Assert.Contains("budget", onServer);
+                    Assert.DoesNotContain("theirs", onServer);
+                    Assert.True(host.WaitFor(() => !host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Conflict" && b.Visible)));
+                }
+                finally
+                {
+                    SignOut();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a tag to the Team group's tags as the options' OK does (the edited copy written back), then lets the
+        /// explorer be activated again, which runs the sync.
+        /// </summary>
+        private void EditTeamTags(string tag)
+        {
+            host.Ui(() =>
+            {
+                Model.Config.Tags.TagsConfigModel model = new Model.Config.Tags.TagsConfigModel(null, null, host.Addin.MasterConfiguration);
+                model.MasterConfiguration.UserGroups.Children.First(g => g.Group.Name == "Team").Group.GroupTags.CachedTags.Tags.Add(new System.Collections.Generic.List<Domain.Tag> { new Domain.Tag(tag) }, false);
+                model.OnOK();
+                host.Outlook.Deactivate(host.Outlook.ActiveWindow());
+            });
         }
 
         /// <summary>Signs in as Alice through the sign-in form (ribbon Sign In, Advanced: the server's address, no proxy).</summary>
@@ -91,8 +210,8 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>A request to the server as Alice (Basic sign-in); its status code.</summary>
-        private static HttpStatusCode Send(ServerProcess server, string method, string path, string body = null, params string[] headers)
+        /// <summary>A request to the server as Alice (Basic sign-in): its status, body and ETag.</summary>
+        private static (HttpStatusCode Status, string Body, string ETag) Send(ServerProcess server, string method, string path, string body = null, params string[] headers)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(server.Root + path);
             request.Method = method;
@@ -107,15 +226,18 @@ namespace Dorsaren.Tests.Jobs
                 using (System.IO.Stream stream = request.GetRequestStream())
                     stream.Write(bytes, 0, bytes.Length);
             }
+            HttpWebResponse response;
             try
             {
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                    return response.StatusCode;
+                response = (HttpWebResponse)request.GetResponse();
             }
             catch (WebException e) when (e.Response != null)
             {
-                return ((HttpWebResponse)e.Response).StatusCode;
+                response = (HttpWebResponse)e.Response;
             }
+            using (response)
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
+                return (response.StatusCode, reader.ReadToEnd(), response.Headers[HttpResponseHeader.ETag]);
         }
     }
 }
