@@ -123,10 +123,10 @@ namespace Dorsaren.Tests
             return Ui(() => Outlook.Session.GetDefaultFolder(folder));
         }
 
-        /// <summary>The mails of a folder with this subject.</summary>
+        /// <summary>The mails of a folder with this subject (all of them for null).</summary>
         public MailItem[] Mails(MAPIFolder folder, string subject)
         {
-            return Ui(() => folder.Items.Cast<object>().OfType<MailItem>().Where(m => m.Subject == subject).ToArray());
+            return Ui(() => folder.Items.Cast<object>().OfType<MailItem>().Where(m => subject == null || m.Subject == subject).ToArray());
         }
 
         /// <summary>Switches the explorer to the folder and selects the items, as a click in the item list does.</summary>
@@ -172,6 +172,13 @@ namespace Dorsaren.Tests
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).First();
+        }
+
+        /// <summary>A click on a control that reacts to the mouse rather than to Click (as a navigation panel).</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
         }
 
         private void AnswerDialogs()

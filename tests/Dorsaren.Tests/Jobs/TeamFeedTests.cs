@@ -85,6 +85,7 @@ namespace Dorsaren.Tests.Jobs
             }
             finally
             {
+                DisposeTeamFeedWindow();
                 host.Ui(() =>
                 {
                     host.Addin.ServerConnection.ServerAddr = address;
@@ -143,6 +144,60 @@ namespace Dorsaren.Tests.Jobs
                     SignOut();
                 }
             }
+        }
+
+        /// <summary>
+        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob to her Projects group; OK sends the invitation
+        /// to the server and an invitation mail to Bob from Outlook.
+        /// </summary>
+        [Fact]
+        public void GroupsPageInvitesAMemberOnTheServerAndByMail()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                SignIn(server);
+                Func<Form, DialogResult?> answer = host.Answer;
+                try
+                {
+                    host.Press("TeamFeed Settings...");
+                    Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
+                    DataGridView grid = AddinHost.Find<DataGridView>(form, "gridMembers");
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
+                    Assert.True(host.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["columnGroup"].Value == "Projects")));
+                    host.Answer = dialog =>
+                    {
+                        AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = "bob@example.com";
+                        AddinHost.Find<Button>(dialog, "simpleButtonOK").PerformClick();
+                        return null;
+                    };
+                    host.Ui(() =>
+                    {
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["columnGroup"].Value == "Projects").Cells[0];
+                        AddinHost.Find<Button>(form, "simpleButtonInvite").PerformClick();
+                        AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                    });
+                    Assert.True(host.WaitFor(() => Send(server, "GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
+                    Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
+                        .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == "bob@example.com"))));
+                }
+                finally
+                {
+                    host.Answer = answer;
+                    DisposeTeamFeedWindow();
+                    SignOut();
+                }
+            }
+        }
+
+        /// <summary>The TeamFeed window left open by a failed step goes without its save prompt.</summary>
+        private void DisposeTeamFeedWindow()
+        {
+            host.Ui(() =>
+            {
+                foreach (Form form in host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>())
+                    form.Dispose();
+                host.Addin.TeamFeedConfigForm = null;
+            });
         }
 
         /// <summary>
