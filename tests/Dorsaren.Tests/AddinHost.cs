@@ -72,8 +72,10 @@ namespace Dorsaren.Tests
             if (failure != null)
                 throw new InvalidOperationException("The add-in did not start", failure);
             WaitFor(() => ExplorerWindow.Running);
-            // The notes the add-in shows at start (as its trial notice) are kept by title and closed, as the user closes
-            // them before working: while one is up, the Outlook window is not the active one.
+            // The notes the add-in shows at start (as its trial notice, and its welcome once its post-start tasks have run
+            // 7 seconds later) are kept by title and closed, as the user closes them before working: while one is up, the
+            // Outlook window is not the active one.
+            WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<Dorsaren.Forms.Activation.WelcomeForm>().Any(), 30000);
             StartupNotes = Ui(() =>
             {
                 Form[] notes = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && f != window).ToArray();

@@ -85,7 +85,7 @@ namespace Dorsaren.Tests.Jobs
             }
             finally
             {
-                DisposeTeamFeedWindow();
+                DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
                 host.Ui(() =>
                 {
                     host.Addin.ServerConnection.ServerAddr = address;
@@ -109,13 +109,13 @@ namespace Dorsaren.Tests.Jobs
                 try
                 {
                     EditTeamTags("budget");
-                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("budget")));
+                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("budget")), "The first edit is put on the server");
                     var theirs = Send(server, "GET", teamTags);
                     Assert.Equal(HttpStatusCode.Created, Send(server, "PUT", teamTags,
                         "<Tags xmlns=\"http://www.vendor.example/dorsaren\"><Tag><Name>theirs</Name></Tag></Tags>", "If-Match", theirs.ETag).Status);
 
                     EditTeamTags("forecast");
-                    Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict));
+                    Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict), "The second edit conflicts");
                     Func<Form, DialogResult?> answer = host.Answer;
                     host.Answer = form =>
                     {
@@ -183,20 +183,54 @@ namespace Dorsaren.Tests.Jobs
                 finally
                 {
                     host.Answer = answer;
-                    DisposeTeamFeedWindow();
+                    DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
                     SignOut();
                 }
             }
         }
 
-        /// <summary>The TeamFeed window left open by a failed step goes without its save prompt.</summary>
-        private void DisposeTeamFeedWindow()
+        /// <summary>
+        /// F5: the Status button's window posts Alice's status to the Team group; the add-in reads it back from the
+        /// server, and the group is remembered for the next status.
+        /// </summary>
+        [Fact]
+        public void StatusMessagePostedToAGroupIsReadBack()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                SignIn(server);
+                try
+                {
+                    host.Press("Status");
+                    Form form = host.Windows<Forms.SendStatusMessageForm>().Single();
+                    host.Ui(() =>
+                    {
+                        DevExpress.XtraEditors.ComboBoxEdit groups = AddinHost.Find<DevExpress.XtraEditors.ComboBoxEdit>(form, "comboBoxEditGroups");
+                        groups.SelectedItem = groups.Properties.Items.Cast<Domain.Group.Group>().First(g => g.Name == "Team");
+                        AddinHost.Find<Control>(form, "memoEdit").Text = "Reviewing the Q3 plan";
+                        AddinHost.Find<Button>(form, "simpleButtonSendToTeamFeed").PerformClick();
+                    });
+                    Assert.True(form.IsDisposed);
+                    Assert.Contains("Reviewing the Q3 plan", host.Ui(() => host.Addin.WebServices.GetStatusFromServer(Alice, new[] { "team@groups.example" })));
+                    Assert.Equal("team@groups.example", host.Ui(() => host.Addin.Configuration.DefaultTeamFeedStatusGroup));
+                }
+                finally
+                {
+                    DisposeWindows<Forms.SendStatusMessageForm>();
+                    SignOut();
+                }
+            }
+        }
+
+        /// <summary>Windows of the add-in left open by a failed step go without their prompts.</summary>
+        private void DisposeWindows<T>() where T : Form
         {
             host.Ui(() =>
             {
-                foreach (Form form in host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>())
+                foreach (Form form in host.Windows<T>())
                     form.Dispose();
-                host.Addin.TeamFeedConfigForm = null;
+                if (host.Addin.TeamFeedConfigForm != null && host.Addin.TeamFeedConfigForm.IsDisposed)
+                    host.Addin.TeamFeedConfigForm = null;
             });
         }
 
@@ -215,12 +249,16 @@ namespace Dorsaren.Tests.Jobs
             });
         }
 
-        /// <summary>Signs in as Alice through the sign-in form (ribbon Sign In, Advanced: the server's address, no proxy).</summary>
+        /// <summary>
+        /// Signs in as Alice through the sign-in form (ribbon Sign In, Advanced: the server's address, no proxy) and waits
+        /// for the sync of her groups that follows.
+        /// </summary>
         private void SignIn(ServerProcess server)
         {
             Func<Form, DialogResult?> answer = host.Answer;
-            bool filled = false;
+            bool filled = false, synced = false;
             int waited = 0;
+            Model.Config.Sync.SyncConfigModel.SyncConfigCompleteHandler completed = (s, e) => synced |= e.types != null && e.types.SyncGroups;
             host.Answer = form =>
             {
                 if (!(form is Forms.ServerLoginForm))
@@ -236,13 +274,16 @@ namespace Dorsaren.Tests.Jobs
                 AddinHost.Find<Button>(form, "buttonSignIn").PerformClick();
                 return null;
             };
+            host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete += completed);
             try
             {
                 host.Press("Sign In");
+                Assert.True(host.WaitFor(() => synced), "The groups are synchronized after signing in");
             }
             finally
             {
                 host.Answer = answer;
+                host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete -= completed);
             }
         }
 
