@@ -222,6 +222,44 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// F6: a TeamFeed message link opened through the add-in's public call while signed out: Alice agrees to sign
+        /// in, and the server's message opens in a mail window; closing the window removes the temporary item.
+        /// </summary>
+        [Fact]
+        public void GroupMessageLinkOpensTheMessageAfterSigningIn()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                Func<Form, DialogResult?> answer = host.Answer, signIn = SignInForm(server);
+                host.Answer = form =>
+                {
+                    if (!(form is Forms.MessageAndProgressForm))
+                        return signIn(form);
+                    AddinHost.Find<Button>(form, "buttonYes").PerformClick();
+                    return null;
+                };
+                try
+                {
+                    host.Ui(() => host.Addin.OpenGroupMessage(server.Root + "groups/team@groups.example/messages/0001"));
+                    Microsoft.Office.Interop.Outlook.Inspector inspector = host.Ui(() => host.Outlook.ActiveInspector());
+                    Microsoft.Office.Interop.Outlook.MailItem mail = Assert.IsType<Microsoft.Office.Interop.Outlook.MailItem>(inspector.CurrentItem);
+                    Assert.Equal("Release plan for March", host.Ui(() => mail.Subject));
+                    Assert.Contains("bob@example.com", host.Ui(() => mail.SenderEmailAddress));
+
+                    Func<int, bool> kept = folder => host.Mails(host.Folder((Microsoft.Office.Interop.Outlook.OlDefaultFolders)folder), "Release plan for March").Any();
+                    Assert.True(kept(16));
+                    host.Ui(() => inspector.Window.Close());
+                    Assert.True(host.WaitFor(() => !kept(16) && !kept(3)), "The temporary item is removed for good");
+                }
+                finally
+                {
+                    host.Answer = answer;
+                    SignOut();
+                }
+            }
+        }
+
         /// <summary>Windows of the add-in left open by a failed step go without their prompts.</summary>
         private void DisposeWindows<T>() where T : Form
         {
@@ -256,10 +294,28 @@ namespace Dorsaren.Tests.Jobs
         private void SignIn(ServerProcess server)
         {
             Func<Form, DialogResult?> answer = host.Answer;
-            bool filled = false, synced = false;
-            int waited = 0;
+            bool synced = false;
             Model.Config.Sync.SyncConfigModel.SyncConfigCompleteHandler completed = (s, e) => synced |= e.types != null && e.types.SyncGroups;
-            host.Answer = form =>
+            host.Answer = SignInForm(server);
+            host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete += completed);
+            try
+            {
+                host.Press("Sign In");
+                Assert.True(host.WaitFor(() => synced), "The groups are synchronized after signing in");
+            }
+            finally
+            {
+                host.Answer = answer;
+                host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete -= completed);
+            }
+        }
+
+        /// <summary>Answers the sign-in form as Alice does; other windows are cancelled.</summary>
+        private static Func<Form, DialogResult?> SignInForm(ServerProcess server)
+        {
+            bool filled = false;
+            int waited = 0;
+            return form =>
             {
                 if (!(form is Forms.ServerLoginForm))
                     return DialogResult.Cancel;
@@ -274,17 +330,6 @@ namespace Dorsaren.Tests.Jobs
                 AddinHost.Find<Button>(form, "buttonSignIn").PerformClick();
                 return null;
             };
-            host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete += completed);
-            try
-            {
-                host.Press("Sign In");
-                Assert.True(host.WaitFor(() => synced), "The groups are synchronized after signing in");
-            }
-            finally
-            {
-                host.Answer = answer;
-                host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete -= completed);
-            }
         }
 
         private void SignOut()
