@@ -11,7 +11,6 @@ namespace Dorsaren.Tests.Jobs
     [Collection("Addin")]
     public class TeamFeedTests
     {
-        private const string Alice = "alice@example.com";
         private readonly AddinHost host;
 
         public TeamFeedTests(AddinHost host)
@@ -28,14 +27,14 @@ namespace Dorsaren.Tests.Jobs
         {
             using (ServerProcess server = new ServerProcess())
             {
-                Assert.Equal(HttpStatusCode.Created, Send(server, "PUT", "dorsaren.aspx/groups/f1@groups.example",
+                Assert.Equal(HttpStatusCode.Created, server.Send("PUT", "dorsaren.aspx/groups/f1@groups.example",
                     "<Group xmlns=\"http://www.zaltefen.net/dorsaren\"><Name>Sign-in check</Name></Group>", "If-None-Match", "*").Status);
-                SignIn(server);
+                host.SignIn(server);
                 Assert.True(host.Ui(() => host.Addin.ServerConnection.SignedIn));
-                Assert.Equal(Alice, host.Ui(() => host.Addin.ServerConnection.Uid));
+                Assert.Equal(TeamFeedSteps.Alice, host.Ui(() => host.Addin.ServerConnection.Uid));
                 Assert.True(host.WaitFor(() => host.Addin.MasterConfiguration.UserGroups.Children.Any(g => g.Group.Name == "Sign-in check")));
 
-                SignOut();
+                host.SignOut();
                 Assert.Equal(ServerConnection.SignedInFlag.SignedOut, host.Ui(() => host.Addin.ServerConnection.SignInStatus));
                 Assert.Equal("", host.Ui(() => host.Addin.ServerConnection.Uid));
             }
@@ -51,9 +50,7 @@ namespace Dorsaren.Tests.Jobs
             Uri address = host.Ui(() => host.Addin.ServerConnection.ServerAddr);
             try
             {
-                host.Press("TeamFeed Settings...");
-                Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
-                host.Ui(() =>
+                host.TeamFeedSettings(form =>
                 {
                     AddinHost.Find<Control>(form, "textEditServerAddress").Text = "http://teamfeed.example:8080/tf/";
                     AddinHost.Find<DevExpress.XtraEditors.RadioGroup>(form, "radioGroup_ProxyOptions").SelectedIndex = 2;
@@ -61,9 +58,7 @@ namespace Dorsaren.Tests.Jobs
                     AddinHost.Find<Control>(form, "textProxyPort").Text = "3128";
                     AddinHost.Find<Control>(form, "textProxyUsername").Text = "pat";
                     AddinHost.Find<Control>(form, "textProxyPassword").Text = "pw";
-                    AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                 });
-                Assert.True(host.WaitFor(() => form.IsDisposed));
 
                 ServerConnection cached = host.Ui(() =>
                 {
@@ -85,13 +80,8 @@ namespace Dorsaren.Tests.Jobs
             }
             finally
             {
-                DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
-                host.Ui(() =>
-                {
-                    host.Addin.ServerConnection.ServerAddr = address;
-                    host.Addin.ServerConnection.LoadProxyConfiguration(Domain.ProxyConfigurationOption.NoProxy, null, 0, null, null);
-                    ApplicationConfiguration.GetInstance().CacheUserConfig(host.Addin.ServerConnection);
-                });
+                host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+                host.PointAt(address.AbsoluteUri);
             }
         }
 
@@ -105,13 +95,13 @@ namespace Dorsaren.Tests.Jobs
             using (ServerProcess server = new ServerProcess())
             {
                 const string teamTags = "dorsaren.aspx/groups/team@groups.example/tags";
-                SignIn(server);
+                host.SignIn(server);
                 try
                 {
                     EditTeamTags("budget");
-                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("budget")), "The first edit is put on the server");
-                    var theirs = Send(server, "GET", teamTags);
-                    Assert.Equal(HttpStatusCode.Created, Send(server, "PUT", teamTags,
+                    Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("budget")), "The first edit is put on the server");
+                    var theirs = server.Send("GET", teamTags);
+                    Assert.Equal(HttpStatusCode.Created, server.Send("PUT", teamTags,
                         "<Tags xmlns=\"http://www.vendor.example/dorsaren\"><Tag><Name>theirs</Name></Tag></Tags>", "If-Match", theirs.ETag).Status);
 
                     EditTeamTags("forecast");
@@ -133,15 +123,15 @@ namespace Dorsaren.Tests.Jobs
                     {
                         host.Answer = answer;
                     }
-                    Assert.True(host.WaitFor(() => Send(server, "GET", teamTags).Body.Contains("forecast")));
-                    string onServer = Send(server, "GET", teamTags).Body;
+                    Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("forecast")));
+                    string onServer = server.Send("GET", teamTags).Body;
                     Assert.Contains("budget", onServer);
                     Assert.DoesNotContain("theirs", onServer);
                     Assert.True(host.WaitFor(() => !host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Conflict" && b.Visible)));
                 }
                 finally
                 {
-                    SignOut();
+                    host.SignOut();
                 }
             }
         }
@@ -155,7 +145,7 @@ namespace Dorsaren.Tests.Jobs
         {
             using (ServerProcess server = new ServerProcess())
             {
-                SignIn(server);
+                host.SignIn(server);
                 Func<Form, DialogResult?> answer = host.Answer;
                 try
                 {
@@ -176,15 +166,15 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "simpleButtonInvite").PerformClick();
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                     });
-                    Assert.True(host.WaitFor(() => Send(server, "GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
+                    Assert.True(host.WaitFor(() => server.Send("GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
                     Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
                         .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == "bob@example.com"))));
                 }
                 finally
                 {
                     host.Answer = answer;
-                    DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
-                    SignOut();
+                    host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+                    host.SignOut();
                 }
             }
         }
@@ -198,7 +188,7 @@ namespace Dorsaren.Tests.Jobs
         {
             using (ServerProcess server = new ServerProcess())
             {
-                SignIn(server);
+                host.SignIn(server);
                 try
                 {
                     host.Press("Status");
@@ -211,13 +201,13 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "simpleButtonSendToTeamFeed").PerformClick();
                     });
                     Assert.True(form.IsDisposed);
-                    Assert.Contains("Reviewing the Q3 plan", host.Ui(() => host.Addin.WebServices.GetStatusFromServer(Alice, new[] { "team@groups.example" })));
+                    Assert.Contains("Reviewing the Q3 plan", host.Ui(() => host.Addin.WebServices.GetStatusFromServer(TeamFeedSteps.Alice, new[] { "team@groups.example" })));
                     Assert.Equal("team@groups.example", host.Ui(() => host.Addin.Configuration.DefaultTeamFeedStatusGroup));
                 }
                 finally
                 {
-                    DisposeWindows<Forms.SendStatusMessageForm>();
-                    SignOut();
+                    host.DisposeWindows<Forms.SendStatusMessageForm>();
+                    host.SignOut();
                 }
             }
         }
@@ -231,7 +221,7 @@ namespace Dorsaren.Tests.Jobs
         {
             using (ServerProcess server = new ServerProcess())
             {
-                Func<Form, DialogResult?> answer = host.Answer, signIn = SignInForm(server);
+                Func<Form, DialogResult?> answer = host.Answer, signIn = TeamFeedSteps.SignInForm(server);
                 host.Answer = form =>
                 {
                     if (!(form is Forms.MessageAndProgressForm))
@@ -255,21 +245,9 @@ namespace Dorsaren.Tests.Jobs
                 finally
                 {
                     host.Answer = answer;
-                    SignOut();
+                    host.SignOut();
                 }
             }
-        }
-
-        /// <summary>Windows of the add-in left open by a failed step go without their prompts.</summary>
-        private void DisposeWindows<T>() where T : Form
-        {
-            host.Ui(() =>
-            {
-                foreach (Form form in host.Windows<T>())
-                    form.Dispose();
-                if (host.Addin.TeamFeedConfigForm != null && host.Addin.TeamFeedConfigForm.IsDisposed)
-                    host.Addin.TeamFeedConfigForm = null;
-            });
         }
 
         /// <summary>
@@ -285,100 +263,6 @@ namespace Dorsaren.Tests.Jobs
                 model.OnOK();
                 host.Outlook.Deactivate(host.Outlook.ActiveWindow());
             });
-        }
-
-        /// <summary>
-        /// Signs in as Alice through the sign-in form (ribbon Sign In, Advanced: the server's address, no proxy) and waits
-        /// for the sync of her groups that follows.
-        /// </summary>
-        private void SignIn(ServerProcess server)
-        {
-            Func<Form, DialogResult?> answer = host.Answer;
-            bool synced = false;
-            Model.Config.Sync.SyncConfigModel.SyncConfigCompleteHandler completed = (s, e) => synced |= e.types != null && e.types.SyncGroups;
-            host.Answer = SignInForm(server);
-            host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete += completed);
-            try
-            {
-                host.Press("Sign In");
-                Assert.True(host.WaitFor(() => synced), "The groups are synchronized after signing in");
-            }
-            finally
-            {
-                host.Answer = answer;
-                host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete -= completed);
-            }
-        }
-
-        /// <summary>Answers the sign-in form as Alice does; other windows are cancelled.</summary>
-        private static Func<Form, DialogResult?> SignInForm(ServerProcess server)
-        {
-            bool filled = false;
-            int waited = 0;
-            return form =>
-            {
-                if (!(form is Forms.ServerLoginForm))
-                    return DialogResult.Cancel;
-                if (filled)
-                    return ++waited > 300 ? DialogResult.Cancel : (DialogResult?)null;
-                filled = true;
-                AddinHost.Find<Button>(form, "simpleExpando").PerformClick();
-                AddinHost.Find<Control>(form, "textServerAddress").Text = server.Root;
-                AddinHost.Find<DevExpress.XtraEditors.RadioGroup>(form, "radioGroup_ProxyOptions").SelectedIndex = 1;
-                AddinHost.Find<Control>(form, "textUserName").Text = Alice;
-                AddinHost.Find<Control>(form, "textPassword").Text = "secret";
-                AddinHost.Find<Button>(form, "buttonSignIn").PerformClick();
-                return null;
-            };
-        }
-
-        private void SignOut()
-        {
-            Func<Form, DialogResult?> answer = host.Answer;
-            host.Answer = form =>
-            {
-                if (form is Forms.ServerLoginForm)
-                    AddinHost.Find<Button>(form, "buttonSignOut").PerformClick();
-                return DialogResult.Cancel;
-            };
-            try
-            {
-                host.Press("Sign In");
-            }
-            finally
-            {
-                host.Answer = answer;
-            }
-        }
-
-        /// <summary>A request to the server as Alice (Basic sign-in): its status, body and ETag.</summary>
-        private static (HttpStatusCode Status, string Body, string ETag) Send(ServerProcess server, string method, string path, string body = null, params string[] headers)
-        {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(server.Root + path);
-            request.Method = method;
-            request.Proxy = null;
-            request.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(Alice + ":secret"));
-            for (int i = 0; i < headers.Length; i += 2)
-                request.Headers[headers[i]] = headers[i + 1];
-            if (body != null)
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
-                request.ContentType = "application/xml";
-                using (System.IO.Stream stream = request.GetRequestStream())
-                    stream.Write(bytes, 0, bytes.Length);
-            }
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                response = (HttpWebResponse)e.Response;
-            }
-            using (response)
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
-                return (response.StatusCode, reader.ReadToEnd(), response.Headers[HttpResponseHeader.ETag]);
         }
     }
 }
