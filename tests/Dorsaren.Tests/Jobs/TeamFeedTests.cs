@@ -251,6 +251,63 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// F7: Create TeamFeed Account, for a user whose account is not verified yet, on a server that does not know
+        /// her: she accepts the terms and activates; the account is made on the server and the add-in counts it as
+        /// verified, in its settings too.
+        /// </summary>
+        [Fact]
+        public void CreateAccountMakesTheAccountOnTheServer()
+        {
+            using (ServerProcess server = new ServerProcess(data =>
+            {
+                System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(data, "server.xml"));
+                xml.Root.Elements("Account").Single(a => (string)a.Attribute("name") == TeamFeedSteps.Alice).Remove();
+                xml.Save(System.IO.Path.Combine(data, "server.xml"));
+            }))
+            {
+                Func<Form, DialogResult?> answer = host.Answer;
+                host.PointAt(server.Root);
+                host.Ui(() =>
+                {
+                    host.Addin.ServerConnection.UserAccountVerified = false;
+                    host.Outlook.Deactivate(host.Outlook.ActiveWindow());
+                });
+                Assert.True(host.WaitFor(() => host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Create TeamFeed Account" && b.Visible)));
+                bool activated = false;
+                host.Answer = form =>
+                {
+                    if (!activated)
+                    {
+                        AddinHost.Find<DevExpress.XtraEditors.CheckEdit>(form, "checkEdit_acceptTerms").Checked = true;
+                        AddinHost.Find<Button>(form, "cmdActivate").PerformClick();
+                        activated = true;
+                    }
+                    else if (server.Send("HEAD", "dorsaren2.aspx/users/" + TeamFeedSteps.Alice).Status == HttpStatusCode.OK)
+                    {
+                        AddinHost.Find<Button>(form, "cmdLater").PerformClick();
+                    }
+                    return null;
+                };
+                try
+                {
+                    host.Press("Create TeamFeed Account");
+                }
+                finally
+                {
+                    host.Answer = answer;
+                }
+                Assert.Equal(HttpStatusCode.OK, server.Send("HEAD", "dorsaren2.aspx/users/" + TeamFeedSteps.Alice).Status);
+                Assert.True(host.Ui(() => host.Addin.ServerConnection.UserAccountVerified));
+                Assert.True(host.Ui(() =>
+                {
+                    ServerConnection cached = new ServerConnection();
+                    ApplicationConfiguration.GetInstance().LoadCachedServerConnection(cached);
+                    return cached.UserAccountVerified;
+                }));
+            }
+        }
+
+        /// <summary>
         /// Adds a tag to the Team group's tags as the options' OK does (the edited copy written back), then lets the
         /// explorer be activated again, which runs the sync.
         /// </summary>
