@@ -31,7 +31,15 @@ namespace Dorsaren.Domain.License
 
             if (currentIdentity != null)
             {
-                securityId = currentIdentity.User.ToString();
+                try
+                {
+                    securityId = currentIdentity.User.ToString();
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono keeps no SID for the user: as with no identity.
+                    securityId = fallbackClientId;
+                }
             }
             else
             {
