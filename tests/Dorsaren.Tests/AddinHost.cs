@@ -24,7 +24,10 @@ namespace Dorsaren.Tests
         private ExplorerWindow window;
         private readonly System.Windows.Forms.Timer dialogWatch = new System.Windows.Forms.Timer { Interval = 100 };
 
+        private readonly string addinConfig, addinConfigText;
+
         public Application Outlook { get; private set; }
+        public ServerProcess LicenceServer { get; private set; }
         public AddinModule Addin { get; private set; }
         public string MailboxFile { get; private set; }
 
@@ -34,6 +37,16 @@ namespace Dorsaren.Tests
         public AddinHost()
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
+            // The add-in's licence server (an application setting, read from Dorsaren.dll.config as the add-in loads) is
+            // a server stand-in of its own, which refuses every activation.
+            LicenceServer = new ServerProcess();
+            addinConfig = Path.Combine(folder, "Dorsaren.dll.config");
+            addinConfigText = File.ReadAllText(addinConfig);
+            System.Xml.Linq.XDocument config = System.Xml.Linq.XDocument.Parse(addinConfigText);
+            config.Root.Add(new System.Xml.Linq.XElement("applicationSettings", new System.Xml.Linq.XElement("Dorsaren.Properties.Settings",
+                new System.Xml.Linq.XElement("setting", new System.Xml.Linq.XAttribute("name", "LicenseServerAddress"), new System.Xml.Linq.XAttribute("serializeAs", "String"),
+                    new System.Xml.Linq.XElement("value", LicenceServer.Root)))));
+            config.Save(addinConfig);
             MailboxFile = Path.Combine(Path.GetTempPath(), "dorsaren-test-" + Guid.NewGuid().ToString("N") + ".mailbox.xml");
             File.Copy(Path.Combine(folder, "Sample.mailbox.xml"), MailboxFile);
             ManualResetEventSlim ready = new ManualResetEventSlim();
@@ -202,6 +215,8 @@ namespace Dorsaren.Tests
                 Ui(() => window.Close());
             ui.Join(TimeSpan.FromSeconds(20));
             File.Delete(MailboxFile);
+            File.WriteAllText(addinConfig, addinConfigText);
+            LicenceServer.Dispose();
         }
 
         /// <summary>A free port on this machine.</summary>

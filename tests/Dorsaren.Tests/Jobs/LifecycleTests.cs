@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Dorsaren.Tests.Jobs
+{
+    /// <summary>Licence, settings, support and lifecycle jobs (G1-G8).</summary>
+    [Collection("Addin")]
+    public class LifecycleTests
+    {
+        private readonly AddinHost host;
+
+        public LifecycleTests(AddinHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>
+        /// G1: the trial is over (its notice was shown at start); Upgrade to Professional sends a well-formed code to the
+        /// licence server, which refuses it: the form says so, no licence is stored and the edition stays Standard.
+        /// </summary>
+        [Fact]
+        public void LicenceActivationIsRefusedAndTheEditionStaysStandard()
+        {
+            Assert.Contains("Dorsaren Professional", host.StartupNotes);
+            Func<Form, DialogResult?> answer = host.Answer;
+            string status = null;
+            host.Answer = form =>
+            {
+                Button activate = AddinHost.Find<Button>(form, "cmdActivate");
+                if (status == null)
+                {
+                    AddinHost.Find<Control>(form, "activationCode").Text = Guid.NewGuid().ToString();
+                    activate.PerformClick();
+                    status = "";
+                    return null;
+                }
+                if (!activate.Enabled)
+                    return null;
+                status = AddinHost.Find<Control>(form, "labelStatus").Text;
+                return DialogResult.Cancel;
+            };
+            try
+            {
+                host.Press("Upgrade to Professional");
+                Assert.Equal("Could not connect to the server. Check your connection and try again.", status);
+                Assert.Equal(ServerConnection.ConnectionStatus.Forbidden, host.Ui(() => host.Addin.ServerConnection.Status));
+                Assert.False(host.Ui(() => host.Addin.MailManager.ProEdition));
+                Assert.Equal("", host.Ui(() => new Domain.License.ClientLicensePersistor().Load()));
+            }
+            finally
+            {
+                host.Answer = answer;
+                host.Ui(() => host.Addin.ServerConnection.Status = ServerConnection.ConnectionStatus.None);
+            }
+        }
+    }
+}
