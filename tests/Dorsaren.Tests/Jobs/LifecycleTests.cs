@@ -55,5 +55,50 @@ namespace Dorsaren.Tests.Jobs
                 host.Ui(() => host.Addin.ServerConnection.Status = ServerConnection.ConnectionStatus.None);
             }
         }
+
+        /// <summary>
+        /// G2: Configure..., the Settings page: the filter hotkey set to Ctrl+Shift+J; OK stores it in the user's
+        /// configuration and binds it, so that key pressed in Outlook reaches the add-in and the old one no longer does.
+        /// </summary>
+        [Fact]
+        public void SettingsPageRebindsAHotkey()
+        {
+            string old = host.Ui(() => host.Addin.Configuration.FilterKeyboardShortcut);
+            Keys oldKeys = host.Ui(() => host.Addin.KeyboardShortcuts.AdxKeyFilter.Keys);
+            try
+            {
+                host.Press("Configure...");
+                Form form = host.Windows<Forms.ConfigForm2>().Single();
+                host.Ui(() =>
+                {
+                    AddinHost.Click(AddinHost.Find<Control>(form, "panelNavSettings"));
+                    AddinHost.Find<ComboBox>(form, "cboFilter").SelectedItem = "Ctrl+Shift+J";
+                    AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                });
+                Assert.True(host.WaitFor(() => form.IsDisposed));
+                Assert.Equal("Ctrl+Shift+J", host.Ui(() => host.Addin.Configuration.FilterKeyboardShortcut));
+                Assert.True(Hotkey(Keys.Control | Keys.Shift | Keys.J));
+                Assert.True(Hotkey(Keys.Control | Keys.Shift | Keys.J));
+                Assert.False(Hotkey(oldKeys));
+            }
+            finally
+            {
+                host.Ui(() =>
+                {
+                    foreach (Form form in host.Windows<Forms.ConfigForm2>())
+                        form.Dispose();
+                    host.Addin.Configuration.FilterKeyboardShortcut = old;
+                    host.Addin.KeyboardShortcuts.AdxKeyFilter.ShortcutText = old;
+                });
+            }
+        }
+
+        /// <summary>A key pressed in the Outlook window; true when an add-in hotkey took it.</summary>
+        private bool Hotkey(Keys keys)
+        {
+            KeyEventArgs e = new KeyEventArgs(keys);
+            host.Ui(() => Microsoft.Office.Interop.Outlook.ExplorerWindow.OnShortcutKey(e));
+            return e.Handled;
+        }
     }
 }
