@@ -549,6 +549,9 @@ namespace Dorsaren
 			{
 				try
 				{
+					// Mono aborts the process when asked to create a COM class: there it counts as not registered.
+					if (type.IsCOMObject && Type.GetType("Mono.Runtime") != null)
+						throw new COMException("Class not registered", unchecked((int)0x80040154));
 					// get defaultCtor and invoke it
 					object instance = Activator.CreateInstance(type);
 
