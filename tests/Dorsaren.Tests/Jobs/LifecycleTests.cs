@@ -93,6 +93,46 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// G3: Request Support opens a mail to support holding the environment report, for the user to describe the
+        /// problem and send.
+        /// </summary>
+        [Fact]
+        public void RequestSupportOpensAMailWithTheReport()
+        {
+            host.Press("Request Support");
+            Microsoft.Office.Interop.Outlook.Inspector inspector = host.Ui(() => host.Outlook.ActiveInspector());
+            try
+            {
+                Microsoft.Office.Interop.Outlook.MailItem mail = Assert.IsType<Microsoft.Office.Interop.Outlook.MailItem>(inspector.CurrentItem);
+                Assert.Equal("support@dorsaren.example", host.Ui(() => mail.Recipients.Single().Address));
+                Assert.Equal("Dorsaren support request", host.Ui(() => mail.Subject));
+                string body = host.Ui(() => mail.Body);
+                Assert.Contains("*** ENVIRONMENT REPORT ***", body);
+                Assert.Contains("*** VERSIONS OF OUTLOOK INSTALLED ***", body);
+                Assert.DoesNotContain("*** COM REGISTRATION CHECK ***", body);
+            }
+            finally
+            {
+                host.Ui(() => inspector.Close(1));
+            }
+        }
+
+        /// <summary>
+        /// G4: the stand-alone report a support tool asks the add-in's assembly for: the support mail's checks, then the
+        /// COM registration (the add-in is not registered here) and the add-in's registry keys.
+        /// </summary>
+        [Fact]
+        public void StandAloneDiagnosticsReportCoversRegistration()
+        {
+            string report = new DiagnosticsEnvironment(new System.Diagnostics.TraceSource("Dorsaren")).CompileStandAloneSummary();
+            Assert.Contains("*** ENVIRONMENT REPORT ***", report);
+            Assert.Contains("*** COM REGISTRATION CHECK ***", report);
+            Assert.Contains("Dorsaren could not be instantiated. (Class not registered)", report);
+            Assert.Contains("*** REGISTRY KEY CHECK *** HKEY_CURRENT_USER", report);
+            Assert.Contains("*** REGISTRY KEY CHECK *** HKEY_LOCAL_MACHINE", report);
+        }
+
         /// <summary>A key pressed in the Outlook window; true when an add-in hotkey took it.</summary>
         private bool Hotkey(Keys keys)
         {
