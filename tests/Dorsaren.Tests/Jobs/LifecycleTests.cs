@@ -133,6 +133,43 @@ namespace Dorsaren.Tests.Jobs
             Assert.Contains("*** REGISTRY KEY CHECK *** HKEY_LOCAL_MACHINE", report);
         }
 
+        /// <summary>
+        /// G5: Check for Updates against the server's ClientUpdateCheck.xml, which names a newer version: the add-in
+        /// offers the download and marks the button; the offer declined, no browser is started.
+        /// </summary>
+        [Fact]
+        public void CheckForUpdatesOffersANewerVersion()
+        {
+            using (ServerProcess server = new ServerProcess(data => System.IO.File.WriteAllText(System.IO.Path.Combine(data, "ClientUpdateCheck.xml"),
+                "<UpdateCheck><ClientVersion>99.1.0.0</ClientVersion><UpdateUri>http://download.example/dorsaren</UpdateUri></UpdateCheck>")))
+            {
+                Func<Form, DialogResult?> answer = host.Answer;
+                string offer = null;
+                host.PointAt(server.Root);
+                host.Answer = form =>
+                {
+                    Button no = AddinHost.Find<Button>(form, "buttonNo");
+                    if (!no.Visible)
+                        return null;
+                    offer = AddinHost.Find<Control>(form, "labelMessage").Text;
+                    no.PerformClick();
+                    return null;
+                };
+                try
+                {
+                    host.Press("Check for Updates");
+                    Assert.Equal("A new version of Dorsaren is available. Download it now?", offer);
+                    Assert.Equal("99.1.0.0", host.Ui(() => host.Addin.UpdateCheck.ClientVersion));
+                    Assert.True(host.Ui(() => host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Update Available")));
+                }
+                finally
+                {
+                    host.Answer = answer;
+                    host.Ui(() => host.Addin.UpdateCheck = null);
+                }
+            }
+        }
+
         /// <summary>A key pressed in the Outlook window; true when an add-in hotkey took it.</summary>
         private bool Hotkey(Keys keys)
         {
