@@ -170,6 +170,40 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// G6: Help asks the Windows help viewer (hh.exe, a recorder of its arguments on the PATH here) for the welcome
+        /// topic of the add-in's help file; About shows the add-in's version and its edition, Standard.
+        /// </summary>
+        [Fact]
+        public void HelpOpensTheWelcomeTopicAndAboutShowsTheEdition()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dorsaren-hh-" + Guid.NewGuid().ToString("N"));
+            string calls = System.IO.Path.Combine(folder, "calls.txt"), path = Environment.GetEnvironmentVariable("PATH");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "hh.exe"), "#!/bin/sh\necho \"$@\" >> '" + calls + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + System.IO.Path.Combine(folder, "hh.exe")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                host.Press("Help");
+                Assert.True(host.WaitFor(() => System.IO.File.Exists(calls)));
+                Assert.EndsWith("Help/Dorsaren_3.chm::/welcome_to_dorsaren.html", System.IO.File.ReadAllText(calls).Trim());
+
+                host.Press("About Dorsaren");
+                Form about = host.Windows<Forms.AboutForm>().Single();
+                Version version = typeof(AddinModule).Assembly.GetName().Version;
+                Assert.Equal("Version " + version, host.Ui(() => AddinHost.Find<Control>(about, "lblVersion").Text));
+                Assert.Equal("Standard Edition", host.Ui(() => AddinHost.Find<Control>(about, "labelLicenseVersion").Text));
+                host.Ui(() => AddinHost.Find<Button>(about, "cmdOK").PerformClick());
+                Assert.True(about.IsDisposed);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
         /// <summary>A key pressed in the Outlook window; true when an add-in hotkey took it.</summary>
         private bool Hotkey(Keys keys)
         {
