@@ -13,7 +13,10 @@ namespace Dorsaren.Tests.Jobs
             this.host = host;
         }
 
-        /// <summary>G7: start-up creates the add-in's folders once and the module is the current instance.</summary>
+        /// <summary>
+        /// G7: the first start creates the add-in's folders, puts its welcome mail into the Inbox and shows its welcome;
+        /// the module is the current instance.
+        /// </summary>
         [Fact]
         public void StartupCreatesTheSearchAndTeamFeedFolders()
         {
@@ -29,6 +32,8 @@ namespace Dorsaren.Tests.Jobs
             Assert.Contains("Dorsaren Search", names);
             Assert.Contains("TeamFeed", names);
             Assert.Same(host.Addin, AddinExpress.MSO.ADXAddinModule.CurrentInstance);
+            Assert.Single(host.Mails(host.Folder(OlDefaultFolders.olFolderInbox), "Welcome to Dorsaren"));
+            Assert.Contains("Welcome to Dorsaren", host.StartupNotes);
         }
     }
 }
