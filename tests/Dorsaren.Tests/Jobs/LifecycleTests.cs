@@ -204,6 +204,55 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// G8: the installer's custom action given a new user data folder: the user data of the previous install (named
+        /// beside the assembly) is copied there, the folder is stored as the user's data location (roaming and local) and
+        /// the steps are logged beside the assembly.
+        /// </summary>
+        [Fact]
+        public void InstallerMovesTheUserDataToTheNewFolder()
+        {
+            string temp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dorsaren-install-" + Guid.NewGuid().ToString("N"));
+            string old = System.IO.Path.Combine(temp, "old"), target = System.IO.Path.Combine(temp, "new");
+            string assembly = System.IO.Path.GetDirectoryName(typeof(AddinModule).Assembly.Location);
+            string previous = System.IO.Path.Combine(assembly, "PreviousInstallPath"), installLog = System.IO.Path.Combine(assembly, "y-install-log.txt");
+            string[] settings = new[] { Environment.SpecialFolder.ApplicationData, Environment.SpecialFolder.LocalApplicationData }
+                .Select(f => System.IO.Path.Combine(Environment.GetFolderPath(f), "Dorsaren", f == Environment.SpecialFolder.ApplicationData ? "roaming.user.config" : "local.user.config")).ToArray();
+            string[] kept = settings.Select(f => System.IO.File.Exists(f) ? System.IO.File.ReadAllText(f) : null).ToArray();
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(old, "groupstore", "team"));
+            System.IO.Directory.CreateDirectory(target);
+            foreach (string file in new[] { "Welcomed", "UserGroups.xml", "tagsconfig-{1}-{insync}.xml", System.IO.Path.Combine("groupstore", "team", "tags.xml") })
+                System.IO.File.WriteAllText(System.IO.Path.Combine(old, file), file);
+            System.IO.File.WriteAllText(previous, old);
+            try
+            {
+                LocalInstaller installer = new LocalInstaller { Context = new System.Configuration.Install.InstallContext() };
+                installer.Context.Parameters["PathValue"] = target;
+                installer.Install(new System.Collections.Hashtable());
+
+                foreach (string file in new[] { "Welcomed", "UserGroups.xml", "tagsconfig-{1}-{insync}.xml", System.IO.Path.Combine("groupstore", "team", "tags.xml") })
+                    Assert.Equal(file, System.IO.File.ReadAllText(System.IO.Path.Combine(target, file)));
+                Assert.Contains(target, System.IO.File.ReadAllText(settings[0]));
+                Assert.Contains(target, System.IO.File.ReadAllText(settings[1]));
+                string log = System.IO.File.ReadAllText(installLog);
+                Assert.Contains("LocalInstaller UpgradeUserData OldPath:" + old, log);
+                Assert.DoesNotContain("ERROR", log);
+            }
+            finally
+            {
+                for (int i = 0; i < settings.Length; i++)
+                {
+                    if (kept[i] == null)
+                        System.IO.File.Delete(settings[i]);
+                    else
+                        System.IO.File.WriteAllText(settings[i], kept[i]);
+                }
+                System.IO.File.Delete(previous);
+                System.IO.File.Delete(installLog);
+                System.IO.Directory.Delete(temp, true);
+            }
+        }
+
         /// <summary>A key pressed in the Outlook window; true when an add-in hotkey took it.</summary>
         private bool Hotkey(Keys keys)
         {
