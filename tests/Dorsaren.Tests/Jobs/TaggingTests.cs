@@ -1,0 +1,314 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AddinExpress.MSO;
+using Dorsaren.Domain;
+using Dorsaren.Forms;
+using Dorsaren.Forms.Config.Tools;
+using Dorsaren.Forms.TagSuggestions;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+using static Dorsaren.Tests.UiSteps;
+
+namespace Dorsaren.Tests.Jobs
+{
+    /// <summary>Jobs A1-A12: tagging Outlook items.</summary>
+    [Collection("Addin")]
+    public class TaggingTests
+    {
+        private readonly AddinHost host;
+        private readonly MAPIFolder inbox;
+
+        public TaggingTests(AddinHost host)
+        {
+            this.host = host;
+            inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+        }
+
+        /// <summary>The tagger embedded above the mail list (A2), showing the tags of the selection.</summary>
+        private Tagger EmbeddedTagger
+        {
+            get { return host.Ui(() => Find<Tagger>(host.Windows<ADXExplorerTaggerForm>().Single())); }
+        }
+
+        /// <summary>Opens the mail in an inspector (double-click) and gives the tagger region at its bottom.</summary>
+        private ADXInspectorFormRegion Open(MailItem mail)
+        {
+            host.Ui(() => mail.Display());
+            Assert.True(host.WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ADXInspectorFormRegion>().Any(r => Find<Tagger>(r).Model != null)));
+            return host.Windows<ADXInspectorFormRegion>().Single();
+        }
+
+        /// <summary>Types the tags into the inspector's tagger and closes the window, agreeing to make new tags.</summary>
+        private void TypeAndClose(ADXInspectorFormRegion region, string tags)
+        {
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(region).Text = tags;
+                    region.ParentForm.Close();
+                });
+            }
+        }
+
+        /// <summary>Types the tags into the tagger's box and presses Enter.</summary>
+        private void TypeAndEnter(Tagger tagger, string tags)
+        {
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(tagger));
+            host.Ui(() =>
+            {
+                box.Focus();
+                box.Text = tags;
+                Key(box, Keys.Enter);
+            });
+        }
+
+        /// <summary>Right-clicks a tag in the tagger and chooses a menu item (given by its text's resource name).</summary>
+        private void TagMenu(Tagger tagger, string tag, string itemResource)
+        {
+            ContextMenu menu = (ContextMenu)typeof(Tagger).GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tagger);
+            host.Ui(() => ChooseFromContextMenu(Find<TagTextBoxSelector>(tagger), tag, menu, Text(itemResource)));
+        }
+
+        [Fact]
+        public void A1_TaggerButtonPopupTagsTheSelectedMailAndAddsTheNewTagToPersonalTags()
+        {
+            MailItem mail = host.Tagged(inbox, "A1 tag me");
+            host.SelectAndWait(inbox, mail);
+            using (Answers answers = new Answers(host, "buttonYes"))
+            {
+                host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
+                TagSuggestionsPopup popup = host.Windows<TagSuggestionsPopup>().Single();
+                // Suggestions are a Professional feature (and need Windows Search): the panel says so instead.
+                Assert.True(host.Ui(() => Find<TagSuggestionsPanel>(popup).EnableProEditionRestriction));
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(popup).Text = "A1-Fresh";
+                    Find<Button>(popup, "button2").PerformClick();
+                });
+                Assert.Single(answers.Messages);
+            }
+            Assert.Equal("A1-Fresh", host.Ui(() => mail.Categories));
+            Assert.True(host.Ui(() => host.Addin.PersonalTags.Contains(new Tag("A1-Fresh"))));
+            Assert.Empty(host.Windows<TagSuggestionsPopup>());
+        }
+
+        [Fact]
+        public void A2_EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
+        {
+            MailItem mail = host.Tagged(inbox, "A2 follow me", "A2-Old");
+            host.SelectAndWait(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            Assert.Equal("A2-Old", host.Ui(() => tagger.TagsString));
+            using (new Answers(host, "buttonYes"))
+            {
+                TypeAndEnter(tagger, "A2-Old; A2-Fresh");
+            }
+            Assert.Equal("A2-Old, A2-Fresh", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
+        {
+            MailItem mail = host.Tagged(inbox, "A3 open me");
+            TypeAndClose(Open(mail), "A3-Fresh");
+            Assert.Equal("A3-Fresh", host.Ui(() => mail.Categories));
+            Assert.Empty(host.Windows<ADXInspectorFormRegion>());
+        }
+
+        [Fact]
+        public void A4_TagBarTogglesItsTagOnAllSelectedMails()
+        {
+            MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
+            MailItem two = host.Tagged(inbox, "A4 bar two");
+            host.Ui(() =>
+            {
+                Tag tag = new Tag("A4-Bar");
+                host.Addin.PersonalTags.Add(tag);
+                host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(tag);
+                host.Addin.MasterConfiguration.OnConfigurationChanged();
+            });
+            ADXRibbonGallery bar = host.Ui(() => host.Addin.Components<ADXRibbonGallery>().Single());
+            int button = host.Ui(() => Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == "A4-Bar"));
+
+            host.SelectAndWait(inbox, one, two);
+            host.Ui(() => bar.Choose(button));
+            Assert.Equal(new[] { "Finance, A4-Bar", "A4-Bar" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+
+            host.SelectAndWait(inbox, one);
+            host.SelectAndWait(inbox, one, two);
+            host.Ui(() => bar.Choose(button));
+            Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        [Fact]
+        public void A5_TagMenuAssignsATagOfOneMailToTheWholeSelection()
+        {
+            host.PersonalTag("A5-Part");
+            MailItem one = host.Tagged(inbox, "A5 one", "A5-Part");
+            MailItem two = host.Tagged(inbox, "A5 two", "Finance");
+            host.SelectAndWait(inbox, one, two);
+            TagMenu(EmbeddedTagger, "A5-Part", "Tagger_menuAssignTagToEntireSelection");
+            Assert.Equal(new[] { "A5-Part", "Finance, A5-Part" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        [Fact]
+        public void A6_TagMenuTagsEveryMessageOfTheConversation()
+        {
+            host.PersonalTag("A6-Thread");
+            MailItem first = host.Tagged(inbox, "A6 thread", "A6-Thread");
+            MailItem reply = host.Tagged(inbox, "RE: A6 thread");
+            MailItem other = host.Tagged(inbox, "A6 thread elsewhere");
+            host.SelectAndWait(inbox, first);
+            TagMenu(EmbeddedTagger, "A6-Thread", "Tagger_menuTagConversation");
+            Assert.True(host.WaitFor(() => reply.Categories == "A6-Thread"));
+            Assert.Equal(new[] { "A6-Thread", "" }, host.Ui(() => new[] { first.Categories, other.Categories }));
+        }
+
+        [Fact]
+        public void A7_ActionsButtonRunsTheTagsActions()
+        {
+            MAPIFolder projects = host.Ui(() => inbox.Folders.Cast<MAPIFolder>().Single(f => f.Name == "Projects"));
+            host.Ui(() =>
+            {
+                host.Addin.PersonalTags.Add(new Tag("A7-File"));
+                TagActions actions = host.Addin.MasterConfiguration.UserConfiguration.AllTagsSettings["A7-File"].TagActions;
+                actions.MoveToAction = true;
+                actions.MoveToFolderName = projects.Name;
+                actions.MoveToEntryFolderID = projects.EntryID;
+                actions.MoveToStoreFolderID = projects.StoreID;
+                actions.MarkAsRead = true;
+            });
+            MailItem mail = host.Tagged(inbox, "A7 file me");
+            host.SelectAndWait(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            host.Ui(() =>
+            {
+                TagTextBoxSelector box = Find<TagTextBoxSelector>(tagger);
+                box.Focus();
+                box.Text = "A7-File";
+                // The tagger's Actions button (TaggerButtons.Actions), shown once a tag with actions is typed.
+                DevExpress.XtraEditors.PopupContainerEdit edit = Find<DevExpress.XtraEditors.PopupContainerEdit>(tagger);
+                Assert.True(edit.Properties.Buttons[1].Visible);
+                edit.OnButtonPressed(new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(edit.Properties.Buttons[1]));
+            });
+            TagActionsPopUpForm actionsForm = host.Ui(() => System.Windows.Forms.Application.OpenForms.OfType<TagActionsPopUpForm>().Single(f => f.Visible));
+            host.Ui(() => Find<Button>(actionsForm, "cmdRunActions").PerformClick());
+            MailItem filed = host.Mails(projects, "A7 file me").Single();
+            Assert.Equal("A7-File", host.Ui(() => filed.Categories));
+            Assert.False(host.Ui(() => filed.UnRead));
+            Assert.Empty(host.Mails(inbox, "A7 file me"));
+        }
+
+        [Fact]
+        public void A8_TagFolderContentsTagsEveryItemOfTheFolder()
+        {
+            MAPIFolder folder = host.Ui(() => inbox.Folders.Add("A8 Bulk"));
+            MailItem one = host.Tagged(folder, "A8 one");
+            MailItem two = host.Tagged(folder, "A8 two", "Finance");
+            host.Ui(() => host.Explorer.CurrentFolder = folder);
+            ADXCommandBarButton menuItem = host.Ui(() => host.Addin.Components<ADXCommandBarButton>().Single(b => b.Caption == "Tag Folder Contents..."));
+            host.Ui(() => menuItem.Press());
+            TagFolderForm form = host.Windows<TagFolderForm>().Single();
+            using (Answers answers = new Answers(host, "buttonOK"))
+            {
+                host.Ui(() =>
+                {
+                    Find<TagTextBoxSelector>(form, "tagTextBoxSelectorAssign").Text = "A8-Bulk";
+                    Find<DevExpress.XtraEditors.CheckEdit>(form, "checkEditFolderNames").Checked = true;
+                    Find<Button>(form, "simpleButtonProceed").PerformClick();
+                });
+                Assert.Equal(new[] { Text("EM_BatchFolderTaggingCompleted") }, answers.Messages);
+            }
+            host.Ui(() => form.Close());
+            Assert.Equal(new[] { "A8-Bulk, A8 Bulk", "Finance, A8-Bulk, A8 Bulk" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        /// <summary>A9 needs the Professional edition (and Windows Search): its check runs first and refuses.</summary>
+        [Fact]
+        public void A9_WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
+        {
+            ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A9 watch me"));
+            DevExpress.XtraEditors.CheckEdit watch = host.Ui(() => Find<DevExpress.XtraEditors.CheckEdit>(region, "chkTagConversation"));
+            using (Answers answers = new Answers(host, "buttonNo"))
+            {
+                host.Ui(() => watch.Checked = true);
+                Assert.Equal(new[] { Text("EM_ProfessionalFeature_Text") }, answers.Messages);
+            }
+            Assert.False(host.Ui(() => watch.Checked));
+            host.Ui(() => region.ParentForm.Close());
+            Assert.Equal(0, host.Ui(() => host.Addin.Configuration.WatchedConversations.Count));
+        }
+
+        /// <summary>A10 needs Windows Search, which is not here: the add-in says so and leaves the mail alone.</summary>
+        [Fact]
+        public void A10_MuteSaysWindowsSearchIsRequired()
+        {
+            MailItem mail = host.Tagged(inbox, "A10 mute me");
+            host.SelectAndWait(inbox, mail);
+            using (Answers answers = new Answers(host, "buttonNo"))
+            {
+                host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_MuteButtonUpCaption").Press());
+                Assert.Equal(new[] { string.Format(Text("EM_MuteWDSRequired"), Domain.Search.SearchHandler.PreferredVersion) }, answers.Messages);
+            }
+            Assert.Single(host.Mails(inbox, "A10 mute me"));
+            Assert.Equal("", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A11_RenamingATagInItsEditorRenamesItOnEveryTaggedItem()
+        {
+            host.PersonalTag("A11-Old");
+            MailItem mail = host.Tagged(inbox, "A11 rename", "A11-Old");
+            MailItem sent = host.Tagged(host.Folder(OlDefaultFolders.olFolderSentMail), "A11 sent", "Finance, A11-Old");
+            host.SelectAndWait(inbox, mail);
+            TagMenu(EmbeddedTagger, "A11-Old", "Tagger_menuEditTag");
+            InPlaceTagEditorForm editor = host.Windows<InPlaceTagEditorForm>().Single();
+            using (Answers answers = new Answers(host, "buttonYes"))
+            {
+                host.Ui(() =>
+                {
+                    Find<DevExpress.XtraEditors.TextEdit>(editor, "textEdit_TagName").Text = "A11-New";
+                    Find<Button>(editor, "Ok").PerformClick();
+                });
+                Assert.Single(answers.Messages);
+            }
+            Assert.Equal(new[] { "A11-New", "Finance, A11-New" }, host.Ui(() => new[] { mail.Categories, sent.Categories }));
+            Assert.True(host.Ui(() => host.Addin.PersonalTags.Contains(new Tag("A11-New")) && !host.Addin.PersonalTags.Contains(new Tag("A11-Old"))));
+        }
+
+        [Fact]
+        public void A12_TaggingAGroupMessageSendsItsNewTagsToTheServer()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.Ui(() =>
+                {
+                    ServerConnection connection = host.Addin.ServerConnection;
+                    connection.ClearLoginState();
+                    connection.LoadServerConfiguration(new Uri(server.Root), "alice@example.com", "a12-secret", false, false,
+                        ProxyConfigurationOption.NoProxy, null, 0, null, null);
+                    Assert.True(host.Addin.WebServices.VerifyConnection());
+                    connection.SignInStatus = ServerConnection.SignedInFlag.SignedIn;
+                });
+                try
+                {
+                    // The local copy of the group message that opening it from a group search makes (D2).
+                    MailItem message = host.Ui(() => (MailItem)host.Addin.DefaultSearchHandler.LoadServerItemFromUrl(
+                        server.Root + "groups/team@groups.example/messages/0003"));
+                    string localTags = host.Ui(() => message.Categories);
+                    TypeAndClose(Open(message), "budget; A12-Group");
+                    string tagsFile = System.IO.Path.Combine(server.DataFolder, "messages", "team@groups.example", "tags.txt");
+                    Assert.True(host.WaitFor(() => System.IO.File.ReadAllText(tagsFile).Contains("0003\tbudget, A12-Group")), System.IO.File.ReadAllText(tagsFile));
+                    Assert.Equal(localTags, host.Ui(() => message.Categories));
+                }
+                finally
+                {
+                    host.Ui(() => host.Addin.ServerConnection.SignOut());
+                }
+            }
+        }
+    }
+}
