@@ -249,8 +249,12 @@ namespace Dorsaren.Tests
         public readonly int Port = AddinHost.FreePort();
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "dorsaren-server-" + Guid.NewGuid().ToString("N"));
 
+        public ServerProcess() : this(null)
+        {
+        }
+
         /// <param name="prepare">Changes the copy of the sample data (given its folder) before the server starts.</param>
-        public ServerProcess(Action<string> prepare = null)
+        internal ServerProcess(Action<string> prepare)
         {
             string folder = Path.GetDirectoryName(typeof(ServerProcess).Assembly.Location);
             Copy(Path.Combine(folder, "server-data"), DataFolder);
