@@ -316,7 +316,7 @@ namespace Dorsaren.Tests.Jobs
             host.Ui(() =>
             {
                 Model.Config.Tags.TagsConfigModel model = new Model.Config.Tags.TagsConfigModel(null, null, host.Addin.MasterConfiguration);
-                model.MasterConfiguration.UserGroups.Children.First(g => g.Group.Name == "Team").Group.GroupTags.CachedTags.Tags.Add(new System.Collections.Generic.List<Domain.Tag> { new Domain.Tag(tag) }, false);
+                model.MasterConfiguration.UserGroups.Children.First(g => g.Group.Name == "Team").Group.GroupTags.CachedTags.Tags.Add(new Domain.Tag(tag));
                 model.OnOK();
                 host.Outlook.Deactivate(host.Outlook.ActiveWindow());
             });
