@@ -183,6 +183,21 @@ namespace Dorsaren.Tests
             Ui(() => Addin.Components<AddinExpress.MSO.ADXRibbonButton>().First(b => b.Caption == caption && b.Visible).Press());
         }
 
+        /// <summary>Presses the ribbon button with the modal windows it opens answered by answer (Answer is kept).</summary>
+        public void Press(string caption, Func<Form, DialogResult?> answer)
+        {
+            Func<Form, DialogResult?> kept = Answer;
+            Answer = answer;
+            try
+            {
+                Press(caption);
+            }
+            finally
+            {
+                Answer = kept;
+            }
+        }
+
         /// <summary>The control of this name inside a window (a form's own fields, as its designer names them).</summary>
         public static T Find<T>(Control root, string name) where T : Control
         {

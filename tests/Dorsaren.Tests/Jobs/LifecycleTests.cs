@@ -24,26 +24,24 @@ namespace Dorsaren.Tests.Jobs
         public void LicenceActivationIsRefusedAndTheEditionStaysStandard()
         {
             Assert.Contains("Dorsaren Professional", host.StartupNotes);
-            Func<Form, DialogResult?> answer = host.Answer;
             string status = null;
-            host.Answer = form =>
-            {
-                Button activate = AddinHost.Find<Button>(form, "cmdActivate");
-                if (status == null)
-                {
-                    AddinHost.Find<Control>(form, "activationCode").Text = Guid.NewGuid().ToString();
-                    activate.PerformClick();
-                    status = "";
-                    return null;
-                }
-                if (!activate.Enabled)
-                    return null;
-                status = AddinHost.Find<Control>(form, "labelStatus").Text;
-                return DialogResult.Cancel;
-            };
             try
             {
-                host.Press("Upgrade to Professional");
+                host.Press("Upgrade to Professional", form =>
+                {
+                    Button activate = AddinHost.Find<Button>(form, "cmdActivate");
+                    if (status == null)
+                    {
+                        AddinHost.Find<Control>(form, "activationCode").Text = Guid.NewGuid().ToString();
+                        activate.PerformClick();
+                        status = "";
+                        return null;
+                    }
+                    if (!activate.Enabled)
+                        return null;
+                    status = AddinHost.Find<Control>(form, "labelStatus").Text;
+                    return DialogResult.Cancel;
+                });
                 Assert.Equal("Could not connect to the server. Check your connection and try again.", status);
                 Assert.Equal(ServerConnection.ConnectionStatus.Forbidden, host.Ui(() => host.Addin.ServerConnection.Status));
                 Assert.False(host.Ui(() => host.Addin.MailManager.ProEdition));
@@ -51,7 +49,6 @@ namespace Dorsaren.Tests.Jobs
             }
             finally
             {
-                host.Answer = answer;
                 host.Ui(() => host.Addin.ServerConnection.Status = ServerConnection.ConnectionStatus.None);
             }
         }
@@ -143,28 +140,25 @@ namespace Dorsaren.Tests.Jobs
             using (ServerProcess server = new ServerProcess(data => System.IO.File.WriteAllText(System.IO.Path.Combine(data, "ClientUpdateCheck.xml"),
                 "<UpdateCheck><ClientVersion>99.1.0.0</ClientVersion><UpdateUri>http://download.example/dorsaren</UpdateUri></UpdateCheck>")))
             {
-                Func<Form, DialogResult?> answer = host.Answer;
                 string offer = null;
                 host.PointAt(server.Root);
-                host.Answer = form =>
-                {
-                    Button no = AddinHost.Find<Button>(form, "buttonNo");
-                    if (!no.Visible)
-                        return null;
-                    offer = AddinHost.Find<Control>(form, "labelMessage").Text;
-                    no.PerformClick();
-                    return null;
-                };
                 try
                 {
-                    host.Press("Check for Updates");
+                    host.Press("Check for Updates", form =>
+                    {
+                        Button no = AddinHost.Find<Button>(form, "buttonNo");
+                        if (!no.Visible)
+                            return null;
+                        offer = AddinHost.Find<Control>(form, "labelMessage").Text;
+                        no.PerformClick();
+                        return null;
+                    });
                     Assert.Equal("A new version of Dorsaren is available. Download it now?", offer);
                     Assert.Equal("99.1.0.0", host.Ui(() => host.Addin.UpdateCheck.ClientVersion));
                     Assert.True(host.Ui(() => host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Update Available")));
                 }
                 finally
                 {
-                    host.Answer = answer;
                     host.Ui(() => host.Addin.UpdateCheck = null);
                 }
             }

@@ -53,19 +53,16 @@ namespace Dorsaren.Tests.Jobs
         /// </summary>
         public static void SignIn(this AddinHost host, ServerProcess server)
         {
-            Func<Form, DialogResult?> answer = host.Answer;
             bool synced = false;
             Model.Config.Sync.SyncConfigModel.SyncConfigCompleteHandler completed = (s, e) => synced |= e.types != null && e.types.SyncGroups;
-            host.Answer = SignInForm(server);
             host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete += completed);
             try
             {
-                host.Press("Sign In");
+                host.Press("Sign In", SignInForm(server));
                 Assert.True(host.WaitFor(() => synced), "The groups are synchronized after signing in");
             }
             finally
             {
-                host.Answer = answer;
                 host.Ui(() => host.Addin.SyncConfigModel.SyncConfigComplete -= completed);
             }
         }
@@ -94,21 +91,12 @@ namespace Dorsaren.Tests.Jobs
 
         public static void SignOut(this AddinHost host)
         {
-            Func<Form, DialogResult?> answer = host.Answer;
-            host.Answer = form =>
+            host.Press("Sign In", form =>
             {
                 if (form is Forms.ServerLoginForm)
                     AddinHost.Find<Button>(form, "buttonSignOut").PerformClick();
                 return DialogResult.Cancel;
-            };
-            try
-            {
-                host.Press("Sign In");
-            }
-            finally
-            {
-                host.Answer = answer;
-            }
+            });
         }
 
         /// <summary>A request to the server as Alice (Basic sign-in): its status, body and ETag.</summary>

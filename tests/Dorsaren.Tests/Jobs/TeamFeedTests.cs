@@ -106,23 +106,16 @@ namespace Dorsaren.Tests.Jobs
 
                     EditTeamTags("forecast");
                     Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict), "The second edit conflicts");
-                    Func<Form, DialogResult?> answer = host.Answer;
-                    host.Answer = form =>
+                    object conflicting = null;
+                    host.Press("Conflict", form =>
                     {
                         DataGridView grid = AddinHost.Find<DataGridView>(form, "gridConflicts");
-                        Assert.Equal("Team", grid.Rows[0].Cells["columnName"].Value);
+                        conflicting = grid.Rows[0].Cells["columnName"].Value;
                         grid.Rows[0].Cells["columnResolution"].Value = 1;
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                         return null;
-                    };
-                    try
-                    {
-                        host.Press("Conflict");
-                    }
-                    finally
-                    {
-                        host.Answer = answer;
-                    }
+                    });
+                    Assert.Equal("Team", conflicting);
                     Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("forecast")));
                     string onServer = server.Send("GET", teamTags).Body;
                     Assert.Contains("budget", onServer);
@@ -265,7 +258,6 @@ namespace Dorsaren.Tests.Jobs
                 xml.Save(System.IO.Path.Combine(data, "server.xml"));
             }))
             {
-                Func<Form, DialogResult?> answer = host.Answer;
                 host.PointAt(server.Root);
                 host.Ui(() =>
                 {
@@ -274,7 +266,7 @@ namespace Dorsaren.Tests.Jobs
                 });
                 Assert.True(host.WaitFor(() => host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Create TeamFeed Account" && b.Visible)));
                 bool activated = false;
-                host.Answer = form =>
+                host.Press("Create TeamFeed Account", form =>
                 {
                     if (!activated)
                     {
@@ -287,15 +279,7 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "cmdLater").PerformClick();
                     }
                     return null;
-                };
-                try
-                {
-                    host.Press("Create TeamFeed Account");
-                }
-                finally
-                {
-                    host.Answer = answer;
-                }
+                });
                 Assert.Equal(HttpStatusCode.OK, server.Send("HEAD", "dorsaren2.aspx/users/" + TeamFeedSteps.Alice).Status);
                 Assert.True(host.Ui(() => host.Addin.ServerConnection.UserAccountVerified));
                 Assert.True(host.Ui(() =>
