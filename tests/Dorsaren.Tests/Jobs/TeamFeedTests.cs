@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -19,8 +18,9 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F1 + F3: Sign In in the ribbon, the sign-in form's advanced panel pointed at the server, no proxy; the add-in
-        /// is signed in and its sync puts the tag configuration on the server. Sign Out in the same form signs out.
+        /// F1: Sign In in the ribbon, the sign-in form's advanced panel pointed at the server, no proxy: the add-in is
+        /// signed in and the sync that follows brings Alice's groups from the server, one made there just before
+        /// included. Sign Out in the same form ends the session and forgets the password.
         /// </summary>
         [Fact]
         public void SignInSyncsTheGroupsAndSignOutEndsTheSession()
