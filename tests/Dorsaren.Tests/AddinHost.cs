@@ -24,7 +24,10 @@ namespace Dorsaren.Tests
         private ExplorerWindow window;
         private readonly System.Windows.Forms.Timer dialogWatch = new System.Windows.Forms.Timer { Interval = 100 };
 
+        private readonly string addinConfig, addinConfigText;
+
         public Application Outlook { get; private set; }
+        public ServerProcess LicenceServer { get; private set; }
         public AddinModule Addin { get; private set; }
         public string MailboxFile { get; private set; }
 
@@ -34,6 +37,16 @@ namespace Dorsaren.Tests
         public AddinHost()
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
+            // The add-in's licence server (an application setting, read from Dorsaren.dll.config as the add-in loads) is
+            // a server stand-in of its own, which refuses every activation.
+            LicenceServer = new ServerProcess();
+            addinConfig = Path.Combine(folder, "Dorsaren.dll.config");
+            addinConfigText = File.ReadAllText(addinConfig);
+            System.Xml.Linq.XDocument config = System.Xml.Linq.XDocument.Parse(addinConfigText);
+            config.Root.Add(new System.Xml.Linq.XElement("applicationSettings", new System.Xml.Linq.XElement("Dorsaren.Properties.Settings",
+                new System.Xml.Linq.XElement("setting", new System.Xml.Linq.XAttribute("name", "LicenseServerAddress"), new System.Xml.Linq.XAttribute("serializeAs", "String"),
+                    new System.Xml.Linq.XElement("value", LicenceServer.Root)))));
+            config.Save(addinConfig);
             MailboxFile = Path.Combine(Path.GetTempPath(), "dorsaren-test-" + Guid.NewGuid().ToString("N") + ".mailbox.xml");
             File.Copy(Path.Combine(folder, "Sample.mailbox.xml"), MailboxFile);
             ManualResetEventSlim ready = new ManualResetEventSlim();
@@ -72,7 +85,21 @@ namespace Dorsaren.Tests
             if (failure != null)
                 throw new InvalidOperationException("The add-in did not start", failure);
             WaitFor(() => ExplorerWindow.Running);
+            // The notes the add-in shows at start (as its trial notice, and its welcome once its post-start tasks have run
+            // 7 seconds later) are kept by title and closed, as the user closes them before working: while one is up, the
+            // Outlook window is not the active one.
+            WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<Dorsaren.Forms.Activation.WelcomeForm>().Any(), 30000);
+            StartupNotes = Ui(() =>
+            {
+                Form[] notes = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && f != window).ToArray();
+                foreach (Form note in notes)
+                    note.Close();
+                return notes.Select(f => f.Text).ToArray();
+            });
         }
+
+        /// <summary>The titles of the windows the add-in showed at start.</summary>
+        public string[] StartupNotes { get; private set; }
 
         public Explorer Explorer { get { return Ui(() => Outlook.ActiveExplorer()); } }
 
@@ -111,10 +138,10 @@ namespace Dorsaren.Tests
             return Ui(() => Outlook.Session.GetDefaultFolder(folder));
         }
 
-        /// <summary>The mails of a folder with this subject.</summary>
+        /// <summary>The mails of a folder with this subject (all of them for null).</summary>
         public MailItem[] Mails(MAPIFolder folder, string subject)
         {
-            return Ui(() => folder.Items.Cast<object>().OfType<MailItem>().Where(m => m.Subject == subject).ToArray());
+            return Ui(() => folder.Items.Cast<object>().OfType<MailItem>().Where(m => subject == null || m.Subject == subject).ToArray());
         }
 
         /// <summary>Switches the explorer to the folder and selects the items, as a click in the item list does.</summary>
@@ -196,16 +223,13 @@ namespace Dorsaren.Tests
             return null;
         }
 
-        /// <summary>The control of this name (its designer name) inside the window or control.</summary>
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>A mouse click on the control: Click is raised as the mouse raises it, also on buttons that take no
-        /// focus (which PerformClick passes over).</summary>
+        /// <summary>
+        /// A click of the mouse on the control: its MouseClick and Click are raised, as WinForms raises them (a navigation
+        /// panel follows MouseClick; buttons that take no focus, which PerformClick passes over, follow Click).
+        /// </summary>
         public static void Click(Control control)
         {
+            Raise(control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             Raise(control, "OnClick", EventArgs.Empty);
         }
 
@@ -243,6 +267,33 @@ namespace Dorsaren.Tests
             return false;
         }
 
+        /// <summary>Presses the add-in's ribbon button with this caption, as a click on it in the explorer window does.</summary>
+        public void Press(string caption)
+        {
+            Ui(() => Addin.Components<AddinExpress.MSO.ADXRibbonButton>().First(b => b.Caption == caption && b.Visible).Press());
+        }
+
+        /// <summary>Presses the ribbon button with the modal windows it opens answered by answer (Answer is kept).</summary>
+        public void Press(string caption, Func<Form, DialogResult?> answer)
+        {
+            Func<Form, DialogResult?> kept = Answer;
+            Answer = answer;
+            try
+            {
+                Press(caption);
+            }
+            finally
+            {
+                Answer = kept;
+            }
+        }
+
+        /// <summary>The control of this name inside a window (a form's own fields, as its designer names them).</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).First();
+        }
+
         private void AnswerDialogs()
         {
             foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
@@ -262,6 +313,8 @@ namespace Dorsaren.Tests
                 Ui(() => window.Close());
             ui.Join(TimeSpan.FromSeconds(20));
             File.Delete(MailboxFile);
+            File.WriteAllText(addinConfig, addinConfigText);
+            LicenceServer.Dispose();
         }
 
         /// <summary>A free port on this machine.</summary>
@@ -294,10 +347,16 @@ namespace Dorsaren.Tests
         public readonly int Port = AddinHost.FreePort();
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "dorsaren-server-" + Guid.NewGuid().ToString("N"));
 
-        public ServerProcess()
+        public ServerProcess() : this(null)
+        {
+        }
+
+        /// <param name="prepare">Changes the copy of the sample data (given its folder) before the server starts.</param>
+        internal ServerProcess(Action<string> prepare)
         {
             string folder = Path.GetDirectoryName(typeof(ServerProcess).Assembly.Location);
             Copy(Path.Combine(folder, "server-data"), DataFolder);
+            prepare?.Invoke(DataFolder);
             ProcessStartInfo start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
                 "\"" + Path.Combine(folder, "DorsarenServer.exe") + "\" " + Port + " \"" + DataFolder + "\"")
             {

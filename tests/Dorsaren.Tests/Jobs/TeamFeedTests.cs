@@ -1,0 +1,309 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Dorsaren.Tests.Jobs
+{
+    /// <summary>The TeamFeed jobs (F1-F7): the add-in against the server stand-in on a free local port.</summary>
+    [Collection("Addin")]
+    public class TeamFeedTests
+    {
+        private readonly AddinHost host;
+
+        public TeamFeedTests(AddinHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>
+        /// F1: Sign In in the ribbon, the sign-in form's advanced panel pointed at the server, no proxy: the add-in is
+        /// signed in and the sync that follows brings Alice's groups from the server, one made there just before
+        /// included. Sign Out in the same form ends the session and forgets the password.
+        /// </summary>
+        [Fact]
+        public void SignInSyncsTheGroupsAndSignOutEndsTheSession()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                Assert.Equal(HttpStatusCode.Created, server.Send("PUT", "dorsaren.aspx/groups/f1@groups.example",
+                    "<Group xmlns=\"http://www.zaltefen.net/dorsaren\"><Name>Sign-in check</Name></Group>", "If-None-Match", "*").Status);
+                host.SignIn(server);
+                Assert.True(host.Ui(() => host.Addin.ServerConnection.SignedIn));
+                Assert.Equal(TeamFeedSteps.Alice, host.Ui(() => host.Addin.ServerConnection.Uid));
+                Assert.True(host.WaitFor(() => host.Addin.MasterConfiguration.UserGroups.Children.Any(g => g.Group.Name == "Sign-in check")));
+
+                host.SignOut();
+                Assert.Equal(ServerConnection.SignedInFlag.SignedOut, host.Ui(() => host.Addin.ServerConnection.SignInStatus));
+                Assert.Equal("", host.Ui(() => host.Addin.ServerConnection.Uid));
+            }
+        }
+
+        /// <summary>
+        /// F2: the TeamFeed settings page takes the server address and a manual proxy with its sign-in; OK applies them
+        /// to the connection and to every web request, and keeps them in the user's settings.
+        /// </summary>
+        [Fact]
+        public void TeamFeedSettingsStoreTheServerAddressAndProxy()
+        {
+            Uri address = host.Ui(() => host.Addin.ServerConnection.ServerAddr);
+            try
+            {
+                host.TeamFeedSettings(form =>
+                {
+                    AddinHost.Find<Control>(form, "textEditServerAddress").Text = "http://teamfeed.example:8080/tf/";
+                    AddinHost.Find<DevExpress.XtraEditors.RadioGroup>(form, "radioGroup_ProxyOptions").SelectedIndex = 2;
+                    AddinHost.Find<Control>(form, "textProxyAddress").Text = "proxy.example";
+                    AddinHost.Find<Control>(form, "textProxyPort").Text = "3128";
+                    AddinHost.Find<Control>(form, "textProxyUsername").Text = "pat";
+                    AddinHost.Find<Control>(form, "textProxyPassword").Text = "pw";
+                });
+
+                ServerConnection cached = host.Ui(() =>
+                {
+                    ServerConnection c = new ServerConnection();
+                    ApplicationConfiguration.GetInstance().LoadCachedServerConnection(c);
+                    return c;
+                });
+                foreach (ServerConnection connection in new[] { host.Ui(() => host.Addin.ServerConnection), cached })
+                {
+                    Assert.Equal("http://teamfeed.example:8080/tf/", connection.ServerAddr.AbsoluteUri);
+                    Assert.Equal(Domain.ProxyConfigurationOption.Manual, connection.ProxyOpt);
+                    Assert.Equal("proxy.example", connection.ProxyAddr);
+                    Assert.Equal(3128, connection.ProxyPort);
+                    Assert.Equal("pat", connection.ProxyUser);
+                    Assert.Equal("pw", connection.ProxyPwd);
+                }
+                WebProxy proxy = Assert.IsType<WebProxy>(WebRequest.DefaultWebProxy);
+                Assert.Equal(new Uri("http://proxy.example:3128/"), proxy.Address);
+            }
+            finally
+            {
+                host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+                host.PointAt(address.AbsoluteUri);
+            }
+        }
+
+        /// <summary>
+        /// F3: Alice's edit of the Team group's tags meets another admin's edit on the server: the sync reports the
+        /// conflict on the status button, which opens the conflict list; keeping her copy puts it on the server.
+        /// </summary>
+        [Fact]
+        public void SyncConflictResolvedByKeepingTheLocalCopy()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                const string teamTags = "dorsaren.aspx/groups/team@groups.example/tags";
+                host.SignIn(server);
+                try
+                {
+                    EditTeamTags("budget");
+                    Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("budget")), "The first edit is put on the server");
+                    var theirs = server.Send("GET", teamTags);
+                    Assert.Equal(HttpStatusCode.Created, server.Send("PUT", teamTags,
+                        "<Tags xmlns=\"http://www.vendor.example/dorsaren\"><Tag><Name>theirs</Name></Tag></Tags>", "If-Match", theirs.ETag).Status);
+
+                    EditTeamTags("forecast");
+                    Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict), "The second edit conflicts");
+                    object conflicting = null;
+                    host.Press("Conflict", form =>
+                    {
+                        DataGridView grid = AddinHost.Find<DataGridView>(form, "gridConflicts");
+                        conflicting = grid.Rows[0].Cells["columnName"].Value;
+                        grid.Rows[0].Cells["columnResolution"].Value = 1;
+                        AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                        return null;
+                    });
+                    Assert.Equal("Team", conflicting);
+                    Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("forecast")));
+                    string onServer = server.Send("GET", teamTags).Body;
+                    Assert.Contains("budget", onServer);
+                    Assert.DoesNotContain("theirs", onServer);
+                    Assert.True(host.WaitFor(() => !host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Conflict" && b.Visible)));
+                }
+                finally
+                {
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>
+        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob to her Projects group; OK sends the invitation
+        /// to the server and an invitation mail to Bob from Outlook.
+        /// </summary>
+        [Fact]
+        public void GroupsPageInvitesAMemberOnTheServerAndByMail()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                Func<Form, DialogResult?> answer = host.Answer;
+                try
+                {
+                    host.Press("TeamFeed Settings...");
+                    Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
+                    DataGridView grid = AddinHost.Find<DataGridView>(form, "gridMembers");
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
+                    Assert.True(host.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["columnGroup"].Value == "Projects")));
+                    host.Answer = dialog =>
+                    {
+                        AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = "bob@example.com";
+                        AddinHost.Find<Button>(dialog, "simpleButtonOK").PerformClick();
+                        return null;
+                    };
+                    host.Ui(() =>
+                    {
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["columnGroup"].Value == "Projects").Cells[0];
+                        AddinHost.Find<Button>(form, "simpleButtonInvite").PerformClick();
+                        AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
+                    });
+                    Assert.True(host.WaitFor(() => server.Send("GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
+                    Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
+                        .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == "bob@example.com"))));
+                }
+                finally
+                {
+                    host.Answer = answer;
+                    host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>
+        /// F5: the Status button's window posts Alice's status to the Team group; the add-in reads it back from the
+        /// server, and the group is remembered for the next status.
+        /// </summary>
+        [Fact]
+        public void StatusMessagePostedToAGroupIsReadBack()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                try
+                {
+                    host.Press("Status");
+                    Form form = host.Windows<Forms.SendStatusMessageForm>().Single();
+                    host.Ui(() =>
+                    {
+                        DevExpress.XtraEditors.ComboBoxEdit groups = AddinHost.Find<DevExpress.XtraEditors.ComboBoxEdit>(form, "comboBoxEditGroups");
+                        groups.SelectedItem = groups.Properties.Items.Cast<Domain.Group.Group>().First(g => g.Name == "Team");
+                        AddinHost.Find<Control>(form, "memoEdit").Text = "Reviewing the Q3 plan";
+                        AddinHost.Find<Button>(form, "simpleButtonSendToTeamFeed").PerformClick();
+                    });
+                    Assert.True(form.IsDisposed);
+                    Assert.Contains("Reviewing the Q3 plan", host.Ui(() => host.Addin.WebServices.GetStatusFromServer(TeamFeedSteps.Alice, new[] { "team@groups.example" })));
+                    Assert.Equal("team@groups.example", host.Ui(() => host.Addin.Configuration.DefaultTeamFeedStatusGroup));
+                }
+                finally
+                {
+                    host.DisposeWindows<Forms.SendStatusMessageForm>();
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>
+        /// F6: a TeamFeed message link opened through the add-in's public call while signed out: Alice agrees to sign
+        /// in, and the server's message opens in a mail window; closing the window removes the temporary item.
+        /// </summary>
+        [Fact]
+        public void GroupMessageLinkOpensTheMessageAfterSigningIn()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                Func<Form, DialogResult?> answer = host.Answer, signIn = TeamFeedSteps.SignInForm(server);
+                host.Answer = form =>
+                {
+                    if (!(form is Forms.MessageAndProgressForm))
+                        return signIn(form);
+                    AddinHost.Find<Button>(form, "buttonYes").PerformClick();
+                    return null;
+                };
+                try
+                {
+                    host.Ui(() => host.Addin.OpenGroupMessage(server.Root + "groups/team@groups.example/messages/0001"));
+                    Microsoft.Office.Interop.Outlook.Inspector inspector = host.Ui(() => host.Outlook.ActiveInspector());
+                    Microsoft.Office.Interop.Outlook.MailItem mail = Assert.IsType<Microsoft.Office.Interop.Outlook.MailItem>(inspector.CurrentItem);
+                    Assert.Equal("Release plan for March", host.Ui(() => mail.Subject));
+                    Assert.Contains("bob@example.com", host.Ui(() => mail.SenderEmailAddress));
+
+                    Func<int, bool> kept = folder => host.Mails(host.Folder((Microsoft.Office.Interop.Outlook.OlDefaultFolders)folder), "Release plan for March").Any();
+                    Assert.True(kept(16));
+                    host.Ui(() => inspector.Window.Close());
+                    Assert.True(host.WaitFor(() => !kept(16) && !kept(3)), "The temporary item is removed for good");
+                }
+                finally
+                {
+                    host.Answer = answer;
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>
+        /// F7: Create TeamFeed Account, for a user whose account is not verified yet, on a server that does not know
+        /// her: she accepts the terms and activates; the account is made on the server and the add-in counts it as
+        /// verified, in its settings too.
+        /// </summary>
+        [Fact]
+        public void CreateAccountMakesTheAccountOnTheServer()
+        {
+            using (ServerProcess server = new ServerProcess(data =>
+            {
+                System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(data, "server.xml"));
+                xml.Root.Elements("Account").Single(a => (string)a.Attribute("name") == TeamFeedSteps.Alice).Remove();
+                xml.Save(System.IO.Path.Combine(data, "server.xml"));
+            }))
+            {
+                host.PointAt(server.Root);
+                host.Ui(() =>
+                {
+                    host.Addin.ServerConnection.UserAccountVerified = false;
+                    host.Outlook.Deactivate(host.Outlook.ActiveWindow());
+                });
+                Assert.True(host.WaitFor(() => host.Addin.Components<AddinExpress.MSO.ADXRibbonButton>().Any(b => b.Caption == "Create TeamFeed Account" && b.Visible)));
+                bool activated = false;
+                host.Press("Create TeamFeed Account", form =>
+                {
+                    if (!activated)
+                    {
+                        AddinHost.Find<DevExpress.XtraEditors.CheckEdit>(form, "checkEdit_acceptTerms").Checked = true;
+                        AddinHost.Find<Button>(form, "cmdActivate").PerformClick();
+                        activated = true;
+                    }
+                    else if (server.Send("HEAD", "dorsaren2.aspx/users/" + TeamFeedSteps.Alice).Status == HttpStatusCode.OK)
+                    {
+                        AddinHost.Find<Button>(form, "cmdLater").PerformClick();
+                    }
+                    return null;
+                });
+                Assert.Equal(HttpStatusCode.OK, server.Send("HEAD", "dorsaren2.aspx/users/" + TeamFeedSteps.Alice).Status);
+                Assert.True(host.Ui(() => host.Addin.ServerConnection.UserAccountVerified));
+                Assert.True(host.Ui(() =>
+                {
+                    ServerConnection cached = new ServerConnection();
+                    ApplicationConfiguration.GetInstance().LoadCachedServerConnection(cached);
+                    return cached.UserAccountVerified;
+                }));
+            }
+        }
+
+        /// <summary>
+        /// Adds a tag to the Team group's tags as the options' OK does (the edited copy written back), then lets the
+        /// explorer be activated again, which runs the sync.
+        /// </summary>
+        private void EditTeamTags(string tag)
+        {
+            host.Ui(() =>
+            {
+                Model.Config.Tags.TagsConfigModel model = new Model.Config.Tags.TagsConfigModel(null, null, host.Addin.MasterConfiguration);
+                model.MasterConfiguration.UserGroups.Children.First(g => g.Group.Name == "Team").Group.GroupTags.CachedTags.Tags.Add(new Domain.Tag(tag));
+                model.OnOK();
+                host.Outlook.Deactivate(host.Outlook.ActiveWindow());
+            });
+        }
+    }
+}
