@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using AddinExpress.MSO;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -29,16 +28,10 @@ namespace Dorsaren.Tests.Jobs
             this.host = host;
         }
 
-        /// <summary>Presses a ribbon button of the add-in, as the host's window does.</summary>
-        internal static void PressRibbon(AddinHost host, string id)
-        {
-            host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == id).Press());
-        }
-
         /// <summary>Opens the Options window from its ribbon button and shows one of its pages.</summary>
         internal static ConfigForm2 OpenOptions(AddinHost host, string page)
         {
-            PressRibbon(host, "adxRibbonButton_E6EB8189-C1CA-4532-A4CF-C87B170BA064");
+            host.Press(UiSteps.Text("DorsarenToolbar_Config"));
             Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
             ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
             host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(form, c => c.Text == page && c.Parent.Parent.Name == "panelControlNav"),
@@ -208,7 +201,7 @@ namespace Dorsaren.Tests.Jobs
             host.Answer = form => { AddinHost.Press(form, "Yes"); return null; };
             try
             {
-                PressRibbon(host, "adxRibbonButton_70A02E91-1298-464d-A495-D8FB9948149F");
+                host.Press(UiSteps.Text("DorsarenToolbar_AutoAssignTags"));
                 Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
                 TagAutoAssignmentConfigForm form = host.Windows<TagAutoAssignmentConfigForm>()[0];
                 GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(form));
