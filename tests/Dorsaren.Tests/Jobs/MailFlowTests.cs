@@ -19,6 +19,8 @@ namespace Dorsaren.Tests.Jobs
     public class MailFlowTests : IDisposable
     {
         private readonly AddinHost host;
+        /// <summary>The mail a test made, deleted after it.</summary>
+        private readonly List<MailItem> made = new List<MailItem>();
 
         public MailFlowTests(AddinHost host)
         {
@@ -33,11 +35,15 @@ namespace Dorsaren.Tests.Jobs
 
         public void Dispose()
         {
-            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Itinerary"), new Tag("Diary") }));
+            host.Ui(() =>
+            {
+                host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Itinerary"), new Tag("Diary") });
+                made.ForEach(m => m.Delete());
+            });
         }
 
-        /// <summary>Sends a new mail as the inspector's Send button does; false when the send was cancelled.</summary>
-        internal static bool Send(AddinHost host, string subject, string to, string categories, string body = "Hello.")
+        /// <summary>Sends a new mail as Outlook sends it (MailItem.Send); false when the send was cancelled.</summary>
+        private bool Send(string subject, string to, string categories, string body = "Hello.")
         {
             return host.Ui(() =>
             {
@@ -74,14 +80,15 @@ namespace Dorsaren.Tests.Jobs
         {
             MAPIFolder sent = host.Folder(OlDefaultFolders.olFolderSentMail);
             Assert.True(host.WaitFor(() => host.Mails(sent, subject).Length == 1));
-            return host.Mails(sent, subject)[0];
+            made.Add(host.Mails(sent, subject)[0]);
+            return made[made.Count - 1];
         }
 
         /// <summary>C1: the public tags of a sent mail travel with it as the Comment header, the comment property and a tagline.</summary>
         [Fact]
         public void SentMailCarriesItsPublicTags()
         {
-            Assert.True(Send(host, "C1 trip plan", "bob@example.com", "Itinerary"));
+            Assert.True(Send("C1 trip plan", "bob@example.com", "Itinerary"));
 
             MailItem sent = SentCopy("C1 trip plan");
             Assert.Contains("x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end", Header(sent));
@@ -109,8 +116,9 @@ namespace Dorsaren.Tests.Jobs
             };
             try
             {
-                Assert.True(Send(host, "C2 voyage", "bob@example.com", ""));
-                Assert.Equal("Voyage", host.Ui(() => SentCopy("C2 voyage").Categories));
+                Assert.True(Send("C2 voyage", "bob@example.com", ""));
+                MailItem sent = SentCopy("C2 voyage");
+                Assert.Equal("Voyage", host.Ui(() => sent.Categories));
                 Assert.True(host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Contains(new Tag("Voyage"))));
             }
             finally
@@ -131,9 +139,10 @@ namespace Dorsaren.Tests.Jobs
             {
                 Assert.True(host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.ShowCheckAttachmentsPrompt));
                 Assert.False(host.Ui(() => host.Addin.MailManager.ProEdition));
-                Assert.True(Send(host, "C3 report", "bob@example.com", "Itinerary", "The report is attached."));
+                Assert.True(Send("C3 report", "bob@example.com", "Itinerary", "The report is attached."));
                 Assert.Empty(asked);
-                Assert.Equal(0, host.Ui(() => SentCopy("C3 report").Attachments.Count));
+                MailItem sent = SentCopy("C3 report");
+                Assert.Equal(0, host.Ui(() => sent.Attachments.Count));
             }
             finally
             {
@@ -183,7 +192,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void SentCopyGetsItsPrivateTagsBack()
         {
-            Assert.True(Send(host, "C5 notes", "bob@example.com", "Itinerary, Diary"));
+            Assert.True(Send("C5 notes", "bob@example.com", "Itinerary, Diary"));
 
             MailItem sent = SentCopy("C5 notes");
             Assert.True(host.WaitFor(() => Tags.Split(sent.Categories, Tagger.TagSeparators).Contains(new Tag("Diary"))));
@@ -222,6 +231,7 @@ namespace Dorsaren.Tests.Jobs
                 Assert.Equal(new[] { projects.EntryID }, host.Ui(() => host.Addin.Configuration.WatchedFoldersConfig.WatchedFolder.Cast<Dorsaren.Domain.OutlookFolderWatcher.WatchedFolder>().Select(f => f.EntryId).ToArray()));
 
                 MailItem mail = host.Deliver(projects, "C7 watched", "Dan", "dan@example.com", "Hi Alice.", "Comment: x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end\r\n");
+                made.Add(mail);
                 Assert.True(host.WaitFor(() => mail.Categories == "Itinerary"));
             }
             finally
@@ -246,6 +256,7 @@ namespace Dorsaren.Tests.Jobs
             {
                 MailItem mail = host.Deliver(host.Folder(OlDefaultFolders.olFolderInbox), "C6 budget", "Carol", "carol@example.com", "Hi Alice.",
                     "Comment: x-dorsaren-tags-start(Budget, Q3)x-dorsaren-tags-end\r\n");
+                made.Add(mail);
 
                 Assert.True(host.WaitFor(() => Tags.Split(mail.Categories, Tagger.TagSeparators).Count == 3));
                 Assert.Equal(new[] { "Budget", "Q3", "Itinerary" }, host.Ui(() => Tags.Split(mail.Categories, Tagger.TagSeparators).Select(t => t.Name).ToArray()));
