@@ -144,6 +144,8 @@ namespace DevExpress.XtraEditors
     public class RadioGroup : EditorControl
     {
         private readonly Panel panel = new Panel();
+        private int selectedIndex = -1;
+        private bool choosing;
 
         public RadioGroup() : base(new RepositoryItemRadioGroup())
         {
@@ -159,14 +161,39 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemRadioGroup)base.Properties; }
         }
 
+        /// <summary>
+        /// The chosen item; -1 clears the choice. Kept apart from EditValue, since items may share a value (e.g. none).
+        /// </summary>
         public int SelectedIndex
         {
-            get { return IndexOfValue(EditValue); }
+            get { return selectedIndex; }
             set
             {
-                if (value >= 0 && value < Properties.Items.Count)
+                if (value >= -1 && value < Properties.Items.Count)
                 {
-                    EditValue = Properties.Items[value].Value;
+                    choosing = true;
+                    try
+                    {
+                        EditValue = value < 0 ? null : Properties.Items[value].Value;
+                    }
+                    finally
+                    {
+                        choosing = false;
+                    }
+                    Choose(value);
+                }
+            }
+        }
+
+        private void Choose(int index)
+        {
+            if (selectedIndex != index)
+            {
+                selectedIndex = index;
+                ShowValue();
+                if (SelectedIndexChanged != null)
+                {
+                    SelectedIndexChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -185,9 +212,18 @@ namespace DevExpress.XtraEditors
 
         internal override void OnValueChanged()
         {
-            if (SelectedIndexChanged != null)
+            if (!choosing)
             {
-                SelectedIndexChanged(this, EventArgs.Empty);
+                FollowValue();
+            }
+        }
+
+        /// <summary>Chooses the item of EditValue, unless the chosen item already has that value.</summary>
+        private void FollowValue()
+        {
+            if (selectedIndex < 0 || selectedIndex >= Properties.Items.Count || !Equals(Properties.Items[selectedIndex].Value, EditValue))
+            {
+                Choose(IndexOfValue(EditValue));
             }
         }
 
@@ -217,12 +253,13 @@ namespace DevExpress.XtraEditors
                     {
                         if (!ShowingValue && button.Checked)
                         {
-                            SetEditValue(Properties.Items[index].Value, true);
+                            SelectedIndex = index;
                         }
                     };
                     panel.Controls.Add(button);
                 }
                 LayoutButtons();
+                FollowValue();
             }
             base.ApplyProperties();
         }
