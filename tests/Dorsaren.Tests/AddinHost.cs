@@ -177,6 +177,12 @@ namespace Dorsaren.Tests
             Ui(() => Addin.ServerConnection.SignOut());
         }
 
+        /// <summary>A text of the add-in's resources (as its messages show it).</summary>
+        public static string Text(string name)
+        {
+            return new System.Resources.ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly).GetString(name);
+        }
+
         /// <summary>The control of this name (its designer name) inside the window or control.</summary>
         public static T Find<T>(Control root, string name) where T : Control
         {

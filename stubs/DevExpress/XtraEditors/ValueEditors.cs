@@ -210,18 +210,10 @@ namespace DevExpress.XtraEditors
             return -1;
         }
 
+        /// <summary>Chooses the item of the new value, unless the chosen item already has that value.</summary>
         internal override void OnValueChanged()
         {
-            if (!choosing)
-            {
-                FollowValue();
-            }
-        }
-
-        /// <summary>Chooses the item of EditValue, unless the chosen item already has that value.</summary>
-        private void FollowValue()
-        {
-            if (selectedIndex < 0 || selectedIndex >= Properties.Items.Count || !Equals(Properties.Items[selectedIndex].Value, EditValue))
+            if (!choosing && (selectedIndex < 0 || selectedIndex >= Properties.Items.Count || !Equals(Properties.Items[selectedIndex].Value, EditValue)))
             {
                 Choose(IndexOfValue(EditValue));
             }
@@ -259,7 +251,8 @@ namespace DevExpress.XtraEditors
                     panel.Controls.Add(button);
                 }
                 LayoutButtons();
-                FollowValue();
+                // New items: the value's item is chosen, as the designer's value was set before them (no change event).
+                selectedIndex = IndexOfValue(EditValue);
             }
             base.ApplyProperties();
         }

@@ -75,8 +75,8 @@ namespace Dorsaren.Tests.Jobs
                     AddinHost.Click(AddinHost.Find<Control>(filter, "radioGroupTagged"));
                     AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonSearchFolder"));
                 });
-                string name = SearchTests.Text.GetString("Filter_AnyTagsToggle");
-                Assert.Equal(string.Format(SearchTests.Text.GetString("EM_Filter_SearchFolderCreated"), name), told);
+                string name = AddinHost.Text("Filter_AnyTagsToggle");
+                Assert.Equal(string.Format(AddinHost.Text("EM_Filter_SearchFolderCreated"), name), told);
                 string[] found = host.Ui(() => host.Outlook.Mailbox.DefaultStore.SearchFolders.Single(f => f.Name == name)
                     .Items.Cast<object>().OfType<MailItem>().Select(m => m.Subject).ToArray());
                 Assert.Contains("E3 tagged", found);
@@ -106,7 +106,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => AddinHost.Find<DevExpress.XtraEditors.LookUpEdit>(card, "lookUpEditContacts").Properties.DataSource != null));
             host.Select(inbox, mail);
             LinkLabel add = host.Ui(() => AddinHost.Find<LinkLabel>(card, "linkLabelPhone1"));
-            string addText = SearchTests.Text.GetString("EM_ContactInfo_AddToContacts");
+            string addText = AddinHost.Text("EM_ContactInfo_AddToContacts");
             Assert.True(host.WaitFor(() => AddinHost.Find<Control>(card, "lookUpEditContacts").Text == "Dana Pike" && add.Text == addText));
             host.Ui(() => AddinHost.Raise(add, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(add.Links[0])));
             Inspector opened = host.Ui(() => host.Outlook.Inspectors.Single());

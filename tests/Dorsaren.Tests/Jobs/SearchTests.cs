@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Resources;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DevExpress.XtraEditors;
@@ -16,7 +15,6 @@ namespace Dorsaren.Tests.Jobs
     [Collection("Addin")]
     public class SearchTests
     {
-        internal static readonly ResourceManager Text = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
         private readonly AddinHost host;
 
         public SearchTests(AddinHost host)
@@ -52,7 +50,7 @@ namespace Dorsaren.Tests.Jobs
                     Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
                     Assert.Equal(new[] { "Website redesign kick-off in Projects" },
                         host.Ui(() => search.Model.ResultsList.Select(i => i.Subject + " in " + i.Location).ToArray()));
-                    Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                    Assert.Equal(string.Format(AddinHost.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
                 }
                 finally
                 {
@@ -109,7 +107,7 @@ namespace Dorsaren.Tests.Jobs
                 SearchView view = (SearchView)host.Ui(() => host.Addin.formsManagerHandler.adxExplorerSearch.GetCurrentForm());
                 Assert.True(host.Ui(() => view.Visible));
                 Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(view, "textEditKeywords").Text));
-                Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                Assert.Equal(string.Format(AddinHost.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
             }
             finally
             {
