@@ -3,7 +3,8 @@ namespace AddinExpress.OL
 {
     public enum ADXOlExplorerLayout
     {
-        Unknown = -1,
+        // Unknown is no place: the ribbon's Off entries give it and the forms manager takes the pane away on ollNone.
+        Unknown = 0,
         ollNone = 0,
         olExplorerLayoutOff = 0,
         ollTop = 1,
