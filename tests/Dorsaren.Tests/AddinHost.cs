@@ -183,6 +183,19 @@ namespace Dorsaren.Tests
             return new System.Resources.ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly).GetString(name);
         }
 
+        /// <summary>Presses the add-in's ribbon button or check box of this id, as the host's window does.</summary>
+        public void PressRibbon(string id)
+        {
+            Ui(() =>
+            {
+                AddinExpress.MSO.ADXRibbonButton button = Addin.Components<AddinExpress.MSO.ADXRibbonButton>().FirstOrDefault(b => b.Id == id);
+                if (button != null)
+                    button.Press();
+                else
+                    Addin.Components<AddinExpress.MSO.ADXRibbonCheckBox>().Single(b => b.Id == id).Press();
+            });
+        }
+
         /// <summary>The control of this name (its designer name) inside the window or control.</summary>
         public static T Find<T>(Control root, string name) where T : Control
         {

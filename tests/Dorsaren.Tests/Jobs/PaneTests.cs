@@ -28,7 +28,7 @@ namespace Dorsaren.Tests.Jobs
         {
             MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
             host.Select(inbox, host.Mails(inbox, "Q3 planning").First());
-            host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_08DD8FC8-5F02-4625-AF0A-AFE7F088D710").Press());
+            host.PressRibbon("adxRibbonButton_08DD8FC8-5F02-4625-AF0A-AFE7F088D710");
             ReaderForm reader = host.Windows<ReaderForm>().Single();
             try
             {
@@ -138,8 +138,15 @@ namespace Dorsaren.Tests.Jobs
                     // As the add-in does once a sign-in is verified: the pane loads the groups' members.
                     host.Ui(() => host.Addin.InviteOrTagCloudInfo.RefreshModel());
                     host.Select(inbox, mail);
-                    host.Settle(1000);
-                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud")));
+                    // Until the members are loaded the pane says Bob shares no group with the user (a message, answered).
+                    bool refused = false;
+                    host.Answer = form => { refused = true; return DialogResult.Cancel; };
+                    Assert.True(host.WaitFor(() =>
+                    {
+                        refused = false;
+                        AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud"));
+                        return !refused;
+                    }));
                     Control cloud = host.Ui(() => AddinHost.Find<Control>(people, "flowLayoutCloud"));
                     Assert.True(host.WaitFor(() => cloud.Controls.Count > 1));
                     string[] shown = host.Ui(() => cloud.Controls.Cast<Control>().Select(c => c.Text).ToArray());
@@ -148,6 +155,7 @@ namespace Dorsaren.Tests.Jobs
                 }
                 finally
                 {
+                    host.Answer = form => DialogResult.Cancel;
                     host.Ui(() => mail.Delete());
                     host.SignOut();
                 }
@@ -166,7 +174,7 @@ namespace Dorsaren.Tests.Jobs
             ADXRibbonCheckBox right = menu.Single(b => b.Id == "adxRibbonCheckBox_2929f1f1400f4e7d9c25f6498d0f686d");
             try
             {
-                host.Ui(() => right.Press());
+                host.PressRibbon(right.Id);
                 Form form = host.Ui(() => (Form)pane.GetCurrentForm());
                 Assert.True(host.Ui(() => form.Visible && form.Parent.Dock == DockStyle.Right && form.Parent.Parent.Controls.OfType<ListView>().Any()));
                 Assert.Equal(ADXOlExplorerLayout.RightSubpane, host.Ui(() => ApplicationConfiguration.GetInstance().InfoPanePosition));
@@ -181,10 +189,9 @@ namespace Dorsaren.Tests.Jobs
         /// <summary>The filter pane as the ribbon's Filter button shows it (pressed twice when it was already shown).</summary>
         private Filter ShowFilterPane()
         {
-            ADXRibbonButton button = host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4"));
             if (host.Ui(() => host.Addin.formsManagerHandler.adxExplorerFilter.Enabled))
-                host.Ui(() => button.Press());
-            host.Ui(() => button.Press());
+                host.PressRibbon("adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4");
+            host.PressRibbon("adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4");
             return host.Ui(() => AddinHost.Find<Filter>(host.Addin.formsManagerHandler.adxExplorerFilter.GetCurrentForm(), "Filter"));
         }
     }

@@ -36,7 +36,7 @@ namespace Dorsaren.Tests.Jobs
                 SavedSearchLocations places = host.Ui(() => search.Model.UserConfiguration.SearchLocations);
                 try
                 {
-                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74").Press());
+                    host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
                     Assert.True(host.Ui(() => host.Addin.SearchForm.Visible));
                     host.Ui(() =>
                     {
@@ -140,7 +140,7 @@ namespace Dorsaren.Tests.Jobs
                     host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
                     Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
 
-                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12").Press());
+                    host.PressRibbon("adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12");
                     Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
                     DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
                     host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(settings, "labelNavSubs"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));

@@ -30,12 +30,12 @@ namespace Dorsaren.Tests.Rules
             try
             {
                 host.Select(inbox);
-                Press("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
+                host.PressRibbon("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
                 host.Select(sent);
                 Assert.Null(host.Ui(() => reader.GetCurrentForm()));
-                Press("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
+                host.PressRibbon("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
                 Assert.Equal(DockStyle.Right, host.Ui(() => reader.GetCurrentForm().Parent.Dock));
-                Press("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
+                host.PressRibbon("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
                 Assert.Null(host.Ui(() => reader.GetCurrentForm()));
                 host.Select(inbox);
                 Assert.Equal(DockStyle.Right, host.Ui(() => reader.GetCurrentForm().Parent.Dock));
@@ -45,7 +45,7 @@ namespace Dorsaren.Tests.Rules
             finally
             {
                 host.Select(inbox);
-                Press("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
+                host.PressRibbon("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
                 host.Ui(() => { reader.ExplorerLayout = before; ApplicationConfiguration.GetInstance().ReaderPanePosition = before; });
             }
         }
@@ -62,7 +62,7 @@ namespace Dorsaren.Tests.Rules
             byte before = host.Ui(() => ApplicationConfiguration.GetInstance().TaggerPosition);
             try
             {
-                Press(entry);
+                host.PressRibbon(entry);
                 Assert.Equal(dock, host.Ui(() => tagger.GetCurrentForm() == null ? DockStyle.None : tagger.GetCurrentForm().Parent.Dock));
             }
             finally
@@ -71,9 +71,5 @@ namespace Dorsaren.Tests.Rules
             }
         }
 
-        private void Press(string id)
-        {
-            host.Ui(() => host.Addin.Components<ADXRibbonCheckBox>().Single(b => b.Id == id).Press());
-        }
     }
 }
