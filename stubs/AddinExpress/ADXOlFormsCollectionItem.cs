@@ -33,7 +33,15 @@ namespace AddinExpress.OL
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; ApplyToAll(); }
+            set
+            {
+                enabled = value;
+                ApplyToAll();
+                // A disabled region's forms are closed; enabled again, it makes new ones.
+                if (!enabled)
+                    foreach (object window in forms.Keys.ToList())
+                        Forget(window);
+            }
         }
 
         public ADXOlExplorerLayout ExplorerLayout
@@ -118,7 +126,7 @@ namespace AddinExpress.OL
         }
 
         /// <summary>
-        /// Drops the form of a window that closed.
+        /// Drops the form of a window that closed; a form still shown there is hidden first (ADXAfterFormHide).
         /// </summary>
         internal void Forget(object window)
         {
@@ -126,6 +134,8 @@ namespace AddinExpress.OL
             if (forms.TryGetValue(window, out form))
             {
                 forms.Remove(window);
+                if (form.Docked)
+                    Manager.Run(form.RaiseAfterFormHide);
                 form.Dispose();
             }
         }

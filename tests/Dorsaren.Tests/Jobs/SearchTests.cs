@@ -50,7 +50,7 @@ namespace Dorsaren.Tests.Jobs
                     Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
                     Assert.Equal(new[] { "Website redesign kick-off in Projects" },
                         host.Ui(() => search.Model.ResultsList.Select(i => i.Subject + " in " + i.Location).ToArray()));
-                    Assert.Equal(string.Format(AddinHost.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                    Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
                 }
                 finally
                 {
@@ -107,7 +107,7 @@ namespace Dorsaren.Tests.Jobs
                 SearchView view = (SearchView)host.Ui(() => host.Addin.formsManagerHandler.adxExplorerSearch.GetCurrentForm());
                 Assert.True(host.Ui(() => view.Visible));
                 Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(view, "textEditKeywords").Text));
-                Assert.Equal(string.Format(AddinHost.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
             }
             finally
             {
@@ -143,7 +143,7 @@ namespace Dorsaren.Tests.Jobs
                     host.PressRibbon("adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12");
                     Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
                     DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
-                    host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(settings, "labelNavSubs"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(settings, "labelNavSubs")));
                     Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
                     host.Ui(() =>
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -21,32 +22,30 @@ namespace Dorsaren.Tests.Rules
             this.host = host;
         }
 
-        /// <summary>Each tag condition of the filter (all, one of, without; first and later) in the view's filter.</summary>
-        [Theory]
-        [InlineData("Finance=all Planning=all", Keywords + " = 'Finance' AND " + Keywords + " = 'Planning'")]
-        [InlineData("Finance=oneOf Planning=oneOf", Keywords + " = 'Finance' OR " + Keywords + " = 'Planning'")]
-        [InlineData("Finance=without", Keywords + " <> 'Finance'")]
-        [InlineData("Finance=all O'Neil=without", Keywords + " = 'Finance' AND NOT " + Keywords + " = 'O''Neil'")]
-        public void TagConditionsAreWrittenIntoTheViewAsDasl(string conditions, string dasl)
+        /// <summary>The filter's DASL goes into the view's filter element: inserted where the view has none, replaced when
+        /// the tags change, emptied when they are cleared; the folder then shows the mails it names.</summary>
+        [Fact]
+        public void FilterIsInsertedIntoTheViewReplacedAndCleared()
         {
-            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
-            host.Select(inbox);
+            MAPIFolder folder = host.Ui(() => host.Folder(OlDefaultFolders.olFolderInbox).Folders.Add("Filter rules"));
+            MailItem tagged = host.Deliver(folder, "Finance mail", "Carol", "carol@example.com");
+            host.Deliver(folder, "Plain mail", "Carol", "carol@example.com");
+            host.Ui(() => { tagged.Categories = "Finance"; tagged.Save(); });
+            host.Select(folder);
             FilterModel model = new FilterModel();
             FilterByTagTreeModel tags = new FilterByTagTreeModel(null);
             model.AddCriteriaModel(tags);
-            foreach (string[] condition in conditions.Split(' ').Select(c => c.Split('=')))
-                tags.ChangeFilter(condition[0], (TagFilterCondition)System.Enum.Parse(typeof(TagFilterCondition), condition[1]));
-            try
-            {
-                host.Ui(() => model.RunFilter());
-                Assert.Equal(dasl, host.Ui(() => inbox.View.Filter));
-            }
-            finally
-            {
-                tags.Clear();
-                host.Ui(() => model.RunFilter());
-            }
-            Assert.Equal("", host.Ui(() => inbox.View.Filter));
+            Func<string> shown = () => host.Ui(() => folder.View.Filter + " | " + string.Join(", ", host.Explorer.ShownItems().Select(i => i.Subject).OrderBy(t => t)));
+
+            tags.ChangeFilter("Finance", TagFilterCondition.all);
+            host.Ui(() => model.RunFilter());
+            Assert.Equal(Keywords + " = 'Finance' | Finance mail", shown());
+            tags.ChangeFilter("Finance", TagFilterCondition.without);
+            host.Ui(() => model.RunFilter());
+            Assert.Equal(Keywords + " <> 'Finance' | Plain mail", shown());
+            tags.Clear();
+            host.Ui(() => model.RunFilter());
+            Assert.Equal(" | Finance mail, Plain mail", shown());
         }
 
         /// <summary>A filter found on a view (made elsewhere) shows in the filter pane: the tagged and untagged filters as

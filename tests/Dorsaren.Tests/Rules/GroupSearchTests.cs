@@ -64,7 +64,7 @@ namespace Dorsaren.Tests.Rules
                 host.Addin.WebServices, host.Addin.MasterConfiguration)).SelectMany(b => b.Item2).Single();
             Assert.Equal(new object[] { false, "Alice <alice@example.com>", "projects@groups.example", "Projects", "website, planning",
                     "Kick-off for the website redesign is on Friday.", server.Root + "groups/projects@groups.example/messages/0001",
-                    AddinHost.Text("Search_TeamFeed_Message"), new DateTime(2024, 3, 6, 14, 0, 0) },
+                    UiSteps.Text("Search_TeamFeed_Message"), new DateTime(2024, 3, 6, 14, 0, 0) },
                 new object[] { item.IsLocal, item.From, item.To, item.Location, item.Tags, item.Preview, item.ItemURL, item.FileTypeText,
                     item.ItemDate.ToUniversalTime() });
         }

@@ -41,7 +41,7 @@ namespace Dorsaren.Tests.Rules
             if (places.Contains("@"))
                 saved.AddGroup(places);
             bool asked = false;
-            host.Answer = form => { asked = form.Controls.Find("labelMessage", true).Single().Text == string.Format(AddinHost.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion); return DialogResult.No; };
+            host.Answer = form => { asked = form.Controls.Find("labelMessage", true).Single().Text == string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion); return DialogResult.No; };
             host.SignIn(server);
             if (!signedIn)
                 host.SignOut();
