@@ -45,7 +45,7 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<TreeView>(locations.Properties.PopupControl, "treeLocations").Nodes[0].Checked = true;
                         DevExpress.XtraEditors.Popup.PopupHost.Close(locations.Properties.PopupControl);
                         AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "redesign";
-                        AddinHost.Find<SimpleButton>(search, "simpleButtonSearch").PerformClick();
+                        AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonSearch"));
                     });
                     Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
                     Assert.Equal(new[] { "Website redesign kick-off in Projects" },
@@ -169,7 +169,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>Runs a keyword search over every folder and group, as a search about a person does (its local part
-        /// asks for Windows Search and is answered No), and waits for its results.</summary>
+        /// asks for Windows Search, which the test's Answer declines), and waits for its results.</summary>
         internal Search SearchEverywhere(string keywords)
         {
             Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
