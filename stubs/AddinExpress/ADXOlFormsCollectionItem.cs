@@ -33,7 +33,15 @@ namespace AddinExpress.OL
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; ApplyToAll(); }
+            set
+            {
+                enabled = value;
+                ApplyToAll();
+                // A disabled region's forms are closed; enabled again, it makes new ones.
+                if (!enabled)
+                    foreach (object window in forms.Keys.ToList())
+                        Forget(window);
+            }
         }
 
         public ADXOlExplorerLayout ExplorerLayout

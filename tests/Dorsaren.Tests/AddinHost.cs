@@ -209,6 +209,19 @@ namespace Dorsaren.Tests
             Ui(() => Addin.ServerConnection.SignOut());
         }
 
+        /// <summary>Presses the add-in's ribbon button or check box of this id, as the host's window does.</summary>
+        public void PressRibbon(string id)
+        {
+            Ui(() =>
+            {
+                AddinExpress.MSO.ADXRibbonButton button = Addin.Components<AddinExpress.MSO.ADXRibbonButton>().FirstOrDefault(b => b.Id == id);
+                if (button != null)
+                    button.Press();
+                else
+                    Addin.Components<AddinExpress.MSO.ADXRibbonCheckBox>().Single(b => b.Id == id).Press();
+            });
+        }
+
         /// <summary>The first control of this type in the window (depth first) that matches, or null.</summary>
         public static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Resources;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using DevExpress.XtraEditors;
@@ -16,7 +15,6 @@ namespace Dorsaren.Tests.Jobs
     [Collection("Addin")]
     public class SearchTests
     {
-        internal static readonly ResourceManager Text = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
         private readonly AddinHost host;
 
         public SearchTests(AddinHost host)
@@ -38,7 +36,7 @@ namespace Dorsaren.Tests.Jobs
                 SavedSearchLocations places = host.Ui(() => search.Model.UserConfiguration.SearchLocations);
                 try
                 {
-                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74").Press());
+                    host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
                     Assert.True(host.Ui(() => host.Addin.SearchForm.Visible));
                     host.Ui(() =>
                     {
@@ -47,12 +45,12 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<TreeView>(locations.Properties.PopupControl, "treeLocations").Nodes[0].Checked = true;
                         DevExpress.XtraEditors.Popup.PopupHost.Close(locations.Properties.PopupControl);
                         AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "redesign";
-                        AddinHost.Find<SimpleButton>(search, "simpleButtonSearch").PerformClick();
+                        AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonSearch"));
                     });
                     Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
                     Assert.Equal(new[] { "Website redesign kick-off in Projects" },
                         host.Ui(() => search.Model.ResultsList.Select(i => i.Subject + " in " + i.Location).ToArray()));
-                    Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                    Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
                 }
                 finally
                 {
@@ -109,7 +107,7 @@ namespace Dorsaren.Tests.Jobs
                 SearchView view = (SearchView)host.Ui(() => host.Addin.formsManagerHandler.adxExplorerSearch.GetCurrentForm());
                 Assert.True(host.Ui(() => view.Visible));
                 Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(view, "textEditKeywords").Text));
-                Assert.Equal(string.Format(Text.GetString("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+                Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
             }
             finally
             {
@@ -142,10 +140,10 @@ namespace Dorsaren.Tests.Jobs
                     host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
                     Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
 
-                    host.Ui(() => host.Addin.Components<ADXRibbonButton>().First(b => b.Id == "adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12").Press());
+                    host.PressRibbon("adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12");
                     Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
                     DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
-                    host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(settings, "labelNavSubs"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(settings, "labelNavSubs")));
                     Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
                     host.Ui(() =>
                     {
@@ -171,7 +169,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>Runs a keyword search over every folder and group, as a search about a person does (its local part
-        /// asks for Windows Search and is answered No), and waits for its results.</summary>
+        /// asks for Windows Search, which the test's Answer declines), and waits for its results.</summary>
         internal Search SearchEverywhere(string keywords)
         {
             Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
