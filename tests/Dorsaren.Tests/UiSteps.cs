@@ -30,22 +30,6 @@ namespace Dorsaren.Tests
             return Resources.GetString(name);
         }
 
-        public static IEnumerable<Control> All(Control root)
-        {
-            foreach (Control child in root.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                    yield return grandChild;
-            }
-        }
-
-        /// <summary>The one control of this type (with this name, if given) inside root.</summary>
-        public static T Find<T>(Control root, string name = null) where T : Control
-        {
-            return All(root).OfType<T>().Single(c => name == null || c.Name == name);
-        }
-
         public static void Key(Control control, Keys key)
         {
             Send(control, WmKeyDown, (IntPtr)key, IntPtr.Zero);
@@ -154,11 +138,11 @@ namespace Dorsaren.Tests
             {
                 if (!(form is Forms.MessageAndProgressForm))
                     return DialogResult.Cancel;
-                Control chosen = UiSteps.All(form).FirstOrDefault(c => c.Name == button && c.Visible)
-                    ?? UiSteps.All(form).FirstOrDefault(c => c.Name == "buttonOK" && c.Visible);
+                Control chosen = AddinHost.Find<Control>(form, c => c.Name == button && c.Visible)
+                    ?? AddinHost.Find<Control>(form, c => c.Name == "buttonOK" && c.Visible);
                 if (chosen == null)
                     return null;
-                Messages.Add(UiSteps.Find<Control>(form, "labelMessage").Text);
+                Messages.Add(AddinHost.Find<Control>(form, "labelMessage").Text);
                 ((Button)chosen).PerformClick();
                 return null;
             };

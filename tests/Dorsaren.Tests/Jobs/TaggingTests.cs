@@ -9,6 +9,7 @@ using Dorsaren.Forms.Config.Tools;
 using Dorsaren.Forms.TagSuggestions;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
+using static Dorsaren.Tests.AddinHost;
 using static Dorsaren.Tests.UiSteps;
 
 namespace Dorsaren.Tests.Jobs
@@ -61,7 +62,7 @@ namespace Dorsaren.Tests.Jobs
             {
                 box.Focus();
                 box.Text = tags;
-                Key(box, Keys.Enter);
+                UiSteps.Key(box, Keys.Enter);
             });
         }
 
