@@ -14,7 +14,7 @@ namespace Microsoft.Office.Interop.Outlook
     public class ExplorerWindow : Form, IPaneHost
     {
         internal static bool Running;
-        static readonly PropertyInfo ShowWithoutActivation = typeof(Form).GetProperty("ShowWithoutActivation", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly PropertyInfo ShowWithoutActivationProperty = typeof(Form).GetProperty("ShowWithoutActivation", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>
         /// Raised when an explorer window opens, for add-ins to put their controls in (AddinArea, ItemMenu, FolderMenu).
@@ -159,7 +159,7 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivation.GetValue(f, null)))
+            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null)))
                 Application.Deactivate(active);
             else
                 Application.Activate(active);
