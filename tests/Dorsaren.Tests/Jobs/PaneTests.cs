@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AddinExpress.MSO;
 using AddinExpress.OL;
 using Dorsaren.Forms.Filter;
+using Dorsaren.Forms.Info;
 using Dorsaren.Forms.Reader;
+using Dorsaren.Model.Config.Groups;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 
@@ -135,18 +138,22 @@ namespace Dorsaren.Tests.Jobs
                 try
                 {
                     Control people = host.Ui(() => AddinHost.Find<Control>(host.Addin.formsManagerHandler.adxExplorerInfo.GetCurrentForm(), "inviteOrTagCloudInfo"));
-                    // As the add-in does once a sign-in is verified: the pane loads the groups' members.
-                    host.Ui(() => host.Addin.InviteOrTagCloudInfo.RefreshModel());
+                    // As the add-in does once a sign-in is verified: the pane loads the groups' members (on a worker
+                    // that fills the list the pane reads, so the pane is used once the load has completed).
+                    bool loaded = false;
+                    host.Ui(() =>
+                    {
+                        host.Addin.InviteOrTagCloudInfo.RefreshModel();
+                        GroupMembersModel model = (GroupMembersModel)typeof(InviteOrTagCloudInfo)
+                            .GetField("groupsModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Addin.InviteOrTagCloudInfo);
+                        model.LoadIfNeededAsyncCompleted += (s, e) => loaded = true;
+                    });
+                    Assert.True(host.WaitFor(() => loaded));
                     host.Select(inbox, mail);
-                    // Until the members are loaded the pane says Bob shares no group with the user (a message, answered).
                     bool refused = false;
                     host.Answer = form => { refused = true; return DialogResult.Cancel; };
-                    Assert.True(host.WaitFor(() =>
-                    {
-                        refused = false;
-                        AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud"));
-                        return !refused;
-                    }));
+                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud")));
+                    Assert.False(refused);
                     Control cloud = host.Ui(() => AddinHost.Find<Control>(people, "flowLayoutCloud"));
                     Assert.True(host.WaitFor(() => cloud.Controls.Count > 1));
                     string[] shown = host.Ui(() => cloud.Controls.Cast<Control>().Select(c => c.Text).ToArray());
