@@ -167,8 +167,14 @@ namespace Dorsaren.Forms.Config.Tags
             {
                 return;
             }
-            foreach (TagSettings settings in selectedSettings)
+            for (int i = 0; i < selectedSettings.Count; i++)
             {
+                TagSettings settings = selectedSettings[i];
+                if (settings.TagColor != colorCombobox.SelectedColor)
+                {
+                    // The tag's Outlook category takes the colour through the configuration's categories.
+                    masterConfiguration.Categories.ChangeColor(selectedNames[i], colorCombobox.SelectedColor);
+                }
                 settings.TagColor = colorCombobox.SelectedColor;
                 settings.IsPrivate = checkEditPrivate.Checked;
                 settings.ShowOnToolBar = checkEditShowOnTagBar.Checked;
