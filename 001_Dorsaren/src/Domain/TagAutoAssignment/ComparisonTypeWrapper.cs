@@ -1,8 +1,11 @@
+using System.ComponentModel;
+
 namespace Dorsaren.Domain.TagAutoAssignment
 {
     /// <summary>
     /// A comparison type that shows as its caption, for combo boxes and rule descriptions.
     /// </summary>
+    [TypeConverter(typeof(WrapperConverter))]
     public class ComparisonTypeWrapper
     {
         private readonly ComparisonType value;

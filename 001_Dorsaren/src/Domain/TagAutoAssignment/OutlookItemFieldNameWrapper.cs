@@ -1,8 +1,11 @@
+using System.ComponentModel;
+
 namespace Dorsaren.Domain.TagAutoAssignment
 {
     /// <summary>
     /// A mail field name that shows as its caption, for combo boxes.
     /// </summary>
+    [TypeConverter(typeof(WrapperConverter))]
     public class OutlookItemFieldNameWrapper
     {
         private readonly OutlookItemFieldName value;
