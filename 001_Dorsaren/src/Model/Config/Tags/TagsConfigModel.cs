@@ -55,12 +55,13 @@ namespace Dorsaren.Model.Config.Tags
         }
 
         /// <summary>
-        /// Writes the edited copy, its category changes and the toolbar settings back. A locally modified copy asks for
-        /// a sync, which the add-in runs when the explorer is next activated.
+        /// Writes the edited copy (less its rules that assign no tags), its category changes and the toolbar settings
+        /// back. A locally modified copy asks for a sync, which the add-in runs when the explorer is next activated.
         /// </summary>
         public void OnOK()
         {
             ApplicationConfiguration.GetInstance().UserSettingsMemento = userSettingsMemento;
+            masterConfiguration.UserConfiguration.TagAutoAssignments.ClearEmptyAssignments();
 
             bool modified = masterConfiguration.LocallyModified;
             masterConfiguration.PrepareForSync();
