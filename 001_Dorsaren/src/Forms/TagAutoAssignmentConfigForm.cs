@@ -5,12 +5,14 @@ using Dorsaren.Domain;
 using Dorsaren.Domain.Config;
 using Dorsaren.Domain.TagAutoAssignment;
 using Dorsaren.Model.Config.Tags;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Dorsaren.Forms
 {
     /// <summary>
-    /// Window around the auto-assigned tags page, opened from the toolbar and the tagger to add a
-    /// rule. The rules are edited on a copy of the configuration that OK writes back.
+    /// Window around the auto-assigned tags page, opened from the toolbar, the item's menu and the tagger to add a
+    /// rule, which takes its value from the selected item. The rules are edited on a copy of the configuration that
+    /// OK writes back.
     /// </summary>
     public partial class TagAutoAssignmentConfigForm : XtraForm
     {
@@ -21,6 +23,29 @@ namespace Dorsaren.Forms
             InitializeComponent();
             model = new TagsConfigModel(this, webservice, configuration);
             tagAutoAssignmentPage.Model = model;
+            tagAutoAssignmentPage.OutlookItemPropertiesCache = SelectedItemProperties();
+        }
+
+        /// <summary>
+        /// The properties of the item selected in Outlook's explorer, from which the page fills a new rule's value
+        /// (null with none selected). The page disposes them, and releases the item with them.
+        /// </summary>
+        private static OutlookItemPropertiesCache SelectedItemProperties()
+        {
+            AddinModule addin = (AddinModule)AddinExpress.MSO.ADXAddinModule.CurrentInstance;
+            Outlook.Explorer explorer = null;
+            Outlook.Selection selection = null;
+            try
+            {
+                explorer = addin.OutlookApp.ActiveExplorer();
+                selection = explorer.Selection;
+                return selection.Count == 0 ? null : new OutlookItemPropertiesCache(selection.Item(1), true, true);
+            }
+            finally
+            {
+                Utils.ReleaseCOMIfNotNull(selection);
+                Utils.ReleaseCOMIfNotNull(explorer);
+            }
         }
 
         /// <summary>
