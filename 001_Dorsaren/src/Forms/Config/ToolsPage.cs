@@ -125,10 +125,19 @@ namespace Dorsaren.Forms.Config
 
         /// <summary>
         /// The conversion searches and saves mail, so it runs on a worker thread and reports into
-        /// the progress line.
+        /// the progress line. Its search needs Windows Desktop Search; without it the user is told
+        /// and nothing starts.
         /// </summary>
         private void StartConversion(bool removeBrackets)
         {
+            Domain.Search.SearchHandler searchHandler = new Domain.Search.SearchHandler();
+            if (!searchHandler.WdsInstallState.Available)
+            {
+                searchHandler.ShowWdsRequiredMessageBox(Properties.Resources.EM_SearchWDSRequired,
+                                                        Properties.Resources.EM_SearchWDSRequired_Title,
+                                                        Domain.Search.SearchHandler.PreferredVersion);
+                return;
+            }
             converter = new TagConverter();
             converter.UpdateProgress += converter_UpdateProgress;
             PopulateControls();
