@@ -99,6 +99,27 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B1, B3: a colour chosen for a tag in the Options window is its Outlook category's after OK.</summary>
+        [Fact]
+        public void TagColourChosenInOptionsReachesItsCategoryOnOk()
+        {
+            host.PersonalTag("Violet");
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "Violet"));
+                host.Ui(() => AddinHost.Find<Forms.ColorCombobox.ColorCombobox>(form, c => c.Name == "colorCombobox").SelectedColor = TagColor.Purple);
+                PressOk(host, form);
+                Assert.Equal((int)TagColor.Purple, host.Ui(() => (int)host.Outlook.Session.Categories.Item("Violet").Color));
+            }
+            finally
+            {
+                CloseOptions(host);
+                RemoveTags(host, "Violet");
+            }
+        }
+
         /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
@@ -193,6 +214,52 @@ namespace Dorsaren.Tests.Jobs
             return host.Ui(() => ((GridView)grid.MainView).ActiveEditor);
         }
 
+        /// <summary>Types a rule's value (Enter) and its tags (leaving the tag editor).</summary>
+        internal static void FillRule(AddinHost host, GridControl grid, int row, string fieldValue, string tagsText)
+        {
+            Control value = EditCell(host, grid, row, "Value");
+            host.Ui(() =>
+            {
+                value.Text = fieldValue;
+                AddinHost.Key(value, Keys.Return);
+            });
+            TagTextBoxSelector tags = AddinHost.Find<TagTextBoxSelector>(EditCell(host, grid, row, "Assign Tags"));
+            host.Ui(() =>
+            {
+                tags.Text = tagsText;
+                AddinHost.Raise(tags, "OnLostFocus", EventArgs.Empty);
+            });
+        }
+
+        /// <summary>Chooses the item of a rule cell's drop-down shown with this caption (a resource's text), and posts it.</summary>
+        internal static void ChooseInCell(AddinHost host, GridControl grid, int row, string column, string caption)
+        {
+            ComboBoxEdit combo = (ComboBoxEdit)EditCell(host, grid, row, column);
+            host.Ui(() =>
+            {
+                combo.SelectedItem = combo.Properties.Items.First(i => i.ToString() == UiSteps.Text(caption));
+                AddinHost.Key(combo, Keys.Return);
+            });
+        }
+
+        /// <summary>Opens the auto-assigned tags window from the ribbon (with a new rule focused).</summary>
+        internal static TagAutoAssignmentConfigForm OpenAutoAssign(AddinHost host)
+        {
+            host.Press(UiSteps.Text("DorsarenToolbar_AutoAssignTags"));
+            Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
+            return host.Windows<TagAutoAssignmentConfigForm>()[0];
+        }
+
+        /// <summary>Closes the auto-assigned tags windows left open.</summary>
+        internal static void CloseAutoAssign(AddinHost host)
+        {
+            host.Ui(() =>
+            {
+                foreach (TagAutoAssignmentConfigForm form in host.Windows<TagAutoAssignmentConfigForm>())
+                    form.Close();
+            });
+        }
+
         /// <summary>B5: a rule made in the auto-assigned tags window (from the ribbon) is the add-in's after OK.</summary>
         [Fact]
         public void RuleMadeInTheAutoAssignWindowIsKept()
@@ -201,24 +268,11 @@ namespace Dorsaren.Tests.Jobs
             host.Answer = form => { AddinHost.Press(form, "Yes"); return null; };
             try
             {
-                host.Press(UiSteps.Text("DorsarenToolbar_AutoAssignTags"));
-                Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
-                TagAutoAssignmentConfigForm form = host.Windows<TagAutoAssignmentConfigForm>()[0];
+                TagAutoAssignmentConfigForm form = OpenAutoAssign(host);
                 GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(form));
                 int row = host.Ui(() => ((GridView)grid.MainView).FocusedRowHandle);
 
-                Control value = EditCell(host, grid, row, "Value");
-                host.Ui(() =>
-                {
-                    value.Text = "erin@example.com";
-                    AddinHost.Key(value, Keys.Return);
-                });
-                TagTextBoxSelector tags = AddinHost.Find<TagTextBoxSelector>(EditCell(host, grid, row, "Assign Tags"));
-                host.Ui(() =>
-                {
-                    tags.Text = "Client";
-                    AddinHost.Raise(tags, "OnLostFocus", EventArgs.Empty);
-                });
+                FillRule(host, grid, row, "erin@example.com", "Client");
                 host.Ui(() => AddinHost.Press(form, "simpleButtonOK"));
                 Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Length == 0));
 
@@ -230,13 +284,82 @@ namespace Dorsaren.Tests.Jobs
             finally
             {
                 host.Answer = answer;
-                host.Ui(() =>
-                {
-                    foreach (TagAutoAssignmentConfigForm form in host.Windows<TagAutoAssignmentConfigForm>())
-                        form.Close();
-                });
+                CloseAutoAssign(host);
                 RemoveRules(host, "erin@example.com");
                 RemoveTags(host, "Client");
+            }
+        }
+
+        /// <summary>B5: the field name and comparison chosen for a new rule on the Options page are the rule's after OK.</summary>
+        [Fact]
+        public void RuleFieldAndComparisonChosenInOptionsAreKept()
+        {
+            Func<Form, DialogResult?> answer = host.Answer;
+            host.Answer = form => { AddinHost.Press(form, "Yes"); return null; };
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Auto Assigned Tags");
+                GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(form));
+                int rows = host.Ui(() => grid.Rows.Count);
+                host.Ui(() => AddinHost.Press(form, "button_Add"));
+                Assert.True(host.WaitFor(() => grid.Rows.Count > rows));
+                int row = host.Ui(() => ((GridView)grid.MainView).FocusedRowHandle);
+                ChooseInCell(host, grid, row, "Field Name", "OutlookItemFieldName_Subject_Caption");
+                ChooseInCell(host, grid, row, "Comparison", "ComparisonType_Has_Caption");
+                FillRule(host, grid, row, "Seed", "Garden");
+                PressOk(host, form);
+
+                TagAutoAssignment rule = host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Single(r => r.FieldValue == "Seed"));
+                Assert.Equal(OutlookItemFieldName.Subject, rule.FieldName);
+                Assert.Equal(ComparisonType.Has, rule.Comparison);
+            }
+            finally
+            {
+                host.Answer = answer;
+                CloseOptions(host);
+                RemoveRules(host, "Seed");
+                RemoveTags(host, "Garden");
+            }
+        }
+
+        /// <summary>B5: the auto-assigned tags window opened from a mail's context menu fills the new rule's value from that mail.</summary>
+        [Fact]
+        public void RuleMadeFromAMailTakesItsValueFromTheMail()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem mail = host.Deliver(inbox, "B5 seed packets", "Hana", "hana@example.com");
+            host.Select(inbox, mail);
+            try
+            {
+                host.Ui(() => host.Addin.Components<AddinExpress.MSO.ADXCommandBarButton>().Single(b => b.Caption == UiSteps.Text("DorsarenToolbar_AutoAssignTags")).Press());
+                Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
+                GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(host.Windows<TagAutoAssignmentConfigForm>()[0]));
+                int row = host.Ui(() => ((GridView)grid.MainView).FocusedRowHandle);
+                ChooseInCell(host, grid, row, "Field Name", "OutlookItemFieldName_Subject_Caption");
+                Assert.Equal("B5 seed packets", host.Ui(() => ((TagAutoAssignment)((GridView)grid.MainView).GetRow(row)).FieldValue));
+            }
+            finally
+            {
+                CloseAutoAssign(host);
+                host.Ui(() => mail.Delete());
+            }
+        }
+
+        /// <summary>B5, B6: a rule left without tags in the auto-assigned tags window is not kept on OK.</summary>
+        [Fact]
+        public void RuleWithoutTagsIsNotKeptOnOk()
+        {
+            try
+            {
+                TagAutoAssignmentConfigForm form = OpenAutoAssign(host);
+                host.Ui(() => AddinHost.Press(form, "simpleButtonOK"));
+                Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Length == 0));
+                Assert.DoesNotContain(host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.ToList()), r => r.AssignTags.Count == 0);
+            }
+            finally
+            {
+                CloseAutoAssign(host);
+                RemoveRules(host, "");
             }
         }
 
@@ -284,11 +407,11 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>
         /// B7 [WDS]: on the Tools page, adding brackets to the tag names on the mail needs Windows Search, which is absent
-        /// here: the conversion finds no mail and ends leaving the mail as it was; importing the Outlook categories (no
-        /// Windows Search needed) makes them tags, kept on OK.
+        /// here: the add-in says so and leaves the mail as it was; importing the Outlook categories (no Windows Search
+        /// needed) makes them tags, kept on OK.
         /// </summary>
         [Fact]
-        public void ToolsPageImportsCategoriesAndFindsNoMailToConvertWithoutWindowsSearch()
+        public void ToolsPageImportsCategoriesAndSaysBracketsNeedWindowsSearch()
         {
             MailItem mail = host.Deliver(host.Folder(OlDefaultFolders.olFolderInbox), "B7 tagged", "Gail", "gail@example.com");
             host.Ui(() => { mail.Categories = "Finance"; mail.Save(); });
@@ -296,8 +419,11 @@ namespace Dorsaren.Tests.Jobs
             {
                 ConfigForm2 form = OpenOptions(host, "Tools & Support");
                 SimpleButton addBrackets = host.Ui(() => AddinHost.Find<SimpleButton>(form, b => b.Name == "simpleButtonAddBrackets"));
-                Assert.False(host.Ui(() => { AddinHost.Click(addBrackets); return addBrackets.Enabled; }));
-                Assert.True(host.WaitFor(() => addBrackets.Enabled));
+                using (Answers answers = new Answers(host, "buttonNo"))
+                {
+                    host.Ui(() => AddinHost.Click(addBrackets));
+                    Assert.Equal(new[] { UiSteps.Text("EM_SearchWDSRequired") }, answers.Messages);
+                }
                 Assert.Equal("Finance", host.Ui(() => mail.Categories));
 
                 host.Ui(() => AddinHost.Press(form, "simpleButtonImportCategories"));

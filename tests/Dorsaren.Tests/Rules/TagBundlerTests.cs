@@ -98,7 +98,7 @@ namespace Dorsaren.Tests.Rules
                 }
                 Assert.Contains("R11 A", Order(tree));
 
-                using (new Answers(host, "buttonYes"))
+                using (Answers answers = new Answers(host, "buttonYes"))
                 {
                     host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonDeleteTag"));
                     Assert.True(host.WaitFor(() => !Order(tree).Contains("R11 A") && mail.Categories == "R11 B"));
@@ -107,6 +107,8 @@ namespace Dorsaren.Tests.Rules
                     host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonRenameTag"));
                     Type(tree, "R11 E");
                     Assert.True(host.WaitFor(() => mail.Categories == "R11 E"));
+                    // The question does not give the old name as the new one.
+                    Assert.DoesNotContain("'R11 B'", answers.Messages.Last());
                 }
                 Assert.Equal(new[] { "R11 C", "R11 E" }, Order(tree).OrderBy(n => n));
             }
