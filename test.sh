@@ -12,6 +12,8 @@ work=$(mktemp -d)
 trap 'rm -rf "$work"' EXIT
 cp -r tests/Dorsaren.Tests/bin/Debug/net48 "$work/bin"
 export XDG_CONFIG_HOME="$work/config" XDG_DATA_HOME="$work/data" MONO_IOMAP=all
+# The help viewer's stand-in first on the PATH, where Mono finds the add-in's "hh.exe", as the start puts it.
+export PATH="$PWD/stubs/HtmlHelp:$PATH"
 run=(mono "$runner" "$work/bin/Dorsaren.Tests.dll" -noappdomain -parallel none "$@")
 [ -z "$DISPLAY" ] && run=(xvfb-run -a -s "-screen 0 1600x1200x24" "${run[@]}")
 # The add-in reads its folder from its assembly's code base as Windows writes it ("file:///C:/..." less

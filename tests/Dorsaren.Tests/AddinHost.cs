@@ -37,16 +37,14 @@ namespace Dorsaren.Tests
         public AddinHost()
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
-            // The add-in's licence server (an application setting, read from Dorsaren.dll.config as the add-in loads) is
-            // a server stand-in of its own, which refuses every activation.
-            LicenceServer = new ServerProcess();
+            // The add-in's licence server and TeamFeed server address are a server stand-in of its own (which refuses
+            // every activation), set as the host program sets them for start.sh's server (--server). Its update check
+            // names the add-in's own version, so the check after the start finds no update.
+            LicenceServer = new ServerProcess(data => File.WriteAllText(Path.Combine(data, "ClientUpdateCheck.xml"),
+                "<UpdateCheck><ClientVersion>" + typeof(AddinModule).Assembly.GetName().Version + "</ClientVersion><UpdateUri>http://download.example/</UpdateUri></UpdateCheck>"));
             addinConfig = Path.Combine(folder, "Dorsaren.dll.config");
             addinConfigText = File.ReadAllText(addinConfig);
-            System.Xml.Linq.XDocument config = System.Xml.Linq.XDocument.Parse(addinConfigText);
-            config.Root.Add(new System.Xml.Linq.XElement("applicationSettings", new System.Xml.Linq.XElement("Dorsaren.Properties.Settings",
-                new System.Xml.Linq.XElement("setting", new System.Xml.Linq.XAttribute("name", "LicenseServerAddress"), new System.Xml.Linq.XAttribute("serializeAs", "String"),
-                    new System.Xml.Linq.XElement("value", LicenceServer.Root)))));
-            config.Save(addinConfig);
+            global::OutlookHost.LocalServer.PointAddinAt(LicenceServer.Root);
             MailboxFile = Path.Combine(Path.GetTempPath(), "dorsaren-test-" + Guid.NewGuid().ToString("N") + ".mailbox.xml");
             File.Copy(Path.Combine(folder, "Sample.mailbox.xml"), MailboxFile);
             ManualResetEventSlim ready = new ManualResetEventSlim();
@@ -377,7 +375,27 @@ namespace Dorsaren.Tests
                 RedirectStandardOutput = true
             };
             process = Process.Start(start);
-            process.StandardOutput.ReadLine();
+            ManualResetEventSlim listening = new ManualResetEventSlim();
+            process.OutputDataReceived += (s, e) =>
+            {
+                lock (output)
+                    output.Add(e.Data);
+                listening.Set();
+            };
+            process.BeginOutputReadLine();
+            listening.Wait();
+        }
+
+        private readonly System.Collections.Generic.List<string> output = new System.Collections.Generic.List<string>();
+
+        /// <summary>The lines the server wrote so far: its start, then one per request ("HEAD /path -> 200").</summary>
+        public string[] Output
+        {
+            get
+            {
+                lock (output)
+                    return output.ToArray();
+            }
         }
 
         /// <summary>The URL root the add-in's server address setting is given.</summary>

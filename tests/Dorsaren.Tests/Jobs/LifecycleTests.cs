@@ -199,6 +199,30 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// G6/G7: Getting Started on the welcome note asks the help viewer for the welcome topic; the start puts the
+        /// viewer's stand-in where Mono finds hh.exe (first on the PATH), so the click returns and the program runs on.
+        /// </summary>
+        [Fact]
+        public void GettingStartedOnTheWelcomeNoteOpensTheHelp()
+        {
+            Forms.Activation.WelcomeForm welcome = host.Ui(() =>
+            {
+                Forms.Activation.WelcomeForm form = new Forms.Activation.WelcomeForm();
+                form.Show();
+                return form;
+            });
+            try
+            {
+                host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(welcome, "simpleButtonGettingStarted")));
+                Assert.True(host.Ui(() => welcome.Visible && Microsoft.Office.Interop.Outlook.ExplorerWindow.Running));
+            }
+            finally
+            {
+                host.Ui(() => welcome.Close());
+            }
+        }
+
+        /// <summary>
         /// G8: the installer's custom action given a new user data folder: the user data of the previous install (named
         /// beside the assembly) is copied there, the folder is stored as the user's data location (roaming and local) and
         /// the steps are logged beside the assembly.

@@ -244,6 +244,16 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// F7 at start, before any sign-in: the add-in asks the TeamFeed server its settings name whether its user has an
+        /// account. The host points that address (as the licence server's) at the local server, which gets the question.
+        /// </summary>
+        [Fact]
+        public void AtStartTheAccountIsLookedUpOnTheLocalServer()
+        {
+            Assert.Contains("HEAD /dorsaren2.aspx/users/alice%40example.com -> 200", host.LicenceServer.Output);
+        }
+
+        /// <summary>
         /// F7: Create TeamFeed Account, for a user whose account is not verified yet, on a server that does not know
         /// her: she accepts the terms and activates; the account is made on the server and the add-in counts it as
         /// verified, in its settings too.
