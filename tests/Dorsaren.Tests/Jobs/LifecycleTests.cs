@@ -116,13 +116,14 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G4: the stand-alone report a support tool asks the add-in's assembly for: the support mail's checks, then the
-        /// COM registration (the add-in is not registered here) and the add-in's registry keys.
+        /// G4: the stand-alone report a support tool asks the add-in's assembly for (the setup example's report): the
+        /// support mail's checks, then the COM registration (the add-in is not registered here) and the add-in's registry
+        /// keys.
         /// </summary>
         [Fact]
         public void StandAloneDiagnosticsReportCoversRegistration()
         {
-            string report = new DiagnosticsEnvironment(new System.Diagnostics.TraceSource("Dorsaren")).CompileStandAloneSummary();
+            string report = Setup("report");
             Assert.Contains("*** ENVIRONMENT REPORT ***", report);
             Assert.Contains("*** COM REGISTRATION CHECK ***", report);
             Assert.Contains("Dorsaren could not be instantiated. (Class not registered)", report);
@@ -223,9 +224,9 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G8: the installer's custom action given a new user data folder: the user data of the previous install (named
-        /// beside the assembly) is copied there, the folder is stored as the user's data location (roaming and local) and
-        /// the steps are logged beside the assembly.
+        /// G8: the installer's custom action given a new user data folder, run by the setup example as Windows Installer
+        /// runs it: the user data of the previous install (named beside the assembly) is copied there, the folder is
+        /// stored as the user's data location (roaming and local) and the logged steps are printed.
         /// </summary>
         [Fact]
         public void InstallerMovesTheUserDataToTheNewFolder()
@@ -244,17 +245,14 @@ namespace Dorsaren.Tests.Jobs
             System.IO.File.WriteAllText(previous, old);
             try
             {
-                LocalInstaller installer = new LocalInstaller { Context = new System.Configuration.Install.InstallContext() };
-                installer.Context.Parameters["PathValue"] = target;
-                installer.Install(new System.Collections.Hashtable());
+                string printed = Setup("install", target);
 
                 foreach (string file in new[] { "Welcomed", "UserGroups.xml", "tagsconfig-{1}-{insync}.xml", System.IO.Path.Combine("groupstore", "team", "tags.xml") })
                     Assert.Equal(file, System.IO.File.ReadAllText(System.IO.Path.Combine(target, file)));
                 Assert.Contains(target, System.IO.File.ReadAllText(settings[0]));
                 Assert.Contains(target, System.IO.File.ReadAllText(settings[1]));
-                string log = System.IO.File.ReadAllText(installLog);
-                Assert.Contains("LocalInstaller UpgradeUserData OldPath:" + old, log);
-                Assert.DoesNotContain("ERROR", log);
+                Assert.Contains("LocalInstaller UpgradeUserData OldPath:" + old, printed);
+                Assert.DoesNotContain("ERROR", printed);
             }
             finally
             {
@@ -268,6 +266,25 @@ namespace Dorsaren.Tests.Jobs
                 System.IO.File.Delete(previous);
                 System.IO.File.Delete(installLog);
                 System.IO.Directory.Delete(temp, true);
+            }
+        }
+
+        /// <summary>Runs the setup example (example/DorsarenSetup, beside the tests) with these arguments; what it printed.</summary>
+        private static string Setup(params string[] args)
+        {
+            string exe = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(LifecycleTests).Assembly.Location), "DorsarenSetup.exe");
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName,
+                string.Join(" ", new[] { exe }.Concat(args).Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+                return output;
             }
         }
 
