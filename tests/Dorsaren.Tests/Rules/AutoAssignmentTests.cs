@@ -147,10 +147,12 @@ namespace Dorsaren.Tests.Rules
                 Tags.Split("Work, Öl", ","), 3));
             rules.Datasource.Add(new TagAutoAssignment(OutlookItemFieldName.Body, ComparisonType.StartsWith, "Dear", new List<Tag>()));
 
-            XmlSerializer serializer = new XmlSerializer(typeof(TagAutoAssignments));
+            // Stored inside the configuration, as its local cache and the server keep it (a saved rule once broke the
+            // next start: the rules were read in their own namespace, not the configuration's).
+            XmlSerializer serializer = new XmlSerializer(typeof(Dorsaren.Domain.User.Configuration));
             StringWriter writer = new StringWriter();
-            serializer.Serialize(writer, rules);
-            TagAutoAssignments back = (TagAutoAssignments)serializer.Deserialize(new StringReader(writer.ToString()));
+            serializer.Serialize(writer, new Dorsaren.Domain.User.Configuration { TagAutoAssignments = rules });
+            TagAutoAssignments back = ((Dorsaren.Domain.User.Configuration)serializer.Deserialize(new StringReader(writer.ToString()))).TagAutoAssignments;
 
             Assert.Equal(2, back.Count);
             for (int i = 0; i < 2; i++)

@@ -146,7 +146,8 @@ namespace Dorsaren.Domain.TagAutoAssignment
                 return;
             }
 
-            reader.ReadStartElement(typeof(TagAutoAssignments).Name, "http://www.zaltefen.net/dorsaren");
+            // Inside the configuration the element is written in the configuration's namespace, not this one.
+            reader.ReadStartElement(typeof(TagAutoAssignments).Name);
             // Reads child rules until the closing root tag. MoveToContent skips whitespace between
             // elements.
             while (reader.NodeType != XmlNodeType.EndElement)
