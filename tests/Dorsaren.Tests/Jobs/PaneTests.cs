@@ -125,6 +125,44 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>E4: words typed into the contact pane's search box (Enter) start that person's conversation search with
+        /// them at once; without Windows Search that search does not come back, so the list keeps showing "Searching...".</summary>
+        [Fact]
+        public void ContactPaneSearchBoxSearchesThePersonsConversations()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem mail = host.Deliver(inbox, "E4 search", "Dana Pike", "dana@example.com");
+            Control pane = host.Ui(() => host.Addin.formsManagerHandler.adxExplorerInfo.GetCurrentForm());
+            Control card = host.Ui(() => AddinHost.Find<Control>(pane, "contactInfo"));
+            ConversationInfo conversations = host.Ui(() => AddinHost.Find<ConversationInfo>(pane, "conversationInfo"));
+            Assert.True(host.WaitFor(() => AddinHost.Find<DevExpress.XtraEditors.LookUpEdit>(card, "lookUpEditContacts").Properties.DataSource != null));
+            host.Select(inbox, mail);
+            TextBox box = host.Ui(() => AddinHost.Find<TextBox>(AddinHost.Find<Control>(card, "buttonEditSearch")));
+            try
+            {
+                Assert.True(host.WaitFor(() => box.Text == "Search Dana Pike"));
+                host.Ui(() =>
+                {
+                    UiSteps.Key(box, Keys.B);
+                    box.Text = "budget";
+                    UiSteps.Key(box, Keys.Enter);
+                });
+                Assert.Equal("budget", host.Ui(() => conversations.Keywords));
+                Assert.True(host.Ui(() => AddinHost.Find<Control>(conversations, "labelFetching").Visible));
+            }
+            finally
+            {
+                // The box emptied and Enter: the conversation search is without words again.
+                host.Ui(() =>
+                {
+                    box.Text = "";
+                    UiSteps.Key(box, Keys.Back);
+                    UiSteps.Key(box, Keys.Enter);
+                    mail.Delete();
+                });
+            }
+        }
+
         /// <summary>E5: for the sender of the selected mail who shares a TeamFeed group, the people pane's tag cloud lists
         /// the tags of their messages in that group, as the server counts them.</summary>
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using DevExpress.XtraEditors;
 
@@ -15,6 +16,15 @@ namespace Dorsaren.Forms.Info
         {
             InitializeComponent();
             SetFormScrollHeight();
+            contactInfo.KeywordsUpdated += contactInfo_KeywordsUpdated;
+        }
+
+        /// <summary>
+        /// The contact section's search box searches that person's conversations for its keywords.
+        /// </summary>
+        private void contactInfo_KeywordsUpdated(object sender, EventArgs e)
+        {
+            conversationInfo.Keywords = contactInfo.Keywords;
         }
 
         /// <summary>
