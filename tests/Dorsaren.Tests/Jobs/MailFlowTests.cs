@@ -101,14 +101,20 @@ namespace Dorsaren.Tests.Jobs
         public void UntaggedMailIsTaggedFromTheSuggestionsDialog()
         {
             Func<Form, DialogResult?> answer = host.Answer;
+            bool typed = false;
             host.Answer = form =>
             {
-                if (form is TagSuggestionsDialog)
+                if (form is TagSuggestionsDialog && !typed)
                 {
-                    AddinHost.Find<TagTextBoxSelector>(form).Text = "Voyage";
+                    typed = true;
+                    // Typed into the tagger as it shows on opening: a key down, the text, a key up.
+                    TagTextBoxSelector box = AddinHost.Find<TagTextBoxSelector>(form);
+                    AddinHost.Key(box, Keys.V);
+                    box.AppendText("Voyage");
+                    AddinHost.Raise(box, "OnKeyUp", new KeyEventArgs(Keys.E));
                     AddinHost.Press(form, "Send with Tags");
                 }
-                else
+                else if (!(form is TagSuggestionsDialog))
                 {
                     AddinHost.Press(form, "Yes");
                 }

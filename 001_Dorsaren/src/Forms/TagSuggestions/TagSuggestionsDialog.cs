@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Dorsaren.Model.Tagger;
 
 namespace Dorsaren.Forms.TagSuggestions
 {
@@ -33,6 +34,11 @@ namespace Dorsaren.Forms.TagSuggestions
         /// </summary>
         public DialogResultEx ShowDialog(object item)
         {
+            // The tagger shows the item's tags, as the inspector's tagger region does.
+            TaggerModel model = new TaggerModel();
+            model.Load(InspectorItemProvider.CreateFromItem(item, false));
+            model.Mode = TaggerModel.TaggerModelMode.Inspector;
+            tagSuggestionsControl.TaggerModel = model;
             // The recipients are the people this message goes to, so they drive the suggestions.
             tagSuggestionsControl.UpdateSuggestionsFromItem(item, false, true, true);
             ShowDialog();
