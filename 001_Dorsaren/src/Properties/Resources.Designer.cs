@@ -1289,6 +1289,11 @@ namespace Dorsaren.Properties
             get { return ResourceManager.GetString("EM_Filter_SearchFolderError", resourceCulture); }
         }
 
+        internal static string EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers
+        {
+            get { return ResourceManager.GetString("EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers", resourceCulture); }
+        }
+
         internal static string EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers_Caption
         {
             get { return ResourceManager.GetString("EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers_Caption", resourceCulture); }

@@ -130,8 +130,9 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob to her Projects group; OK sends the invitation
-        /// to the server and an invitation mail to Bob from Outlook.
+        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob, and Carol who has no account, to her Projects
+        /// group; OK sends the invitations to the server and an invitation mail to Bob from Outlook; Carol's
+        /// account-creation mail is offered and, with Yes, sent to her.
         /// </summary>
         [Fact]
         public void GroupsPageInvitesAMemberOnTheServerAndByMail()
@@ -140,6 +141,7 @@ namespace Dorsaren.Tests.Jobs
             {
                 host.SignIn(server);
                 Func<Form, DialogResult?> answer = host.Answer;
+                string[] invitees = { "bob@example.com", "carol@example.com" };
                 try
                 {
                     host.Press("TeamFeed Settings...");
@@ -147,9 +149,16 @@ namespace Dorsaren.Tests.Jobs
                     DataGridView grid = AddinHost.Find<DataGridView>(form, "gridMembers");
                     host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
                     Assert.True(host.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["columnGroup"].Value == "Projects")));
+                    string asked = null;
                     host.Answer = dialog =>
                     {
-                        AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = "bob@example.com";
+                        if (dialog is Forms.MessageAndProgressForm)
+                        {
+                            asked = AddinHost.Find<Control>(dialog, "labelMessage").Text;
+                            AddinHost.Find<Button>(dialog, "buttonYes").PerformClick();
+                            return null;
+                        }
+                        AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = string.Join(", ", invitees);
                         AddinHost.Find<Button>(dialog, "simpleButtonOK").PerformClick();
                         return null;
                     };
@@ -160,14 +169,18 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                     });
                     Assert.True(host.WaitFor(() => server.Send("GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
-                    Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
-                        .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == "bob@example.com"))));
+                    foreach (string invited in invitees)
+                        Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
+                            .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == invited))), invited);
+                    Assert.Equal(string.Format(UiSteps.Text("EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers"), "carol@example.com"), asked);
                 }
                 finally
                 {
                     host.Answer = answer;
                     host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
                     host.SignOut();
+                    host.Ui(() => Array.ForEach(host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
+                        .Where(m => m.Recipients.Any(r => invitees.Contains(r.Address))).ToArray(), m => m.Delete()));
                 }
             }
         }

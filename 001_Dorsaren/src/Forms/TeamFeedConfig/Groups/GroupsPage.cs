@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Dorsaren.Domain.Config;
 using Dorsaren.Domain.Group;
+using Dorsaren.Domain.Invite;
 using Dorsaren.Forms.Validation;
 using Dorsaren.Model.Config.Groups;
 using Dorsaren.Properties;
@@ -76,7 +77,8 @@ namespace Dorsaren.Forms.TeamFeedConfig.Groups
         }
 
         /// <summary>
-        /// Shows what went wrong, e.g. "User already exist: ann@example.org".
+        /// Shows what went wrong, e.g. "User already exist: ann@example.org"; invitees without an
+        /// account are offered their account-creation mail.
         /// </summary>
         private void model_ErrorCondition(object sender, ErrorConditionEventArgs e)
         {
@@ -91,7 +93,8 @@ namespace Dorsaren.Forms.TeamFeedConfig.Groups
                 foreach (object item in items)
                 {
                     GroupMemberBound member = item as GroupMemberBound;
-                    details.Add(member != null ? member.UserName.Address : Convert.ToString(item));
+                    InviteResult invite = item as InviteResult;
+                    details.Add(member != null ? member.UserName.Address : invite != null ? invite.Invite.Member.UserName.Address : Convert.ToString(item));
                 }
             }
             else if (e.ErrorDetails != null)
@@ -100,6 +103,12 @@ namespace Dorsaren.Forms.TeamFeedConfig.Groups
             }
             string condition = System.Text.RegularExpressions.Regex.Replace(e.ConditionType.ToString().Replace("_", " "), "(?<=[a-z])([A-Z])", " $1");
             labelControlStatus.Text = condition + ": " + string.Join(", ", details.ToArray());
+            if (e.ConditionType == ErrorConditionType.NoDorsarenAccount_InviteUsers &&
+                MessageAndProgressForm.Show(string.Format(Resources.EM_GroupsConfig_SendCreateAccountInvites_NotDorsarenUsers, string.Join(", ", details.ToArray())),
+                    Resources.EM_MessageBox_DefaultCaption, MessageBoxButtonsEx.YesNo, MessageBoxIcon.Question) == DialogResultEx.Yes)
+            {
+                model.SendCreateAccountsInvites((List<InviteResult>)e.ErrorDetails);
+            }
         }
 
         private GroupMemberBound SelectedRow
