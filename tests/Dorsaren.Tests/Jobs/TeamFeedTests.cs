@@ -106,16 +106,21 @@ namespace Dorsaren.Tests.Jobs
 
                     EditTeamTags("forecast");
                     Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict), "The second edit conflicts");
-                    object conflicting = null;
+                    object conflicting = null, shown = null;
                     host.Press("Conflict", form =>
                     {
                         DataGridView grid = AddinHost.Find<DataGridView>(form, "gridConflicts");
                         conflicting = grid.Rows[0].Cells["columnName"].Value;
-                        grid.Rows[0].Cells["columnResolution"].Value = 1;
+                        shown = grid.Rows[0].Cells["columnResolution"].FormattedValue;
+                        // The pick in the cell's drop-down, as a click on "Keep my copy" in its list makes it.
+                        grid.CurrentCell = grid.Rows[0].Cells["columnResolution"];
+                        ((ComboBox)grid.EditingControl).SelectedIndex = 1;
+                        AddinHost.Raise(grid.EditingControl, "OnSelectionChangeCommitted", EventArgs.Empty);
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                         return null;
                     });
                     Assert.Equal("Team", conflicting);
+                    Assert.Equal("Skip for now", shown);
                     Assert.True(host.WaitFor(() => server.Send("GET", teamTags).Body.Contains("forecast")));
                     string onServer = server.Send("GET", teamTags).Body;
                     Assert.Contains("budget", onServer);

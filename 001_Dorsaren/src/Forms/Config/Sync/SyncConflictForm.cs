@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Dorsaren.Model.Config.Sync;
 
@@ -13,11 +14,12 @@ namespace Dorsaren.Forms.Config.Sync
     public partial class SyncConflictForm : XtraForm
     {
         private BindingList<SyncConflictItem> conflictItems;
+        private readonly List<KeyValuePair<int, string>> resolutions;
 
         public SyncConflictForm()
         {
             InitializeComponent();
-            columnResolution.DataSource = new List<KeyValuePair<int, string>>
+            columnResolution.DataSource = resolutions = new List<KeyValuePair<int, string>>
             {
                 new KeyValuePair<int, string>(0, "Skip for now"),
                 new KeyValuePair<int, string>(1, "Keep my copy"),
@@ -25,6 +27,8 @@ namespace Dorsaren.Forms.Config.Sync
             };
             columnResolution.ValueMember = "Key";
             columnResolution.DisplayMember = "Value";
+            gridConflicts.EditingControlShowing += gridConflicts_EditingControlShowing;
+            gridConflicts.CellFormatting += gridConflicts_CellFormatting;
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -35,6 +39,38 @@ namespace Dorsaren.Forms.Config.Sync
             {
                 conflictItems = value;
                 gridConflicts.DataSource = conflictItems;
+            }
+        }
+
+        /// <summary>
+        /// A choice made in the drop-down goes into its item at once: the grid's combo cell does
+        /// not turn the text it shows back into the resolution when the edit ends.
+        /// </summary>
+        private void gridConflicts_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox combo = e.Control as ComboBox;
+            if (combo != null)
+            {
+                // The grid keeps one drop-down for all its rows.
+                combo.SelectionChangeCommitted -= combo_SelectionChangeCommitted;
+                combo.SelectionChangeCommitted += combo_SelectionChangeCommitted;
+            }
+        }
+
+        private void combo_SelectionChangeCommitted(object sender, System.EventArgs e)
+        {
+            gridConflicts.CurrentCell.Value = ((ComboBox)sender).SelectedValue;
+        }
+
+        /// <summary>
+        /// The cell shows the resolution's text, not its number.
+        /// </summary>
+        private void gridConflicts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex == columnResolution.Index && e.Value is int)
+            {
+                e.Value = resolutions[(int)e.Value].Value;
+                e.FormattingApplied = true;
             }
         }
 
