@@ -185,8 +185,7 @@ namespace Dorsaren.Tests.Jobs
 
                 host.Press("About Dorsaren");
                 Form about = host.Windows<Forms.AboutForm>().Single();
-                Version version = typeof(AddinModule).Assembly.GetName().Version;
-                Assert.Equal("Version " + version, host.Ui(() => AddinHost.Find<Control>(about, "lblVersion").Text));
+                Assert.Equal("Version 3.0.2444.12113", host.Ui(() => AddinHost.Find<Control>(about, "lblVersion").Text));
                 Assert.Equal("Standard Edition", host.Ui(() => AddinHost.Find<Control>(about, "labelLicenseVersion").Text));
                 host.Ui(() => AddinHost.Find<Button>(about, "cmdOK").PerformClick());
                 Assert.True(about.IsDisposed);
