@@ -38,10 +38,8 @@ namespace Dorsaren.Tests
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
             // The add-in's licence server and TeamFeed server address are a server stand-in of its own (which refuses
-            // every activation), set as the host program sets them for start.sh's server (--server). Its update check
-            // names the add-in's own version, so the check after the start finds no update.
-            LicenceServer = new ServerProcess(data => File.WriteAllText(Path.Combine(data, "ClientUpdateCheck.xml"),
-                "<UpdateCheck><ClientVersion>" + typeof(AddinModule).Assembly.GetName().Version + "</ClientVersion><UpdateUri>http://download.example/</UpdateUri></UpdateCheck>"));
+            // every activation), set as the host program sets them for start.sh's server (--server).
+            LicenceServer = new ServerProcess();
             addinConfig = Path.Combine(folder, "Dorsaren.dll.config");
             addinConfigText = File.ReadAllText(addinConfig);
             global::OutlookHost.LocalServer.PointAddinAt(LicenceServer.Root);
