@@ -35,7 +35,7 @@ namespace DevExpress.XtraEditors.Popup
             owner.Disposed += (s, e) => dropDown.Dispose();
         }
 
-        /// <summary>Shows the control below the owner, at the control's size; closed runs when it closes.</summary>
+        /// <summary>Shows the control below the owner, filling the drop-down at its own size; closed runs when it closes.</summary>
         internal static void Show(Control owner, Control content, Action closed)
         {
             PopupHost host;
@@ -46,6 +46,7 @@ namespace DevExpress.XtraEditors.Popup
             }
             host.closed = closed;
             content.Visible = true;
+            content.Location = Point.Empty;
             host.item.Size = content.Size;
             host.dropDown.Show(owner, new Point(0, owner.Height));
         }

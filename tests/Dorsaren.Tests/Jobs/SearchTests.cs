@@ -22,8 +22,9 @@ namespace Dorsaren.Tests.Jobs
             this.host = host;
         }
 
-        /// <summary>D1: the ribbon's Search opens the search window; a keyword search everywhere lists the TeamFeed
-        /// messages found on the server, and its local part answers that Windows Search is required.</summary>
+        /// <summary>D1: the ribbon's Search opens the search window, whose locations drop-down shows its tree of places; a
+        /// keyword search everywhere lists the TeamFeed messages found on the server, and its local part answers that
+        /// Windows Search is required.</summary>
         [Fact]
         public void SearchWindowListsGroupMessagesAndAsksForWindowsSearch()
         {
@@ -34,6 +35,7 @@ namespace Dorsaren.Tests.Jobs
                 host.Answer = form => { asked = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.No; };
                 Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
                 SavedSearchLocations places = host.Ui(() => search.Model.UserConfiguration.SearchLocations);
+                bool treeShown = false;
                 try
                 {
                     host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
@@ -42,11 +44,13 @@ namespace Dorsaren.Tests.Jobs
                     {
                         PopupContainerEdit locations = AddinHost.Find<PopupContainerEdit>(search, "popupContainerEditLocations");
                         locations.OnButtonPressed(new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(locations.Properties.Buttons[0]));
+                        treeShown = locations.Properties.PopupControl.Parent.ClientRectangle.Contains(locations.Properties.PopupControl.Bounds);
                         AddinHost.Find<TreeView>(locations.Properties.PopupControl, "treeLocations").Nodes[0].Checked = true;
                         DevExpress.XtraEditors.Popup.PopupHost.Close(locations.Properties.PopupControl);
                         AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "redesign";
                         AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonSearch"));
                     });
+                    Assert.True(treeShown, "The locations drop-down shows its tree");
                     Assert.True(host.WaitFor(() => !search.Model.SearchInProgress && search.Model.ResultsCount > 0));
                     Assert.Equal(new[] { "Website redesign kick-off in Projects" },
                         host.Ui(() => search.Model.ResultsList.Select(i => i.Subject + " in " + i.Location).ToArray()));
