@@ -248,6 +248,7 @@ namespace DevExpress.XtraEditors
                             SelectedIndex = index;
                         }
                     };
+                    button.Click += (s, e) => OnClick(e);
                     panel.Controls.Add(button);
                 }
                 LayoutButtons();

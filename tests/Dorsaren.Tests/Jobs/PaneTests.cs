@@ -45,16 +45,19 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E2: the ribbon's Filter button shows the filter pane; "Tagged" there filters the current folder's view
-        /// to the items with categories (a DASL filter in the view's XML), and Clear removes it.</summary>
+        /// <summary>E2: the ribbon's Filter button shows the filter pane; a click on "Tagged" there filters the current
+        /// folder's view to the items with categories (a DASL filter in the view's XML), on "Not Tagged" to those without,
+        /// and Clear removes it.</summary>
         [Fact]
         public void FilterPaneFiltersTheFolderViewByTags()
         {
             MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
             host.Select(inbox);
             Filter filter = ShowFilterPane();
-            host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "radioGroupTagged")));
+            host.Ui(() => AddinHost.Click(AddinHost.Find<RadioButton>(AddinHost.Find<Control>(filter, "radioGroupTagged"))));
             Assert.Equal("NOT(\"urn:schemas-microsoft-com:office:office#Keywords\" IS NULL)", host.Ui(() => inbox.View.Filter));
+            host.Ui(() => AddinHost.Click(AddinHost.Find<RadioButton>(AddinHost.Find<Control>(filter, "radioGroupNotTagged"))));
+            Assert.Equal("(\"urn:schemas-microsoft-com:office:office#Keywords\" IS NULL)", host.Ui(() => inbox.View.Filter));
             host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(filter, "dorsarenSimpleButtonClear")));
             Assert.Equal("", host.Ui(() => inbox.View.Filter));
         }
