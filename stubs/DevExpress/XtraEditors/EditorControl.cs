@@ -290,10 +290,12 @@ namespace DevExpress.XtraEditors
                 buttonPanel.Controls[0].Dispose();
             }
             int x = 0;
+            bool arrowDrawn = false;
             foreach (EditorButton editorButton in buttonProperties.Buttons)
             {
-                // A combo box draws its own drop-down arrow.
-                bool drawnByBox = box is ComboBox && (editorButton.Kind == ButtonPredefines.Combo || editorButton.Kind == ButtonPredefines.DropDown);
+                // A combo box draws its own drop-down arrow: the first drop-down button; others are drawn here.
+                bool drawnByBox = box is ComboBox && !arrowDrawn && (editorButton.Kind == ButtonPredefines.Combo || editorButton.Kind == ButtonPredefines.DropDown);
+                arrowDrawn |= drawnByBox;
                 if (!editorButton.Visible || drawnByBox)
                 {
                     continue;

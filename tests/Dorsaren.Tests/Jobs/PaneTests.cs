@@ -100,8 +100,8 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E4: the info pane shows a card for the selected mail's sender; a sender not in Contacts is offered
-        /// "Add to Contacts", which opens a new contact filled from the mail.</summary>
+        /// <summary>E4: the info pane shows a card for the selected mail's sender, whose menu button opens the card's menu;
+        /// a sender not in Contacts is offered "Add to Contacts", which opens a new contact filled from the mail.</summary>
         [Fact]
         public void ContactPaneShowsTheSenderAndAddsThemToContacts()
         {
@@ -114,6 +114,11 @@ namespace Dorsaren.Tests.Jobs
             LinkLabel add = host.Ui(() => AddinHost.Find<LinkLabel>(card, "linkLabelPhone1"));
             string addText = UiSteps.Text("EM_ContactInfo_AddToContacts");
             Assert.True(host.WaitFor(() => AddinHost.Find<Control>(card, "lookUpEditContacts").Text == "Dana Pike" && add.Text == addText));
+            bool menuOpened = false;
+            DevExpress.XtraBars.PopupMenu menu = (DevExpress.XtraBars.PopupMenu)card.GetType().GetField("PopupMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
+            menu.BeforePopup += (s, e) => e.Cancel = menuOpened = true;
+            host.Ui(() => AddinHost.Click(AddinHost.Find<Button>(AddinHost.Find<Control>(card, "lookUpEditContacts"))));
+            Assert.True(menuOpened, "The contact list's menu button opens its menu");
             host.Ui(() => AddinHost.Raise(add, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(add.Links[0])));
             Inspector opened = host.Ui(() => host.Outlook.Inspectors.Single());
             try
