@@ -120,6 +120,16 @@ namespace DevExpress.XtraEditors
             base.OnHandleCreated(e);
             UpdateViewInfoState(false);
         }
+
+        /// <summary>A button with an image and no text has a WinForms button's face and border under the image, which may show nothing.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (Image != null && Text.Length == 0)
+            {
+                ControlPaint.DrawButton(e.Graphics, ClientRectangle, Enabled ? ButtonState.Normal : ButtonState.Inactive);
+            }
+            base.OnPaint(e);
+        }
     }
 
     /// <summary>A button that stays pressed: each click turns Checked over; a checked button is framed.</summary>

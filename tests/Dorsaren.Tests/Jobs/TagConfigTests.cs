@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -68,7 +69,8 @@ namespace Dorsaren.Tests.Jobs
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
-        /// <summary>B1: a child tag added under the personal tags and made private in the Options window is the add-in's after OK.</summary>
+        /// <summary>B1: a child tag added under the personal tags (with the tag tree's add-child button, seen by its face and
+        /// border) and made private in the Options window is the add-in's after OK.</summary>
         [Fact]
         public void TagAddedInOptionsIsKeptOnOk()
         {
@@ -77,6 +79,15 @@ namespace Dorsaren.Tests.Jobs
                 ConfigForm2 form = OpenOptions(host, "Tags");
                 TreeList tree = TagTree(host, form);
                 host.Ui(() => tree.FocusedNode = Node(tree, i => i.IsBundleRoot && i.BundleRoot.IsPersonalRoot));
+                Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), host.Ui(() =>
+                {
+                    Button add = AddinHost.Find<Button>(form, "dorsarenSimpleButtonAddChildTag");
+                    using (Bitmap drawn = new Bitmap(add.Width, add.Height))
+                    {
+                        add.DrawToBitmap(drawn, new Rectangle(Point.Empty, add.Size));
+                        return drawn.GetPixel(add.Width - 1, add.Height - 1).ToArgb();
+                    }
+                }));
                 host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonAddChildTag"));
                 Assert.True(host.WaitFor(() => tree.ActiveEditor != null));
                 host.Ui(() =>
