@@ -115,6 +115,8 @@ namespace DevExpress.Utils
         {
             var appearance = new AppearanceObject();
             appearance.Changed += (s, e) => appearance.ApplyTo(control);
+            // Its own colour, not its parent's (WinForms' ambient ForeColor), until its appearance sets one.
+            control.ForeColor = control.ForeColor;
             return appearance;
         }
 

@@ -37,6 +37,8 @@ namespace DevExpress.XtraEditors
                 ? (RepositoryItem)Activator.CreateInstance(info.PropertiesType)
                 : defaults;
             properties.Changed += (s, e) => ApplyProperties();
+            // Its own colour, not its parent's (WinForms' ambient ForeColor), until its appearance sets one.
+            ForeColor = ForeColor;
         }
 
         public event EventHandler EditValueChanged;

@@ -130,8 +130,8 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob to her Projects group; OK sends the invitation
-        /// to the server and an invitation mail to Bob from Outlook.
+        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob to her Projects group (the invite dialog's
+        /// captions in their own colours); OK sends the invitation to the server and an invitation mail to Bob from Outlook.
         /// </summary>
         [Fact]
         public void GroupsPageInvitesAMemberOnTheServerAndByMail()
@@ -147,8 +147,10 @@ namespace Dorsaren.Tests.Jobs
                     DataGridView grid = AddinHost.Find<DataGridView>(form, "gridMembers");
                     host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
                     Assert.True(host.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["columnGroup"].Value == "Projects")));
+                    System.Drawing.Color[] captions = null;
                     host.Answer = dialog =>
                     {
+                        captions = new[] { "labelControlGroup", "simpleButtonOK" }.Select(c => AddinHost.Find<Control>(dialog, c).ForeColor).ToArray();
                         AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = "bob@example.com";
                         AddinHost.Find<Button>(dialog, "simpleButtonOK").PerformClick();
                         return null;
@@ -160,6 +162,7 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                     });
                     Assert.True(host.WaitFor(() => server.Send("GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
+                    Assert.All(captions, c => Assert.Equal(255, c.A));
                     Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
                         .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == "bob@example.com"))));
                 }
