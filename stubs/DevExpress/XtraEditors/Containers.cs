@@ -52,6 +52,7 @@ namespace DevExpress.XtraEditors
         public XtraScrollableControl()
         {
             appearance = AppearanceObject.For(this);
+            AutoScroll = true;
         }
 
         public AppearanceObject Appearance { get { return appearance; } }

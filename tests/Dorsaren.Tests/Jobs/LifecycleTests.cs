@@ -54,8 +54,9 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G2: Configure..., the Settings page: the filter hotkey set to Ctrl+Shift+J; OK stores it in the user's
-        /// configuration and binds it, so that key pressed in Outlook reaches the add-in and the old one no longer does.
+        /// G2: Configure..., the Settings page, scrolled down with the mouse wheel: the filter hotkey set to Ctrl+Shift+J;
+        /// OK stores it in the user's configuration and binds it, so that key pressed in Outlook reaches the add-in and the
+        /// old one no longer does.
         /// </summary>
         [Fact]
         public void SettingsPageRebindsAHotkey()
@@ -66,13 +67,18 @@ namespace Dorsaren.Tests.Jobs
             {
                 host.Press("Configure...");
                 Form form = host.Windows<Forms.ConfigForm2>().Single();
+                bool scrolled = false;
                 host.Ui(() =>
                 {
                     AddinHost.Click(AddinHost.Find<Control>(form, "panelNavSettings"));
+                    ScrollableControl page = AddinHost.Find<DevExpress.XtraEditors.XtraScrollableControl>(form, "xtraScrollableControl1");
+                    AddinHost.Raise(page, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+                    scrolled = page.VerticalScroll.Value > 0;
                     AddinHost.Find<ComboBox>(form, "cboFilter").SelectedItem = "Ctrl+Shift+J";
                     AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                 });
                 Assert.True(host.WaitFor(() => form.IsDisposed));
+                Assert.True(scrolled, "The Settings page scrolls");
                 Assert.Equal("Ctrl+Shift+J", host.Ui(() => host.Addin.Configuration.FilterKeyboardShortcut));
                 Assert.True(Hotkey(Keys.Control | Keys.Shift | Keys.J));
                 Assert.True(Hotkey(Keys.Control | Keys.Shift | Keys.J));
