@@ -136,8 +136,8 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>
         /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob, and Carol who has no account, to her Projects
-        /// group; OK sends the invitations to the server and an invitation mail to Bob from Outlook; Carol's
-        /// account-creation mail is offered and, with Yes, sent to her.
+        /// group (the invite dialog's captions in their own colours); OK sends the invitations to the server and an
+        /// invitation mail to Bob from Outlook; Carol's account-creation mail is offered and, with Yes, sent to her.
         /// </summary>
         [Fact]
         public void GroupsPageInvitesAMemberOnTheServerAndByMail()
@@ -155,6 +155,7 @@ namespace Dorsaren.Tests.Jobs
                     host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
                     Assert.True(host.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["columnGroup"].Value == "Projects")));
                     string asked = null;
+                    System.Drawing.Color[] captions = null;
                     host.Answer = dialog =>
                     {
                         if (dialog is Forms.MessageAndProgressForm)
@@ -163,6 +164,7 @@ namespace Dorsaren.Tests.Jobs
                             AddinHost.Find<Button>(dialog, "buttonYes").PerformClick();
                             return null;
                         }
+                        captions = new[] { "labelControlGroup", "simpleButtonOK" }.Select(c => AddinHost.Find<Control>(dialog, c).ForeColor).ToArray();
                         AddinHost.Find<Control>(dialog, "memoEditAddresses").Text = string.Join(", ", invitees);
                         AddinHost.Find<Button>(dialog, "simpleButtonOK").PerformClick();
                         return null;
@@ -174,6 +176,7 @@ namespace Dorsaren.Tests.Jobs
                         AddinHost.Find<Button>(form, "simpleButtonOK").PerformClick();
                     });
                     Assert.True(host.WaitFor(() => server.Send("GET", "dorsaren.aspx/groups/projects@groups.example/invites").Body.Contains("bob@example.com")));
+                    Assert.All(captions, c => Assert.Equal(255, c.A));
                     foreach (string invited in invitees)
                         Assert.True(host.WaitFor(() => host.Mails(host.Folder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail), null)
                             .Any(m => m.Subject.Contains("Projects") && m.Recipients.Any(r => r.Address == invited))), invited);
