@@ -29,7 +29,7 @@ namespace Microsoft.Office.Interop.Outlook
             Version = "14.0.0.0";
             Mailbox = Mailbox.Load(mailboxFile, this);
             session = new NameSpace(this);
-            Explorer explorer = new Explorer(this, Mailbox.DefaultStore.GetDefaultFolder(6));
+            Explorer explorer = new Explorer(this, Mailbox.DefaultStore.GetDefaultFolder(6)).Self;
             explorers.List.Add(explorer);
             activeWindow = explorer;
             Current = this;
@@ -149,7 +149,7 @@ namespace Microsoft.Office.Interop.Outlook
             Inspector inspector = Inspectors.FirstOrDefault(i => i.CurrentItem == item);
             if (inspector == null)
             {
-                inspector = new Inspector(this, item);
+                inspector = new Inspector(this, item).Self;
                 Inspectors.Add(inspector);
                 Raise(HostEventKind.NewInspector, inspector);
                 inspector.Display();

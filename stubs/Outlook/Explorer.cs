@@ -6,18 +6,24 @@ using System.Linq;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public class Explorer : _Explorer
+    public class Explorer : MarshalByRefObject, _Explorer
     {
         readonly Application application;
         MAPIFolder currentFolder;
         List<object> selection = new List<object>();
         internal System.Windows.Forms.Form Window;
 
+        /// <summary>
+        /// The explorer as Outlook hands it out (answering IOleWindow, see OleWindow).
+        /// </summary>
+        internal readonly Explorer Self;
+
         internal Explorer(Application application, MAPIFolder folder)
         {
             this.application = application;
             currentFolder = folder;
             Width = 1100;
+            Self = OleWindow.Of(this, () => Handle);
         }
 
         /// <summary>
@@ -29,12 +35,12 @@ namespace Microsoft.Office.Interop.Outlook
             get { return currentFolder; }
             set
             {
-                if (value == currentFolder || !application.Raise(HostEventKind.ExplorerBeforeFolderSwitch, this, value))
+                if (value == currentFolder || !application.Raise(HostEventKind.ExplorerBeforeFolderSwitch, Self, value))
                     return;
                 currentFolder = value;
                 selection = new List<object>();
-                application.Raise(HostEventKind.ExplorerFolderSwitch, this);
-                application.Raise(HostEventKind.ExplorerSelectionChange, this);
+                application.Raise(HostEventKind.ExplorerFolderSwitch, Self);
+                application.Raise(HostEventKind.ExplorerSelectionChange, Self);
             }
         }
 
@@ -54,7 +60,7 @@ namespace Microsoft.Office.Interop.Outlook
         internal void Select(IEnumerable<object> items)
         {
             selection = items.ToList();
-            application.Raise(HostEventKind.ExplorerSelectionChange, this);
+            application.Raise(HostEventKind.ExplorerSelectionChange, Self);
         }
 
         /// <summary>
@@ -70,7 +76,7 @@ namespace Microsoft.Office.Interop.Outlook
         internal void ViewChanged()
         {
             selection.RemoveAll(i => !ShownItems().Contains(i));
-            application.Raise(HostEventKind.ViewChange, this);
+            application.Raise(HostEventKind.ViewChange, Self);
         }
     }
 }

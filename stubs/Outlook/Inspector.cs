@@ -4,23 +4,29 @@ using System;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public class Inspector : _Inspector
+    public class Inspector : MarshalByRefObject, _Inspector
     {
         readonly Application application;
         readonly OutlookItem item;
         internal System.Windows.Forms.Form Window;
 
+        /// <summary>
+        /// The inspector as Outlook hands it out (answering IOleWindow, see OleWindow).
+        /// </summary>
+        internal readonly Inspector Self;
+
         internal Inspector(Application application, OutlookItem item)
         {
             this.application = application;
             this.item = item;
+            Self = OleWindow.Of(this, () => Handle);
         }
 
         public object CurrentItem { get { return item; } }
 
         public string Caption { get { return (item.Subject.Length == 0 ? "Untitled" : item.Subject) + " - Message"; } }
 
-        internal IntPtr Handle { get { return Window != null && Window.IsHandleCreated ? Window.Handle : new IntPtr(0x2000 + application.Inspectors.IndexOf(this)); } }
+        internal IntPtr Handle { get { return Window != null && Window.IsHandleCreated ? Window.Handle : new IntPtr(0x2000 + application.Inspectors.IndexOf(Self)); } }
 
         /// <summary>
         /// Shows the item's window when the stand-in's windows are running.
@@ -28,7 +34,7 @@ namespace Microsoft.Office.Interop.Outlook
         public void Display()
         {
             if (Window == null && ExplorerWindow.Running)
-                Window = new InspectorWindow(this);
+                Window = new InspectorWindow(Self);
             if (Window != null)
                 Window.Show();
         }
@@ -40,8 +46,8 @@ namespace Microsoft.Office.Interop.Outlook
         {
             if (Convert.ToInt32(saveMode) == 0)
                 item.Save();
-            if (application.Inspectors.Contains(this))
-                application.Closed(this);
+            if (application.Inspectors.Contains(Self))
+                application.Closed(Self);
             if (Window != null)
                 ((InspectorWindow)Window).CloseWindow();
         }
