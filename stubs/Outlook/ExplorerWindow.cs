@@ -130,6 +130,7 @@ namespace Microsoft.Office.Interop.Outlook
         public static void Run(Application application)
         {
             Running = true;
+            WindowAnswers.Attach();
             using (ExplorerWindow window = new ExplorerWindow(application))
             {
                 if (Opened != null)
@@ -159,10 +160,18 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null)))
+            if (AddinWindow() != null)
                 Application.Deactivate(active);
             else
                 Application.Activate(active);
+        }
+
+        /// <summary>
+        /// The add-in's own window that took the focus as it showed (the last one shown of those up), or null.
+        /// </summary>
+        internal static Form AddinWindow()
+        {
+            return System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null));
         }
 
         void AddRegions(Panel owner, PaneRegion top, PaneRegion bottom, PaneRegion left, PaneRegion right)

@@ -1,5 +1,8 @@
 /* Stand-in for the Windows functions of user32.dll and kernel32.dll that the add-in calls through P/Invoke.
- * Windows is the host system and is not rebuilt here: this answers as a machine with no native Win32 windows would
+ * Windows is the host system and is not rebuilt here. The windows are the Outlook stand-in's WinForms windows, which a
+ * native library can't see: when its explorer starts, the Outlook stand-in hands over the functions that answer for
+ * them (SetWindowAnswers), and the focus, active window, window search and window texts are answered from those.
+ * Until then, and for what has no window to answer for, this answers as a machine with no native Win32 windows would
  * (no window found, nothing focused or active, messages unanswered, no library loaded, no activation context).
  * Built twice from this one file, as libuser32.so and libkernel32.so beside the assemblies, where Dorsaren.dll.config
  * sends the add-in's calls. */
@@ -7,25 +10,43 @@
 #include <stdint.h>
 
 /* user32: windows, focus and messages */
-void *FindWindow(const char *className, const char *windowName) { return NULL; }
+static void *(*focusAnswer)(void);
+static void *(*activeWindowAnswer)(void);
+static void *(*findWindowAnswer)(const char *className, const char *windowName);
+static void *(*setFocusAnswer)(void *window);
+static int (*textAnswer)(void *window, int className, char *text, int count);
+
+void SetWindowAnswers(void *(*focus)(void), void *(*activeWindow)(void), void *(*findWindow)(const char *, const char *),
+    void *(*setFocus)(void *), int (*text)(void *, int, char *, int))
+{
+    focusAnswer = focus;
+    activeWindowAnswer = activeWindow;
+    findWindowAnswer = findWindow;
+    setFocusAnswer = setFocus;
+    textAnswer = text;
+}
+
+void *FindWindow(const char *className, const char *windowName) { return findWindowAnswer ? findWindowAnswer(className, windowName) : NULL; }
 int GetWindowLong(int window, int index) { return 0; }
 int SetWindowLong(int window, int index, int value) { return 0; }
 int SetActiveWindow(int window) { return 0; }
 int UpdateWindow(int window) { return 0; }
-void *GetFocus(void) { return NULL; }
-void *SetFocus(void *window) { return NULL; }
-void *GetActiveWindow(void) { return NULL; }
+void *GetFocus(void) { return focusAnswer ? focusAnswer() : NULL; }
+void *SetFocus(void *window) { return setFocusAnswer ? setFocusAnswer(window) : NULL; }
+void *GetActiveWindow(void) { return activeWindowAnswer ? activeWindowAnswer() : NULL; }
 intptr_t SendMessage(void *window, int message, int wParam, void *lParam) { return 0; }
 
-static int NoText(char *text, int count)
+static int Text(void *window, int className, char *text, int count)
 {
+    if (textAnswer != NULL)
+        return textAnswer(window, className, text, count);
     if (text != NULL && count > 0)
         text[0] = '\0';
     return 0;
 }
 
-int GetWindowText(void *window, char *text, int count) { return NoText(text, count); }
-int GetClassName(void *window, char *text, int count) { return NoText(text, count); }
+int GetWindowText(void *window, char *text, int count) { return Text(window, 0, text, count); }
+int GetClassName(void *window, char *text, int count) { return Text(window, 1, text, count); }
 
 /* kernel32: libraries and activation contexts */
 void *LoadLibrary(const char *fileName) { return NULL; }
