@@ -23,7 +23,7 @@ namespace AddinExpress.OL
         /// </summary>
         public bool Active
         {
-            get { return Visible && ParentForm != null && ParentForm == Form.ActiveForm; }
+            get { return Visible && ParentForm != null && ParentForm == WindowAnswers.ActiveForm; }
         }
 
         public IntPtr CurrentOutlookWindowHandle
@@ -41,6 +41,18 @@ namespace AddinExpress.OL
         {
             if (ADXAfterFormHide != null)
                 ADXAfterFormHide(this, new ADXAfterFormHideEventArgs());
+        }
+
+        /// <summary>
+        /// A docked form that gets the focus (WM_SETFOCUS, e.g. from Focus(); it hands the focus on to its active control)
+        /// is activated.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WmSetFocus = 0x0007;
+            if (m.Msg == WmSetFocus && !TopLevel)
+                OnActivated(EventArgs.Empty);
+            base.WndProc(ref m);
         }
 
         protected override void OnLeave(EventArgs e)
