@@ -149,7 +149,7 @@ namespace Dorsaren.Tests.Jobs
                         model.LoadIfNeededAsyncCompleted += (s, e) => loaded = true;
                     });
                     Assert.True(host.WaitFor(() => loaded));
-                    host.Select(inbox, mail);
+                    host.SelectAndWait(inbox, mail);
                     bool refused = false;
                     host.Answer = form => { refused = true; return DialogResult.Cancel; };
                     host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(people, "dorsarenSimpleButtonCloud")));
