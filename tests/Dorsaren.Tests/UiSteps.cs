@@ -36,6 +36,12 @@ namespace Dorsaren.Tests
             Send(control, WmKeyUp, (IntPtr)key, IntPtr.Zero);
         }
 
+        /// <summary>A key pressed in the explorer's mail list.</summary>
+        public static void KeyInMailList(Keys keys)
+        {
+            Key(AddinHost.Find<ListView>(System.Windows.Forms.Application.OpenForms.OfType<ExplorerWindow>().Single()), keys);
+        }
+
         /// <summary>A right click at a point of the control (client coordinates).</summary>
         public static void RightClick(Control control, Point at)
         {

@@ -59,6 +59,17 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal("", host.Ui(() => inbox.View.Filter));
         }
 
+        /// <summary>E2 by its hotkey, pressed in the mail list: the filter pane shows with the keyboard in its tag box.</summary>
+        [Fact]
+        public void FilterHotkeyShowsTheFilterPaneWithTheKeyboardInItsTagBox()
+        {
+            host.Select(host.Folder(OlDefaultFolders.olFolderInbox));
+            if (host.Ui(() => host.Addin.formsManagerHandler.adxExplorerFilter.Enabled))
+                host.PressRibbon("adxRibbonButton_6E6103D5-E1FF-4cec-8C8B-62F47EAA01C4");
+            host.Ui(() => UiSteps.KeyInMailList(host.Addin.KeyboardShortcuts.AdxKeyFilter.Keys));
+            Assert.True(host.Ui(() => AddinHost.Find<Forms.TagTextBoxSelector>(host.Addin.formsManagerHandler.adxExplorerFilter.GetCurrentForm()).ContainsFocus));
+        }
+
         /// <summary>E3: the filter pane's Search Folder button saves its "Tagged" filter as an Outlook search folder over
         /// the mailbox's folders, which holds the tagged mails and not the others.</summary>
         [Fact]

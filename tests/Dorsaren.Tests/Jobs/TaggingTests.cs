@@ -120,6 +120,35 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A2_TaggerHotkeyInTheMailListPutsTheKeyboardIntoTheEmbeddedTagger()
+        {
+            host.SelectAndWait(inbox, host.Tagged(inbox, "A2 hotkey"));
+            Tagger tagger = EmbeddedTagger;
+            host.Ui(() => KeyInMailList(host.Addin.KeyboardShortcuts.AdxKeyTagger.Keys));
+            Assert.True(host.Ui(() => Find<TagTextBoxSelector>(tagger).ContainsFocus));
+        }
+
+        [Fact]
+        public void A3_TaggerHotkeyInAnOpenMailPutsTheKeyboardIntoItsTagger()
+        {
+            ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A3 hotkey"));
+            try
+            {
+                host.Ui(() =>
+                {
+                    TextBox body = Find<TextBox>(region.ParentForm, t => t.Multiline);
+                    body.Focus();
+                    UiSteps.Key(body, host.Addin.KeyboardShortcuts.AdxKeyTagger.Keys);
+                });
+                Assert.True(host.Ui(() => Find<TagTextBoxSelector>(region).ContainsFocus));
+            }
+            finally
+            {
+                host.Ui(() => region.ParentForm.Close());
+            }
+        }
+
+        [Fact]
         public void A4_TagBarTogglesItsTagOnAllSelectedMails()
         {
             MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
