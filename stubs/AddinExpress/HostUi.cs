@@ -111,7 +111,7 @@ namespace AddinExpress.MSO
             MAPIFolder folder = window.Explorer.CurrentFolder;
             string builtIn = new[] { "TabMail", "TabCalendar", "TabContacts", "TabTasks", "TabJournal", "TabNotes", "TabMail" }[(int)folder.DefaultItemType];
             ADXRibbonTab[] tabs = module.Components<ADXRibbonTab>().Where(t => (t.Ribbons & ADXRibbons.msrOutlookExplorer) != 0).ToArray();
-            TabControl tabControl = new TabControl { Dock = DockStyle.Top, Height = 112 };
+            TabControl tabControl = new TabControl { Dock = DockStyle.Top };
             TabPage home = new TabPage("Home");
             tabControl.TabPages.Add(home);
             FlowLayoutPanel homeGroups = Row(home);
@@ -137,12 +137,13 @@ namespace AddinExpress.MSO
                     groups.Controls.Add(RibbonControl(group));
             }
             tabControl.SelectedIndex = Math.Min(selectedTab, tabControl.TabCount - 1);
+            tabControl.Height = tabControl.TabPages.Cast<TabPage>().Max(p => p.Controls[0].GetPreferredSize(new Size(area.Width - 8, 0)).Height) + 30;
             area.Controls.Add(tabControl);
         }
 
         static FlowLayoutPanel Row(Control page)
         {
-            FlowLayoutPanel row = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
+            FlowLayoutPanel row = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
             page.Controls.Add(row);
             return row;
         }
@@ -154,7 +155,7 @@ namespace AddinExpress.MSO
             ADXRibbonControls children = Children(component);
             if (component is ADXRibbonGroup || component is ADXRibbonBox)
             {
-                FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, WrapContents = component is ADXRibbonGroup, Margin = new Padding(2) };
+                FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = component is ADXRibbonGroup, Margin = new Padding(2) };
                 ADXRibbonBox box = component as ADXRibbonBox;
                 panel.FlowDirection = box != null && box.BoxStyle == ADXRibbonXBoxStyle.Vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight;
                 foreach (ADXRibbonComponent child in children)
@@ -163,7 +164,6 @@ namespace AddinExpress.MSO
                     return Show(panel, component);
                 GroupBox group = new GroupBox { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
                 panel.Location = new Point(4, 16);
-                panel.MaximumSize = new Size(600, 70);
                 group.Controls.Add(panel);
                 control = group;
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -66,6 +67,40 @@ namespace Dorsaren.Tests.Jobs
         internal static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes)
         {
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+
+        /// <summary>The control a click at this screen point reaches in the window (the deepest visible one there).</summary>
+        private static Control ControlAt(Control root, Point screen)
+        {
+            Control child = root.GetChildAtPoint(root.PointToClient(screen), GetChildAtPointSkip.Invisible);
+            return child == null ? root : ControlAt(child, screen);
+        }
+
+        /// <summary>B1's entry: every control of the Dorsaren ribbon tab can be clicked in the explorer window, and Configure... opens Options.</summary>
+        [Fact]
+        public void EveryRibbonControlCanBeClickedAndConfigureOpensOptions()
+        {
+            ExplorerWindow window = host.Windows<ExplorerWindow>().Single();
+            try
+            {
+                host.Ui(() =>
+                {
+                    TabControl ribbon = AddinHost.Find<TabControl>(window);
+                    ribbon.SelectedTab = ribbon.TabPages.Cast<TabPage>().Single(p => p.Text == UiSteps.Text("EM_MessageBox_DefaultCaption"));
+                    Func<Control, IEnumerable<Control>> all = null;
+                    all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                    ButtonBase[] buttons = all(ribbon.SelectedTab).OfType<ButtonBase>().Where(b => b.Visible).ToArray();
+                    foreach (ButtonBase button in buttons)
+                        Assert.Same(button, ControlAt(window, button.PointToScreen(new Point(button.Width / 2, button.Height / 2))));
+                    AddinHost.Click(buttons.Single(b => b.Text == UiSteps.Text("DorsarenToolbar_Config")));
+                });
+                Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+            }
+            finally
+            {
+                CloseOptions(host);
+                host.Ui(() => AddinHost.Find<TabControl>(window).SelectedIndex = 0);
+            }
         }
 
         /// <summary>B1: a child tag added under the personal tags and made private in the Options window is the add-in's after OK.</summary>
