@@ -33,7 +33,7 @@ namespace AddinExpress.MSO
         public ADXCommandBarControl Add(Type controlType, string controlTag = null, int before = 0, int id = 0, bool temporary = false)
         {
             ADXCommandBarControl control = (ADXCommandBarControl)Activator.CreateInstance(controlType);
-            control.ControlTag = controlTag;
+            control.ControlTag = controlTag ?? control.ControlTag;
             control.Temporary = temporary;
             return Add(control);
         }

@@ -43,7 +43,10 @@ namespace AddinExpress.MSO
 
         public bool BeginGroup { get; set; }
 
-        public string ControlTag { get; set; }
+        /// <summary>
+        /// Unique for each control unless the add-in sets it.
+        /// </summary>
+        public string ControlTag { get; set; } = Guid.NewGuid().ToString();
 
         public bool Temporary { get; set; }
 

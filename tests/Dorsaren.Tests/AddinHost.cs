@@ -34,7 +34,12 @@ namespace Dorsaren.Tests
         /// <summary>Answers a modal window of the add-in (called on the UI thread); null leaves it open.</summary>
         public Func<Form, DialogResult?> Answer = form => DialogResult.Cancel;
 
-        public AddinHost()
+        public AddinHost() : this("14.0.0.0")
+        {
+        }
+
+        /// <summary>The add-in in this Outlook version ("12.0.0.0": Outlook 2007, its command bars instead of the ribbon).</summary>
+        internal AddinHost(string version)
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
             // The add-in's licence server (an application setting, read from Dorsaren.dll.config as the add-in loads) is
@@ -43,6 +48,8 @@ namespace Dorsaren.Tests
             addinConfig = Path.Combine(folder, "Dorsaren.dll.config");
             addinConfigText = File.ReadAllText(addinConfig);
             System.Xml.Linq.XDocument config = System.Xml.Linq.XDocument.Parse(addinConfigText);
+            // A host started while another runs (in an application domain of its own) replaces the other's setting.
+            config.Root.Element("applicationSettings")?.Remove();
             config.Root.Add(new System.Xml.Linq.XElement("applicationSettings", new System.Xml.Linq.XElement("Dorsaren.Properties.Settings",
                 new System.Xml.Linq.XElement("setting", new System.Xml.Linq.XAttribute("name", "LicenseServerAddress"), new System.Xml.Linq.XAttribute("serializeAs", "String"),
                     new System.Xml.Linq.XElement("value", LicenceServer.Root)))));
@@ -58,10 +65,11 @@ namespace Dorsaren.Tests
                     // As in the host program: the add-in's folder, read from its code base as on Windows, lacks its
                     // leading "/" and so is taken from the root folder.
                     Environment.CurrentDirectory = "/";
-                    Outlook = new Application(MailboxFile);
+                    Outlook = new Application(MailboxFile) { Version = version };
                     Addin = new AddinModule();
                     Addin.RaiseAddinInitialize();
-                    Addin.RaiseOnRibbonBeforeCreate("Microsoft.Outlook.Explorer");
+                    if (Addin.OutlookVersion > 12)
+                        Addin.RaiseOnRibbonBeforeCreate("Microsoft.Outlook.Explorer");
                     Addin.RaiseAddinStartupComplete();
                     ExplorerWindow.Opened += w =>
                     {
