@@ -43,11 +43,22 @@ namespace AddinExpress.OL
                 ADXAfterFormHide(this, new ADXAfterFormHideEventArgs());
         }
 
-        protected override void OnLeave(EventArgs e)
+        /// <summary>
+        /// Mono raises Leave on the controls the focus leaves but never on a form: a docked form learns from its own
+        /// controls that the focus went to one outside it.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
         {
-            base.OnLeave(e);
-            if (ADXLeave != null)
-                ADXLeave(this, new ADXLeaveEventArgs());
+            base.OnControlAdded(e);
+            e.Control.Leave += (s, a) =>
+            {
+                if (Docked && IsHandleCreated)
+                    BeginInvoke((Action)(() =>
+                    {
+                        if (Docked && !IsDisposed && !ContainsFocus && ADXLeave != null)
+                            ADXLeave(this, new ADXLeaveEventArgs());
+                    }));
+            };
         }
 
         public class ADXAfterFormHideEventArgs : EventArgs

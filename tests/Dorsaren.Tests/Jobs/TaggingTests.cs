@@ -111,6 +111,23 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A2_EmbeddedTaggerSavesOneNewTagWhenTheFocusGoesToTheMailList()
+        {
+            MailItem mail = host.Tagged(inbox, "A2 leave me");
+            host.SelectAndWait(inbox, mail);
+            using (new Answers(host, "buttonYes"))
+            {
+                TypeAndEnter(EmbeddedTagger, "A2-Left");
+            }
+            Assert.Equal("", host.Ui(() => mail.Categories));
+            // Its settings window shows for the one new tag; its OK, then a click in the mail list.
+            host.Ui(() => Press(host.Windows<InPlaceTagEditorForm>().Single(), "OK"));
+            Assert.True(host.WaitFor(() => host.Windows<InPlaceTagEditorForm>().Length == 0));
+            host.Ui(() => Find<ListView>(host.Windows<ExplorerWindow>().Single()).Focus());
+            Assert.True(host.WaitFor(() => mail.Categories == "A2-Left"));
+        }
+
+        [Fact]
         public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
         {
             MailItem mail = host.Tagged(inbox, "A3 open me");
