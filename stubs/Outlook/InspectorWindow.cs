@@ -49,7 +49,14 @@ namespace Microsoft.Office.Interop.Outlook
             Controls.Add(bar);
             Activated += (s, e) => item.Application.Activate(inspector);
             Deactivate += (s, e) => item.Application.Deactivate(inspector);
-            FormClosed += (s, e) => { closing = true; inspector.Close(1); };
+            // The box follows the item's categories (as the add-in sets them) until the user types into it.
+            Action<string> follow = name =>
+            {
+                if (name == "Categories" && !categories.Modified)
+                    categories.Text = item.Categories;
+            };
+            item.PropertyChange += follow;
+            FormClosed += (s, e) => { closing = true; item.PropertyChange -= follow; inspector.Close(1); };
         }
 
         static TextBox Field(TableLayoutPanel fields, string label, string value, bool editable)
@@ -72,7 +79,11 @@ namespace Microsoft.Office.Interop.Outlook
                 item.Subject = subject.Text;
                 item.Body = body.Text;
             }
-            item.Categories = categories.Text;
+            if (categories.Modified)
+            {
+                categories.Modified = false;
+                item.Categories = categories.Text;
+            }
         }
 
         void Send()

@@ -96,6 +96,39 @@ namespace Dorsaren.Tests.Jobs
             Assert.EndsWith("Tags: Itinerary", host.Ui(() => sent.Body).TrimEnd());
         }
 
+        /// <summary>C1 from the message window: a tag typed into its tagger goes with the mail its Send button sends.</summary>
+        [Fact]
+        public void TagTypedIntoTheMessageWindowGoesWithTheMail()
+        {
+            MailItem mail = host.Ui(() => (MailItem)host.Outlook.CreateItem(OlItemType.olMailItem));
+            host.Ui(() =>
+            {
+                mail.Subject = "C1 typed tag";
+                mail.To = "bob@example.com";
+                mail.Display();
+            });
+            try
+            {
+                Assert.True(host.WaitFor(() => host.Windows<ADXInspectorFormRegion>().Any(r => AddinHost.Find<Tagger>(r).Model != null)));
+                host.Ui(() =>
+                {
+                    ADXInspectorFormRegion region = host.Windows<ADXInspectorFormRegion>().Single();
+                    TagTextBoxSelector box = AddinHost.Find<TagTextBoxSelector>(region);
+                    box.Focus();
+                    box.Text = "Itinerary";
+                    UiSteps.Key(box, Keys.Enter);
+                    AddinHost.Find<ToolStrip>(region.ParentForm).Items.Cast<ToolStripItem>().Single(i => i.Text == "Send").PerformClick();
+                });
+
+                MailItem sent = SentCopy("C1 typed tag");
+                Assert.Contains("x-dorsaren-tags-start(Itinerary)x-dorsaren-tags-end", Header(sent));
+            }
+            finally
+            {
+                host.Ui(() => mail.Close(1));
+            }
+        }
+
         /// <summary>C2: an untagged mail is offered for tagging on send; the tags typed there go on the mail and become personal tags.</summary>
         [Fact]
         public void UntaggedMailIsTaggedFromTheSuggestionsDialog()
