@@ -25,6 +25,7 @@
 //           <Field tag="0x8001001F" type="string">value</Field>         MAPI property bag entry (tag in hex)
 //         </Item>
 //       </Folder>
+//       <Item> ... </Item>                                             items of the store's top folder
 //       <SearchFolder name="Tags: Work" scope="'Inbox'" filter="(DASL)" subfolders="true"/>   a saved AdvancedSearch
 //     </Store>
 //   </Mailbox>
@@ -162,6 +163,8 @@ namespace Microsoft.Office.Interop.Outlook
                 MailStore store = mailbox.AddStore((string)s.Attribute("name") ?? "Personal Folders", (string)s.Attribute("id"), (string)s.Attribute("rootId"));
                 foreach (XElement f in s.Elements("Folder"))
                     mailbox.LoadFolder(store.Root, f);
+                foreach (XElement i in s.Elements("Item"))
+                    mailbox.LoadItem(store.Root, i);
                 foreach (XElement f in s.Elements("SearchFolder"))
                     store.AddSearchFolder((string)f.Attribute("name"), (string)f.Attribute("scope"), (string)f.Attribute("filter"), (bool?)f.Attribute("subfolders") ?? true, (string)f.Attribute("id"));
             }
@@ -279,7 +282,7 @@ namespace Microsoft.Office.Interop.Outlook
                 new XElement("NamedProps", namedProps.Select(p => new XElement("NamedProp",
                     new XAttribute("guid", p.Key.Split('|')[0]), new XAttribute("name", p.Key.Substring(p.Key.IndexOf('|') + 1)), new XAttribute("id", p.Value)))),
                 Stores.Select(s => new XElement("Store", new XAttribute("name", s.Name), new XAttribute("id", s.StoreID), new XAttribute("rootId", s.Root.EntryID),
-                    s.Root.Folders.Select(SaveFolder), s.SearchFolders.Select(f => new XElement("SearchFolder", new XAttribute("name", f.Name),
+                    s.Root.Folders.Select(SaveFolder), s.Root.Items.Stored.Select(SaveItem), s.SearchFolders.Select(f => new XElement("SearchFolder", new XAttribute("name", f.Name),
                         new XAttribute("id", f.EntryID), new XAttribute("scope", f.SearchScope), new XAttribute("filter", f.SearchFilter),
                         new XAttribute("subfolders", f.SearchSubFolders))))));
             new XDocument(root).Save(Path);
@@ -294,16 +297,17 @@ namespace Microsoft.Office.Interop.Outlook
                 e.Add(new XAttribute("default", defaultName));
             if (folder.ViewXml != null)
                 e.Add(new XElement("View", folder.ViewXml));
-            e.Add(folder.Folders.Select(SaveFolder));
-            foreach (OutlookItem item in folder.Items.Stored)
-            {
-                e.Add(new XElement("Item", new XAttribute("class", item.MessageClass), new XAttribute("id", item.EntryID),
-                    item.Values.Where(v => v.Key != "MessageClass").Select(v => WriteValue(v.Key, v.Value)),
-                    item.Recipients.Select(r => new XElement("Recipient", new XAttribute("type", r.Type), new XAttribute("name", r.Name ?? ""), new XAttribute("address", r.Address ?? ""))),
-                    item.AttachmentList.Select(a => new XElement("Attachment", new XAttribute("name", a.DisplayName ?? ""), Convert.ToBase64String(a.Data ?? new byte[0]))),
-                    item.Fields.Select(f => FieldElement(f.Key, f.Value))));
-            }
+            e.Add(folder.Folders.Select(SaveFolder), folder.Items.Stored.Select(SaveItem));
             return e;
+        }
+
+        XElement SaveItem(OutlookItem item)
+        {
+            return new XElement("Item", new XAttribute("class", item.MessageClass), new XAttribute("id", item.EntryID),
+                item.Values.Where(v => v.Key != "MessageClass").Select(v => WriteValue(v.Key, v.Value)),
+                item.Recipients.Select(r => new XElement("Recipient", new XAttribute("type", r.Type), new XAttribute("name", r.Name ?? ""), new XAttribute("address", r.Address ?? ""))),
+                item.AttachmentList.Select(a => new XElement("Attachment", new XAttribute("name", a.DisplayName ?? ""), Convert.ToBase64String(a.Data ?? new byte[0]))),
+                item.Fields.Select(f => FieldElement(f.Key, f.Value)));
         }
     }
 

@@ -188,15 +188,16 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A7_ActionsButtonRunsTheTagsActions()
         {
-            MAPIFolder projects = host.Ui(() => inbox.Folders.Cast<MAPIFolder>().Single(f => f.Name == "Projects"));
+            // The store's top folder ("Personal Folders") as the tag's folder.
+            MAPIFolder top = host.Ui(() => (MAPIFolder)inbox.Parent);
             host.Ui(() =>
             {
                 host.Addin.PersonalTags.Add(new Tag("A7-File"));
                 TagActions actions = host.Addin.MasterConfiguration.UserConfiguration.AllTagsSettings["A7-File"].TagActions;
                 actions.MoveToAction = true;
-                actions.MoveToFolderName = projects.Name;
-                actions.MoveToEntryFolderID = projects.EntryID;
-                actions.MoveToStoreFolderID = projects.StoreID;
+                actions.MoveToFolderName = top.Name;
+                actions.MoveToEntryFolderID = top.EntryID;
+                actions.MoveToStoreFolderID = top.StoreID;
                 actions.MarkAsRead = true;
             });
             MailItem mail = host.Tagged(inbox, "A7 file me");
@@ -214,10 +215,13 @@ namespace Dorsaren.Tests.Jobs
             });
             TagActionsPopUpForm actionsForm = host.Ui(() => System.Windows.Forms.Application.OpenForms.OfType<TagActionsPopUpForm>().Single(f => f.Visible));
             host.Ui(() => Find<Button>(actionsForm, "cmdRunActions").PerformClick());
-            MailItem filed = host.Mails(projects, "A7 file me").Single();
+            MailItem filed = host.Mails(top, "A7 file me").Single();
             Assert.Equal("A7-File", host.Ui(() => filed.Categories));
             Assert.False(host.Ui(() => filed.UnRead));
             Assert.Empty(host.Mails(inbox, "A7 file me"));
+            // Written to the mailbox file on close, and there on the next start.
+            host.Ui(() => host.Outlook.SaveMailbox());
+            Assert.Contains("A7 file me", Mailbox.Load(host.MailboxFile, null).DefaultStore.Root.Items.Stored.Select(i => i.Subject));
         }
 
         [Fact]
