@@ -34,7 +34,12 @@ namespace Dorsaren.Tests
         /// <summary>Answers a modal window of the add-in (called on the UI thread); null leaves it open.</summary>
         public Func<Form, DialogResult?> Answer = form => DialogResult.Cancel;
 
-        public AddinHost()
+        public AddinHost() : this("14.0.0.0")
+        {
+        }
+
+        /// <summary>The add-in in this Outlook version ("12.0.0.0": Outlook 2007, its command bars instead of the ribbon).</summary>
+        internal AddinHost(string version)
         {
             string folder = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
             // The add-in's licence server and TeamFeed server address are a server stand-in of its own (which refuses
@@ -54,10 +59,11 @@ namespace Dorsaren.Tests
                     // As in the host program: the add-in's folder, read from its code base as on Windows, lacks its
                     // leading "/" and so is taken from the root folder.
                     Environment.CurrentDirectory = "/";
-                    Outlook = new Application(MailboxFile);
+                    Outlook = new Application(MailboxFile) { Version = version };
                     Addin = new AddinModule();
                     Addin.RaiseAddinInitialize();
-                    Addin.RaiseOnRibbonBeforeCreate("Microsoft.Outlook.Explorer");
+                    if (Addin.OutlookVersion > 12)
+                        Addin.RaiseOnRibbonBeforeCreate("Microsoft.Outlook.Explorer");
                     Addin.RaiseAddinStartupComplete();
                     ExplorerWindow.Opened += w =>
                     {

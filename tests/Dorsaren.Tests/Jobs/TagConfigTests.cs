@@ -69,6 +69,40 @@ namespace Dorsaren.Tests.Jobs
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
+        /// <summary>The control a click at this screen point reaches in the window (the deepest visible one there).</summary>
+        private static Control ControlAt(Control root, Point screen)
+        {
+            Control child = root.GetChildAtPoint(root.PointToClient(screen), GetChildAtPointSkip.Invisible);
+            return child == null ? root : ControlAt(child, screen);
+        }
+
+        /// <summary>B1's entry: every control of the Dorsaren ribbon tab can be clicked in the explorer window, and Configure... opens Options.</summary>
+        [Fact]
+        public void EveryRibbonControlCanBeClickedAndConfigureOpensOptions()
+        {
+            ExplorerWindow window = host.Windows<ExplorerWindow>().Single();
+            try
+            {
+                host.Ui(() =>
+                {
+                    TabControl ribbon = AddinHost.Find<TabControl>(window);
+                    ribbon.SelectedTab = ribbon.TabPages.Cast<TabPage>().Single(p => p.Text == UiSteps.Text("EM_MessageBox_DefaultCaption"));
+                    Func<Control, IEnumerable<Control>> all = null;
+                    all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                    ButtonBase[] buttons = all(ribbon.SelectedTab).OfType<ButtonBase>().Where(b => b.Visible).ToArray();
+                    foreach (ButtonBase button in buttons)
+                        Assert.Same(button, ControlAt(window, button.PointToScreen(new Point(button.Width / 2, button.Height / 2))));
+                    AddinHost.Click(buttons.Single(b => b.Text == UiSteps.Text("DorsarenToolbar_Config")));
+                });
+                Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+            }
+            finally
+            {
+                CloseOptions(host);
+                host.Ui(() => AddinHost.Find<TabControl>(window).SelectedIndex = 0);
+            }
+        }
+
         /// <summary>B1: a child tag added under the personal tags (with the tag tree's add-child button, seen by its face and
         /// border) and made private in the Options window is the add-in's after OK.</summary>
         [Fact]
@@ -172,6 +206,60 @@ namespace Dorsaren.Tests.Jobs
                 host.Answer = answer;
                 CloseOptions(host);
                 host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("Alpha"), new Tag("Beta") }));
+            }
+        }
+
+        /// <summary>B2 in Outlook 2007, where the tag bar is a command bar: with a tag on it, another one put on it in Options is kept on OK.</summary>
+        [Fact]
+        public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
+        {
+            // The add-in started in Outlook 2007 in an application domain of its own, its static state apart from the shared host's.
+            AppDomain domain = AppDomain.CreateDomain("Outlook 2007", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
+            try
+            {
+                domain.DoCallBack(PutATagOnTheCommandBarTagBar);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void PutATagOnTheCommandBarTagBar()
+        {
+            using (AddinHost host = new AddinHost("12.0.0.0"))
+            {
+                try
+                {
+                    host.Ui(() =>
+                    {
+                        host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }, true);
+                        host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag("B2-One"));
+                        host.Addin.MasterConfiguration.OnConfigurationChanged();
+                        // Configure... in the Dorsaren menu of the explorer window's command bar.
+                        Func<IEnumerable<ToolStripItem>, IEnumerable<ToolStripItem>> all = null;
+                        all = items => items.SelectMany(item => new[] { item }.Concat(all((item as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
+                        all(host.Windows<ExplorerWindow>().Single().AddinArea.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
+                            .First(item => item.Text == UiSteps.Text("DorsarenToolbar_Config")).PerformClick();
+                    });
+                    Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+                    ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
+                    TreeList tree = TagTree(host, form);
+                    host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B2-Two"));
+                    host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
+                    PressOk(host, form);
+                    Assert.Equal(new[] { "B2-One", "B2-Two" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n.StartsWith("B2-")).ToArray()));
+                }
+                catch (System.Exception e)
+                {
+                    // Xunit's exceptions do not cross application domains; their text does.
+                    throw new InvalidOperationException(e.ToString());
+                }
+                finally
+                {
+                    CloseOptions(host);
+                    host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }));
+                }
             }
         }
 
