@@ -137,6 +137,7 @@ namespace Microsoft.Office.Interop.Outlook
                     Opened(window);
                 System.Windows.Forms.Application.Run(window);
             }
+            WindowAnswers.Detach();
             Running = false;
         }
 

@@ -1,5 +1,5 @@
 // Part of the Outlook stand-in: what the Win32 stand-in (stubs/Win32) answers about windows, from the WinForms windows
-// here; handed to it (SetWindowAnswers) when the explorer starts. GetFocus: the focused control; GetActiveWindow: the
+// here; handed to it (SetWindowAnswers) while the explorer runs. GetFocus: the focused control; GetActiveWindow: the
 // active window (ActiveForm); FindWindow: the top-level window of that class and caption (Outlook's class for the
 // explorer and inspector windows); SetFocus: focuses the control; GetWindowText/GetClassName: its text and class. On
 // Windows, Outlook's windows are native windows, none of the add-in's WinForms controls: a control of the explorer or
@@ -42,6 +42,14 @@ namespace Microsoft.Office.Interop.Outlook
         internal static void Attach()
         {
             SetWindowAnswers(focus, activeWindow, findWindow, setFocus, text);
+        }
+
+        /// <summary>
+        /// The explorer has ended: an explorer that runs on (in another application domain) answers again.
+        /// </summary>
+        internal static void Detach()
+        {
+            SetWindowAnswers(null, null, null, null, null);
         }
 
         /// <summary>

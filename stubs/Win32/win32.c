@@ -10,21 +10,36 @@
 #include <stdint.h>
 
 /* user32: windows, focus and messages */
-static void *(*focusAnswer)(void);
-static void *(*activeWindowAnswer)(void);
-static void *(*findWindowAnswer)(const char *className, const char *windowName);
-static void *(*setFocusAnswer)(void *window);
-static int (*textAnswer)(void *window, int className, char *text, int count);
+/* The answers of each explorer window that runs (one per application domain, as in the tests); the last one started
+ * answers until it ends (SetWindowAnswers with no functions), then the one before it again. */
+static struct Answers
+{
+    void *(*focus)(void);
+    void *(*activeWindow)(void);
+    void *(*findWindow)(const char *className, const char *windowName);
+    void *(*setFocus)(void *window);
+    int (*text)(void *window, int className, char *text, int count);
+} answers[8];
+static int running;
 
 void SetWindowAnswers(void *(*focus)(void), void *(*activeWindow)(void), void *(*findWindow)(const char *, const char *),
     void *(*setFocus)(void *), int (*text)(void *, int, char *, int))
 {
-    focusAnswer = focus;
-    activeWindowAnswer = activeWindow;
-    findWindowAnswer = findWindow;
-    setFocusAnswer = setFocus;
-    textAnswer = text;
+    if (focus == NULL)
+    {
+        if (running > 0)
+            answers[--running] = (struct Answers){ 0 };
+        return;
+    }
+    if (running < 8)
+        answers[running++] = (struct Answers){ focus, activeWindow, findWindow, setFocus, text };
 }
+
+#define focusAnswer answers[running > 0 ? running - 1 : 0].focus
+#define activeWindowAnswer answers[running > 0 ? running - 1 : 0].activeWindow
+#define findWindowAnswer answers[running > 0 ? running - 1 : 0].findWindow
+#define setFocusAnswer answers[running > 0 ? running - 1 : 0].setFocus
+#define textAnswer answers[running > 0 ? running - 1 : 0].text
 
 void *FindWindow(const char *className, const char *windowName) { return findWindowAnswer ? findWindowAnswer(className, windowName) : NULL; }
 int GetWindowLong(int window, int index) { return 0; }
