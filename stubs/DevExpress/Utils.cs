@@ -387,8 +387,10 @@ namespace DevExpress.Utils
                 hint.Items.Add(new ToolStripLabel(title) { Font = new Font(SystemFonts.MessageBoxFont, FontStyle.Bold) });
             }
             hint.Items.Add(new ToolStripLabel(toolTip));
-            // Below and to the right of the pointer, as a tool tip shows.
-            hint.Show(new Point(screenPoint.X + (ToolTipLocation == ToolTipLocation.BottomCenter ? 0 : 12), screenPoint.Y + 18));
+            // Below and to the right of the pointer, as a tool tip shows. Made visible, not shown with Show: Mono's
+            // drop-down takes the keyboard as Show opens it, and keeps it after Close, which a hint must not.
+            hint.Location = new Point(screenPoint.X + (ToolTipLocation == ToolTipLocation.BottomCenter ? 0 : 12), screenPoint.Y + 18);
+            hint.Visible = true;
             hintTimer = new Timer { Interval = Math.Max(1, AutoPopDelay) };
             hintTimer.Tick += (s, e) => HideHint();
             hintTimer.Start();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -18,10 +19,10 @@ namespace Dorsaren.Tests
     /// </summary>
     internal static class UiSteps
     {
-        private const int WmKeyDown = 0x100, WmKeyUp = 0x101, WmRButtonDown = 0x204, WmRButtonUp = 0x205;
+        private const int WmKeyDown = 0x100, WmKeyUp = 0x101, WmMouseMove = 0x200, WmRButtonDown = 0x204, WmRButtonUp = 0x205;
         private static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-        // Mono's WinForms keeps an open context menu's window here; hiding it ends the menu's loop, as a choice does.
-        private static readonly FieldInfo MenuWindow = typeof(Menu).GetField("Wnd", BindingFlags.NonPublic | BindingFlags.Instance);
+        // Mono's WinForms closes an open context menu here, ending the menu's loop and its hold on the keys, as a choice does.
+        private static readonly MethodInfo HideMenu = typeof(ContextMenu).GetMethod("Hide", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly ResourceManager Resources = new ResourceManager("Dorsaren.Properties.Resources", typeof(AddinModule).Assembly);
 
         /// <summary>A text of the add-in's resources, as its windows show it.</summary>
@@ -39,9 +40,20 @@ namespace Dorsaren.Tests
         /// <summary>A right click at a point of the control (client coordinates).</summary>
         public static void RightClick(Control control, Point at)
         {
-            IntPtr position = (IntPtr)((at.Y << 16) | (at.X & 0xFFFF));
-            Send(control, WmRButtonDown, (IntPtr)2, position);
-            Send(control, WmRButtonUp, IntPtr.Zero, position);
+            Send(control, WmRButtonDown, (IntPtr)2, Position(at));
+            Send(control, WmRButtonUp, IntPtr.Zero, Position(at));
+        }
+
+        /// <summary>The mouse coming to rest at a point of the control (client coordinates).</summary>
+        public static void Hover(Control control, Point at)
+        {
+            Send(control, WmMouseMove, IntPtr.Zero, Position(at));
+            Send(control, WmMouseMove, IntPtr.Zero, Position(at));
+        }
+
+        private static IntPtr Position(Point at)
+        {
+            return (IntPtr)((at.Y << 16) | (at.X & 0xFFFF));
         }
 
         /// <summary>
@@ -58,7 +70,7 @@ namespace Dorsaren.Tests
                 timer.Tick += (s2, e2) =>
                 {
                     timer.Dispose();
-                    ((Control)MenuWindow.GetValue(menu)).Hide();
+                    HideMenu.Invoke(menu, null);
                     if (!chosen)
                     {
                         chosen = true;
@@ -107,6 +119,20 @@ namespace Dorsaren.Tests
             host.Select(folder, items);
             if (!host.WaitFor(() => host.Addin.OutlookEventsHandler.GetActiveExplorerTaggerModel().CurrentItems.Select(i => i.EntryID).OrderBy(i => i).SequenceEqual(ids)))
                 throw new TimeoutException("The tagger did not follow the selection");
+        }
+
+        /// <summary>
+        /// Types the text, or presses the keys (xdotool's names, e.g. "Return Return"), as real X key events a few
+        /// milliseconds apart (xdotool): the control's window gets the X input focus, and Mono's X11 driver hands each key
+        /// to the control it holds focused. Called off the UI thread, which takes each key as it comes.
+        /// </summary>
+        public static void Type(this AddinHost host, Control inWindow, string text, string keys = null)
+        {
+            long window = host.Ui(() => (long)inWindow.TopLevelControl.Handle);
+            string arguments = "windowfocus --sync " + window + (keys == null ? " type --delay 50 \"" + text + "\"" : " key --delay 50 " + keys);
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+                xdotool.WaitForExit();
+            host.Settle();
         }
 
         public static void PersonalTag(this AddinHost host, string name)

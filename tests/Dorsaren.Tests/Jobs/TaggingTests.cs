@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -108,6 +109,23 @@ namespace Dorsaren.Tests.Jobs
                 TypeAndEnter(tagger, "A2-Old; A2-Fresh");
             }
             Assert.Equal("A2-Old, A2-Fresh", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A2_KeysTypedWhileATagsHintShowsReachTheTagger()
+        {
+            host.PersonalTag("A2-Hover");
+            MailItem mail = host.Tagged(inbox, "A2 hover me", "A2-Hover");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() =>
+            {
+                box.Focus();
+                Point at = box.GetPositionFromCharIndex(2);
+                Hover(box, new Point(at.X + 1, at.Y + box.Font.Height / 2));
+            });
+            host.Type(box, "A2");
+            Assert.EndsWith("A2", host.Ui(() => box.Text));
         }
 
         [Fact]
