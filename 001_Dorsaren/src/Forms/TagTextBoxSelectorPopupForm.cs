@@ -129,7 +129,11 @@ namespace Dorsaren.Forms
                 {
                     // First show only: the list is owned by the text box, and the first item is
                     // selected. Without a parent, nothing is preselected.
+                    // Mono's Form gives the keyboard focus to a form as it shows it, ShowWithoutActivation or not
+                    // (Windows leaves it where it is): shown disabled, the list has nothing that takes the focus.
+                    Enabled = false;
                     Show(carrierControl); // Для того чтобы курсор не терял фокус необходимо использовать Show(Control)
+                    Enabled = true;
                     selectFirstElement();
                 }
                 else
@@ -157,9 +161,11 @@ namespace Dorsaren.Forms
                 case Keys.Tab:
                 case Keys.Enter:
                         // Tab and Enter both insert the selection; with an empty list SelectedItem
-                        // can be null. Closing then returns focus to the carrier.
+                        // can be null. Hidden, not closed: Mono's Form.Close gives the focus to the active
+                        // window's active control again, which takes it out of a box nested in panes (Windows
+                        // leaves the focus alone as a window that does not have it closes).
                         carrierControl.InsertSuggestion(suggestionsBox.SelectedItem);
-                        Close();
+                        Hide();
                     return true;
                 case Keys.Up:
                     selectPrev(); return true;

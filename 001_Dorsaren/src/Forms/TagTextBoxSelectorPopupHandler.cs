@@ -6,9 +6,9 @@ using Dorsaren.Domain;
 namespace Dorsaren.Forms
 {
     /// <summary>
-    /// Keeps the suggestions popup of a tag text box. Taking a suggestion closes the popup, which
-    /// disposes it, so a new one is made when suggestions are shown again; the mouse handlers
-    /// given to this handler are attached to each new popup.
+    /// Keeps the suggestions popup of a tag text box. Taking a suggestion hides the popup; a new
+    /// one is made only once it is disposed; the mouse handlers given to this handler are
+    /// attached to each new popup.
     /// </summary>
     public class TagTextBoxSelectorPopupHandler
     {

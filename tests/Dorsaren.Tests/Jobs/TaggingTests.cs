@@ -112,6 +112,23 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A2_KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
+        {
+            host.PersonalTag("A2-Travel");
+            host.PersonalTag("A2-Trip");
+            MailItem mail = host.Tagged(inbox, "A2 type me");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() => box.Focus());
+            host.Type(box, "A2-Trav");
+            Assert.Equal("A2-Trav", host.Ui(() => box.Text));
+            Assert.True(host.Ui(() => host.Windows<TagTextBoxSelectorPopupForm>().Single().Visible));
+            // Return takes the suggestion, the next one tags the mail.
+            host.Type(box, null, "Return Return");
+            Assert.Equal("A2-Travel", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
         public void A2_KeysTypedWhileATagsHintShowsReachTheTagger()
         {
             host.PersonalTag("A2-Hover");
