@@ -162,7 +162,19 @@ namespace Microsoft.Office.Interop.Outlook
             if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null)))
                 Application.Deactivate(active);
             else
+            {
+                // Windows activates the Outlook window again as the add-in's window that had the focus closes, and the
+                // control that had the focus in it gets it back; Mono asks a window manager to, and with none (as under
+                // Xvfb) the focus is left nowhere and typing is lost.
+                if (active == Explorer && !System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus))
+                {
+                    Control focused = this;
+                    while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                        focused = ((ContainerControl)focused).ActiveControl;
+                    focused.Focus();
+                }
                 Application.Activate(active);
+            }
         }
 
         void AddRegions(Panel owner, PaneRegion top, PaneRegion bottom, PaneRegion left, PaneRegion right)

@@ -146,6 +146,23 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A2_KeysTypedAfterTheNewTagsQuestionReachTheTagger()
+        {
+            MailItem mail = host.Tagged(inbox, "A2 ask me");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() => box.Focus());
+            host.Type(box, "A2-Alpha; A2-Beta");
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Type(box, null, "Return");
+            }
+            Assert.Equal("A2-Alpha, A2-Beta", host.Ui(() => mail.Categories));
+            host.Type(box, "A2");
+            Assert.EndsWith("A2", host.Ui(() => box.Text));
+        }
+
+        [Fact]
         public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
         {
             MailItem mail = host.Tagged(inbox, "A3 open me");
