@@ -129,7 +129,18 @@ namespace Dorsaren.Tests
         public static void Type(this AddinHost host, Control inWindow, string text, string keys = null)
         {
             long window = host.Ui(() => (long)inWindow.TopLevelControl.Handle);
-            string arguments = "windowfocus --sync " + window + (keys == null ? " type --delay 50 \"" + text + "\"" : " key --delay 50 " + keys);
+            Xdotool(host, "windowfocus --sync " + window + (keys == null ? " type --delay 50 \"" + text + "\"" : " key --delay 50 " + keys));
+        }
+
+        /// <summary>A real click of the mouse (xdotool) at a point of the control (client coordinates).</summary>
+        public static void ClickAt(this AddinHost host, Control control, Point at)
+        {
+            Point screen = host.Ui(() => control.PointToScreen(at));
+            Xdotool(host, "mousemove --sync " + screen.X + " " + screen.Y + " click 1");
+        }
+
+        private static void Xdotool(AddinHost host, string arguments)
+        {
             using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
                 xdotool.WaitForExit();
             host.Settle();

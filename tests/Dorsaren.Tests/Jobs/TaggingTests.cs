@@ -8,6 +8,8 @@ using Dorsaren.Domain;
 using Dorsaren.Forms;
 using Dorsaren.Forms.Config.Tools;
 using Dorsaren.Forms.TagSuggestions;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 using static Dorsaren.Tests.AddinHost;
@@ -143,6 +145,34 @@ namespace Dorsaren.Tests.Jobs
             });
             host.Type(box, "A2");
             Assert.EndsWith("A2", host.Ui(() => box.Text));
+        }
+
+        [Fact]
+        public void A2_TagChosenInTheTaggersTreeIsAddedAsTheTreeCloses()
+        {
+            host.PersonalTag("A2-Leaf");
+            host.PersonalTag("A2-Branch");
+            MailItem mail = host.Tagged(inbox, "A2 tree me", "A2-Leaf");
+            host.SelectAndWait(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(tagger));
+            TreeList tree = host.Ui(() => Find<TreeList>(tagger));
+            Button dropDown = host.Ui(() => Find<Button>(Find<PopupContainerEdit>(tagger), b => b.Visible));
+            host.ClickAt(dropDown, new Point(dropDown.Width / 2, dropDown.Height / 2));
+            TreeNode node = host.Ui(() =>
+            {
+                tree.ExpandAll();
+                return ((TreeView)tree).Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "A2-Branch");
+            });
+            host.Ui(() => node.EnsureVisible());
+            host.Settle();
+            Rectangle branch = host.Ui(() => node.Bounds);
+            host.ClickAt(tree, new Point(branch.X + 5, branch.Y + branch.Height / 2));
+            // Back in the box, over its tag (whose hint shows), a click closes the tree.
+            Point tag = host.Ui(() => new Point(box.GetPositionFromCharIndex(2).X + 1, box.Height / 2));
+            host.Ui(() => Hover(box, tag));
+            host.ClickAt(box, tag);
+            Assert.Contains("A2-Branch", host.Ui(() => box.Text));
         }
 
         [Fact]
