@@ -38,7 +38,8 @@ namespace Microsoft.Office.Interop.Outlook
         readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
         readonly Timer refreshTimer = new Timer { Interval = 1000 };
         string shownSignature, folderSignature;
-        bool filling;
+        bool filling, addinWindowUp;
+        Control focusedControl;
 
         ExplorerWindow(Application application)
         {
@@ -159,22 +160,23 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null)))
+            bool addinWindow = System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.TopLevel && !(f is IPaneHost) && !(bool)ShowWithoutActivationProperty.GetValue(f, null));
+            if (addinWindow)
                 Application.Deactivate(active);
             else
             {
-                // Windows activates the Outlook window again as the add-in's window that had the focus closes, and the
-                // control that had the focus in it gets it back; Mono asks a window manager to, and with none (as under
-                // Xvfb) the focus is left nowhere and typing is lost.
-                if (active == Explorer && !System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus))
-                {
-                    Control focused = this;
-                    while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
-                        focused = ((ContainerControl)focused).ActiveControl;
-                    focused.Focus();
-                }
+                // Windows gives the focus back to the control that had it as the add-in's window over the Outlook window
+                // closes. Mono asks a window manager to (with none, as under Xvfb, the focus is left nowhere), and closing
+                // a window refocuses only the outermost of the nested containers that hold that control.
+                if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                    focusedControl.Focus();
+                Control focused = ContainsFocus ? this : null;
+                while (focused != null && !focused.Focused)
+                    focused = focused.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus);
+                focusedControl = focused ?? focusedControl;
                 Application.Activate(active);
             }
+            addinWindowUp = addinWindow;
         }
 
         void AddRegions(Panel owner, PaneRegion top, PaneRegion bottom, PaneRegion left, PaneRegion right)

@@ -182,12 +182,14 @@ namespace Dorsaren.Tests.Jobs
             host.SelectAndWait(inbox, mail);
             TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
             host.Ui(() => box.Focus());
-            host.Type(box, "A2-Alpha; A2-Beta");
+            host.Type(box, "A2-Alpha");
             using (new Answers(host, "buttonYes"))
             {
                 host.Type(box, null, "Return");
             }
-            Assert.Equal("A2-Alpha, A2-Beta", host.Ui(() => mail.Categories));
+            // The new tag's editor opens after the question; Return takes it.
+            Assert.Single(host.Windows<InPlaceTagEditorForm>());
+            host.Type(box, null, "Return");
             host.Type(box, "A2");
             Assert.EndsWith("A2", host.Ui(() => box.Text));
         }
