@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +8,8 @@ using Dorsaren.Domain;
 using Dorsaren.Forms;
 using Dorsaren.Forms.Config.Tools;
 using Dorsaren.Forms.TagSuggestions;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 using static Dorsaren.Tests.AddinHost;
@@ -125,6 +128,87 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => host.Windows<InPlaceTagEditorForm>().Length == 0));
             host.Ui(() => Find<ListView>(host.Windows<ExplorerWindow>().Single()).Focus());
             Assert.True(host.WaitFor(() => mail.Categories == "A2-Left"));
+        }
+
+        [Fact]
+        public void A2_KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
+        {
+            host.PersonalTag("A2-Travel");
+            host.PersonalTag("A2-Trip");
+            MailItem mail = host.Tagged(inbox, "A2 type me");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() => box.Focus());
+            host.Type(box, "A2-Trav");
+            Assert.Equal("A2-Trav", host.Ui(() => box.Text));
+            Assert.True(host.Ui(() => host.Windows<TagTextBoxSelectorPopupForm>().Single().Visible));
+            // Return takes the suggestion, the next one tags the mail.
+            host.Type(box, null, "Return Return");
+            Assert.Equal("A2-Travel", host.Ui(() => mail.Categories));
+        }
+
+        [Fact]
+        public void A2_KeysTypedWhileATagsHintShowsReachTheTagger()
+        {
+            host.PersonalTag("A2-Hover");
+            MailItem mail = host.Tagged(inbox, "A2 hover me", "A2-Hover");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() =>
+            {
+                box.Focus();
+                Point at = box.GetPositionFromCharIndex(2);
+                Hover(box, new Point(at.X + 1, at.Y + box.Font.Height / 2));
+            });
+            host.Type(box, "A2");
+            Assert.EndsWith("A2", host.Ui(() => box.Text));
+        }
+
+        [Fact]
+        public void A2_TagChosenInTheTaggersTreeIsAddedAsTheTreeCloses()
+        {
+            host.PersonalTag("A2-Leaf");
+            host.PersonalTag("A2-Branch");
+            MailItem mail = host.Tagged(inbox, "A2 tree me", "A2-Leaf");
+            host.SelectAndWait(inbox, mail);
+            Tagger tagger = EmbeddedTagger;
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(tagger));
+            TreeList tree = host.Ui(() => Find<TreeList>(tagger));
+            Button dropDown = host.Ui(() => Find<Button>(Find<PopupContainerEdit>(tagger), b => b.Visible));
+            host.ClickAt(dropDown, new Point(dropDown.Width / 2, dropDown.Height / 2));
+            TreeNode node = host.Ui(() =>
+            {
+                tree.ExpandAll();
+                return ((TreeView)tree).Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "A2-Branch");
+            });
+            host.Ui(() => node.EnsureVisible());
+            host.Settle();
+            Rectangle branch = host.Ui(() => node.Bounds);
+            host.ClickAt(tree, new Point(branch.X + 5, branch.Y + branch.Height / 2));
+            // Back in the box, over its tag (whose hint shows), a click closes the tree.
+            Point tag = host.Ui(() => new Point(box.GetPositionFromCharIndex(2).X + 1, box.Height / 2));
+            host.Ui(() => Hover(box, tag));
+            host.ClickAt(box, tag);
+            Assert.Contains("A2-Branch", host.Ui(() => box.Text));
+        }
+
+        [Fact]
+        public void A2_KeysTypedAfterTheNewTagsQuestionReachTheTagger()
+        {
+            MailItem mail = host.Tagged(inbox, "A2 ask me");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() => box.Focus());
+            host.Type(box, "A2-Alpha");
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Type(box, null, "Return");
+            }
+            // The new tag's editor opens after the question; Return takes it.
+            Assert.Single(host.Windows<InPlaceTagEditorForm>());
+            host.Type(box, null, "Return");
+            host.Type(box, "A2");
+            Assert.EndsWith("A2", host.Ui(() => box.Text));
         }
 
         [Fact]
