@@ -36,6 +36,15 @@ namespace Dorsaren.Tests
             Send(control, WmKeyUp, (IntPtr)key, IntPtr.Zero);
         }
 
+        /// <summary>A click of the mouse at a point of the screen in the window: the topmost visible control there gets it.</summary>
+        public static void ClickAt(Form window, Point at)
+        {
+            Control target = window;
+            for (Control child; (child = target.GetChildAtPoint(target.PointToClient(at), GetChildAtPointSkip.Invisible)) != null; )
+                target = child;
+            AddinHost.Click(target);
+        }
+
         /// <summary>A key pressed in the explorer's mail list.</summary>
         public static void KeyInMailList(Keys keys)
         {

@@ -230,6 +230,7 @@ namespace Dorsaren.Forms
         private static MessageAndProgressForm ConfigureMessageBox(string text, string caption, MessageBoxButtonsEx buttons, MessageBoxDefaultButton defaultButton, bool askIfShouldShowAgain, MessageBoxIcon icon, bool modeless)
         {
             MessageAndProgressForm form = new MessageAndProgressForm(modeless);
+            int roomBelowMessage = form.ClientSize.Height - form.panelMessage.Bottom;
 
             form.labelMessage.Text = text;
             form.labelTitle.Text = caption;
@@ -256,6 +257,11 @@ namespace Dorsaren.Forms
                 form.panelMessage.Left = (48 - 30);
             }
 
+            // The form and its message panel are AutoSize, with the buttons anchored below the panel, so that a long
+            // message makes the form taller and the buttons stay below it. Mono's layout grows an AutoSize form only to
+            // its children's bottom edges, leaving no room below the panel, and the message then lies over the buttons:
+            // the form keeps the room the designer gave below the message.
+            form.ClientSize = new System.Drawing.Size(form.ClientSize.Width, Math.Max(form.ClientSize.Height, form.panelMessage.Bottom + roomBelowMessage));
 
             return form;
         }

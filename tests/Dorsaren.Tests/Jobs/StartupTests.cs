@@ -1,3 +1,7 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Dorsaren.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Xunit;
 
@@ -34,6 +38,30 @@ namespace Dorsaren.Tests.Jobs
             Assert.Same(host.Addin, AddinExpress.MSO.ADXAddinModule.CurrentInstance);
             Assert.Single(host.Mails(host.Folder(OlDefaultFolders.olFolderInbox), "Welcome to Dorsaren"));
             Assert.Contains("Welcome to Dorsaren", host.StartupNotes);
+        }
+
+        /// <summary>
+        /// G7: the warning that the add-in did not start completely is laid out around its long message, so a click in the
+        /// middle of its OK button reaches the button and closes the warning.
+        /// </summary>
+        [Fact]
+        public void StartWarningClosesOnAClickInTheMiddleOfOk()
+        {
+            host.Ui(() => host.Addin.ErrorHandler.StartupComplete());
+            MessageAndProgressForm warning = host.Windows<MessageAndProgressForm>().Single(f => f.Visible);
+            try
+            {
+                host.Ui(() =>
+                {
+                    Control ok = AddinHost.Find<Control>(warning, "buttonOK");
+                    UiSteps.ClickAt(warning, ok.PointToScreen(new Point(ok.Width / 2, ok.Height / 2)));
+                });
+                Assert.True(host.WaitFor(() => warning.IsDisposed));
+            }
+            finally
+            {
+                host.Ui(() => { if (!warning.IsDisposed) warning.Close(); });
+            }
         }
     }
 }
