@@ -107,7 +107,9 @@ namespace Microsoft.Office.Interop.Outlook
             {
                 center.SplitterDistance = center.Height * 2 / 3;
                 application.Activate(Explorer);
-                application.RaiseStartup();
+                // Mono raises Shown while the window is being shown and then gives the focus to this window: the add-in's
+                // notes shown at Startup would lose it to Outlook's window underneath. Startup comes once that is done.
+                BeginInvoke(new Action(application.RaiseStartup));
                 System.Windows.Forms.Application.Idle += FollowAddinWindows;
             };
             FormClosing += (s, e) =>

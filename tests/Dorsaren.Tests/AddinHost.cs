@@ -332,6 +332,20 @@ namespace Dorsaren.Tests
             LicenceServer.Dispose();
         }
 
+        /// <summary>Runs the callback in an application domain of its own, where an add-in keeps its static state apart from the shared host's.</summary>
+        internal static void InOwnDomain(string name, CrossAppDomainDelegate callback)
+        {
+            AppDomain domain = AppDomain.CreateDomain(name, null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
+            try
+            {
+                domain.DoCallBack(callback);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         /// <summary>A free port on this machine.</summary>
         public static int FreePort()
         {

@@ -213,16 +213,8 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
         {
-            // The add-in started in Outlook 2007 in an application domain of its own, its static state apart from the shared host's.
-            AppDomain domain = AppDomain.CreateDomain("Outlook 2007", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
-            try
-            {
-                domain.DoCallBack(PutATagOnTheCommandBarTagBar);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            // The add-in started in Outlook 2007 in an application domain of its own.
+            AddinHost.InOwnDomain("Outlook 2007", PutATagOnTheCommandBarTagBar);
         }
 
         private static void PutATagOnTheCommandBarTagBar()
