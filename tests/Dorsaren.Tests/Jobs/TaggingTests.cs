@@ -235,12 +235,10 @@ namespace Dorsaren.Tests.Jobs
             ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A3 hotkey"));
             try
             {
-                host.Ui(() =>
-                {
-                    TextBox body = Find<TextBox>(region.ParentForm, t => t.Multiline);
-                    body.Focus();
-                    UiSteps.Key(body, host.Addin.KeyboardShortcuts.AdxKeyTagger.Keys);
-                });
+                // The shortcut pressed in the message's body, its window the one with the keyboard.
+                TextBox body = host.Ui(() => Find<TextBox>(region.ParentForm, t => t.Multiline));
+                host.Ui(() => body.Focus());
+                host.Type(body, null, "ctrl+t");
                 Assert.True(host.Ui(() => Find<TagTextBoxSelector>(region).ContainsFocus));
             }
             finally
