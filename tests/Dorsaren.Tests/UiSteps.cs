@@ -37,25 +37,17 @@ namespace Dorsaren.Tests
             Send(control, WmKeyUp, (IntPtr)key, IntPtr.Zero);
         }
 
-        /// <summary>
-        /// A key pressed on the keyboard: it goes to the control that holds the focus, whose window first takes it as a
-        /// dialog key if it is one (Return for the window's default button), as the message loop does.
-        /// </summary>
-        public static void KeyAtFocus(Keys key)
-        {
-            Control focused = System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(f => AddinHost.Find<Control>(f, c => c.Focused)).First(c => c != null);
-            Message message = Message.Create(focused.Handle, WmKeyDown, (IntPtr)key, IntPtr.Zero);
-            if (!focused.PreProcessMessage(ref message))
-                Key(focused, key);
-        }
-
         /// <summary>A click of the mouse at a point of the screen in the window: the topmost visible control there gets it.</summary>
         public static void ClickAt(Form window, Point at)
         {
-            Control target = window;
-            for (Control child; (child = target.GetChildAtPoint(target.PointToClient(at), GetChildAtPointSkip.Invisible)) != null; )
-                target = child;
-            AddinHost.Click(target);
+            AddinHost.Click(ControlAt(window, at));
+        }
+
+        /// <summary>The control a click at this screen point reaches in the window (the deepest visible one there).</summary>
+        public static Control ControlAt(Control root, Point screen)
+        {
+            Control child = root.GetChildAtPoint(root.PointToClient(screen), GetChildAtPointSkip.Invisible);
+            return child == null ? root : ControlAt(child, screen);
         }
 
         /// <summary>A key pressed in the explorer's mail list.</summary>

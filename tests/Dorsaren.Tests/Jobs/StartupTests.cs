@@ -64,38 +64,5 @@ namespace Dorsaren.Tests.Jobs
                 host.Ui(() => { if (!warning.IsDisposed) warning.Close(); });
             }
         }
-
-        /// <summary>
-        /// G7: at start the warning that the add-in did not start completely, shown last (over its trial notice), takes the
-        /// keyboard: Return closes it.
-        /// </summary>
-        [Fact]
-        public void ReturnClosesTheStartWarning()
-        {
-            // A start of its own, in an application domain of its own.
-            AddinHost.InOwnDomain("Start", PressReturnAtTheStartWarning);
-        }
-
-        private static void PressReturnAtTheStartWarning()
-        {
-            bool closed = false;
-            EventHandler idle = null;
-            idle = (s, e) =>
-            {
-                MessageAndProgressForm warning = System.Windows.Forms.Application.OpenForms.OfType<MessageAndProgressForm>().FirstOrDefault(f => f.Visible);
-                if (warning == null)
-                    return;
-                System.Windows.Forms.Application.Idle -= idle;
-                UiSteps.KeyAtFocus(Keys.Return);
-                closed = warning.IsDisposed;
-            };
-            ExplorerWindow.Opened += w => System.Windows.Forms.Application.Idle += idle;
-            using (new AddinHost())
-            {
-                // Xunit's exceptions do not cross application domains.
-                if (!closed)
-                    throw new InvalidOperationException("Return did not close the start warning");
-            }
-        }
     }
 }

@@ -69,13 +69,6 @@ namespace Dorsaren.Tests.Jobs
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
-        /// <summary>The control a click at this screen point reaches in the window (the deepest visible one there).</summary>
-        private static Control ControlAt(Control root, Point screen)
-        {
-            Control child = root.GetChildAtPoint(root.PointToClient(screen), GetChildAtPointSkip.Invisible);
-            return child == null ? root : ControlAt(child, screen);
-        }
-
         /// <summary>B1's entry: every control of the Dorsaren ribbon tab can be clicked in the explorer window, and Configure... opens Options.</summary>
         [Fact]
         public void EveryRibbonControlCanBeClickedAndConfigureOpensOptions()
@@ -91,7 +84,7 @@ namespace Dorsaren.Tests.Jobs
                     all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
                     ButtonBase[] buttons = all(ribbon.SelectedTab).OfType<ButtonBase>().Where(b => b.Visible).ToArray();
                     foreach (ButtonBase button in buttons)
-                        Assert.Same(button, ControlAt(window, button.PointToScreen(new Point(button.Width / 2, button.Height / 2))));
+                        Assert.Same(button, UiSteps.ControlAt(window, button.PointToScreen(new Point(button.Width / 2, button.Height / 2))));
                     AddinHost.Click(buttons.Single(b => b.Text == UiSteps.Text("DorsarenToolbar_Config")));
                 });
                 Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
