@@ -619,7 +619,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             int lineHeight = grid.Font.Height + 7;
             int left = e.RowBounds.Left + (grid.RowHeadersVisible ? grid.RowHeadersWidth : 0) + 4;
             var bounds = new Rectangle(left, e.RowBounds.Top + lineHeight, e.RowBounds.Right - left - 4, e.RowBounds.Height - lineHeight);
-            Color color = appearance.Preview.ForeColor.IsEmpty ? SystemColors.GrayText : appearance.Preview.ForeColor;
+            // Mono wraps cell text whatever the WrapMode, so the cells' further lines are covered first; a selected
+            // row's preview takes the selection's colours, as its cells do.
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            DataGridViewCellStyle cells = grid.Rows[e.RowIndex].Cells[0].InheritedStyle;
+            Color color = selected ? cells.SelectionForeColor : appearance.Preview.ForeColor.IsEmpty ? SystemColors.GrayText : appearance.Preview.ForeColor;
+            using (var back = new SolidBrush(selected ? cells.SelectionBackColor : cells.BackColor))
+            {
+                int top = e.RowBounds.Top + grid.Font.Height + 3;
+                e.Graphics.FillRectangle(back, left - 4, top, bounds.Width + 8, e.RowBounds.Bottom - top - 1);
+            }
             using (var brush = new SolidBrush(color))
             using (var format = new StringFormat { Trimming = StringTrimming.EllipsisWord })
             {
