@@ -194,8 +194,8 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F5: the Status button's window posts Alice's status to the Team group; the add-in reads it back from the
-        /// server, and the group is remembered for the next status.
+        /// F5: the Status button's window posts Alice's status to the Team group, chosen with the mouse in the group
+        /// drop-down; the add-in reads it back from the server, and the group is remembered for the next status.
         /// </summary>
         [Fact]
         public void StatusMessagePostedToAGroupIsReadBack()
@@ -207,10 +207,12 @@ namespace Dorsaren.Tests.Jobs
                 {
                     host.Press("Status");
                     Form form = host.Windows<Forms.SendStatusMessageForm>().Single();
+                    ComboBox box = host.Ui(() => AddinHost.Find<ComboBox>(AddinHost.Find<Control>(form, "comboBoxEditGroups")));
+                    int team = host.Ui(() => box.Items.Cast<Domain.Group.Group>().ToList().FindIndex(g => g.Name == "Team"));
+                    host.ClickAt(box, new System.Drawing.Point(box.Width - 8, box.Height / 2));
+                    host.ClickAt(box, host.Ui(() => new System.Drawing.Point(20, box.Height + box.ItemHeight * team + box.ItemHeight / 2)));
                     host.Ui(() =>
                     {
-                        DevExpress.XtraEditors.ComboBoxEdit groups = AddinHost.Find<DevExpress.XtraEditors.ComboBoxEdit>(form, "comboBoxEditGroups");
-                        groups.SelectedItem = groups.Properties.Items.Cast<Domain.Group.Group>().First(g => g.Name == "Team");
                         AddinHost.Find<Control>(form, "memoEdit").Text = "Reviewing the Q3 plan";
                         AddinHost.Find<Button>(form, "simpleButtonSendToTeamFeed").PerformClick();
                     });
