@@ -151,11 +151,15 @@ namespace Dorsaren.Tests
             Xdotool(host, "windowfocus --sync " + window + (keys == null ? " type --delay 50 \"" + text + "\"" : " key --delay 50 " + keys));
         }
 
-        /// <summary>A real click of the mouse (xdotool) at a point of the control (client coordinates).</summary>
+        /// <summary>
+        /// A real click of the mouse (xdotool) at a point of the control (client coordinates), a moment after the pointer
+        /// has moved there, as a hand's click comes (a press at once with the move now and then missed a drop-down
+        /// just shown).
+        /// </summary>
         public static void ClickAt(this AddinHost host, Control control, Point at)
         {
             Point screen = host.Ui(() => control.PointToScreen(at));
-            Xdotool(host, "mousemove --sync " + screen.X + " " + screen.Y + " click 1");
+            Xdotool(host, "mousemove --sync " + screen.X + " " + screen.Y + " sleep 0.1 click 1");
         }
 
         private static void Xdotool(AddinHost host, string arguments)
