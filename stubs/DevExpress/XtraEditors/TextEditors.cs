@@ -357,6 +357,13 @@ namespace DevExpress.XtraEditors
         internal override void ShowValueInBox()
         {
             int index = EditValue == null ? -1 : Combo.Items.IndexOf(EditValue);
+            if (index < 0 && EditValue != null)
+            {
+                // DevExpress shows an edit value that is no item through the display format: the item that shows the
+                // same text stands for it in the box.
+                string text = Properties.DisplayFormat.GetDisplayText(EditValue);
+                index = Combo.Items.Cast<object>().ToList().FindIndex(item => Properties.DisplayFormat.GetDisplayText(item) == text);
+            }
             Combo.SelectedIndex = index;
             if (index < 0 && Combo.DropDownStyle != ComboBoxStyle.DropDownList)
             {
