@@ -35,26 +35,23 @@ void SetWindowAnswers(void *(*focus)(void), void *(*activeWindow)(void), void *(
         answers[running++] = (struct Answers){ focus, activeWindow, findWindow, setFocus, text };
 }
 
-#define focusAnswer answers[running > 0 ? running - 1 : 0].focus
-#define activeWindowAnswer answers[running > 0 ? running - 1 : 0].activeWindow
-#define findWindowAnswer answers[running > 0 ? running - 1 : 0].findWindow
-#define setFocusAnswer answers[running > 0 ? running - 1 : 0].setFocus
-#define textAnswer answers[running > 0 ? running - 1 : 0].text
+/* The answers of the explorer that answers now (all empty while none runs). */
+#define current answers[running > 0 ? running - 1 : 0]
 
-void *FindWindow(const char *className, const char *windowName) { return findWindowAnswer ? findWindowAnswer(className, windowName) : NULL; }
+void *FindWindow(const char *className, const char *windowName) { return current.findWindow ? current.findWindow(className, windowName) : NULL; }
 int GetWindowLong(int window, int index) { return 0; }
 int SetWindowLong(int window, int index, int value) { return 0; }
 int SetActiveWindow(int window) { return 0; }
 int UpdateWindow(int window) { return 0; }
-void *GetFocus(void) { return focusAnswer ? focusAnswer() : NULL; }
-void *SetFocus(void *window) { return setFocusAnswer ? setFocusAnswer(window) : NULL; }
-void *GetActiveWindow(void) { return activeWindowAnswer ? activeWindowAnswer() : NULL; }
+void *GetFocus(void) { return current.focus ? current.focus() : NULL; }
+void *SetFocus(void *window) { return current.setFocus ? current.setFocus(window) : NULL; }
+void *GetActiveWindow(void) { return current.activeWindow ? current.activeWindow() : NULL; }
 intptr_t SendMessage(void *window, int message, int wParam, void *lParam) { return 0; }
 
 static int Text(void *window, int className, char *text, int count)
 {
-    if (textAnswer != NULL)
-        return textAnswer(window, className, text, count);
+    if (current.text != NULL)
+        return current.text(window, className, text, count);
     if (text != NULL && count > 0)
         text[0] = '\0';
     return 0;
