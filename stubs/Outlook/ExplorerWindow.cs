@@ -174,10 +174,7 @@ namespace Microsoft.Office.Interop.Outlook
                 // a window refocuses only the outermost of the nested containers that hold that control.
                 if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
-                Control focused = ContainsFocus ? this : null;
-                while (focused != null && !focused.Focused)
-                    focused = focused.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus);
-                focusedControl = focused ?? focusedControl;
+                focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
             }
             addinWindowUp = addinWindow;

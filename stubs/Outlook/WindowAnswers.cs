@@ -71,7 +71,10 @@ namespace Microsoft.Office.Interop.Outlook
             return System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.TopLevel).Select(f => Focused(f)).FirstOrDefault(c => c != null);
         }
 
-        static Control Focused(Control control)
+        /// <summary>
+        /// The control that has the focus in this one (itself or one it holds), or null.
+        /// </summary>
+        internal static Control Focused(Control control)
         {
             if (control.Focused)
                 return control;
