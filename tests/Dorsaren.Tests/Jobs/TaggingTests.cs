@@ -247,29 +247,48 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        [Fact]
-        public void A4_TagBarTogglesItsTagOnAllSelectedMails()
+        /// <summary>Puts a new tag on the ribbon's tag bar (A4) and gives a click on its button.</summary>
+        private Action TagBarButton(string name)
         {
-            MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
-            MailItem two = host.Tagged(inbox, "A4 bar two");
             host.Ui(() =>
             {
-                Tag tag = new Tag("A4-Bar");
+                Tag tag = new Tag(name);
                 host.Addin.PersonalTags.Add(tag);
                 host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(tag);
                 host.Addin.MasterConfiguration.OnConfigurationChanged();
             });
             ADXRibbonGallery bar = host.Ui(() => host.Addin.Components<ADXRibbonGallery>().Single());
-            int button = host.Ui(() => Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == "A4-Bar"));
+            int button = host.Ui(() => Enumerable.Range(0, bar.Items.List.Count).Single(i => bar.Items[i].Caption == name));
+            return () => host.Ui(() => bar.Choose(button));
+        }
+
+        [Fact]
+        public void A4_TagBarTogglesItsTagOnAllSelectedMails()
+        {
+            MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
+            MailItem two = host.Tagged(inbox, "A4 bar two");
+            Action click = TagBarButton("A4-Bar");
 
             host.SelectAndWait(inbox, one, two);
-            host.Ui(() => bar.Choose(button));
+            click();
             Assert.Equal(new[] { "Finance, A4-Bar", "A4-Bar" }, host.Ui(() => new[] { one.Categories, two.Categories }));
 
             host.SelectAndWait(inbox, one);
             host.SelectAndWait(inbox, one, two);
-            host.Ui(() => bar.Choose(button));
+            click();
             Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
+        }
+
+        [Fact]
+        public void A4_TagBarsSecondClickOnTheSameMailTakesItsTagOff()
+        {
+            MailItem mail = host.Tagged(inbox, "A4 bar twice", "Finance");
+            Action click = TagBarButton("A4-Twice");
+            host.SelectAndWait(inbox, mail);
+            click();
+            Assert.Equal("Finance, A4-Twice", host.Ui(() => mail.Categories));
+            click();
+            Assert.Equal("Finance", host.Ui(() => mail.Categories));
         }
 
         [Fact]

@@ -465,6 +465,10 @@ namespace Dorsaren.Model.Tagger
             }
 
             UpdateInitialTagsString(_lastSavedTags);
+            if (itemProvider.Count == 1)
+            {
+                SelectionTagsLookup = new SelectionTagsLookup(InitialTags);
+            }
         }
 
         private void OnTagsSaved()
