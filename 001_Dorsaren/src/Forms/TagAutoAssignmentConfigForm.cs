@@ -49,7 +49,7 @@ namespace Dorsaren.Forms
         }
 
         /// <summary>
-        /// Adds an empty rule ("From is ...") and focuses it; call after Show.
+        /// Adds a rule without tags ("From is" the selected item's sender) and focuses it; call after Show.
         /// </summary>
         public void AddNewTagAssignment()
         {
@@ -57,11 +57,12 @@ namespace Dorsaren.Forms
         }
 
         /// <summary>
-        /// Adds a rule that assigns the given tags.
+        /// Adds a rule that assigns the given tags, with the selected item's value for its field.
         /// </summary>
         public void AddNewTagAssignment(List<Tag> tags)
         {
-            tagAutoAssignmentPage.CreateNewRow(OutlookItemFieldName.From, ComparisonType.Is, string.Empty, tags);
+            OutlookItemPropertiesCache item = tagAutoAssignmentPage.OutlookItemPropertiesCache;
+            tagAutoAssignmentPage.CreateNewRow(OutlookItemFieldName.From, ComparisonType.Is, item == null ? string.Empty : item.GetFieldValue(OutlookItemFieldName.From), tags);
         }
 
         private void simpleButtonOK_Click(object sender, EventArgs e)

@@ -406,7 +406,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B5: the auto-assigned tags window opened from a mail's context menu fills the new rule's value from that mail.</summary>
+        /// <summary>B5: the auto-assigned tags window opened from a mail's context menu opens the new rule with that mail's sender, and a field chosen takes its value from the mail.</summary>
         [Fact]
         public void RuleMadeFromAMailTakesItsValueFromTheMail()
         {
@@ -419,8 +419,10 @@ namespace Dorsaren.Tests.Jobs
                 Assert.True(host.WaitFor(() => host.Windows<TagAutoAssignmentConfigForm>().Any(f => f.Visible)));
                 GridControl grid = host.Ui(() => AddinHost.Find<GridControl>(host.Windows<TagAutoAssignmentConfigForm>()[0]));
                 int row = host.Ui(() => ((GridView)grid.MainView).FocusedRowHandle);
+                Func<string> value = () => host.Ui(() => ((TagAutoAssignment)((GridView)grid.MainView).GetRow(row)).FieldValue);
+                Assert.Equal("hana@example.com", value());
                 ChooseInCell(host, grid, row, "Field Name", "OutlookItemFieldName_Subject_Caption");
-                Assert.Equal("B5 seed packets", host.Ui(() => ((TagAutoAssignment)((GridView)grid.MainView).GetRow(row)).FieldValue));
+                Assert.Equal("B5 seed packets", value());
             }
             finally
             {
