@@ -1649,7 +1649,7 @@ namespace Dorsaren.Forms {
             windowAssociator.SetParent(addin.OutlookApp.ActiveWindow(), autoAssigner.Handle);
 
             autoAssigner.Show();
-            autoAssigner.AddNewTagAssignment(ctlTextBoxSelector1.RecognizedTags);
+            autoAssigner.AddNewTagAssignment(new List<Tag>(ctlTextBoxSelector1.RecognizedTags));
         }
 
         void tagSuggestionsMenu_Click(object sender, EventArgs e) {

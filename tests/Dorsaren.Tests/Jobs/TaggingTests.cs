@@ -303,6 +303,28 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A5_RuleMadeFromTheTaggersMenuKeepsItsTagsWhenAnotherMailIsClicked()
+        {
+            host.PersonalTag("A5-Salad");
+            MailItem one = host.Tagged(inbox, "A5 salad", "A5-Salad");
+            MailItem two = host.Tagged(inbox, "A5 other", "Finance");
+            host.SelectAndWait(inbox, one);
+            // At the very start of the box, before the first tag's first letter: the tagger's empty-space menu.
+            TagMenu(EmbeddedTagger, "", "DorsarenToolbar_AutoAssignTags");
+            try
+            {
+                host.SelectAndWait(inbox, two);
+                host.Ui(() => Press(host.Windows<TagAutoAssignmentConfigForm>().Single(), "simpleButtonOK"));
+                Assert.Equal(new[] { new Tag("A5-Salad") }, host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Where(r => r.FieldValue == "tess@example.com").SelectMany(r => r.AssignTags).ToArray()));
+            }
+            finally
+            {
+                TagConfigTests.CloseAutoAssign(host);
+                TagConfigTests.RemoveRules(host, "tess@example.com");
+            }
+        }
+
+        [Fact]
         public void A6_TagMenuTagsEveryMessageOfTheConversation()
         {
             host.PersonalTag("A6-Thread");
