@@ -316,7 +316,7 @@ namespace Dorsaren.Domain
             // held by another collection, so the count is above 1 and no category is added.
             if (allTags.CollectionsCountContainingTag(e.NewItem) == 1)
             {
-                this.categories.AddCategory(e.NewItem.Name, Tags.TAG_OL2007_DEFAULT_COLOR, false);
+                this.categories.AddCategory(e.NewItem.Name, tagsSettings[e.NewItem.Name].TagColor, false);
             }
         }
 #endregion

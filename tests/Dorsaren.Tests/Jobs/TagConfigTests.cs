@@ -158,6 +158,37 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B1: a tag renamed in the Options window (F2) keeps its colour in its Outlook category after OK.</summary>
+        [Fact]
+        public void TagRenamedInOptionsKeepsItsCategorysColour()
+        {
+            host.PersonalTag("Plum");
+            try
+            {
+                host.Ui(() => host.Addin.Configuration.AllTagsSettings["Plum"].TagColor = TagColor.Purple);
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "Plum"));
+                host.Ui(() => AddinHost.Key(tree, Keys.F2));
+                Assert.True(host.WaitFor(() => tree.ActiveEditor != null));
+                using (new Answers(host, "buttonNo"))
+                {
+                    host.Ui(() =>
+                    {
+                        tree.ActiveEditor.Text = "Plum2";
+                        AddinHost.Key(tree.ActiveEditor, Keys.Return);
+                    });
+                    PressOk(host, form);
+                }
+                Assert.Equal((int)TagColor.Purple, host.Ui(() => (int)host.Outlook.Session.Categories.Item("Plum2").Color));
+            }
+            finally
+            {
+                CloseOptions(host);
+                RemoveTags(host, "Plum", "Plum2");
+            }
+        }
+
         /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
