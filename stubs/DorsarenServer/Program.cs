@@ -179,8 +179,8 @@ namespace DorsarenServer
             }
             else if (p.Length == 2 && Is(p[0], "license") && Is(p[1], "activate") && call.Method == "POST")
             {
-                // No licence is ever issued.
-                call.Reply(403, "Licence activation is refused.", "text/plain");
+                // No licence is ever issued: every key is refused as not found, the add-in's "invalid code".
+                call.Reply(404, "Licence activation is refused.", "text/plain");
             }
             else
             {

@@ -42,8 +42,8 @@ namespace Dorsaren.Tests.Jobs
                     status = AddinHost.Find<Control>(form, "labelStatus").Text;
                     return DialogResult.Cancel;
                 });
-                Assert.Equal("Could not connect to the server. Check your connection and try again.", status);
-                Assert.Equal(ServerConnection.ConnectionStatus.Forbidden, host.Ui(() => host.Addin.ServerConnection.Status));
+                Assert.Equal("The activation code is invalid.", status);
+                Assert.Equal(ServerConnection.ConnectionStatus.NotFound, host.Ui(() => host.Addin.ServerConnection.Status));
                 Assert.False(host.Ui(() => host.Addin.MailManager.ProEdition));
                 Assert.Equal("", host.Ui(() => new Domain.License.ClientLicensePersistor().Load()));
             }
