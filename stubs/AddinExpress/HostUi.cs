@@ -133,7 +133,8 @@ namespace AddinExpress.MSO
                 {
                     continue;
                 }
-                foreach (ADXRibbonComponent group in tab.Controls)
+                // Office shows a control once per Id, however often it was added.
+                foreach (ADXRibbonComponent group in tab.Controls.List.GroupBy(c => c.Id).Select(g => g.First()))
                     groups.Controls.Add(RibbonControl(group));
             }
             tabControl.SelectedIndex = Math.Min(selectedTab, tabControl.TabCount - 1);

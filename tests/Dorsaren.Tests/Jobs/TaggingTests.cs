@@ -272,6 +272,17 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
 
+        /// <summary>A4: the Home tab, clicked in the explorer, shows the add-in's Tag Bar group once (the add-in adds it to the tab twice).</summary>
+        [Fact]
+        public void A4_HomeTabShowsTheTagBarGroupOnce()
+        {
+            TabControl tabs = host.Ui(() => Find<TabControl>(host.Windows<ExplorerWindow>().Single().AddinArea));
+            host.ClickAt(tabs, host.Ui(() => tabs.GetTabRect(0).Location + new Size(5, 5)));
+            Func<Control, Control[]> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => all(child).Concat(new[] { child })).ToArray();
+            Assert.Single(host.Ui(() => all(tabs.SelectedTab).OfType<GroupBox>().Where(g => g.Visible && g.Text == Text("Ribbon_Group_TagBar")).ToArray()));
+        }
+
         [Fact]
         public void A5_TagMenuAssignsATagOfOneMailToTheWholeSelection()
         {
