@@ -327,6 +327,9 @@ namespace AddinExpress.MSO
                     if (!hosts.TryGetValue(advanced, out host))
                         hosts[advanced] = host = new ToolStripControlHost(advanced.Control);
                     host.Size = new Size(advanced.Width > 0 ? advanced.Width : advanced.Control.Width, advanced.Height > 0 ? advanced.Height : advanced.Control.Height);
+                    // The bar gives the control the size the add-in set; a tool strip here sizes it to its preferred
+                    // size, none for a user control, which then is not shown.
+                    advanced.Control.MinimumSize = advanced.Control.MaximumSize = host.Size;
                     item = host;
                 }
                 else

@@ -332,17 +332,37 @@ namespace Dorsaren.Tests
             LicenceServer.Dispose();
         }
 
-        /// <summary>Runs the callback in an application domain of its own, where an add-in keeps its static state apart from the shared host's.</summary>
-        internal static void InOwnDomain(string name, CrossAppDomainDelegate callback)
+        /// <summary>
+        /// Runs the job (a static method) on the add-in started in Outlook 2007, in an application domain of its own, where
+        /// it keeps its static state apart from the shared host's; a failure comes back as its text, as Xunit's exceptions
+        /// do not cross application domains.
+        /// </summary>
+        internal static void InOutlook2007(Action<AddinHost> job)
         {
-            AppDomain domain = AppDomain.CreateDomain(name, null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
+            AppDomain domain = AppDomain.CreateDomain("Outlook 2007", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
             try
             {
-                domain.DoCallBack(callback);
+                domain.SetData("job", job);
+                domain.DoCallBack(RunInOutlook2007);
             }
             finally
             {
                 AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunInOutlook2007()
+        {
+            using (AddinHost host = new AddinHost("12.0.0.0"))
+            {
+                try
+                {
+                    ((Action<AddinHost>)AppDomain.CurrentDomain.GetData("job"))(host);
+                }
+                catch (System.Exception e)
+                {
+                    throw new InvalidOperationException(e.ToString());
+                }
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using AddinExpress.MSO;
@@ -118,6 +119,32 @@ namespace Dorsaren.Tests.Jobs
                 host.Answer = form => DialogResult.Cancel;
                 host.Ui(() => host.Explorer.CurrentFolder = before);
             }
+        }
+
+        /// <summary>D1 in Outlook 2007: Ctrl+Q puts the keyboard in the quick-search box shown on the Dorsaren command bar;
+        /// keywords typed there and Return open the search window with them, whose local search asks for Windows Search.</summary>
+        [Fact]
+        public void CtrlQTypesIntoTheCommandBarQuickSearchBox()
+        {
+            AddinHost.InOutlook2007(QuickSearchFromTheCommandBar);
+        }
+
+        private static void QuickSearchFromTheCommandBar(AddinHost host)
+        {
+            string asked = null;
+            host.Answer = form => { asked = AddinHost.Find<Control>(form, "labelMessage").Text; return DialogResult.No; };
+            ExplorerWindow window = host.Windows<ExplorerWindow>().Single();
+            host.Ui(() => AddinHost.Find<ListView>(window).Focus());
+            host.Type(window, null, "ctrl+q");
+            RichTextBox box = host.Ui(() => AddinHost.Find<RichTextBox>(host.Addin.QuickSearchToolBar, "textEdit"));
+            Assert.True(host.Ui(() => box.Focused));
+            // The box shows on the bar: the window's control at its middle is the box.
+            Assert.Same(box, host.Ui(() => UiSteps.ControlAt(window, box.PointToScreen(new Point(box.Width / 2, box.Height / 2)))));
+            host.Type(window, "budget");
+            host.Type(window, null, "Return");
+            Assert.True(host.WaitFor(() => asked != null));
+            Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
+            Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(host.Addin.SearchForm, "textEditKeywords").Text));
         }
 
         /// <summary>D4: a TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of

@@ -206,45 +206,36 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
         {
-            // The add-in started in Outlook 2007 in an application domain of its own.
-            AddinHost.InOwnDomain("Outlook 2007", PutATagOnTheCommandBarTagBar);
+            AddinHost.InOutlook2007(PutATagOnTheCommandBarTagBar);
         }
 
-        private static void PutATagOnTheCommandBarTagBar()
+        private static void PutATagOnTheCommandBarTagBar(AddinHost host)
         {
-            using (AddinHost host = new AddinHost("12.0.0.0"))
+            try
             {
-                try
+                host.Ui(() =>
                 {
-                    host.Ui(() =>
-                    {
-                        host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }, true);
-                        host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag("B2-One"));
-                        host.Addin.MasterConfiguration.OnConfigurationChanged();
-                        // Configure... in the Dorsaren menu of the explorer window's command bar.
-                        Func<IEnumerable<ToolStripItem>, IEnumerable<ToolStripItem>> all = null;
-                        all = items => items.SelectMany(item => new[] { item }.Concat(all((item as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
-                        all(host.Windows<ExplorerWindow>().Single().AddinArea.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
-                            .First(item => item.Text == UiSteps.Text("DorsarenToolbar_Config")).PerformClick();
-                    });
-                    Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
-                    ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
-                    TreeList tree = TagTree(host, form);
-                    host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B2-Two"));
-                    host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
-                    PressOk(host, form);
-                    Assert.Equal(new[] { "B2-One", "B2-Two" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n.StartsWith("B2-")).ToArray()));
-                }
-                catch (System.Exception e)
-                {
-                    // Xunit's exceptions do not cross application domains; their text does.
-                    throw new InvalidOperationException(e.ToString());
-                }
-                finally
-                {
-                    CloseOptions(host);
-                    host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }));
-                }
+                    host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }, true);
+                    host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag("B2-One"));
+                    host.Addin.MasterConfiguration.OnConfigurationChanged();
+                    // Configure... in the Dorsaren menu of the explorer window's command bar.
+                    Func<IEnumerable<ToolStripItem>, IEnumerable<ToolStripItem>> all = null;
+                    all = items => items.SelectMany(item => new[] { item }.Concat(all((item as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
+                    all(host.Windows<ExplorerWindow>().Single().AddinArea.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
+                        .First(item => item.Text == UiSteps.Text("DorsarenToolbar_Config")).PerformClick();
+                });
+                Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+                ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B2-Two"));
+                host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
+                PressOk(host, form);
+                Assert.Equal(new[] { "B2-One", "B2-Two" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n.StartsWith("B2-")).ToArray()));
+            }
+            finally
+            {
+                CloseOptions(host);
+                host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }));
             }
         }
 
