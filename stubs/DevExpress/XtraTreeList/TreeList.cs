@@ -581,6 +581,14 @@ namespace DevExpress.XtraTreeList
                 {
                     node.View.Collapse();
                 }
+                // A collapse selects the collapsed node in the TreeView: the highlight goes back to the focused node, or
+                // to the collapsed node that hides it.
+                TreeNode shown = focused != null ? focused.View : null;
+                for (TreeNode up = shown; up != null; up = up.Parent)
+                {
+                    shown = up.Parent != null && !up.Parent.IsExpanded ? up.Parent : shown;
+                }
+                SelectedNode = shown;
                 quiet--;
             }
             RaiseExpanded(node);

@@ -158,6 +158,30 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B1: a tag moved up in the Options window's tag tree (its Up button) stays the highlighted node, as it
+        /// stays the node the window works on.</summary>
+        [Fact]
+        public void TagMovedInOptionsStaysHighlighted()
+        {
+            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B1-One"), new Tag("B1-Two") }, true));
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B1-Two"));
+                int before = host.Ui(() => tree.FocusedNode.ParentNode.Nodes.IndexOf(tree.FocusedNode));
+                host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonUp"));
+                Assert.True(host.WaitFor(() => tree.FocusedNode.ParentNode.Nodes.IndexOf(tree.FocusedNode) == before - 1));
+                Assert.Equal("B1-Two", host.Ui(() => ((TagBundleListItem)tree.GetDataRecordByNode(tree.FocusedNode)).Name));
+                Assert.Same(host.Ui(() => tree.FocusedNode), host.Ui(() => ((TreeView)tree).SelectedNode.Tag));
+            }
+            finally
+            {
+                CloseOptions(host);
+                RemoveTags(host, "B1-One", "B1-Two");
+            }
+        }
+
         /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
