@@ -276,11 +276,13 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void A4_HomeTabShowsTheTagBarGroupOnce()
         {
-            TabControl tabs = host.Ui(() => Find<TabControl>(host.Windows<ExplorerWindow>().Single().AddinArea));
-            host.ClickAt(tabs, host.Ui(() => tabs.GetTabRect(0).Location + new Size(5, 5)));
+            // The window builds its ribbon anew as the add-in changes it (keeping the chosen tab): it is looked up each time.
+            Func<TabControl> tabs = () => Find<TabControl>(host.Windows<ExplorerWindow>().Single().AddinArea);
+            host.Settle();
+            host.ClickAt(host.Ui(tabs), host.Ui(() => tabs().GetTabRect(0).Location + new Size(5, 5)));
             Func<Control, Control[]> all = null;
             all = c => c.Controls.Cast<Control>().SelectMany(child => all(child).Concat(new[] { child })).ToArray();
-            Assert.Single(host.Ui(() => all(tabs.SelectedTab).OfType<GroupBox>().Where(g => g.Visible && g.Text == Text("Ribbon_Group_TagBar")).ToArray()));
+            Assert.Single(host.Ui(() => all(tabs().SelectedTab).OfType<GroupBox>().Where(g => g.Visible && g.Text == Text("Ribbon_Group_TagBar")).ToArray()));
         }
 
         [Fact]
