@@ -189,6 +189,30 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B1: a tag moved up in the Options window's tag tree (its Up button) stays the highlighted node, as it
+        /// stays the node the window works on.</summary>
+        [Fact]
+        public void TagMovedInOptionsStaysHighlighted()
+        {
+            host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B1-One"), new Tag("B1-Two") }, true));
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tags");
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B1-Two"));
+                int before = host.Ui(() => tree.FocusedNode.ParentNode.Nodes.IndexOf(tree.FocusedNode));
+                host.Ui(() => AddinHost.Press(form, "dorsarenSimpleButtonUp"));
+                Assert.True(host.WaitFor(() => tree.FocusedNode.ParentNode.Nodes.IndexOf(tree.FocusedNode) == before - 1));
+                Assert.Equal("B1-Two", host.Ui(() => ((TagBundleListItem)tree.GetDataRecordByNode(tree.FocusedNode)).Name));
+                Assert.Same(host.Ui(() => tree.FocusedNode), host.Ui(() => ((TreeView)tree).SelectedNode.Tag));
+            }
+            finally
+            {
+                CloseOptions(host);
+                RemoveTags(host, "B1-One", "B1-Two");
+            }
+        }
+
         /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
@@ -237,45 +261,36 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
         {
-            // The add-in started in Outlook 2007 in an application domain of its own.
-            AddinHost.InOwnDomain("Outlook 2007", PutATagOnTheCommandBarTagBar);
+            AddinHost.InOutlook2007(PutATagOnTheCommandBarTagBar);
         }
 
-        private static void PutATagOnTheCommandBarTagBar()
+        private static void PutATagOnTheCommandBarTagBar(AddinHost host)
         {
-            using (AddinHost host = new AddinHost("12.0.0.0"))
+            try
             {
-                try
+                host.Ui(() =>
                 {
-                    host.Ui(() =>
-                    {
-                        host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }, true);
-                        host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag("B2-One"));
-                        host.Addin.MasterConfiguration.OnConfigurationChanged();
-                        // Configure... in the Dorsaren menu of the explorer window's command bar.
-                        Func<IEnumerable<ToolStripItem>, IEnumerable<ToolStripItem>> all = null;
-                        all = items => items.SelectMany(item => new[] { item }.Concat(all((item as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
-                        all(host.Windows<ExplorerWindow>().Single().AddinArea.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
-                            .First(item => item.Text == UiSteps.Text("DorsarenToolbar_Config")).PerformClick();
-                    });
-                    Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
-                    ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
-                    TreeList tree = TagTree(host, form);
-                    host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B2-Two"));
-                    host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
-                    PressOk(host, form);
-                    Assert.Equal(new[] { "B2-One", "B2-Two" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n.StartsWith("B2-")).ToArray()));
-                }
-                catch (System.Exception e)
-                {
-                    // Xunit's exceptions do not cross application domains; their text does.
-                    throw new InvalidOperationException(e.ToString());
-                }
-                finally
-                {
-                    CloseOptions(host);
-                    host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }));
-                }
+                    host.Addin.MasterConfiguration.UserConfiguration.Tags.Add(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }, true);
+                    host.Addin.MasterConfiguration.UserConfiguration.ToolBarTags.AddTag(new Tag("B2-One"));
+                    host.Addin.MasterConfiguration.OnConfigurationChanged();
+                    // Configure... in the Dorsaren menu of the explorer window's command bar.
+                    Func<IEnumerable<ToolStripItem>, IEnumerable<ToolStripItem>> all = null;
+                    all = items => items.SelectMany(item => new[] { item }.Concat(all((item as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
+                    all(host.Windows<ExplorerWindow>().Single().AddinArea.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()))
+                        .First(item => item.Text == UiSteps.Text("DorsarenToolbar_Config")).PerformClick();
+                });
+                Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+                ConfigForm2 form = host.Ui(() => host.Addin.ConfigForm);
+                TreeList tree = TagTree(host, form);
+                host.Ui(() => tree.FocusedNode = Node(tree, i => i.Name == "B2-Two"));
+                host.Ui(() => AddinHost.Find<CheckEdit>(form, c => c.Name == "checkEditShowOnTagBar").Checked = true);
+                PressOk(host, form);
+                Assert.Equal(new[] { "B2-One", "B2-Two" }, host.Ui(() => host.Addin.Configuration.ToolBarTags.Datasource.Select(t => t.Item.Name).Where(n => n.StartsWith("B2-")).ToArray()));
+            }
+            finally
+            {
+                CloseOptions(host);
+                host.Ui(() => host.Addin.MasterConfiguration.UserConfiguration.Tags.Remove(new List<Tag> { new Tag("B2-One"), new Tag("B2-Two") }));
             }
         }
 
