@@ -128,16 +128,7 @@ namespace Dorsaren.Tests.Jobs
             using (ServerProcess server = new ServerProcess())
             {
                 host.SignIn(server);
-                host.Answer = form =>
-                {
-                    if (!(form is CreateSubscriptionForm))
-                        return DialogResult.Cancel;
-                    ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
-                    groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
-                    AddinHost.Find<TextEdit>(form, "textEditName").Text = "Releases";
-                    AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
-                    return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
-                };
+                host.Answer = NewAlert("Releases");
                 try
                 {
                     Search search = SearchEverywhere("release");
@@ -163,6 +154,49 @@ namespace Dorsaren.Tests.Jobs
                     host.SignOut();
                 }
             }
+        }
+
+        /// <summary>D4: New Alert takes the keywords typed in the box, though no search of them was run.</summary>
+        [Fact]
+        public void AlertTakesTheKeywordsTypedButNotSearched()
+        {
+            using (ServerProcess server = new ServerProcess())
+            {
+                host.SignIn(server);
+                host.Answer = NewAlert("Budget");
+                try
+                {
+                    host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
+                    Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
+                    host.Ui(() =>
+                    {
+                        AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "budget";
+                        AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert"));
+                    });
+                    Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Budget team@groups.example q=%28budget%29&tags=&optionalTags=&excludeTags=" })));
+                }
+                finally
+                {
+                    host.Answer = form => DialogResult.Cancel;
+                    host.Ui(() => host.Addin.SearchForm.Hide());
+                    host.SignOut();
+                }
+            }
+        }
+
+        /// <summary>Answers the New Alert window: the alert named so, for the Team group, OK; other windows are cancelled.</summary>
+        private static Func<Form, DialogResult?> NewAlert(string name)
+        {
+            return form =>
+            {
+                if (!(form is CreateSubscriptionForm))
+                    return DialogResult.Cancel;
+                ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
+                groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
+                AddinHost.Find<TextEdit>(form, "textEditName").Text = name;
+                AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
+                return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
+            };
         }
 
         /// <summary>The alerts the server keeps for the signed-in user: name, group and query.</summary>

@@ -245,6 +245,7 @@ namespace Dorsaren.Forms.Search
         private void simpleButtonCreateAlert_Click(object sender, EventArgs e)
         {
             AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
+            keywordModel.Keywords = textEditKeywords.Text;
             CreateSubscriptionModel subscriptionModel = new CreateSubscriptionModel
             {
                 Query = model.SearchCriteria,
