@@ -86,6 +86,40 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// F2: with the TeamFeed address emptied (the box keeps the focus and shows its error), a real click on OK is
+        /// refused, and one on Cancel closes the window without saving: the address is still the one before.
+        /// </summary>
+        [Fact]
+        public void TeamFeedSettingsCancelledWithAnInvalidAddress()
+        {
+            Func<Uri> saved = () => host.Ui(() =>
+            {
+                ServerConnection cached = new ServerConnection();
+                ApplicationConfiguration.GetInstance().LoadCachedServerConnection(cached);
+                return cached.ServerAddr;
+            });
+            Uri address = host.Ui(() => host.Addin.ServerConnection.ServerAddr), before = saved();
+            try
+            {
+                host.Press("TeamFeed Settings...");
+                Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
+                Control box = host.Ui(() => AddinHost.Find<Control>(form, "textEditServerAddress"));
+                host.ClickAt(box, new System.Drawing.Point(10, 10));
+                host.Type(box, null, "ctrl+a BackSpace");
+                host.ClickAt(host.Ui(() => AddinHost.Find<Control>(form, "simpleButtonOK")), new System.Drawing.Point(30, 10));
+                Assert.False(host.Ui(() => form.IsDisposed), "OK refuses the empty address");
+                host.ClickAt(host.Ui(() => AddinHost.Find<Control>(form, "simpleButtonCancel")), new System.Drawing.Point(30, 10));
+                Assert.True(host.WaitFor(() => form.IsDisposed), "Cancel closes the window");
+                Assert.Equal(address, host.Ui(() => host.Addin.ServerConnection.ServerAddr));
+                Assert.Equal(before, saved());
+            }
+            finally
+            {
+                host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+            }
+        }
+
+        /// <summary>
         /// F3: Alice's edit of the Team group's tags meets another admin's edit on the server: the sync reports the
         /// conflict on the status button, which opens the conflict list; keeping her copy puts it on the server.
         /// </summary>

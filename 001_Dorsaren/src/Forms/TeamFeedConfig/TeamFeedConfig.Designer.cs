@@ -60,6 +60,7 @@ namespace Dorsaren.Forms.TeamFeedConfig
 			this.simpleButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.simpleButtonCancel.Appearance.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
 			this.simpleButtonCancel.Appearance.Options.UseFont = true;
+			this.simpleButtonCancel.CausesValidation = false;
 			this.simpleButtonCancel.Location = new System.Drawing.Point(541, 418);
 			this.simpleButtonCancel.Name = "simpleButtonCancel";
 			this.simpleButtonCancel.Size = new System.Drawing.Size(69, 21);

@@ -64,6 +64,9 @@ namespace Dorsaren.Forms.TeamFeedConfig
 
         private void form_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The window validates its pages before closing and cancels on an invalid one (an emptied
+            // TeamFeed address); that page is not saved, but only the prompt's Cancel keeps the window open.
+            e.Cancel = false;
             // Cleared only when the embedded control asks to close, so closing with the window's
             // close button or Alt+F4 still prompts.
             if (this.saveCheckRequired)
