@@ -228,6 +228,36 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// F4: New Group on the Groups page without a name is refused with the error mark beside the address; with a name
+        /// and address the group is made and the mark goes.
+        /// </summary>
+        [Fact]
+        public void GroupsPageErrorMarkGoesWithAnAcceptedNewGroup()
+        {
+            try
+            {
+                host.Press("TeamFeed Settings...");
+                Form form = host.Windows<Forms.TeamFeedConfig.TeamFeedConfigForm>().Single();
+                DevExpress.XtraEditors.TextEdit address = AddinHost.Find<DevExpress.XtraEditors.TextEdit>(form, "textEditGroupAddress");
+                Func<string, string> newGroup = name => host.Ui(() =>
+                {
+                    AddinHost.Find<Control>(form, "textEditGroupName").Text = name;
+                    address.Text = "kayak@groups.example";
+                    AddinHost.Click(AddinHost.Find<Control>(form, "simpleButtonCreateGroup"));
+                    return address.ErrorText;
+                });
+                host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
+                Assert.NotEmpty(newGroup(""));
+                Assert.Empty(newGroup("Kayak club"));
+                Assert.Contains("Kayak club", host.Ui(() => AddinHost.Find<DataGridView>(form, "gridMembers").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["columnGroup"].Value)));
+            }
+            finally
+            {
+                host.DisposeWindows<Forms.TeamFeedConfig.TeamFeedConfigForm>();
+            }
+        }
+
+        /// <summary>
         /// F5: the Status button's window posts Alice's status to the Team group, chosen with the mouse in the group
         /// drop-down; the add-in reads it back from the server, and the group is remembered for the next status.
         /// </summary>

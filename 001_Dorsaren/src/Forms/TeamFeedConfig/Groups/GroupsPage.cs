@@ -163,6 +163,7 @@ namespace Dorsaren.Forms.TeamFeedConfig.Groups
                 textEditGroupAddress.ErrorText = Resources.EM_Activation_InvalidEmail;
                 return;
             }
+            textEditGroupAddress.ErrorText = string.Empty;
             if (!model.CreateGroup(new Group(new MailLink(address)) { Name = name }))
             {
                 model_ErrorCondition(model, new ErrorConditionEventArgs(ErrorConditionType.GroupAlreadyExist, address));
