@@ -125,55 +125,63 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void AlertIsCreatedListedAndDeleted()
         {
-            using (ServerProcess server = new ServerProcess())
+            SignedInWithNewAlert("Releases", () =>
             {
-                host.SignIn(server);
-                host.Answer = NewAlert("Releases");
-                try
-                {
-                    Search search = SearchEverywhere("release");
-                    host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
-                    Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
+                Search search = SearchEverywhere("release");
+                host.Ui(() => AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert")));
+                Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Releases team@groups.example q=%28release%29&tags=&optionalTags=&excludeTags=" })));
 
-                    host.PressRibbon("adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12");
-                    Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
-                    DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
-                    host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(settings, "labelNavSubs")));
-                    Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
-                    host.Ui(() =>
-                    {
-                        AddinHost.Click(AddinHost.Find<Control>(settings, "subscriptionsPage1").Controls["simpleButtonRemove"]);
-                        AddinHost.Click(AddinHost.Find<Control>(settings, "TeamFeedConfig").Controls["simpleButtonOK"]);
-                    });
-                    Assert.True(host.WaitFor(() => Alerts().Length == 0));
-                }
-                finally
+                host.PressRibbon("adxRibbonButton_F7EA37E5-D531-4240-A3B7-DC6A0B1C1E12");
+                Form settings = host.Ui(() => host.Addin.TeamFeedConfigForm);
+                DataGridView list = host.Ui(() => AddinHost.Find<DataGridView>(settings, "gridSubscriptions"));
+                host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(settings, "labelNavSubs")));
+                Assert.True(host.WaitFor(() => list.Rows.Count == 1 && (string)list.Rows[0].Cells[0].Value == "Releases"));
+                host.Ui(() =>
                 {
-                    host.Answer = form => DialogResult.Cancel;
-                    host.Ui(() => host.Addin.SearchForm.Hide());
-                    host.SignOut();
-                }
-            }
+                    AddinHost.Click(AddinHost.Find<Control>(settings, "subscriptionsPage1").Controls["simpleButtonRemove"]);
+                    AddinHost.Click(AddinHost.Find<Control>(settings, "TeamFeedConfig").Controls["simpleButtonOK"]);
+                });
+                Assert.True(host.WaitFor(() => Alerts().Length == 0));
+            });
         }
 
         /// <summary>D4: New Alert takes the keywords typed in the box, though no search of them was run.</summary>
         [Fact]
         public void AlertTakesTheKeywordsTypedButNotSearched()
         {
+            SignedInWithNewAlert("Budget", () =>
+            {
+                host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
+                Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
+                host.Ui(() =>
+                {
+                    AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "budget";
+                    AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert"));
+                });
+                Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Budget team@groups.example q=%28budget%29&tags=&optionalTags=&excludeTags=" })));
+            });
+        }
+
+        /// <summary>Runs the steps signed in to a server of its own, with the New Alert window answered (the alert named so,
+        /// for the Team group, OK; other windows cancelled); then hides the search window and signs out.</summary>
+        private void SignedInWithNewAlert(string name, Action steps)
+        {
             using (ServerProcess server = new ServerProcess())
             {
                 host.SignIn(server);
-                host.Answer = NewAlert("Budget");
+                host.Answer = form =>
+                {
+                    if (!(form is CreateSubscriptionForm))
+                        return DialogResult.Cancel;
+                    ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
+                    groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
+                    AddinHost.Find<TextEdit>(form, "textEditName").Text = name;
+                    AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
+                    return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
+                };
                 try
                 {
-                    host.PressRibbon("adxRibbonButton_D55238E4-2C25-470f-982F-4BEC4C0FBC74");
-                    Search search = host.Ui(() => AddinHost.Find<Search>(host.Addin.SearchForm, "search"));
-                    host.Ui(() =>
-                    {
-                        AddinHost.Find<TextEdit>(search, "textEditKeywords").Text = "budget";
-                        AddinHost.Click(AddinHost.Find<SimpleButton>(search, "simpleButtonCreateAlert"));
-                    });
-                    Assert.True(host.WaitFor(() => Alerts().SequenceEqual(new[] { "Budget team@groups.example q=%28budget%29&tags=&optionalTags=&excludeTags=" })));
+                    steps();
                 }
                 finally
                 {
@@ -182,21 +190,6 @@ namespace Dorsaren.Tests.Jobs
                     host.SignOut();
                 }
             }
-        }
-
-        /// <summary>Answers the New Alert window: the alert named so, for the Team group, OK; other windows are cancelled.</summary>
-        private static Func<Form, DialogResult?> NewAlert(string name)
-        {
-            return form =>
-            {
-                if (!(form is CreateSubscriptionForm))
-                    return DialogResult.Cancel;
-                ComboBoxEdit groups = AddinHost.Find<ComboBoxEdit>(form, "comboBoxEditGroup");
-                groups.SelectedIndex = groups.Properties.Items.Cast<Group>().ToList().FindIndex(g => g.Name == "Team");
-                AddinHost.Find<TextEdit>(form, "textEditName").Text = name;
-                AddinHost.Click(AddinHost.Find<SimpleButton>(form, "simpleButtonOK"));
-                return form.DialogResult == DialogResult.None ? DialogResult.Cancel : (DialogResult?)null;
-            };
         }
 
         /// <summary>The alerts the server keeps for the signed-in user: name, group and query.</summary>
