@@ -246,7 +246,9 @@ namespace Dorsaren.Tests.Jobs
                     AddinHost.Click(AddinHost.Find<Control>(form, "simpleButtonCreateGroup"));
                     return address.ErrorText;
                 });
+                Control status = AddinHost.Find<Control>(AddinHost.Find<Control>(form, "groupsPage1"), "labelControlStatus");
                 host.Ui(() => AddinHost.Click(AddinHost.Find<Control>(form, "panelNavGroups")));
+                Assert.True(host.WaitFor(() => status.Text != "Loading..."), "The page has loaded");
                 Assert.NotEmpty(newGroup(""));
                 Assert.Empty(newGroup("Kayak club"));
                 Assert.Contains("Kayak club", host.Ui(() => AddinHost.Find<DataGridView>(form, "gridMembers").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["columnGroup"].Value)));
