@@ -176,6 +176,11 @@ namespace Microsoft.Office.Interop.Outlook
                     focusedControl.Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
+                // Windows keeps the focus in the active Outlook window: where the closing of the window that held it left
+                // it nowhere (or on a control then destroyed, as the ribbon's), it goes to that window's active control.
+                Form activeForm = WindowAnswers.ActiveForm;
+                if (WindowAnswers.Focused() == null && activeForm != null && activeForm.Visible)
+                    (activeForm.ActiveControl ?? activeForm).Focus();
             }
             addinWindowUp = addinWindow;
         }
