@@ -38,7 +38,8 @@ namespace Microsoft.Office.Interop.Outlook
         readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
         readonly Timer refreshTimer = new Timer { Interval = 1000 };
         string shownSignature, folderSignature;
-        bool filling, addinWindowUp;
+        bool filling;
+        Form addinWindowUp;
         Control focusedControl;
 
         ExplorerWindow(Application application)
@@ -164,15 +165,21 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            bool addinWindow = AddinWindow() != null;
-            if (addinWindow)
+            Form addinWindow = AddinWindow();
+            if (addinWindow != null)
+            {
                 Application.Deactivate(active);
+                // The same where an add-in window closes over another (a question over the pop-up tagger): the focus goes
+                // back to the control that had it in the window below.
+                if (addinWindowUp != null && addinWindowUp != addinWindow && !addinWindowUp.Visible && WindowAnswers.Focused() == null)
+                    LastFocused(addinWindow).Focus();
+            }
             else
             {
                 // Windows gives the focus back to the control that had it as the add-in's window over the Outlook window
                 // closes. Mono asks a window manager to (with none, as under Xvfb, the focus is left nowhere), and closing
                 // a window refocuses only the outermost of the nested containers that hold that control.
-                if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                if (addinWindowUp != null && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
@@ -180,9 +187,20 @@ namespace Microsoft.Office.Interop.Outlook
                 // it nowhere (or on a control then destroyed, as the ribbon's), it goes to that window's active control.
                 Form activeForm = WindowAnswers.ActiveForm;
                 if (WindowAnswers.Focused() == null && activeForm != null && activeForm.Visible)
-                    (activeForm.ActiveControl ?? activeForm).Focus();
+                    LastFocused(activeForm).Focus();
             }
             addinWindowUp = addinWindow;
+        }
+
+        /// <summary>
+        /// The control that last had the focus in the window: its active control, down through the containers holding it.
+        /// </summary>
+        static Control LastFocused(ContainerControl window)
+        {
+            Control control = window;
+            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                control = ((ContainerControl)control).ActiveControl;
+            return control;
         }
 
         /// <summary>
