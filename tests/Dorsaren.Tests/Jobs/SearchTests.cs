@@ -145,6 +145,8 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => asked != null));
             Assert.Equal(string.Format(UiSteps.Text("EM_SearchWDSRequired"), SearchHandler.PreferredVersion), asked);
             Assert.Equal("budget", host.Ui(() => AddinHost.Find<TextEdit>(host.Addin.SearchForm, "textEditKeywords").Text));
+            // Closed here: the window of an application domain unloaded would stay on the display over the next tests'.
+            host.Ui(() => host.Addin.SearchForm.Close());
         }
 
         /// <summary>D4: a TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of

@@ -109,13 +109,15 @@ namespace Dorsaren.Tests.Jobs
                 host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
                 TagSuggestionsPopup popup = host.Windows<TagSuggestionsPopup>().Single();
                 TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(popup));
-                host.Type(box, "A1-Asked, A1-Also");
+                host.Type(box, "Kx-Asked, Kx-Also");
                 host.Type(box, null, "Return");
-                // Two new tags: the New Tags question answered Yes, with no tag editor after it.
-                Assert.True(host.WaitFor(() => host.Addin.PersonalTags.Contains(new Tag("A1-Also"))));
-                host.Type(box, "A1-After");
-                Assert.Contains("A1-After", host.Ui(() => box.Text));
+                // Two new tags: the New Tags question answered Yes, with no tag editor after it (names no tag suggests, so no
+                // suggestions window outlives the pop-up).
+                Assert.True(host.WaitFor(() => host.Addin.PersonalTags.Contains(new Tag("Kx-Also"))));
+                host.Type(box, "Zzq");
+                string typed = host.Ui(() => box.Text);
                 host.Ui(() => Find<Button>(popup, "button2").PerformClick());
+                Assert.Contains("Zzq", typed);
             }
         }
 
