@@ -183,10 +183,10 @@ namespace Microsoft.Office.Interop.Outlook
                     focusedControl.Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
-                // Windows keeps the focus in the active Outlook window: where the closing of the window that held it left
-                // it nowhere (or on a control then destroyed, as the ribbon's), it goes to that window's active control.
+                // Windows keeps the focus in the active Outlook window: where the control that had it was destroyed (as
+                // the ribbon's, rebuilt after Options closes), leaving it nowhere, it goes to that window's active control.
                 Form activeForm = WindowAnswers.ActiveForm;
-                if (WindowAnswers.Focused() == null && activeForm != null && activeForm.Visible)
+                if (WindowAnswers.Focused() == null && focusedControl != null && focusedControl.IsDisposed && activeForm != null && activeForm.Visible)
                     LastFocused(activeForm).Focus();
             }
             addinWindowUp = addinWindow;

@@ -378,7 +378,10 @@ namespace Dorsaren.Tests.Jobs
             host.PersonalTag("A5-Salad");
             MailItem one = host.Tagged(inbox, "A5 salad", "A5-Salad");
             MailItem two = host.Tagged(inbox, "A5 other", "Finance");
+            // The inbox shown (A8 leaves another folder shown), with the mail's tags in the tagger.
+            host.Ui(() => host.Explorer.CurrentFolder = inbox);
             host.SelectAndWait(inbox, one);
+            Assert.True(host.WaitFor(() => host.Ui(() => EmbeddedTagger.TagsString) == "A5-Salad"));
             // At the very start of the box, before the first tag's first letter: the tagger's empty-space menu.
             TagMenu(EmbeddedTagger, "", "DorsarenToolbar_AutoAssignTags");
             try
