@@ -38,8 +38,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
         readonly Timer refreshTimer = new Timer { Interval = 1000 };
         string shownSignature, folderSignature;
-        bool filling;
-        Form addinWindowUp;
+        bool filling, addinWindowUp;
         Control focusedControl;
 
         ExplorerWindow(Application application)
@@ -165,21 +164,15 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            Form addinWindow = AddinWindow();
-            if (addinWindow != null)
-            {
+            bool addinWindow = AddinWindow() != null;
+            if (addinWindow)
                 Application.Deactivate(active);
-                // The same where an add-in window closes over another (a question over the pop-up tagger): the focus goes
-                // back to the control that had it in the window below.
-                if (addinWindowUp != null && addinWindowUp != addinWindow && !addinWindowUp.Visible && WindowAnswers.Focused() == null)
-                    LastFocused(addinWindow).Focus();
-            }
             else
             {
                 // Windows gives the focus back to the control that had it as the add-in's window over the Outlook window
                 // closes. Mono asks a window manager to (with none, as under Xvfb, the focus is left nowhere), and closing
                 // a window refocuses only the outermost of the nested containers that hold that control.
-                if (addinWindowUp != null && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
