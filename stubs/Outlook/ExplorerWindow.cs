@@ -176,24 +176,8 @@ namespace Microsoft.Office.Interop.Outlook
                     focusedControl.Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
-                // Windows keeps the focus in the active Outlook window: where the control that had it was destroyed (as
-                // the ribbon's, rebuilt after Options closes), leaving it nowhere, it goes to that window's active control.
-                Form activeForm = WindowAnswers.ActiveForm;
-                if (WindowAnswers.Focused() == null && focusedControl != null && focusedControl.IsDisposed && activeForm != null && activeForm.Visible)
-                    LastFocused(activeForm).Focus();
             }
             addinWindowUp = addinWindow;
-        }
-
-        /// <summary>
-        /// The control that last had the focus in the window: its active control, down through the containers holding it.
-        /// </summary>
-        static Control LastFocused(ContainerControl window)
-        {
-            Control control = window;
-            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
-                control = ((ContainerControl)control).ActiveControl;
-            return control;
         }
 
         /// <summary>
