@@ -130,10 +130,6 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => mail.Categories == "A2-Left"));
         }
 
-        /// <summary>
-        /// A2 after Options (issue 25): Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
-        /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
-        /// </summary>
         [Fact]
         public void A2_KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
         {
