@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 
@@ -111,7 +112,7 @@ namespace AddinExpress.MSO
             MAPIFolder folder = window.Explorer.CurrentFolder;
             string builtIn = new[] { "TabMail", "TabCalendar", "TabContacts", "TabTasks", "TabJournal", "TabNotes", "TabMail" }[(int)folder.DefaultItemType];
             ADXRibbonTab[] tabs = module.Components<ADXRibbonTab>().Where(t => (t.Ribbons & ADXRibbons.msrOutlookExplorer) != 0).ToArray();
-            TabControl tabControl = new TabControl { Dock = DockStyle.Top };
+            TabControl tabControl = Unfocusable(new TabControl { Dock = DockStyle.Top });
             TabPage home = new TabPage("Home");
             tabControl.TabPages.Add(home);
             FlowLayoutPanel homeGroups = Row(home);
@@ -138,6 +139,10 @@ namespace AddinExpress.MSO
                     groups.Controls.Add(RibbonControl(group));
             }
             tabControl.SelectedIndex = Math.Min(selectedTab, tabControl.TabCount - 1);
+            // Mono's tab control takes the focus as another tab is picked: it goes back to where it was.
+            Control focused = null;
+            tabControl.Deselecting += (s, e) => focused = WindowAnswers.Focused(window);
+            tabControl.SelectedIndexChanged += (s, e) => { if (focused != null && !focused.IsDisposed) focused.Focus(); };
             tabControl.Height = tabControl.TabPages.Cast<TabPage>().Max(p => p.Controls[0].GetPreferredSize(new Size(area.Width - 8, 0)).Height) + 30;
             area.Controls.Add(tabControl);
         }
@@ -210,8 +215,18 @@ namespace AddinExpress.MSO
 
         static Control Show(Control control, ADXRibbonComponent component)
         {
+            Unfocusable(control);
             control.Visible = component.Visible;
             control.Enabled = component.Enabled;
+            return control;
+        }
+
+        /// <summary>
+        /// Office's ribbon takes no keyboard focus when it is clicked: the keys go on to where the user was typing.
+        /// </summary>
+        static T Unfocusable<T>(T control) where T : Control
+        {
+            typeof(Control).GetMethod("SetStyle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { ControlStyles.Selectable, false });
             return control;
         }
 

@@ -130,6 +130,41 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.WaitFor(() => mail.Categories == "A2-Left"));
         }
 
+        /// <summary>
+        /// A2 after Options (issue 25): Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
+        /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
+        /// </summary>
+        [Fact]
+        public void A2_TaggerTakesTheKeysAfterOptionsIsCancelled()
+        {
+            host.PersonalTag("A2-Later");
+            MailItem mail = host.Tagged(inbox, "A2 after options");
+            host.SelectAndWait(inbox, mail);
+            // The display's keyboard focus is on the explorer window from the start, as after typing there before.
+            host.Type(EmbeddedTagger, "");
+            ExplorerWindow explorer = host.Windows<ExplorerWindow>().Single();
+            TabControl tabs = host.Ui(() => Find<TabControl>(explorer));
+            host.ClickAt(tabs, host.Ui(() => Center(tabs.GetTabRect(tabs.TabPages.Cast<TabPage>().ToList().FindIndex(p => p.Text == "Dorsaren")))));
+            Button configure = host.Ui(() => Find<Button>(explorer, b => b.Text == Text("DorsarenToolbar_Config") && b.Visible));
+            host.ClickAt(configure, host.Ui(() => Center(configure.ClientRectangle)));
+            Assert.True(host.WaitFor(() => host.Addin.ConfigForm != null && host.Addin.ConfigForm.Visible));
+            Button cancel = host.Ui(() => Find<Button>(host.Addin.ConfigForm, b => b.Name == "simpleButtonCancel"));
+            host.ClickAt(cancel, host.Ui(() => Center(cancel.ClientRectangle)));
+            Assert.True(host.WaitFor(() => host.Addin.ConfigForm == null));
+            ListView list = host.Ui(() => Find<ListView>(explorer));
+            host.ClickAt(list, host.Ui(() => Center(list.Items.Cast<ListViewItem>().Single(i => i.Tag == mail).Bounds)));
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
+            host.Type(box, "A2-Late");
+            host.Type(box, null, "Return Return");
+            Assert.True(host.WaitFor(() => mail.Categories == "A2-Later"));
+        }
+
+        private static Point Center(Rectangle bounds)
+        {
+            return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+        }
+
         [Fact]
         public void A2_KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
         {
