@@ -164,9 +164,15 @@ namespace Microsoft.Office.Interop.Outlook
         void FollowAddinWindows(object sender, EventArgs e)
         {
             object active = Application.ActiveWindow();
-            bool addinWindow = AddinWindow() != null;
-            if (addinWindow)
+            Form addinWindow = AddinWindow();
+            if (addinWindow != null)
+            {
                 Application.Deactivate(active);
+                // Windows keeps the focus in the active window: where one closes over the add-in's window (a question over
+                // the pop-up tagger) and Mono leaves the focus nowhere, it goes back to the control that last had it there.
+                if (WindowAnswers.Focused() == null)
+                    LastFocused(addinWindow).Focus();
+            }
             else
             {
                 // Windows gives the focus back to the control that had it as the add-in's window over the Outlook window
@@ -177,7 +183,18 @@ namespace Microsoft.Office.Interop.Outlook
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
             }
-            addinWindowUp = addinWindow;
+            addinWindowUp = addinWindow != null;
+        }
+
+        /// <summary>
+        /// The control that last had the focus in the window: its active control, down through the containers holding it.
+        /// </summary>
+        static Control LastFocused(ContainerControl window)
+        {
+            Control control = window;
+            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                control = ((ContainerControl)control).ActiveControl;
+            return control;
         }
 
         /// <summary>

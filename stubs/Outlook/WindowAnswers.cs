@@ -66,7 +66,7 @@ namespace Microsoft.Office.Interop.Outlook
             }
         }
 
-        static Control Focused()
+        internal static Control Focused()
         {
             return System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.TopLevel).Select(f => Focused(f)).FirstOrDefault(c => c != null);
         }

@@ -100,6 +100,29 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A1_TaggerButtonPopupTakesTheKeysAfterTheNewTagsQuestion()
+        {
+            MailItem mail = host.Tagged(inbox, "A1 keys back");
+            host.SelectAndWait(inbox, mail);
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Ui(() => RibbonButton(host.Addin, "DorsarenToolbar_TaggerButtonCaption").Press());
+                TagSuggestionsPopup popup = host.Windows<TagSuggestionsPopup>().Single();
+                TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(popup));
+                host.Type(box, "Kx-Asked, Kx-Also");
+                host.Type(box, null, "Return");
+                // Two new tags: the New Tags question answered Yes, with no tag editor after it (names no tag suggests, so no
+                // suggestions window outlives the pop-up).
+                Assert.True(host.WaitFor(() => host.Addin.PersonalTags.Contains(new Tag("Kx-Also"))));
+                Assert.True(host.WaitFor(() => box.ContainsFocus));
+                host.Type(box, "Zzq");
+                string typed = host.Ui(() => box.Text);
+                host.Ui(() => Find<Button>(popup, "button2").PerformClick());
+                Assert.Contains("Zzq", typed);
+            }
+        }
+
+        [Fact]
         public void A2_EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
         {
             MailItem mail = host.Tagged(inbox, "A2 follow me", "A2-Old");
