@@ -180,6 +180,9 @@ namespace Microsoft.Office.Interop.Outlook
                 // a window refocuses only the outermost of the nested containers that hold that control.
                 if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
+                // An open item's window keeps it too: left nowhere (a question closed over it), it goes back to its last control.
+                else if (active is Inspector && WindowAnswers.Focused() == null)
+                    LastFocused(((Inspector)active).Window).Focus();
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
             }

@@ -279,6 +279,30 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A3_InspectorTaggerTakesTheKeysAfterTheNewTagsQuestion()
+        {
+            ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A3 keys back"));
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(region));
+            using (new Answers(host, "buttonYes"))
+            {
+                try
+                {
+                    host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
+                    host.Type(box, "Kz-Asked, Kz-Also");
+                    host.Type(box, null, "Return");
+                    Assert.True(host.WaitFor(() => host.Addin.PersonalTags.Contains(new Tag("Kz-Also"))));
+                    Assert.True(host.WaitFor(() => box.ContainsFocus));
+                    host.Type(box, "Zzq");
+                    Assert.Contains("Zzq", host.Ui(() => box.Text));
+                }
+                finally
+                {
+                    host.Ui(() => region.ParentForm.Close());
+                }
+            }
+        }
+
+        [Fact]
         public void A2_TaggerHotkeyInTheMailListPutsTheKeyboardIntoTheEmbeddedTagger()
         {
             host.SelectAndWait(inbox, host.Tagged(inbox, "A2 hotkey"));
