@@ -398,6 +398,31 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
+        public void A5_RuleMadeFromTheTaggersMenuKeepsItsTagsWhenAnotherMailIsClicked()
+        {
+            host.PersonalTag("A5-Salad");
+            MailItem one = host.Tagged(inbox, "A5 salad", "A5-Salad");
+            MailItem two = host.Tagged(inbox, "A5 other", "Finance");
+            // The inbox shown (A8 leaves another folder shown), with the mail's tags in the tagger.
+            host.Ui(() => host.Explorer.CurrentFolder = inbox);
+            host.SelectAndWait(inbox, one);
+            Assert.True(host.WaitFor(() => host.Ui(() => EmbeddedTagger.TagsString) == "A5-Salad"));
+            // At the very start of the box, before the first tag's first letter: the tagger's empty-space menu.
+            TagMenu(EmbeddedTagger, "", "DorsarenToolbar_AutoAssignTags");
+            try
+            {
+                host.SelectAndWait(inbox, two);
+                host.Ui(() => Press(host.Windows<TagAutoAssignmentConfigForm>().Single(), "simpleButtonOK"));
+                Assert.Equal(new[] { new Tag("A5-Salad") }, host.Ui(() => host.Addin.Configuration.TagAutoAssignments.Datasource.Where(r => r.FieldValue == "tess@example.com").SelectMany(r => r.AssignTags).ToArray()));
+            }
+            finally
+            {
+                TagConfigTests.CloseAutoAssign(host);
+                TagConfigTests.RemoveRules(host, "tess@example.com");
+            }
+        }
+
+        [Fact]
         public void A6_TagMenuTagsEveryMessageOfTheConversation()
         {
             host.PersonalTag("A6-Thread");
