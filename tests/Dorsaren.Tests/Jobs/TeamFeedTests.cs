@@ -139,6 +139,9 @@ namespace Dorsaren.Tests.Jobs
                         "<Tags xmlns=\"http://www.vendor.example/dorsaren\"><Tag><Name>theirs</Name></Tag></Tags>", "If-Match", theirs.ETag).Status);
 
                     EditTeamTags("forecast");
+                    // Each edit's own sync comes a second after it (an earlier one may have carried the edit already), and
+                    // one still to come would cancel the sync Keep my copy starts: the user acts once they have run.
+                    host.Settle(2000);
                     Assert.True(host.WaitFor(() => host.Addin.SyncConfigModel.CurrentSyncState == Model.Config.Sync.SyncConfigModel.SyncState.conflict), "The second edit conflicts");
                     object conflicting = null, shown = null;
                     host.Press("Conflict", form =>
