@@ -168,10 +168,7 @@ namespace Microsoft.Office.Interop.Outlook
             if (addinWindow != null)
             {
                 Application.Deactivate(active);
-                // Windows keeps the focus in the active window: where one closes over the add-in's window (a question over
-                // the pop-up tagger) and Mono leaves the focus nowhere, it goes back to the control that last had it there.
-                if (WindowAnswers.Focused() == null)
-                    LastFocused(addinWindow).Focus();
+                KeepFocus(addinWindow);
             }
             else
             {
@@ -180,9 +177,8 @@ namespace Microsoft.Office.Interop.Outlook
                 // a window refocuses only the outermost of the nested containers that hold that control.
                 if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
-                // An open item's window keeps it too: left nowhere (a question closed over it), it goes back to its last control.
-                else if (active is Inspector && WindowAnswers.Focused() == null)
-                    LastFocused(((Inspector)active).Window).Focus();
+                else if (active is Inspector)
+                    KeepFocus(((Inspector)active).Window);
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
             }
@@ -190,14 +186,18 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         /// <summary>
-        /// The control that last had the focus in the window: its active control, down through the containers holding it.
+        /// Windows keeps the focus in the active window (the add-in's, or an open item's): where a window closes over it (a
+        /// question over the pop-up tagger or the open mail) and Mono leaves the focus nowhere, it goes back to the control
+        /// that last had it there: the window's active control, down through the containers holding it.
         /// </summary>
-        static Control LastFocused(ContainerControl window)
+        static void KeepFocus(ContainerControl window)
         {
+            if (WindowAnswers.Focused() != null)
+                return;
             Control control = window;
             while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
                 control = ((ContainerControl)control).ActiveControl;
-            return control;
+            control.Focus();
         }
 
         /// <summary>
