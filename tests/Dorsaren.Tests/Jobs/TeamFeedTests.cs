@@ -87,7 +87,8 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>
         /// F2: with the TeamFeed address emptied (the box keeps the focus and shows its error), a real click on OK is
-        /// refused, and one on Cancel closes the window without saving: the address is still the one before.
+        /// refused; a valid address typed back and another field clicked clear the error; a click on Cancel closes the
+        /// window without saving: the address is still the one before.
         /// </summary>
         [Fact]
         public void TeamFeedSettingsCancelledWithAnInvalidAddress()
@@ -108,6 +109,11 @@ namespace Dorsaren.Tests.Jobs
                 host.Type(box, null, "ctrl+a BackSpace");
                 host.ClickAt(host.Ui(() => AddinHost.Find<Control>(form, "simpleButtonOK")), new System.Drawing.Point(30, 10));
                 Assert.False(host.Ui(() => form.IsDisposed), "OK refuses the empty address");
+                Func<string> error = () => host.Ui(() => ((DevExpress.XtraEditors.TextEdit)box).ErrorText);
+                Assert.NotEmpty(error());
+                host.Type(box, "http://127.0.0.1:1/");
+                host.ClickAt(host.Ui(() => AddinHost.Find<Control>(form, "textEditGroupSuffix")), new System.Drawing.Point(10, 10));
+                Assert.Empty(error());
                 host.ClickAt(host.Ui(() => AddinHost.Find<Control>(form, "simpleButtonCancel")), new System.Drawing.Point(30, 10));
                 Assert.True(host.WaitFor(() => form.IsDisposed), "Cancel closes the window");
                 Assert.Equal(address, host.Ui(() => host.Addin.ServerConnection.ServerAddr));

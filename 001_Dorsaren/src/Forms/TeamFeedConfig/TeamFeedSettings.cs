@@ -66,6 +66,10 @@ namespace Dorsaren.Forms.TeamFeedConfig
                 textEditServerAddress.ErrorText = Resources.EM_Login_InvalidUri;
                 e.Cancel = true;
             }
+            else
+            {
+                textEditServerAddress.ErrorText = string.Empty;
+            }
         }
     }
 }
