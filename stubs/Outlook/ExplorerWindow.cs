@@ -38,7 +38,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly Dictionary<PaneRegion, Control> regions = new Dictionary<PaneRegion, Control>();
         readonly Timer refreshTimer = new Timer { Interval = 1000 };
         string shownSignature, folderSignature;
-        bool filling, addinWindowUp;
+        bool filling, explorerCovered;
         Control focusedControl;
 
         ExplorerWindow(Application application)
@@ -160,6 +160,7 @@ namespace Microsoft.Office.Interop.Outlook
         /// Windows gives the focus to a window as it shows: while one of the add-in's own windows is up (a dialog, or a
         /// pop-up shown to take the focus), the Outlook window that was active is deactivated, and it is activated again
         /// once none is left. Checked whenever the message queue runs empty, as no window manager may be there to tell.
+        /// The explorer activated again, after an add-in window or an open item's window over it, takes the focus back.
         /// </summary>
         void FollowAddinWindows(object sender, EventArgs e)
         {
@@ -172,17 +173,20 @@ namespace Microsoft.Office.Interop.Outlook
             }
             else
             {
-                // Windows gives the focus back to the control that had it as the add-in's window over the Outlook window
-                // closes. Mono asks a window manager to (with none, as under Xvfb, the focus is left nowhere), and closing
-                // a window refocuses only the outermost of the nested containers that hold that control.
-                if (addinWindowUp && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                // Windows gives the focus back to the control that had it as the window over the Outlook window (the add-in's,
+                // or an open item's) closes, or to the window itself where none had it. Mono asks a window manager to (with
+                // none, as under Xvfb, the focus is left nowhere, and a click then focuses nothing in the window), and
+                // closing a window refocuses only the outermost of the nested containers that hold that control.
+                if (explorerCovered && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
                     focusedControl.Focus();
+                else if (explorerCovered && active == Explorer)
+                    KeepFocus(this);
                 else if (active is Inspector)
                     KeepFocus(((Inspector)active).Window);
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
                 Application.Activate(active);
             }
-            addinWindowUp = addinWindow != null;
+            explorerCovered = addinWindow != null || active != Explorer;
         }
 
         /// <summary>

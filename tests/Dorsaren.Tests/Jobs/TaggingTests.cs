@@ -174,13 +174,40 @@ namespace Dorsaren.Tests.Jobs
             Button cancel = host.Ui(() => Find<Button>(host.Addin.ConfigForm, b => b.Name == "simpleButtonCancel"));
             host.ClickAt(cancel, host.Ui(() => Center(cancel.ClientRectangle)));
             Assert.True(host.WaitFor(() => host.Addin.ConfigForm == null));
-            ListView list = host.Ui(() => Find<ListView>(explorer));
+            ClickTheMailAndTypeATagAboveTheList(mail, "A2-Late", "A2-Later");
+        }
+
+        /// <summary>
+        /// A2 after an open mail (issue 31, point 1): the mail opened, its tagger clicked and given the keyboard, its window
+        /// closed; a click on the mail and on the tagger above the list puts the keys typed next there, and Return tags it.
+        /// </summary>
+        [Fact]
+        public void A2_TaggerTakesTheKeysAfterAnOpenMailClosesFromItsTagger()
+        {
+            host.PersonalTag("A2-Reopened");
+            MailItem mail = host.Tagged(inbox, "A2 after the open mail");
+            host.SelectAndWait(inbox, mail);
+            ADXInspectorFormRegion region = Open(mail);
+            TagTextBoxSelector inspectorBox = host.Ui(() => Find<TagTextBoxSelector>(region));
+            host.ClickAt(inspectorBox, host.Ui(() => Center(inspectorBox.ClientRectangle)));
+            host.Type(inspectorBox, "");
+            host.Ui(() => region.ParentForm.Close());
+            ClickTheMailAndTypeATagAboveTheList(mail, "A2-Reopene", "A2-Reopened");
+        }
+
+        /// <summary>
+        /// Real clicks on the mail in the list and on the tagger above it, then the start of a tag's name typed, its suggestion
+        /// taken with Return and the next Return tagging the mail: the mail gets the tag.
+        /// </summary>
+        private void ClickTheMailAndTypeATagAboveTheList(MailItem mail, string start, string tag)
+        {
+            ListView list = host.Ui(() => Find<ListView>(host.Windows<ExplorerWindow>().Single()));
             host.ClickAt(list, host.Ui(() => Center(list.Items.Cast<ListViewItem>().Single(i => i.Tag == mail).Bounds)));
             TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
             host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
-            host.Type(box, "A2-Late");
+            host.Type(box, start);
             host.Type(box, null, "Return Return");
-            Assert.True(host.WaitFor(() => mail.Categories == "A2-Later"));
+            Assert.True(host.WaitFor(() => mail.Categories == tag));
         }
 
         private static Point Center(Rectangle bounds)
