@@ -37,6 +37,11 @@ namespace AddinExpress.OL
                 ADXBeforeFormShow();
         }
 
+        internal void RaiseDeactivate()
+        {
+            OnDeactivate(EventArgs.Empty);
+        }
+
         internal void RaiseAfterFormHide()
         {
             if (ADXAfterFormHide != null)
@@ -45,7 +50,7 @@ namespace AddinExpress.OL
 
         /// <summary>
         /// A docked form that gets the focus (WM_SETFOCUS, e.g. from Focus(); it hands the focus on to its active control)
-        /// is activated.
+        /// is activated; it is deactivated with the Outlook window it holds the focus in (ADXOlFormsManager).
         /// </summary>
         protected override void WndProc(ref Message m)
         {

@@ -126,6 +126,16 @@ namespace AddinExpress.OL
         }
 
         /// <summary>
+        /// The window was deactivated: its form, where it holds the focus, is deactivated with it (Deactivate).
+        /// </summary>
+        internal void Deactivate(object window)
+        {
+            ADXOlForm form;
+            if (forms.TryGetValue(window, out form) && form.Docked && form.ContainsFocus)
+                Manager.Run(form.RaiseDeactivate);
+        }
+
+        /// <summary>
         /// Drops the form of a window that closed; a form still shown there is hidden first (ADXAfterFormHide).
         /// </summary>
         internal void Forget(object window)

@@ -1,5 +1,6 @@
 // Stand-in for Add-in Express's ADXOlFormsManager (AddinExpress.OL): shows its form regions in the Outlook stand-in's
-// explorer and inspector windows as they open, switch folders and close.
+// explorer and inspector windows as they open, switch folders and close, and hands a window's deactivation on to its
+// form that holds the focus.
 using System;
 using System.ComponentModel;
 using AddinExpress.MSO;
@@ -40,6 +41,11 @@ namespace AddinExpress.OL
                 case HostEventKind.InspectorActivate:
                     foreach (ADXOlFormsCollectionItem item in items)
                         item.ApplyTo(e.Source);
+                    break;
+                case HostEventKind.ExplorerDeactivate:
+                case HostEventKind.InspectorDeactivate:
+                    foreach (ADXOlFormsCollectionItem item in items)
+                        item.Deactivate(e.Source);
                     break;
                 case HostEventKind.InspectorClose:
                 case HostEventKind.ExplorerClose:

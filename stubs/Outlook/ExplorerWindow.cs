@@ -15,6 +15,8 @@ namespace Microsoft.Office.Interop.Outlook
     {
         internal static bool Running;
         static readonly PropertyInfo ShowWithoutActivationProperty = typeof(Form).GetProperty("ShowWithoutActivation", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly MethodInfo WndProcMethod = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+        const int WmKillFocus = 0x0008;
 
         /// <summary>
         /// Raised when an explorer window opens, for add-ins to put their controls in (AddinArea, ItemMenu, FolderMenu).
@@ -116,6 +118,14 @@ namespace Microsoft.Office.Interop.Outlook
             FormClosing += (s, e) =>
             {
                 System.Windows.Forms.Application.Idle -= FollowAddinWindows;
+                // Windows deactivates a closing window and takes the keyboard focus from its focused control before the window
+                // goes (DestroyWindow: WM_ACTIVATE, then WM_KILLFOCUS), and Outlook tells add-ins of the close only then: the
+                // control gets its LostFocus while the add-in runs. Mono keeps it focused until its window is destroyed, and
+                // a form given the focus hands it straight back to its active control.
+                application.Deactivate(Explorer);
+                Control focused = WindowAnswers.Focused(this);
+                if (focused != null)
+                    WndProcMethod.Invoke(focused, new object[] { Message.Create(focused.Handle, WmKillFocus, IntPtr.Zero, IntPtr.Zero) });
                 application.RaiseQuit();
                 application.Raise(HostEventKind.ExplorerClose, Explorer);
             };

@@ -324,7 +324,7 @@ namespace Dorsaren.Tests
 
         public void Dispose()
         {
-            if (window != null)
+            if (window != null && !window.IsDisposed)
                 Ui(() => window.Close());
             ui.Join(TimeSpan.FromSeconds(20));
             File.Delete(MailboxFile);
@@ -333,17 +333,19 @@ namespace Dorsaren.Tests
         }
 
         /// <summary>
-        /// Runs the job (a static method) on the add-in started in Outlook 2007, in an application domain of its own, where
-        /// it keeps its static state apart from the shared host's; a failure comes back as its text, as Xunit's exceptions
-        /// do not cross application domains.
+        /// Runs the job (a static method) on the add-in started in an Outlook of its own of this version ("12.0.0.0":
+        /// Outlook 2007), in an application domain of its own, where it keeps its static state apart from the shared host's
+        /// (the job may close its Outlook window); a failure comes back as its text, as Xunit's exceptions do not cross
+        /// application domains.
         /// </summary>
-        internal static void InOutlook2007(Action<AddinHost> job)
+        internal static void InOutlookOfItsOwn(string version, Action<AddinHost> job)
         {
-            AppDomain domain = AppDomain.CreateDomain("Outlook 2007", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
+            AppDomain domain = AppDomain.CreateDomain("Outlook " + version, null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location) });
             try
             {
                 domain.SetData("job", job);
-                domain.DoCallBack(RunInOutlook2007);
+                domain.SetData("version", version);
+                domain.DoCallBack(RunInOutlookOfItsOwn);
             }
             finally
             {
@@ -351,9 +353,9 @@ namespace Dorsaren.Tests
             }
         }
 
-        private static void RunInOutlook2007()
+        private static void RunInOutlookOfItsOwn()
         {
-            using (AddinHost host = new AddinHost("12.0.0.0"))
+            using (AddinHost host = new AddinHost((string)AppDomain.CurrentDomain.GetData("version")))
             {
                 try
                 {
@@ -364,6 +366,9 @@ namespace Dorsaren.Tests
                     throw new InvalidOperationException(e.ToString());
                 }
             }
+            // The domain's own connection to the display is left open as the domain ends: what it has not sent yet (the
+            // closed windows' destruction) is sent now, or the closed Outlook window stays on the display over the shared one.
+            System.Windows.Forms.Application.DoEvents();
         }
 
         /// <summary>A free port on this machine.</summary>

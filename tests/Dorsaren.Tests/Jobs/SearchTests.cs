@@ -126,7 +126,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void CtrlQTypesIntoTheCommandBarQuickSearchBox()
         {
-            AddinHost.InOutlook2007(QuickSearchFromTheCommandBar);
+            AddinHost.InOutlookOfItsOwn("12.0.0.0", QuickSearchFromTheCommandBar);
         }
 
         private static void QuickSearchFromTheCommandBar(AddinHost host)

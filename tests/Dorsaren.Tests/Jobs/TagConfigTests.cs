@@ -261,7 +261,7 @@ namespace Dorsaren.Tests.Jobs
         [Fact]
         public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
         {
-            AddinHost.InOutlook2007(PutATagOnTheCommandBarTagBar);
+            AddinHost.InOutlookOfItsOwn("12.0.0.0", PutATagOnTheCommandBarTagBar);
         }
 
         private static void PutATagOnTheCommandBarTagBar(AddinHost host)

@@ -154,6 +154,39 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
+        /// A2 as Outlook closes (issue 31, point 2): one new tag typed into the tagger with Return, the New Tags question
+        /// answered Yes, its settings window closed with OK, then Outlook's window closed with no other click: the tagger
+        /// loses the focus as the window goes, and the mail has the tag.
+        /// </summary>
+        [Fact]
+        public void A2_EmbeddedTaggerSavesOneNewTagWhenOutlookClosesRightAfter()
+        {
+            InOutlookOfItsOwn("14.0.0.0", SaveOneNewTagAsOutlookCloses);
+        }
+
+        private static void SaveOneNewTagAsOutlookCloses(AddinHost host)
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem mail = host.Tagged(inbox, "A2 close after me");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(host.Windows<ADXExplorerTaggerForm>().Single()));
+            host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
+            host.Type(box, "A2-Closing");
+            using (new Answers(host, "buttonYes"))
+            {
+                host.Type(box, null, "Return");
+            }
+            Assert.Equal("", mail.Categories);
+            host.Ui(() => Press(host.Windows<InPlaceTagEditorForm>().Single(), "OK"));
+            Assert.True(host.WaitFor(() => host.Windows<InPlaceTagEditorForm>().Length == 0));
+            // As a hand comes to the close a moment later: the Outlook window is active again once no add-in window is up.
+            host.Settle();
+            ExplorerWindow explorer = host.Windows<ExplorerWindow>().Single();
+            host.Ui(() => explorer.Close());
+            Assert.Equal("A2-Closing", mail.Categories);
+        }
+
+        /// <summary>
         /// A2 after Options (issue 25): Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
         /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
         /// </summary>
