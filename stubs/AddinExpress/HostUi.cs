@@ -19,6 +19,7 @@ namespace AddinExpress.MSO
         readonly HashSet<object> watched = new HashSet<object>();
         readonly Dictionary<ADXCommandBarAdvancedControl, ToolStripControlHost> hosts = new Dictionary<ADXCommandBarAdvancedControl, ToolStripControlHost>();
         readonly ToolTip toolTip = new ToolTip();
+        List<Control> replacing = new List<Control>(), replaced = new List<Control>();
         bool pending;
 
         HostUi(ADXAddinModule module, ExplorerWindow window)
@@ -27,6 +28,7 @@ namespace AddinExpress.MSO
             this.window = window;
             window.HandleCreated += (s, e) => Schedule();
             window.Application.HostEvent += HostEvent;
+            System.Windows.Forms.Application.Idle += DisposeReplaced;
             Build();
         }
 
@@ -99,12 +101,30 @@ namespace AddinExpress.MSO
                     foreach (ToolStripControlHost host in hosts.Values)
                         strip.Items.Remove(host);
                 area.Controls.Remove(old);
-                old.Dispose();
+                replacing.Add(old);
             }
             if (Ribbon)
                 BuildRibbon(area, selectedTab);
             else
                 BuildCommandBars(area);
+        }
+
+        /// <summary>
+        /// X reports a key to the window under the pointer where that lies in the window with the focus, and Mono drops the
+        /// keys reported to a window it destroyed before it read them (Windows gives every key to the focused control): the
+        /// controls a rebuild replaces are taken out of the window at once, and destroyed once the keys already reported to
+        /// them are read, after a round trip to the display (PointToScreen) and the next idle moment.
+        /// </summary>
+        void DisposeReplaced(object sender, EventArgs e)
+        {
+            foreach (Control old in replaced)
+                old.Dispose();
+            replaced = replacing;
+            replacing = new List<Control>();
+            if (window.IsDisposed)
+                System.Windows.Forms.Application.Idle -= DisposeReplaced;
+            else if (replaced.Count > 0)
+                window.PointToScreen(Point.Empty);
         }
 
         void BuildRibbon(Control area, int selectedTab)
