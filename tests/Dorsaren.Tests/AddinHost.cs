@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -349,6 +350,11 @@ namespace Dorsaren.Tests
             }
             finally
             {
+                // Xlib keeps one error handler for the process, and each domain's WinForms sets its own: the shared host's
+                // goes back before the domain's code goes, or the next X error calls into code no longer there.
+                Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+                x11.GetMethod("XSetErrorHandler", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new[] { x11.GetField("ErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) });
                 AppDomain.Unload(domain);
             }
         }
