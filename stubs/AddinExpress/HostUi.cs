@@ -29,6 +29,7 @@ namespace AddinExpress.MSO
             window.HandleCreated += (s, e) => Schedule();
             window.Application.HostEvent += HostEvent;
             System.Windows.Forms.Application.Idle += DisposeReplaced;
+            window.Disposed += (s, e) => System.Windows.Forms.Application.Idle -= DisposeReplaced;
             Build();
         }
 
@@ -117,13 +118,15 @@ namespace AddinExpress.MSO
         /// </summary>
         void DisposeReplaced(object sender, EventArgs e)
         {
+            if (replaced.Count == 0 && replacing.Count == 0)
+                return;
             foreach (Control old in replaced)
                 old.Dispose();
+            replaced.Clear();
+            List<Control> read = replaced;
             replaced = replacing;
-            replacing = new List<Control>();
-            if (window.IsDisposed)
-                System.Windows.Forms.Application.Idle -= DisposeReplaced;
-            else if (replaced.Count > 0)
+            replacing = read;
+            if (replaced.Count > 0 && !window.IsDisposed)
                 window.PointToScreen(Point.Empty);
         }
 

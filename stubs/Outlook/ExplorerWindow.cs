@@ -187,10 +187,13 @@ namespace Microsoft.Office.Interop.Outlook
                 // or an open item's) closes, or to the window itself where none had it. Mono asks a window manager to (with
                 // none, as under Xvfb, the focus is left nowhere, and a click then focuses nothing in the window), and
                 // closing a window refocuses only the outermost of the nested containers that hold that control.
-                if (explorerCovered && active == Explorer && focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
-                    focusedControl.Focus();
-                else if (explorerCovered && active == Explorer)
-                    KeepFocus(this);
+                if (explorerCovered && active == Explorer)
+                {
+                    if (focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                        focusedControl.Focus();
+                    else
+                        KeepFocus(this);
+                }
                 else if (active is Inspector)
                     KeepFocus(((Inspector)active).Window);
                 focusedControl = WindowAnswers.Focused(this) ?? focusedControl;
