@@ -29,7 +29,8 @@ namespace Dorsaren
 
         /// <summary>
         /// Returns the raw category master list from the registry. Versions 10 and 11 store it as
-        /// UTF-16 bytes, version 9 returns "Unknown", and any missing value or other version gives
+        /// UTF-16 bytes, version 9 returns the stored string ("Unknown" when the value is not a
+        /// string), and any missing value or other version gives
         /// an empty string. The key is created when it is absent.
         /// </summary>
         private static string ReadCategoriesRegKey()
@@ -65,7 +66,7 @@ namespace Dorsaren
                 }
                 if (outlookVersion == 9)
                 {
-                    return unknown;
+                    return (masterList as string) ?? unknown;
                 }
             }
             finally
@@ -163,9 +164,9 @@ namespace Dorsaren
             else if (currentInstance.OutlookVersion == 11)
             {
                 string allCategories = ReadCategoriesRegKey();
-                // Removes every "Name;" substring, so a category whose name ends with this name
-                // loses that ending too, and an entry not followed by ';' stays.
-                allCategories = allCategories.Replace(CategoryName + ";", "");
+                // Removes every whole "Name;" entry, at the start or after a ';', and an entry
+                // not followed by ';' stays.
+                allCategories = Regex.Replace(allCategories, "(?<=^|;)" + Regex.Escape(CategoryName) + ";", "");
                 WriteCategoriesKey(allCategories);
             }
         }
@@ -601,12 +602,9 @@ namespace Dorsaren
                     session = currentInstance.OutlookApp.Session;
                     categories = Utils.OLLateBoundPropertyGetHelper(session, "Categories");
                     int count = (int)Utils.OLLateBoundPropertyGetHelper(categories, "Count");
-                    // Same count-only cache check as the name list, so a colour changed in Outlook
-                    // is not seen until the count changes.
-                    if (OL2007CategoriesWithColors == null || OL2007CategoriesWithColors.Count != count)
-                    {
-                        OL2007CategoriesWithColors = ReadAllCategoriesWithColors();
-                    }
+                    // The colours are read afresh each time, because a colour change keeps the
+                    // count the same.
+                    OL2007CategoriesWithColors = ReadAllCategoriesWithColors();
                 }
                 finally
                 {
