@@ -43,6 +43,7 @@ namespace Dorsaren.Domain
 
                 // get patterns
                 string patternMatch = GetAttachmentPattern();
+                if (string.IsNullOrEmpty(patternMatch)) return false;
                 Regex regex = new Regex(patternMatch, RegexOptions.IgnoreCase);
 
                 Match match = regex.Match(bodySubSection);
