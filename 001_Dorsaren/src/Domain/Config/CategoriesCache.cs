@@ -34,8 +34,8 @@ namespace Dorsaren.Domain.Config
 		#region ICategories Members
 
 		/// <summary>
-		/// Removing a pending Add cancels it, and removing a pending ChangeColor only drops that
-		/// entry. A name with no entry gets a Remove.
+		/// Removing a pending Add cancels it, and removing a pending ChangeColor replaces that
+		/// entry with a Remove. A name with no entry gets a Remove.
 		/// </summary>
 		public void RemoveCategory(String categoryName)
 		{
@@ -58,6 +58,8 @@ namespace Dorsaren.Domain.Config
 			if (actionToPerform == ActionType.ChangeColor)
 			{
 				actions.Remove(new CategoryDefinition(categoryName, TagColor.None));
+				actions.Add(new CategoryDefinition(categoryName, Tags.TAG_OL2007_DEFAULT_COLOR),
+					ActionType.Remove);
 			}
 		}
 
