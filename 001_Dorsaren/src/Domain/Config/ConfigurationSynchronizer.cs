@@ -105,11 +105,12 @@ namespace Dorsaren.Domain.Config
             log.Info("RunSynchronizationSynchronous entered");
             if ((backgroundSync != null) && backgroundSync.IsBusy)
             {
-                // Clearing the field before cancelling means the old worker's completion no longer
-                // matches a current worker, so it is not rejected by reference.
+                // The old worker's completion handler is detached before the field is cleared, so
+                // its late completion is never merged or reported.
                 var swap = backgroundSync;
                 backgroundSync = null;
                 swap.CancelAsync();
+                swap.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(backgroundSync_DoSyncCompleted);
             }
             ConfigurationSynchronizationResult result = null;
             Exception occurredError = null;
