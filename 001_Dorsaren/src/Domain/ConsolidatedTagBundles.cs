@@ -152,6 +152,12 @@ namespace Dorsaren.Domain
             this.UpdateToolBarTags_TagRemoved(sender, e);
             this.UpdateTagSettings_TagRemoved(sender, e);
             this.UpdateCategories_TagRemoved(sender, e);
+            // Rules are dropped only once no collection holds the tag, so a tag moved to another
+            // root (added there before it is removed here) keeps them.
+            if (!allTags.TagExists(e.Item))
+            {
+                this.UpdateTagAutoAssignemts_TagRemoved(sender, e);
+            }
             this.UpdateBundles_TagRemoved(sender, e);
         }
 
@@ -1185,7 +1191,7 @@ namespace Dorsaren.Domain
 
         /// <summary>
         /// Sorts the tree alphabetically, then rewrites every descendant row's Index from the tree
-        /// order. The reset runs at all depths, so placeholder offsets are not applied.
+        /// order. Under a root with a placeholder, the indexes start at 1.
         /// </summary>
         public void SortChildren(TagBundleListItem listItem)
         {
@@ -1799,12 +1805,14 @@ namespace Dorsaren.Domain
         {
             if (item.Children != null && item.Children.Count > 0)
             {
+                int offset = HasCreateNewTagPlaceholder(this.treeItemToListItem[item]) ? 1 : 0;
+
                 for (int count = 0; count < item.Children.Count; ++count)
                 {
                     TagBundleTreeItem child = item.Children[count];
                     TagBundleListItem childListItem = this.treeItemToListItem[child];
                     
-                    childListItem.Index = count;
+                    childListItem.Index = count + offset;
  
                     ResetAllChildNodeIndexes(child);
                 }
@@ -1915,6 +1923,8 @@ namespace Dorsaren.Domain
         /// </summary>
         public List<List<Tag>> GetAllParentsTreeItems(string tagName)
         {
+            CheckDirty();
+
             List<List<Tag>> allTrees = new List<List<Tag>>();
             IList<TagBundleListItem> items = InternalGetTagNameToListItemList(tagName);
 
