@@ -190,12 +190,10 @@ namespace Dorsaren.Domain.Filter
 
                 if (filterNode == null)
                 {
-                    // An empty query becomes the literal text "<filter />". Because it is
-                    // HTML-encoded below, it ends up stored as escaped text, not as a nested
-                    // element.
+                    // With no filter element, an empty query leaves nothing to clear.
                     if (String.IsNullOrEmpty(query))
                     {
-                        query = "<filter />";
+                        return;
                     }
 
                     XmlNode viewStyleNode = doc.SelectSingleNode("//viewstyle");
@@ -209,6 +207,7 @@ namespace Dorsaren.Domain.Filter
                     // InsertBefore with a null reference appends the element at the end of view.
                     doc.SelectSingleNode("//view").InsertBefore(newfilterNode, viewStyleNode);
                     Utils.OLLateBoundPropertySetHelper(currentView, "XML", doc.OuterXml.ToString());
+                    Utils.OLLateBoundMethodHelper(currentView, "Apply", null);
 
                 }
                 else
@@ -228,8 +227,7 @@ namespace Dorsaren.Domain.Filter
 
                         filterNode.InnerXml = newfilterNode.InnerXml;
                         Utils.OLLateBoundPropertySetHelper(currentView, "XML", doc.OuterXml.ToString());
-                        // Only this branch calls Apply after setting the XML. A filter inserted in
-                        // the first branch relies on the XML assignment alone.
+                        // Apply is called after setting the XML so the change is shown.
                         Utils.OLLateBoundMethodHelper(currentView, "Apply", null);
                     }
                 }
@@ -436,7 +434,7 @@ namespace Dorsaren.Domain.Filter
                                     tempName = fullFolderPath;
                                 }
                             }
-                            searchScope.Append("'").Append(tempName).Append("', ");
+                            searchScope.Append("'").Append(tempName.Replace("'", "''")).Append("', ");
                         }
                     }
                     finally
