@@ -429,7 +429,14 @@ namespace Dorsaren.Domain.Group
             HttpStatusCode statusCode;
             foreach (var nextGroup in groups)
             {
-                statusCode = webServiceProxy.DeleteGroup(nextGroup);
+                try
+                {
+                    statusCode = webServiceProxy.DeleteGroup(nextGroup);
+                } catch (Exception e)
+                {
+                    log.Error("Error deleting group", e);
+                    statusCode = HttpStatusCode.InternalServerError;
+                }
 
                 GroupRepositoryStatus status = GroupRepositoryStatus.serverError;
                 switch (statusCode)

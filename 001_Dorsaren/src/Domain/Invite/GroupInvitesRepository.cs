@@ -119,9 +119,17 @@ namespace Dorsaren.Domain.Invite
                 foreach (GroupMemberBound member in members.Members)
                 {
 
-                    // Exceptions from the proxy are not caught here, so one failure stops the loop
-                    // and the callback is skipped.
-                    HttpStatusCode code = webServiceProxy.DeleteGroupInvite(member);
+                    // A thrown exception counts as InternalServerError, so one failure does not
+                    // stop the rest.
+                    HttpStatusCode code;
+                    try
+                    {
+                        code = webServiceProxy.DeleteGroupInvite(member);
+                    } catch (Exception e)
+                    {
+                        log.Error("Error deleting group invite", e);
+                        code = HttpStatusCode.InternalServerError;
+                    }
                     switch (code)
                     {
                         // A delete succeeds only on 204; a 200 would count as serverError.
