@@ -105,6 +105,11 @@ namespace Dorsaren.Domain.Info
             log.Info("CommunicationStats GetStats Completed");
             // A cancelled run has no Result, so the callback is skipped.
             if (e.Cancelled) return;
+            if (e.Error != null)
+            {
+                log.Error("CommunicationStats GetStats failed", e.Error);
+                return;
+            }
             if (Callback != null)
             {
                 Callback(this, (CommunicationStatsResults)e.Result);
@@ -113,7 +118,7 @@ namespace Dorsaren.Domain.Info
 
         /// <summary>
         /// One retry after a broken search connection; other errors surface as the worker's Error,
-        /// and then reading Result in the completed handler throws.
+        /// which the completed handler logs without calling back.
         /// </summary>
         private void worker_CalculateStatsAsync(object sender, DoWorkEventArgs e)
         {
