@@ -146,8 +146,8 @@ namespace Dorsaren.Domain.Info
         }
 
         /// <summary>
-        /// Passes when all words of subStrings, or all but one, appear in sourceString; empty parts
-        /// from double separators count as matches.
+        /// Passes when all words of subStrings, or all but one, appear in sourceString, and at least
+        /// one part matches; empty parts from double separators count as matches.
         /// </summary>
         private bool CheckStringContainsEnoughSubstrings(string sourceString, string subStrings)
         {
@@ -171,9 +171,9 @@ namespace Dorsaren.Domain.Info
                 }
             }
 
-            // With three parts, two or three matches pass; with one part, zero matches also
-            // passes.
-            if (matchedSubStringsCount != allSubStringsCount && matchedSubStringsCount != (allSubStringsCount - 1))
+            // With three parts, two or three matches pass; with one part, that part must match.
+            if (matchedSubStringsCount == 0 ||
+                (matchedSubStringsCount != allSubStringsCount && matchedSubStringsCount != (allSubStringsCount - 1)))
             {
                 return false;
             }
@@ -210,7 +210,7 @@ namespace Dorsaren.Domain.Info
                         }
                         else
                         {
-                            typePrefix.Trim();
+                            typePrefix = typePrefix.Trim();
                         }
 
                         PhoneNumberType type;
