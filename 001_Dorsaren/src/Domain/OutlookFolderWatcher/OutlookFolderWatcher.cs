@@ -79,9 +79,10 @@ namespace Dorsaren.Domain.OutlookFolderWatcher
                     finally
                     {
                         // Runs each pass, so every folder COM reference is released even when the
-                        // lookup throws; folder may still hold the last pass's already released
-                        // value.
+                        // lookup throws; folder is cleared so a later pass never releases it
+                        // again.
                         Utils.ReleaseCOMIfNotNull(folder);
+                        folder = null;
                     }
                 }
             }
