@@ -51,10 +51,11 @@ namespace Dorsaren.Domain.OutlookSearch
 
         private void SearchNextStore()
         {
-            // Cancel is reported to the callback, but the next store is still searched.
+            // Cancel is reported to the callback, and no further store is searched.
             if (searchProgressCallback.IsCancelled)
             {
                 searchProgressCallback.Cancel();
+                return;
             }
             AddinModule module = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
             if (stores.Count > 0)
