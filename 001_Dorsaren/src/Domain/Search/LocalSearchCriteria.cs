@@ -138,7 +138,7 @@ namespace Dorsaren.Domain.Search
 
             if (queryBuilder.Length > 0)
             {
-                query.AppendFormat("({0})", queryBuilder);
+                query.AppendFormat(" ({0})", queryBuilder);
             }
         }
 
@@ -190,7 +190,7 @@ namespace Dorsaren.Domain.Search
             // ignored as well.
             if (!endDate.Equals(DateTime.MinValue))
             {
-                query.Append(" ").Append("date:>=").Append(model.StartDate.ToString("yyyy/MM/dd")).Append(" <=").Append(model.EndDate.ToString("yyyy/MM/dd"));
+                query.Append(" ").Append("date:>=").Append(model.StartDate.ToString("yyyy/MM/dd", DateTimeFormatInfo.InvariantInfo)).Append(" <=").Append(model.EndDate.ToString("yyyy/MM/dd", DateTimeFormatInfo.InvariantInfo));
 
                 TimeZone tz = TimeZone.CurrentTimeZone;
                 string sqlStartDate = tz.ToUniversalTime(model.StartDate).ToString("yyyy/MM/dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo);
