@@ -15,7 +15,7 @@ namespace Dorsaren.Domain.Search
         private static Dictionary<string, string> storeInfo;
 
         /// <summary>
-        /// The cache is built once, on the first call, and never refreshed. Returns an empty string
+        /// The cache is built once, on the first successful call, and never refreshed. Returns an empty string
         /// when the name is unknown.
         /// </summary>
         public static string FindStoreIdByName(string storeName)
@@ -45,6 +45,11 @@ namespace Dorsaren.Domain.Search
                             log.Info("Duplicate store name:" + name);
                         }
                     }
+                }
+                catch
+                {
+                    storeInfo = null;
+                    throw;
                 }
                 finally
                 {
