@@ -112,7 +112,7 @@ namespace Dorsaren.Domain.Status
                                 DateTime CreateDate;
                                 // The parse result is ignored; if it fails, Created_At is
                                 // DateTime.MinValue.
-                                DateTime.TryParseExact(Created_at, format, CultureInfo.CurrentCulture, DateTimeStyles.AdjustToUniversal, out CreateDate);
+                                DateTime.TryParseExact(Created_at, format, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out CreateDate);
                                 statusmessage.Created_At = CreateDate;
                                 // Uses local time, to match the expiry check that compares against
                                 // DateTime.Now.
