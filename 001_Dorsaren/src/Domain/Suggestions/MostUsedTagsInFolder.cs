@@ -92,7 +92,7 @@ namespace Dorsaren.Domain.Suggestions
             // The cache is filled before subscribers are told, so a handler that calls GetAsync
             // again gets the cached result. A failed or cancelled run stores null and serves it
             // until expiry.
-            UpdateCache(folderPath, e.Result as TreeSet<WeightedTag>);
+            UpdateCache(folderPath, (e.Error == null && !e.Cancelled) ? e.Result as TreeSet<WeightedTag> : null);
 
             // delegate the event to subscribers
             if (this.GetAsnycCompletedInternal != null)

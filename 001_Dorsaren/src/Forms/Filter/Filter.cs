@@ -230,9 +230,9 @@ namespace Dorsaren.Forms.Filter
             // each request. This keeps the handler to one run per load.
             filterByTagCloudModel.GetTagsAsyncCompleted -=
                 new RunWorkerCompletedEventHandler(filterByTagCloudModel_GetTagsAsyncCompleted);
-            TreeSet<WeightedTag> weightedTags = e.Result as TreeSet<WeightedTag>;
-            // A missing, wrongly typed or empty result empties the cloud instead of keeping stale
-            // tags.
+            TreeSet<WeightedTag> weightedTags = (e.Error == null && !e.Cancelled) ? e.Result as TreeSet<WeightedTag> : null;
+            // A failed search, or a missing, wrongly typed or empty result, empties the cloud
+            // instead of keeping stale tags.
             if (weightedTags == null || weightedTags.Count == 0)
             {
                 tagCloud.Clear();

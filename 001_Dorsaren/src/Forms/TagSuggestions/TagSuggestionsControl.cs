@@ -249,8 +249,8 @@ namespace Dorsaren.Forms.TagSuggestions
         {
             var mostUsedTagsWithPersonImpl = Dorsaren.Domain.Suggestions.MostUsedTagsWithPerson.GetInstance();
             mostUsedTagsWithPersonImpl.GetAsyncCompleted -= mostUsedTagsWithPerson_GetAsyncCompleted;
-            // The result is cast with "as", so a result of another type reaches Add as null.
-            suggestionsPanel.Add(e.Result as C5.TreeSet<Dorsaren.Domain.Suggestions.WeightedTag>);
+            // A failed search, or a result of another type (cast with "as"), reaches Add as null.
+            suggestionsPanel.Add((e.Error == null && !e.Cancelled) ? e.Result as C5.TreeSet<Dorsaren.Domain.Suggestions.WeightedTag> : null);
         }
 
         private void suggestionsPanel_ShowMoreClicked(object sender, EventArgs e)
