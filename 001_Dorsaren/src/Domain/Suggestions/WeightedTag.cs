@@ -8,8 +8,8 @@ namespace Dorsaren.Domain.Suggestions
         public int Weight { get; set; }
 
         /// <summary>
-        /// Equal tags compare as 0 regardless of weight; otherwise equal weights never return 0, so
-        /// the ordering is not symmetric for distinct tags of the same weight.
+        /// Equal tags compare as 0 regardless of weight; otherwise tags are ordered by weight, and
+        /// distinct tags of the same weight are ordered by name, as Tag.CompareTo orders them.
         /// </summary>
         public int CompareTo(WeightedTag other)
         {
@@ -17,7 +17,11 @@ namespace Dorsaren.Domain.Suggestions
             {
                 return 0;
             }
-            return Weight > other.Weight ? 1 : -1;
+            if(Weight != other.Weight)
+            {
+                return Weight.CompareTo(other.Weight);
+            }
+            return Tag.CompareTo(other.Tag);
         }
 
         public static IComparer<WeightedTag> DescendingComparer()
