@@ -180,7 +180,10 @@ namespace Dorsaren.Domain
 			if (!(Object.Equals(this.name, tagBundleListItem.name))) return false;
 			if (!(Object.Equals(this.bundleType, tagBundleListItem.bundleType))) return false;
 			if (!(Object.Equals(this.readOnly, tagBundleListItem.readOnly))) return false;
-			if (!(Object.Equals(this.bundleRoot, tagBundleListItem.bundleRoot))) return false;
+			// A root item holds itself as bundle root, so two such items match on this field
+			// without comparing the roots again, which would recurse without end.
+			if (Object.ReferenceEquals(this.bundleRoot, this) != Object.ReferenceEquals(tagBundleListItem.bundleRoot, tagBundleListItem)) return false;
+			if (!Object.ReferenceEquals(this.bundleRoot, this) && !(Object.Equals(this.bundleRoot, tagBundleListItem.bundleRoot))) return false;
 			if (this.index != tagBundleListItem.index) return false;
 
 			return true;
