@@ -142,7 +142,7 @@ namespace Dorsaren.Domain
         /// <param name="e"> RunWorkerCompletedEventArgs.</param>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            List<Tag> newTags = e.Result as List<Tag>;
+            List<Tag> newTags = e.Error == null ? e.Result as List<Tag> : null;
             if (newTags != null)
             {
                 bool currentBundlesLoadingState = false;
