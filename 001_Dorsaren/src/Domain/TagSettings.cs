@@ -38,7 +38,7 @@ namespace Dorsaren.Domain
             set
             {
                 _status = value;
-                NotifyPropertyChanged("IsPrivate");
+                NotifyPropertyChanged("Status");
             }
         }
 
@@ -66,7 +66,7 @@ namespace Dorsaren.Domain
             set
             {
                 tagActions = value;
-                NotifyPropertyChanged("IsPrivate");
+                NotifyPropertyChanged("TagActions");
             }
         }
 
