@@ -550,11 +550,9 @@ namespace Dorsaren.Domain
                     {
                         privateTagNames = privateTagNames + trimmedTagname + ",";
                     }
-                    // Removing by plain substring also strips that text from inside longer tag
-                    // names. For example, removing "ab" turns "abc" into "c".
-                    theCategories = theCategories.Replace(trimmedTagname + ",", "");
-
-                    theCategories = theCategories.Replace(trimmedTagname, "");
+                    // Only whole entries matching the tag name are removed; longer tag names that
+                    // contain it are kept as they are.
+                    theCategories = RemoveCategory(theCategories, trimmedTagname);
                     // The item's categories are rewritten to the reduced list right away. The
                     // private ones are restored later from the deferred cache.
                     Tags.SetTagsToItem(item, theCategories);
@@ -581,6 +579,24 @@ namespace Dorsaren.Domain
                 log.Info("Private tags added as property to reapply after Send: " + privateTagNames);
             }
             return validatedTagNames;
+        }
+
+        private static string RemoveCategory(string categories, string tagname)
+        {
+            StringBuilder kept = new StringBuilder();
+            foreach (string entry in categories.Split(Dorsaren.Forms.Tagger.TagSeparators.ToCharArray()))
+            {
+                string trimmedEntry = entry.Trim();
+                if (trimmedEntry.Length > 0 && trimmedEntry != tagname)
+                {
+                    if (kept.Length > 0)
+                    {
+                        kept.Append(Dorsaren.Forms.Tagger.TagSeparators[0]).Append(' ');
+                    }
+                    kept.Append(trimmedEntry);
+                }
+            }
+            return kept.ToString();
         }
 
         private static bool IsTag(AddinModule addin, string tagname)
