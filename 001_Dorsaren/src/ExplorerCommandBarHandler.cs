@@ -1276,15 +1276,21 @@ namespace Dorsaren
 
         /// <summary>
         /// Anchors below the toolbar tagger button. This handler is also wired to the menu's
-        /// taggerShow item, and it always reads the buttonTagger coordinates.
+        /// taggerShow item, and it anchors below the product menu when the tagger button does not exist.
         /// </summary>
         void taggerButton_Click(object sender)
         {
+            if (this.buttonTagger == null)
+            {
+                this.OpenTaggerWithSuggestions();
+                return;
+            }
+
             var taggerTop = this.buttonTagger.Top + this.buttonTagger.Height;
             var taggerLeft = this.buttonTagger.Left;
             var taggerHeight = this.buttonTagger.Height;
 
-            this.OpenTaggerWithSuggestions(taggerTop, taggerLeft, taggerHeight);
+            this.OpenTaggerWithSuggestions(taggerLeft, taggerTop, taggerHeight);
         }
 
         /// <summary>
