@@ -247,7 +247,7 @@ namespace Dorsaren.Forms.Config
                 oldPage.Enabled = false;
             }
 
-            if (oldStatus != null)
+            if (oldStatus != null && oldStatus != activeStatusPanel)
             {
                 oldStatus.Visible = false;
                 oldStatus.Enabled = false;
@@ -392,6 +392,11 @@ namespace Dorsaren.Forms.Config
         /// </summary>
         private void simpleButtonOK_Click(object sender, EventArgs e)
         {
+            if (!ValidateCurrentPage())
+            {
+                return;
+            }
+
             ValidateAndSave(); 
 
             OnClosingConfig(true);

@@ -225,7 +225,7 @@ namespace Dorsaren.Forms.TeamFeedConfig
 				lastPage.Enabled = false;
 			}
 
-			if (lastStatusPanel != null)
+			if (lastStatusPanel != null && lastStatusPanel != activeStatusPanel)
 			{
 				lastStatusPanel.Visible = false;
 				lastStatusPanel.Enabled = false;
