@@ -233,12 +233,16 @@ namespace Dorsaren.Forms.Config.Tags {
 			if (index != beginIndex && beginIndex != -1 && index != -1) {
 				var item = datasource[beginIndex];
 				var dropItem = datasource[index];
-				// Order is 1-based while list indexes are 0-based, so dropping index 2 onto index
-				// 4 sets Orders 5 and 3.
+				// Order is 1-based while list indexes are 0-based. The rows between the two indexes
+				// shift by one, so all of them are renumbered: dropping index 2 onto index 4 sets
+				// Orders 3, 4 and 5.
 				item.Order = index + 1;
 				dropItem.Order = beginIndex + 1;
 				datasource.Remove(item);
 				datasource.Insert(index, item);
+				for (int i = Math.Min(index, beginIndex); i <= Math.Max(index, beginIndex); i++) {
+					datasource[i].Order = i + 1;
+				}
 				// The press point is reset to the current position so the next DragOver measures
 				// from the item's new slot; the dragged item walks one swap at a time under the
 				// cursor.
