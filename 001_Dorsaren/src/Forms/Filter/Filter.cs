@@ -370,7 +370,10 @@ namespace Dorsaren.Forms.Filter
 
                         // The cloud gets the tree model's filtered tags, so cloud selection
                         // follows the tree.
-                        this.tagCloud.FilteredTags = tagTreeModel.FilteredTags;
+                        if (tagTreeModel != null)
+                        {
+                            this.tagCloud.FilteredTags = tagTreeModel.FilteredTags;
+                        }
                     }
                 }
             }
