@@ -511,7 +511,7 @@ namespace Dorsaren.Forms.Info
             // Names seen in mail but absent from Contacts are added to the lookup list. Resetting
             // DataSource to null first makes the editor rebind to the list that now holds the
             // entry.
-            if (contactCache.Name(currentName) == null)
+            if (contactCache != null && contactCache.Name(currentName) == null)
             {
                 contactCache.Add(new ContactCacheMember(currentName, ContactEmailAddress));
                 lookUpEditContacts.Properties.DataSource = null;
@@ -664,7 +664,10 @@ namespace Dorsaren.Forms.Info
                             {
                                 using (FileStream fs = new FileStream(file, FileMode.Open))
                                 {
-                                    pictureBoxFace.Image = Image.FromStream(fs);
+                                    using (Image img = Image.FromStream(fs))
+                                    {
+                                        pictureBoxFace.Image = new Bitmap(img);
+                                    }
 									fs.Close();
                                 }
                                 SetInfoPanelWidth(true);
@@ -1082,7 +1085,7 @@ namespace Dorsaren.Forms.Info
 
             log.Info(@"Contact selected: " + searchName);
             EmailAddress address = Dorsaren.EmailAddress.EMPTY;
-            ContactCacheMember member = contactCache.Name(searchName);
+            ContactCacheMember member = contactCache != null ? contactCache.Name(searchName) : null;
             if (member != null)
             {
                 address = member.Email;
