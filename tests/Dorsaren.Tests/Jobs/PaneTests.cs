@@ -145,7 +145,8 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>E4: words typed into the contact pane's search box (Enter) start that person's conversation search with
-        /// them at once; without Windows Search that search does not come back, so the list keeps showing "Searching...".</summary>
+        /// them at once; without Windows Search that search ends with an error, and the list then stops showing
+        /// "Searching...".</summary>
         [Fact]
         public void ContactPaneSearchBoxSearchesThePersonsConversations()
         {
@@ -160,14 +161,16 @@ namespace Dorsaren.Tests.Jobs
             try
             {
                 Assert.True(host.WaitFor(() => box.Text == "Search Dana Pike"));
-                host.Ui(() =>
+                Control fetching = host.Ui(() => AddinHost.Find<Control>(conversations, "labelFetching"));
+                Assert.True(host.Ui(() =>
                 {
                     UiSteps.Key(box, Keys.B);
                     box.Text = "budget";
                     UiSteps.Key(box, Keys.Enter);
-                });
+                    return fetching.Visible;
+                }));
                 Assert.Equal("budget", host.Ui(() => conversations.Keywords));
-                Assert.True(host.Ui(() => AddinHost.Find<Control>(conversations, "labelFetching").Visible));
+                Assert.True(host.WaitFor(() => !fetching.Visible));
             }
             finally
             {

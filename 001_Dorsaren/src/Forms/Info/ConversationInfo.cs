@@ -1042,6 +1042,13 @@ namespace Dorsaren.Forms.Info
                 return;
             }
 
+            if (e.Error != null)
+            {
+                log.Error("Searching for conversations failed", e.Error);
+                ClearVisuals();
+                return;
+            }
+
             var conversationItems = e.Result as List<ConversationInfoItem>;
             this.conversationItems = conversationItems;
             LoadDataIntoUI(conversationItems);
