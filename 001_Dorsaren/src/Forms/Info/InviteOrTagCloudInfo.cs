@@ -617,6 +617,14 @@ namespace Dorsaren.Forms.Info {
 				return;
 			}
 
+			// Reading e.Result on a failed run rethrows the error, so this also returns before it.
+			if(e.Error != null) {
+				log.Error("Could not fetch tag cloud", e.Error);
+				labelTagCloudHeader.Text = "Could not fetch tag cloud";
+				labelTagCloudHeader.Visible = true;
+				return;
+			}
+
 			List<TagCloudTag> tags = e.Result as List<TagCloudTag>;
 
 			// tags stays null when the service returned an empty string.
