@@ -320,6 +320,10 @@ namespace Dorsaren.Forms
             switch (buttons)
             {
                 case MessageBoxButtonsEx.AbortRetryIgnore:
+                    buttonCancel.Visible = false;
+                    buttonAbort.Visible = true;
+                    buttonRetry.Visible = true;
+                    buttonIgnore.Visible = true;
                     break;
 
                 case MessageBoxButtonsEx.OK:
@@ -336,6 +340,7 @@ namespace Dorsaren.Forms
                     break;
 
                 case MessageBoxButtonsEx.RetryCancel:
+                    buttonRetry.Visible = true;
                     buttonCancel.Visible = true;
                     break;
 
