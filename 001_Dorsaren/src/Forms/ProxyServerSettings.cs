@@ -50,9 +50,13 @@ namespace Dorsaren.Forms
             }
             set
             {
-                // Each assignment adds new bindings to the text boxes; assigning a second model
-                // without clearing them makes Add throw for the already bound Text property.
+                // Each assignment replaces the bindings on the text boxes; the old ones are cleared
+                // first, since Add throws for an already bound Text property.
                 model = value;
+                this.textProxyAddress.DataBindings.Clear();
+                this.textProxyPort.DataBindings.Clear();
+                this.textProxyUsername.DataBindings.Clear();
+                this.textProxyPassword.DataBindings.Clear();
                 this.textProxyAddress.DataBindings.Add("Text", model, "ProxyAddress");
                 this.textProxyPort.DataBindings.Add("Text", model, "ProxyPort");
                 this.textProxyUsername.DataBindings.Add("Text", model, "ProxyUserName");

@@ -37,6 +37,7 @@ namespace Dorsaren.Forms
 				model = value;
 
 				// server address settings
+				textServerAddress.DataBindings.Clear();
 				textServerAddress.DataBindings.Add( "Text", model, "ServerAddress" );
 
 				// set up the proxy server model
