@@ -1522,6 +1522,7 @@ namespace Dorsaren.Forms.Reader
         private void EnableTaggerLostFocusEvent()
         {
             tagger1.EnableLostFocusEvent();
+            tagger1.EnableSaveOnLostFocus = true;
         }
 
         /// <summary>
