@@ -66,7 +66,9 @@ namespace Dorsaren.Forms.Reader
             }
             catch (Exception exception)
             {
-                log.Info("Error processing item html", exception);
+                log.Error("Error processing item html", exception);
+                // The unfiltered body could load blocked external content, so only the text preview is shown.
+                itemHTML = System.Net.WebUtility.HtmlEncode(searchItem.Preview);
             }
             finally
             {
@@ -166,25 +168,25 @@ namespace Dorsaren.Forms.Reader
                 htmlContent.Append(" align='absbottom' src='" + Utils.GetAssemblyPath() + @"ReaderImages/AttachmentFlag.gif'>&nbsp;</span></p>");
             }
             htmlContent.Append("<p class='no_margins'>");
-            htmlContent.Append("<span class='dorsaren_from_expanded'>" + searchItem.From + "</span>");
+            htmlContent.Append("<span class='dorsaren_from_expanded'>" + System.Net.WebUtility.HtmlEncode(searchItem.From) + "</span>");
             string timeString = Utils.TimeAgo(searchItem.ItemDate, false);
             htmlContent.Append("<span class='dorsaren_time'>");
             htmlContent.Append("&nbsp;&nbsp;" + timeString + "</span>");
             htmlContent.Append("</p>");
             htmlContent.Append("<table class='dorsaren_header_table dorsaren_email_summary' cellspacing='0.5px' cellpadding='0px'>");
-            htmlContent.Append("<tr><td class='dorsaren_table_fields'>To:</td><td class='dorsaren_table_font'>" + searchItem.To + "</td></tr>");
+            htmlContent.Append("<tr><td class='dorsaren_table_fields'>To:</td><td class='dorsaren_table_font'>" + System.Net.WebUtility.HtmlEncode(searchItem.To) + "</td></tr>");
             if (!string.IsNullOrEmpty(searchItem.Cc))
             {
-                htmlContent.Append("<tr><td class='dorsaren_table_fields'>Cc:</td><td class='dorsaren_table_font'>" + searchItem.Cc + "</td></tr>");
+                htmlContent.Append("<tr><td class='dorsaren_table_fields'>Cc:</td><td class='dorsaren_table_font'>" + System.Net.WebUtility.HtmlEncode(searchItem.Cc) + "</td></tr>");
             }
-            htmlContent.Append("<tr><td class='dorsaren_table_fields'>Subject:</td><td class='dorsaren_table_font'>" + searchItem.Subject + "</td></tr>");
+            htmlContent.Append("<tr><td class='dorsaren_table_fields'>Subject:</td><td class='dorsaren_table_font'>" + System.Net.WebUtility.HtmlEncode(searchItem.Subject) + "</td></tr>");
             htmlContent.Append("<tr><td class='dorsaren_table_fields'>Sent:</td><td class='dorsaren_table_font'>"
                 + searchItem.ItemDate.ToString("dddd, d MMMM yyyy  H:mm") + " " + "(" + searchItem.ItemDate.ToString(@"G\MT zz") + ")" + "</td></tr>");
-            htmlContent.Append("<tr><td class='dorsaren_table_fields'>Location:</td><td class='dorsaren_table_font'>" + searchItem.Location + "</td></tr>");
+            htmlContent.Append("<tr><td class='dorsaren_table_fields'>Location:</td><td class='dorsaren_table_font'>" + System.Net.WebUtility.HtmlEncode(searchItem.Location) + "</td></tr>");
             string tags = searchItem.Tags;
             if (!string.IsNullOrEmpty(tags))
             {
-                htmlContent.Append("<tr><td class='dorsaren_table_fields'>Tags:</td><td class='dorsaren_table_font'>" + tags + "</td></tr>");
+                htmlContent.Append("<tr><td class='dorsaren_table_fields'>Tags:</td><td class='dorsaren_table_font'>" + System.Net.WebUtility.HtmlEncode(tags) + "</td></tr>");
             }
             htmlContent.Append("</table>");
             htmlContent.Append("<hr style='height:1px'>");
