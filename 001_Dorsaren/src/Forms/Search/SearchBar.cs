@@ -413,7 +413,7 @@ namespace Dorsaren.Forms.Search
 				// A Top of 1 or more means the content is not scrolled, so the bar goes back to 0.
 				if (this.panelControlNavContainer.Top < 1)
 				{
-					this.vScrollBarNavBar.Value = -1 * this.panelControlNavContainer.Top - 1;
+					this.vScrollBarNavBar.Value = -1 * this.panelControlNavContainer.Top + 1;
 				}
 				else
 				{
