@@ -2070,7 +2070,7 @@ namespace Dorsaren.Forms.Search
 
 		private void barButtonDownloadBlockedImages_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			SearchItem si = this.SelectedItems[0];
+			SearchItem si = this.SelectedItems.Count > 0 ? this.SelectedItems[0] : null;
 			if (si != null)
 			{
 				MessageRenderer.UnblockImages(si, this.searchHandler);
