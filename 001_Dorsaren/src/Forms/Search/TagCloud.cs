@@ -299,7 +299,7 @@ namespace Dorsaren.Forms.Search
 			stopwatch.Start();
 
 			pruneTags.Visible = false;
-			pruneTags.Controls.Clear();
+			Clear();
 			pruneTags.Padding = new Padding(1, 2, 1, 0);
 
 			Image img = new Bitmap(1, 1);
