@@ -67,9 +67,8 @@ namespace Dorsaren.Forms
         {
             AddinModule addinModule = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
             this.Hide();
-            // Unlike Run Now and Cancel Actions, closing keeps the pending actions and sets the
-            // flag true.
-            addinModule.InspectorTaggerShowingDependantPopup = true;
+            // Unlike Run Now and Cancel Actions, closing keeps the pending actions.
+            addinModule.InspectorTaggerShowingDependantPopup = false;
         }
     }
 }
