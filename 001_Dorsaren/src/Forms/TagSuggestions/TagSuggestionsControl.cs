@@ -373,6 +373,7 @@ namespace Dorsaren.Forms.TagSuggestions
             // Both this and OnClosing disconnect. Because of the counter, a second call does
             // nothing.
             DisconnectFromSelectionChangeEvent();
+            Dispose();
         }
 
         int selectionChangeEventCounter = 0;
