@@ -48,7 +48,7 @@ namespace Dorsaren.Forms
             get { return maxShownSuggestions; }
             set
             {
-                maxShownSuggestions = 128;
+                maxShownSuggestions = value;
             }
         }
 
@@ -705,7 +705,7 @@ namespace Dorsaren.Forms
             }
             else
             {
-                C5.TreeSet<Tag> tags = _tagBundles.GetSuggestions(inputString);
+                C5.TreeSet<Tag> tags = _tagBundles == null ? null : _tagBundles.GetSuggestions(inputString);
                 if (tags != null && tags.Count > 0)
                 {
                     int x = 0;
@@ -1613,6 +1613,7 @@ namespace Dorsaren.Forms
         private const int EM_GETEVENTMASK = 0x043B;
 
         private int _updating;
+        private IntPtr _eventMask = IntPtr.Zero;
         byte _suppressTagsChangedEvent = 0;
 
         /// <summary>
@@ -1626,7 +1627,7 @@ namespace Dorsaren.Forms
             if (_updating > 1)
                 return;
             NativeMethods.SendMessage(Handle, NativeMethods.WM_SETREDRAW, 0, IntPtr.Zero);
-            NativeMethods.SendMessage(Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
+            _eventMask = NativeMethods.SendMessage(Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
 
         }
         public void EndUpdate()
@@ -1634,7 +1635,7 @@ namespace Dorsaren.Forms
             _updating--;
             if (_updating > 0)
                 return;
-            NativeMethods.SendMessage(Handle, NativeMethods.EM_SETEVENTMASK, 0, IntPtr.Zero);
+            NativeMethods.SendMessage(Handle, NativeMethods.EM_SETEVENTMASK, 0, _eventMask);
             NativeMethods.SendMessage(Handle, NativeMethods.WM_SETREDRAW, 1, IntPtr.Zero);
             Refresh();
         }
