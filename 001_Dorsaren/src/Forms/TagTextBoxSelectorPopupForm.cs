@@ -192,7 +192,7 @@ namespace Dorsaren.Forms
         private void selectPrev()
         {
             // Up from the first item wraps to the last.
-            if (suggestionsBox.SelectedIndex == 0)
+            if (suggestionsBox.SelectedIndex <= 0)
                 suggestionsBox.SelectedIndex = suggestionsBox.Items.Count - 1;
             else
                 suggestionsBox.SelectedIndex = suggestionsBox.SelectedIndex - 1;
@@ -201,6 +201,8 @@ namespace Dorsaren.Forms
         private void selectNext()
         {
             // Down from the last item wraps to the first.
+            if (suggestionsBox.Items.Count == 0)
+                return;
             if (suggestionsBox.SelectedIndex == suggestionsBox.Items.Count - 1)
                 suggestionsBox.SelectedIndex = 0;
             else
