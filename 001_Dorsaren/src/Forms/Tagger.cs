@@ -687,6 +687,9 @@ namespace Dorsaren.Forms {
             List<Tag> addToAllItemTags = new List<Tag>();
             List<Tag> removeFromAllItemTags = new List<Tag>();
 
+            if (tagTreeSelectedTags == null)
+                return;
+
             //Determine which tags were just added
             foreach (String filteredTag in tagTreeFilteredTags) {
                 //Remove from temporary list 
@@ -1730,7 +1733,7 @@ namespace Dorsaren.Forms {
         /// </summary>
         void unassignMenuChoice_Click(object sender, EventArgs e) {
             log.Info("unassignMenuChoice_Click: " + lastTagClicked.Name);
-            if (this.model.TooManyItemsSelected) {
+            if (this.model != null && this.model.TooManyItemsSelected) {
                 List<Tag> tagsToRemove = new List<Tag>() { lastTagClicked };
 
                 if (this.model != null) {
@@ -1919,7 +1922,7 @@ namespace Dorsaren.Forms {
         }
 
         MenuItem GetMenuItem_RunAllActionsNow() {
-            if (model.HasPendingTagActions) {
+            if (model != null && model.HasPendingTagActions) {
                 MenuItem runAllActionsMenu = new MenuItem(Dorsaren.Properties.Resources.Tagger_menuRunAllActions);
                 runAllActionsMenu.Click += new System.EventHandler(runAllActions_Click);
 
