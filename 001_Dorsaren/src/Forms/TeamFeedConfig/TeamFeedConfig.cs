@@ -349,7 +349,10 @@ namespace Dorsaren.Forms.TeamFeedConfig
 
 		private void simpleButtonOK_Click(object sender, EventArgs e)
 		{
-			ValidateAndSave();
+			if (!ValidateCurrentPage())
+				return;
+
+			SaveConfig();
 			OnClosingConfig(true);
 		}
 
