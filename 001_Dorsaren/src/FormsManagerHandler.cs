@@ -375,6 +375,11 @@ namespace Dorsaren
                         adxExplorerTagger.Enabled = false;
                         openForm.OnClose();
                     }
+                    else
+                    {
+                        adxExplorerTagger.ExplorerLayout = ADXOlExplorerLayout.ollNone;
+                        adxExplorerTagger.Enabled = false;
+                    }
                 }
                 else
                 {
@@ -520,7 +525,10 @@ namespace Dorsaren
             else
             {
                 // Each call gets and releases its own active explorer reference.
-                folderNames.Add(GetCurrentFolderPath());
+                if (!folderNames.Contains(currentFolder))
+                {
+                    folderNames.Add(GetCurrentFolderPath());
+                }
             }
             
             // set the reader mode if applicable
