@@ -232,7 +232,9 @@ namespace Dorsaren
                 else
                 {
                     //focus is NOT the Outlook app, check if focus is the QuickSearch toolbar
-                    if (currentControl.Parent.Parent.Parent.Parent.Parent is QuickSearchToolBar)
+                    if (currentControl != null && currentControl.Parent != null && currentControl.Parent.Parent != null
+                        && currentControl.Parent.Parent.Parent != null && currentControl.Parent.Parent.Parent.Parent != null
+                        && currentControl.Parent.Parent.Parent.Parent.Parent is QuickSearchToolBar)
                     {
                         // A second press while the search box has focus sends focus back to the
                         // explorer window.
