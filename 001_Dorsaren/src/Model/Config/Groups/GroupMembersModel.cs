@@ -237,6 +237,11 @@ namespace Dorsaren.Model.Config.Groups
 			// One reset replaces the list change events that were suppressed while members and
 			// invites were merged.
 			this.groupMembers.ResetBindings();
+			if (e.Error != null)
+			{
+				log.Error("LoadAsync failed", e.Error);
+			}
+			LoadDataError loadErrors = e.Error != null ? LoadDataError.Null : (LoadDataError)e.Result;
 			if (context != null)
 			{
 				// Send blocks the worker until the handler has finished on the UI thread.
@@ -245,7 +250,7 @@ namespace Dorsaren.Model.Config.Groups
 					{
 						if (this.LoadIfNeededAsyncCompleted != null)
 						{
-							this.LoadIfNeededAsyncCompleted(this, new LoadFromServerCompletedEventArgs { Errors = (LoadDataError)e.Result });
+							this.LoadIfNeededAsyncCompleted(this, new LoadFromServerCompletedEventArgs { Errors = loadErrors });
 						}
 					}, null);
 			}
@@ -253,7 +258,7 @@ namespace Dorsaren.Model.Config.Groups
 			{
 				if (this.LoadIfNeededAsyncCompleted != null)
 				{
-					this.LoadIfNeededAsyncCompleted(this, new LoadFromServerCompletedEventArgs { Errors = (LoadDataError)e.Result });
+					this.LoadIfNeededAsyncCompleted(this, new LoadFromServerCompletedEventArgs { Errors = loadErrors });
 				}
 			}
 		}
