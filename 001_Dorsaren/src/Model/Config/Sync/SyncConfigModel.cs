@@ -47,7 +47,7 @@ namespace Dorsaren.Model.Config.Sync
 
 		public SyncConfigModel()
 		{
-			SetSyncState( SyncState.notSynchronized );
+			UpdateState( SyncState.notSynchronized );
 		}
 
 		// Properties.
