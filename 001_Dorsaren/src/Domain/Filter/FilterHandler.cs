@@ -147,10 +147,12 @@ namespace Dorsaren.Domain.Filter
                     {
                         if (!String.IsNullOrEmpty(s))
                         {
-                            string toketmp = s.Trim('\'');
-                            // The connector strings are removed, so AND, OR and NOT are lost. The
-                            // result is always a flat list, and it ends with ", ".
-                            string toke = toketmp.Replace("\' AND ", "");
+                            string toketmp = s.TrimEnd(')').Trim('\'');
+                            // The connector strings and the parentheses of a oneOf group are
+                            // removed, so AND, OR and NOT are lost. The result is always a flat
+                            // list, and it ends with ", ".
+                            string toke = toketmp.Replace("\' AND (", "");
+                            toke = toke.Replace("\' AND ", "");
                             toke = toke.Replace("\' OR ", "");
                             toke = toke.Replace("\' NOT ", "");
                             sb.Append(toke).Append(", ");
@@ -285,11 +287,13 @@ namespace Dorsaren.Domain.Filter
                         if (!String.IsNullOrEmpty(s))
                         {
                             string toketmp = s.Trim('\'');
-                            // Here the connectors are kept in lower case. For example, 'a' OR 'b'
-                            // becomes "a or b".
+                            // Here the connectors are kept in lower case, and so are the
+                            // parentheses of a oneOf group. For example, 'a' AND ('b' OR 'c')
+                            // becomes "a and (b or c)".
                             string toke = toketmp.Replace("\' AND", " and");
                             toke = toke.Replace("\' OR", " or");
                             toke = toke.Replace("\' NOT", " not");
+                            toke = toke.Replace("\')", ")");
                             formattedQuery.Append(toke);
                         }
                     }

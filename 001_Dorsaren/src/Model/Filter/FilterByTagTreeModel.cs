@@ -129,10 +129,13 @@ namespace Dorsaren.Model.Filter
 			get
 			{
 				var queryBuilder = new StringBuilder ();
+				var oneOfBuilder = new StringBuilder ();
 				bool firstCondition = true;
-				// Terms follow the dictionary's enumeration order, and only the first term has no
-				// leading operator. For {a: all, b: oneOf} the result is Keywords = 'a' OR
-				// Keywords = 'b'.
+				bool firstOneOf = true;
+				// all and without terms follow the dictionary's enumeration order, and only the
+				// first of them has no leading operator. oneOf terms are joined with OR in their own
+				// group, which is ANDed onto the rest. For {a: all, b: oneOf} the result is
+				// Keywords = 'a' AND (Keywords = 'b').
 				foreach (KeyValuePair<string, TagFilterCondition> pair in filters)
 				{
 					string query = string.Empty;
@@ -153,10 +156,10 @@ namespace Dorsaren.Model.Filter
 					}
 					else if (tagFilterCondition == TagFilterCondition.oneOf)
 					{
-						if (firstCondition)
+						if (firstOneOf)
 						{
 							query = "\"urn:schemas-microsoft-com:office:office#Keywords\" = '";
-							firstCondition = false;
+							firstOneOf = false;
 						}
 						else
 						{
@@ -181,7 +184,15 @@ namespace Dorsaren.Model.Filter
 					// Single quotes are doubled so a name like O'Neil stays inside the literal.
 					// Entries set to none add nothing and leave firstCondition set.
 					if (tagFilterCondition != TagFilterCondition.none)
-						queryBuilder.Append (query).Append (tagName == null ? null : tagName.Replace ("'", "''")).Append ("'");
+						(tagFilterCondition == TagFilterCondition.oneOf ? oneOfBuilder : queryBuilder).Append (query).Append (tagName == null ? null : tagName.Replace ("'", "''")).Append ("'");
+				}
+
+				if (oneOfBuilder.Length > 0)
+				{
+					if (queryBuilder.Length > 0)
+						queryBuilder.Append (" AND (").Append (oneOfBuilder.ToString ()).Append (")");
+					else
+						queryBuilder.Append (oneOfBuilder.ToString ());
 				}
 				
 				return queryBuilder.ToString ();
