@@ -81,13 +81,13 @@ namespace Dorsaren.Model.Tagger
             get
             {
                 // With nothing loaded yet, the count is read live from the explorer selection. A
-                // vanished explorer gives a null selection here, and reading Count from it throws.
+                // vanished explorer gives a null selection here, which counts as no items.
                 if (items.Count == 0)
                 {
                     Outlook.Selection selection = GetExplorerSelection();
                     try
                     {
-                        return selection.Count;
+                        return selection == null ? 0 : selection.Count;
                     }
                     finally
                     {
@@ -492,7 +492,7 @@ namespace Dorsaren.Model.Tagger
             // Counts how many selected items carry each tag, ignoring case in the current culture
             // and keeping first-seen order for the joined Tags string.
             var lookup = new OrderedDictionary(StringComparer.CurrentCultureIgnoreCase);
-            bool bigSelection = explorerCount > Forms.Tagger.MaxSelectedItems;
+            bigSelection = explorerCount > Forms.Tagger.MaxSelectedItems;
 
             AddinModule addin = AddinExpress.MSO.ADXAddinModule.CurrentInstance as AddinModule;
             Outlook.Explorer explorer = GetExplorerByHandle();
