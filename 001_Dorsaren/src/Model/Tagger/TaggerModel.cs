@@ -558,8 +558,11 @@ namespace Dorsaren.Model.Tagger
             CheckTagsAreReadFromProvider();
             pendingTagActions.Clear();
 
-            itemProvider.DeferPendingTagActions = pendingTagActions;
-            itemProvider.CancelDeferredInboxMoveActions();
+            if (itemProvider != null)
+            {
+                itemProvider.DeferPendingTagActions = pendingTagActions;
+                itemProvider.CancelDeferredInboxMoveActions();
+            }
         }
 
         /// <summary>
