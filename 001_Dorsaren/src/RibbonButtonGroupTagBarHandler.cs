@@ -110,8 +110,6 @@ namespace Dorsaren
             // 
             this._tagBarBoxMailHome.Ribbons = ADXRibbons.msrOutlookExplorer;
             this._tagBarBoxMailHome.BoxStyle = ADXRibbonXBoxStyle.Horizontal;
-
-            homeTab.Controls.Add(this._tagBarGroupMailHome);
 		}
 
 		protected override void RefreshColoursAndTooltips()
