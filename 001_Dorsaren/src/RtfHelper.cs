@@ -98,8 +98,8 @@ namespace Dorsaren
 
         /// <summary>
         /// Maps each plain-text index to its index in sourceRtf, scanning from startPos. A
-        /// backslash starts a control word, and the space ending it is skipped; e.g. "\b Hi" maps 0
-        /// to 3.
+        /// backslash starts a control word, and the space or line break ending it is skipped; e.g.
+        /// "\b Hi" maps 0 to 3.
         /// </summary>
         private static Dictionary<int, int> FormMoveTable(string sourceRtf, int startPos, string sourcePlainText)
         {
@@ -119,7 +119,7 @@ namespace Dorsaren
                     forward = true;
                     continue;
                 }
-                if ((sourceRtf[i] == ' ') && (sourceRtf[i] != '\r') && (sourceRtf[i] != '\n'))
+                if ((sourceRtf[i] == ' ') || (sourceRtf[i] == '\r') || (sourceRtf[i] == '\n'))
                 {
                     if (forward)
                     {
@@ -131,7 +131,7 @@ namespace Dorsaren
                         forward = false;
                     }
                 }
-                if ((!forward) && (sourceRtf[i] == sourcePlainText[plainTextPos]))
+                if ((!forward) && (plainTextPos < sourcePlainText.Length) && (sourceRtf[i] == sourcePlainText[plainTextPos]))
                 {
                     moveTable.Add(plainTextPos, i);
                     plainTextPos++;
