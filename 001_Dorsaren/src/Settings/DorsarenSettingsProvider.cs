@@ -274,10 +274,6 @@ namespace Dorsaren.Settings
             StoredSetting serSetting = new StoredSetting(serializeAs, SerializeToXmlElement(propertyValue,serializeAs));
             userSettings[propertyName] = serSetting;
 
-            // Tracking
-            string p = Path.Combine(Utils.GetAssemblyPath(), "y-install-log.txt");
-            File.AppendAllText(p, "About to write setting2" + Environment.NewLine);
-
             Store.WriteSettings(sectionName, isRoaming, userSettings);
         }
 
