@@ -43,13 +43,7 @@ namespace Dorsaren
 			Report.Append(divider);
 
 			mySource.TraceInformation("Checking environment");
-			// Disabled items are checked right after this, before CheckOutlookVersions has set
-			// MaxOutlookVersion, so on a fresh instance the resiliency key is built with "0.0".
 			CheckEnv();
-			Report.Append(divider);
-
-			mySource.TraceInformation("Checking for disabled items");
-			CheckForDisabledItems();
 			Report.Append(divider);
 
 			this.mySource.TraceInformation("Checking framework versions");
@@ -58,6 +52,10 @@ namespace Dorsaren
 
 			this.mySource.TraceInformation("Checking outlook versions");
 			this.CheckOutlookVersions();
+			Report.Append(divider);
+
+			mySource.TraceInformation("Checking for disabled items");
+			CheckForDisabledItems();
 			Report.Append(divider);
 
 			this.mySource.TraceInformation("Checking cached exchange mode");
@@ -101,16 +99,16 @@ namespace Dorsaren
 			CheckEnv();
 			Report.Append(divider);
 
-			mySource.TraceInformation("Checking for disabled items");
-			CheckForDisabledItems();
-			Report.Append(divider);
-
 			this.mySource.TraceInformation("Checking framework versions");
 			this.CheckFrameworkVersions();
 			Report.Append(divider);
 
 			this.mySource.TraceInformation("Checking outlook versions");
 			this.CheckOutlookVersions();
+			Report.Append(divider);
+
+			mySource.TraceInformation("Checking for disabled items");
+			CheckForDisabledItems();
 			Report.Append(divider);
 
 			this.mySource.TraceInformation("Checking cached exchange mode");
@@ -164,7 +162,17 @@ namespace Dorsaren
 			{
 				foreach (Process aProcess in myProcesses)
 				{
-					ArrayList sortedProcess = new ArrayList(aProcess.Modules);
+					// Reading Modules of another process can throw, for example across bitness or
+					// without enough access; such a process is skipped.
+					ArrayList sortedProcess;
+					try
+					{
+						sortedProcess = new ArrayList(aProcess.Modules);
+					}
+					catch (Exception)
+					{
+						continue;
+					}
 					sortedProcess.Sort(new ProcessModuleSorter());
 					foreach (ProcessModule module in sortedProcess)
 					{
@@ -310,8 +318,17 @@ namespace Dorsaren
 				foreach (Process aProcess in myProcesses)
 				{
 					// Reading Modules of a process with a different bitness or under another user
-					// can throw, and nothing here catches it.
-					ArrayList sortedProcess = new ArrayList(aProcess.Modules);
+					// can throw; the report says so and goes on with the next process.
+					ArrayList sortedProcess;
+					try
+					{
+						sortedProcess = new ArrayList(aProcess.Modules);
+					}
+					catch (Exception ex)
+					{
+						WriteLine("Unable to read modules of Outlook process. ({0})", ex.Message);
+						continue;
+					}
 					sortedProcess.Sort(new ProcessModuleSorter());
 					foreach (ProcessModule module in sortedProcess)
 					{

@@ -45,14 +45,14 @@ namespace Dorsaren
             mySource.TraceInformation("Checking environment");
             CheckEnv();
             Report.Append(separator);
-            mySource.TraceInformation("Checking for disabled items");
-            CheckForDisabledItems();
-            Report.Append(separator);
             mySource.TraceInformation("Checking framework versions");
             CheckFrameworkVersions();
             Report.Append(separator);
             mySource.TraceInformation("Checking outlook versions");
             CheckOutlookVersions();
+            Report.Append(separator);
+            mySource.TraceInformation("Checking for disabled items");
+            CheckForDisabledItems();
             Report.Append(separator);
             mySource.TraceInformation("Checking cached exchange mode");
             CheckCachedExchangeMode();
@@ -84,14 +84,14 @@ namespace Dorsaren
             mySource.TraceInformation("Checking environment");
             CheckEnv();
             Report.Append(separator);
-            mySource.TraceInformation("Checking for disabled items");
-            CheckForDisabledItems();
-            Report.Append(separator);
             mySource.TraceInformation("Checking framework versions");
             CheckFrameworkVersions();
             Report.Append(separator);
             mySource.TraceInformation("Checking outlook versions");
             CheckOutlookVersions();
+            Report.Append(separator);
+            mySource.TraceInformation("Checking for disabled items");
+            CheckForDisabledItems();
             Report.Append(separator);
             mySource.TraceInformation("Checking cached exchange mode");
             CheckCachedExchangeMode();
@@ -139,8 +139,16 @@ namespace Dorsaren
                 foreach (var op in outlooks)
                 {
                     // Reading Modules of another process can throw, for example across bitness or
-                    // without enough access, and nothing here catches it.
-                    var op1 = new ArrayList(op.Modules);
+                    // without enough access; such a process is skipped.
+                    ArrayList op1;
+                    try
+                    {
+                        op1 = new ArrayList(op.Modules);
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                     op1.Sort(new ProcessModuleSorter());
                     foreach (ProcessModule pm in op1)
                     {
@@ -204,7 +212,7 @@ namespace Dorsaren
 
             // MaxOutlookVersion is only set by CheckOutlookVersions, so when this runs first the
             // key is built from "0.0" and usually reports None; both summary methods call this
-            // before CheckOutlookVersions, so the order decides which Office version is read.
+            // after CheckOutlookVersions, so the detected Office version is read.
             using (var disabledItems = Registry.CurrentUser.OpenSubKey(string.Format(RegistryFunctions.OutlookResiliencyKey, MaxOutlookVersion.ToString(2))))
             {
                 if (disabledItems == null)
@@ -280,7 +288,17 @@ namespace Dorsaren
             {
                 foreach (var op in outlooks)
                 {
-                    var pmArray = new ArrayList(op.Modules);
+                    ArrayList pmArray;
+                    try
+                    {
+                        pmArray = new ArrayList(op.Modules);
+                    }
+                    catch (Exception ex)
+                    {
+                        WriteLine("Unable to read modules of Outlook process. ({0})", ex.Message);
+                        success = false;
+                        continue;
+                    }
                     pmArray.Sort(new ProcessModuleSorter());
                     foreach (ProcessModule pm in pmArray)
                     {
