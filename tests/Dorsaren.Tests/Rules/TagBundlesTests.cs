@@ -89,6 +89,26 @@ namespace Dorsaren.Tests.Rules
             Assert.Equal(new[] { "Procurement", "PROJECT X", "Shared" }, team.TagBundleTree.Root.Children.Select(c => c.TagName).OrderBy(n => n));
         }
 
+        [Fact]
+        public void SortedTagsMoveAmongTheirSiblingsAsShown()
+        {
+            TagBundleListItem root = bundles.DataSource.Single(i => i.IsPersonalRoot);
+            bundles.SortChildren(root);
+            bundles.SyncTagBundleTrees();
+            Assert.Equal(new[] { "Mine", "Project X", "proposal", "Semantic Tags" }, personal.TagBundleTree.Root.Children.Select(c => c.TagName));
+
+            // The first tag follows the new-tag row; the second moves up above it.
+            Assert.False(bundles.CanMoveUp(Row(root, "Mine")));
+            Assert.True(bundles.MoveUp(Row(root, "Project X")));
+            bundles.SyncTagBundleTrees();
+            Assert.Equal(new[] { "Project X", "Mine", "proposal", "Semantic Tags" }, personal.TagBundleTree.Root.Children.Select(c => c.TagName));
+        }
+
+        private TagBundleListItem Row(TagBundleListItem root, string name)
+        {
+            return bundles.DataSource.Single(i => i.Name == name && ReferenceEquals(i.BundleRoot, root));
+        }
+
         private sealed class Recorder : ICategories
         {
             private readonly List<string> calls;
