@@ -104,6 +104,23 @@ namespace Dorsaren.Tests.Rules
             Assert.Equal(new[] { "Project X", "Mine", "proposal", "Semantic Tags" }, personal.TagBundleTree.Root.Children.Select(c => c.TagName));
         }
 
+        [Fact]
+        public void RulesLoseARemovedTagButKeepOneMovedToAGroup()
+        {
+            Domain.TagAutoAssignment.TagAutoAssignment rule = new Domain.TagAutoAssignment.TagAutoAssignment(
+                Domain.TagAutoAssignment.OutlookItemFieldName.Subject, Domain.TagAutoAssignment.ComparisonType.Has, "plan", Tags.Split("Mine, proposal", ","));
+            bundles.TagAutoAssignments.Datasource.Add(rule);
+
+            personal.Remove(new Tag("proposal"));
+            Assert.Equal("Mine", rule.AssignTagsString);
+
+            TagBundleListItem root = bundles.DataSource.Single(i => i.IsPersonalRoot);
+            Assert.True(bundles.MoveBundle(Row(root, "Mine"), bundles.DataSource.Single(i => i.IsGroupRoot), 1));
+            Assert.NotNull(team["Mine"]);
+            Assert.Null(personal["Mine"]);
+            Assert.Equal("Mine", rule.AssignTagsString);
+        }
+
         private TagBundleListItem Row(TagBundleListItem root, string name)
         {
             return bundles.DataSource.Single(i => i.Name == name && ReferenceEquals(i.BundleRoot, root));
