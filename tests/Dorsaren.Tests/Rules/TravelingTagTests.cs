@@ -136,6 +136,11 @@ namespace Dorsaren.Tests.Rules
                     Assert.Equal(Public, TravelingTag.GetPublicTagsToSend(Public + ", " + Private + ", " + Stranger, reply));
                     Assert.Equal(Private, privates.Remove(key).Tags);
 
+                    // Held-back names are taken out of the item's categories whole: a name inside a longer one, or an
+                    // empty entry, leaves the others as they are.
+                    Assert.Equal(Public, TravelingTag.GetPublicTagsToSend("Zz, " + Public + ", , " + Stranger + ",", reply));
+                    Assert.Equal(Public, reply.Categories);
+
                     SafeMailItem safe = new SafeMailItem { Item = reply };
                     safe.set_Fields(safe.GetIDsFromNames("{b462a46f-32b3-4402-ae42-5cb7d5848e23}", 0) | 0x001E, "true");
                     Assert.Equal(string.Empty, TravelingTag.GetPublicTagsToSend(Public + ", " + Stranger, reply));
