@@ -54,14 +54,23 @@ namespace Dorsaren.Tests.Rules
         public void OutlookColoursGoToTheTagsOfTheirCategories()
         {
             host.PersonalTag("R8 Hue");
+            Categories categories = new Categories();
             try
             {
                 host.Ui(() =>
                 {
                     host.Outlook.Session.Categories.Item("r8 hue").Color = (int)TagColor.DarkBlue;
-                    new Categories().SyncTagColorsToOutlookIfNeeded();
+                    categories.SyncTagColorsToOutlookIfNeeded();
                 });
                 Assert.Equal(TagColor.DarkBlue, host.Ui(() => host.Addin.Configuration.AllTagsSettings["R8 Hue"].TagColor));
+
+                // A colour changed again leaves the count of categories as it was: it still reaches the tag.
+                host.Ui(() =>
+                {
+                    host.Outlook.Session.Categories.Item("r8 hue").Color = (int)TagColor.Teal;
+                    categories.SyncTagColorsToOutlookIfNeeded();
+                });
+                Assert.Equal(TagColor.Teal, host.Ui(() => host.Addin.Configuration.AllTagsSettings["R8 Hue"].TagColor));
             }
             finally
             {
