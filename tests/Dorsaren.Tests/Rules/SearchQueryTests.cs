@@ -58,6 +58,7 @@ namespace Dorsaren.Tests.Rules
         [InlineData("x:without,a:all", "{K} <> 'x' AND {K} = 'a'")]
         [InlineData("a:all,x:without,y:without", "{K} = 'a' AND NOT {K} = 'x' AND NOT {K} = 'y'")]
         [InlineData("n:none,O'Neil:oneOf", "{K} = 'O''Neil'")]
+        [InlineData("b:oneOf,a:all,x:without,c:oneOf", "{K} = 'a' AND NOT {K} = 'x' AND ({K} = 'b' OR {K} = 'c')")]
         public void FolderFilterJoinsTagsWithTheirConditions(string filters, string expected)
         {
             Model.Filter.FilterByTagTreeModel model = new Model.Filter.FilterByTagTreeModel(null);
