@@ -54,6 +54,7 @@ namespace Dorsaren.Tests.Rules
         [InlineData("NOT(" + Keywords + " IS NULL)", "radioGroupTagged", "")]
         [InlineData("(" + Keywords + " IS NULL)", "radioGroupNotTagged", "")]
         [InlineData(Keywords + " = 'Finance' OR " + Keywords + " = 'Planning'", "radioGroupThese", "Finance, Planning, ")]
+        [InlineData(Keywords + " = 'Finance' AND (" + Keywords + " = 'Planning' OR " + Keywords + " = 'Travel')", "radioGroupThese", "Finance, Planning, Travel, ")]
         public void FilterPaneReadsTheFilterOfTheView(string dasl, string choice, string tags)
         {
             MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
