@@ -22,8 +22,9 @@ namespace Dorsaren.Tests.Rules
             this.host = host;
         }
 
-        /// <summary>The filter's DASL goes into the view's filter element: inserted where the view has none, replaced when
-        /// the tags change, emptied when they are cleared; the folder then shows the mails it names.</summary>
+        /// <summary>The filter's DASL goes into the view's filter element: none is added when a view without one is cleared;
+        /// it is inserted where the view has none, replaced when the tags change, emptied when they are cleared; the folder
+        /// then shows the mails it names.</summary>
         [Fact]
         public void FilterIsInsertedIntoTheViewReplacedAndCleared()
         {
@@ -37,6 +38,8 @@ namespace Dorsaren.Tests.Rules
             model.AddCriteriaModel(tags);
             Func<string> shown = () => host.Ui(() => folder.View.Filter + " | " + string.Join(", ", host.Explorer.ShownItems().Select(i => i.Subject).OrderBy(t => t)));
 
+            host.Ui(() => model.RunFilter());
+            Assert.DoesNotContain("<filter", host.Ui(() => folder.View.XML));
             tags.ChangeFilter("Finance", TagFilterCondition.all);
             host.Ui(() => model.RunFilter());
             Assert.Equal(Keywords + " = 'Finance' | Finance mail", shown());
