@@ -73,6 +73,30 @@ namespace Dorsaren.Tests.Rules
             }
         }
 
+        /// <summary>Download Pictures (the blocked-pictures bar's menu, which stays shown) with no result selected does
+        /// nothing.</summary>
+        [Fact]
+        public void DownloadPicturesWithNoResultSelectedDoesNothing()
+        {
+            MailItem mail = host.Deliver(host.Folder(OlDefaultFolders.olFolderInbox), "Results pictures", "Carol", "carol@example.com");
+            Search search = ShowResult(mail);
+            try
+            {
+                host.Ui(() =>
+                {
+                    SearchResults results = AddinHost.Find<SearchResults>(search, "searchResults");
+                    AddinHost.Find<DataGridView>(search, "searchResultsGrid").ClearSelection();
+                    Assert.Empty(results.SelectedItems);
+                    ((DevExpress.XtraBars.BarItem)typeof(SearchResults).GetField("barButtonDownloadBlockedImages", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(results)).PerformClick();
+                });
+            }
+            finally
+            {
+                host.Ui(() => { mail.Delete(); host.Addin.SearchForm.Hide(); });
+            }
+        }
+
         /// <summary>The search window listing the mail as a local result, selected.</summary>
         private Search ShowResult(MailItem mail)
         {
