@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Dorsaren.Domain;
 using Dorsaren.Domain.Search;
 using Dorsaren.Model.Search;
@@ -120,6 +122,27 @@ namespace Dorsaren.Tests.Rules
             criteria = new LocalSearchCriteria();
             criteria.Load(new List<ISearchCriteriaModel> { new DateTimeSearchModel { StartDate = start } });
             Assert.Equal(string.Empty, criteria.Query + criteria.DorsarenSqlQuery);
+        }
+
+        [Fact]
+        public void KeywordsDatesAndFoldersAreSeparateTermsInAnyCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("nl-NL");
+            try
+            {
+                SearchLocations folders = new SearchLocations();
+                folders.Add(new SearchLocation { Code = LocationCode.LocalFolder, Argument = "B", Name = "B" });
+                LocalSearchCriteria criteria = new LocalSearchCriteria { WdsSqlBuilder = new WdsSqlBuilder6() };
+                criteria.Load(new List<ISearchCriteriaModel> { new KeywordSearchModel("budget"),
+                    new DateTimeSearchModel { StartDate = new DateTime(2024, 3, 5), EndDate = new DateTime(2024, 3, 7) } });
+                criteria.AddLocationCondition(folders);
+                Assert.Equal("(budget) date:>=2024/03/05 <=2024/03/07 ( folder:\"B\")", criteria.Query);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         private const string Email = "CONTAINS(\"System.Kind\", '\"email\"')", Task = "CONTAINS(\"System.Kind\", '\"task\"')";
