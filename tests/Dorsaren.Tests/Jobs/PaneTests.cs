@@ -144,6 +144,34 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>E4: "Add to Contacts" fills the new contact's phones from the mail's quoted part only when that part
+        /// is from the sender; a one-word sender name that is not in its From line takes none of that writer's numbers.</summary>
+        [Fact]
+        public void ContactPaneAddsNoPhoneOfAnotherWriter()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MailItem mail = host.Deliver(inbox, "E4 numbers", "Dana", "dana@example.com",
+                "Fine by me.\r\n\r\nFrom: Carol Smith\r\nSent: Monday\r\n\r\nCall me.\r\nMobile 555-123-4567\r\n");
+            Control card = host.Ui(() => AddinHost.Find<Control>(host.Addin.formsManagerHandler.adxExplorerInfo.GetCurrentForm(), "contactInfo"));
+            Assert.True(host.WaitFor(() => AddinHost.Find<DevExpress.XtraEditors.LookUpEdit>(card, "lookUpEditContacts").Properties.DataSource != null));
+            host.Select(inbox, mail);
+            LinkLabel add = host.Ui(() => AddinHost.Find<LinkLabel>(card, "linkLabelPhone1"));
+            string addText = UiSteps.Text("EM_ContactInfo_AddToContacts");
+            Assert.True(host.WaitFor(() => AddinHost.Find<Control>(card, "lookUpEditContacts").Text == "Dana" && add.Text == addText));
+            host.Ui(() => AddinHost.Raise(add, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(add.Links[0])));
+            Inspector opened = host.Ui(() => host.Outlook.Inspectors.Single());
+            try
+            {
+                ContactItem contact = (ContactItem)opened.CurrentItem;
+                Assert.Equal("Dana", host.Ui(() => contact.Get<string>("FullName")));
+                Assert.True(string.IsNullOrEmpty(host.Ui(() => contact.Get<string>("MobileTelephoneNumber"))));
+            }
+            finally
+            {
+                host.Ui(() => { opened.Close(1); mail.Delete(); });
+            }
+        }
+
         /// <summary>E4: words typed into the contact pane's search box (Enter) start that person's conversation search with
         /// them at once; without Windows Search that search ends with an error, and the list then stops showing
         /// "Searching...".</summary>
