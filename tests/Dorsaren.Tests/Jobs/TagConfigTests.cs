@@ -213,6 +213,25 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
+        /// <summary>B1: the Options window's status panel, shared by the Tools &amp; Support and Settings pages, stays shown as
+        /// the one goes to the other.</summary>
+        [Fact]
+        public void StatusPanelSharedByTwoOptionsPagesStaysShown()
+        {
+            try
+            {
+                ConfigForm2 form = OpenOptions(host, "Tools & Support");
+                host.Ui(() => AddinHost.Raise(AddinHost.Find<Control>(form, c => c.Text == "Settings" && c.Parent.Parent.Name == "panelControlNav"),
+                    "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                Assert.True(host.Ui(() => AddinHost.Find<Control>(form, "settingsPage1").Visible));
+                Assert.True(host.Ui(() => AddinHost.Find<Control>(form, "subscriptionsStatusPanel1").Visible));
+            }
+            finally
+            {
+                CloseOptions(host);
+            }
+        }
+
         /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
