@@ -50,6 +50,38 @@ namespace Dorsaren.Tests.Rules
             }
         }
 
+        /// <summary>The docked reader chosen twice in one folder is taken from it by one Off; the settings keep that folder
+        /// once, then not at all.</summary>
+        [Fact]
+        public void ReaderChosenTwiceInAFolderGoesWithOneOff()
+        {
+            MAPIFolder inbox = host.Folder(OlDefaultFolders.olFolderInbox);
+            MAPIFolder sent = host.Folder(OlDefaultFolders.olFolderSentMail);
+            ADXOlFormsCollectionItem reader = host.Addin.formsManagerHandler.adxExplorerReader;
+            ADXOlExplorerLayout before = host.Ui(() => reader.ExplorerLayout);
+            try
+            {
+                host.Select(sent);
+                host.PressRibbon("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
+                host.Select(inbox);
+                host.PressRibbon("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
+                host.PressRibbon("adxRibbonCheckBox_0CD5F5FA70EF4e8cB69BE90022A895B4");
+                Assert.Equal(new[] { host.Ui(() => sent.FolderPath), host.Ui(() => inbox.FolderPath) }, host.Ui(() => ApplicationConfiguration.GetInstance().ReaderPaneFolders.Cast<string>().ToArray()));
+                host.PressRibbon("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
+                Assert.Null(host.Ui(() => reader.GetCurrentForm()));
+                Assert.Equal(new[] { host.Ui(() => sent.FolderPath) }, host.Ui(() => ApplicationConfiguration.GetInstance().ReaderPaneFolders.Cast<string>().ToArray()));
+            }
+            finally
+            {
+                host.Select(inbox);
+                host.PressRibbon("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
+                host.Select(sent);
+                host.PressRibbon("adxRibbonCheckBox_d428b935cf36482393dc2abc8143ab7e");
+                host.Select(inbox);
+                host.Ui(() => { reader.ExplorerLayout = before; ApplicationConfiguration.GetInstance().ReaderPanePosition = before; });
+            }
+        }
+
         /// <summary>The tagger menu docks the tagger above or below the mail list, or takes it away.</summary>
         [Theory]
         [InlineData("adxRibbonCheckBox_0BDA9D5D72E84d3fB1C00C4899296489", DockStyle.Top)]
