@@ -7,7 +7,7 @@ namespace Dorsaren.Tests.Rules
     /// <summary>
     /// AttachmentChecker (C3's check, which the licence keeps from the send here): the keywords from the settings are
     /// looked for in the body before a quoted "From:" and then in the subject; a match with nothing attached asks, and
-    /// only "No" (don't send without it) stops the send.
+    /// only "No" (don't send without it) stops the send. An empty keyword setting asks about nothing.
     /// </summary>
     [Collection("Addin")]
     public class AttachmentCheckerTests
@@ -28,6 +28,7 @@ namespace Dorsaren.Tests.Rules
         [InlineData("Re: report", "From: Bob\r\nThe report is attached.", false, null, "buttonNo", true, true)]
         [InlineData("Minutes", "Minutes enclosed.", false, "enclosed,, see file", "buttonNo", true, true)]
         [InlineData("Minutes", "The attachment follows.", false, "enclosed,, see file", "buttonNo", false, false)]
+        [InlineData("Minutes", "The attachment follows.", false, "", "buttonNo", false, false)]
         public void AMentionedAttachmentThatIsMissingIsAskedAbout(string subject, string body, bool attached, string keywords,
             string answer, bool asked, bool cancelled)
         {
