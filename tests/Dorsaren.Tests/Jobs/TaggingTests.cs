@@ -265,6 +265,24 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal("A2-Travel", host.Ui(() => mail.Categories));
         }
 
+        /// <summary>A2: of the tags that match what is typed, the tagger's suggestions show the first twelve.</summary>
+        [Fact]
+        public void A2_TaggerSuggestsAtMostTwelveTags()
+        {
+            for (int i = 1; i <= 13; i++)
+                host.PersonalTag("A2-Many" + i.ToString("00"));
+            MailItem mail = host.Tagged(inbox, "A2 many suggestions");
+            host.SelectAndWait(inbox, mail);
+            TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
+            host.Ui(() => box.Focus());
+            host.Type(box, "A2-Many");
+            TagTextBoxSelectorPopupForm popup = host.Windows<TagTextBoxSelectorPopupForm>().Single();
+            Assert.Equal(12, host.Ui(() => Find<ListBoxControl>(popup).Items.Count));
+            // Return takes the first suggestion, the next one tags the mail.
+            host.Type(box, null, "Return Return");
+            Assert.Equal("A2-Many01", host.Ui(() => mail.Categories));
+        }
+
         [Fact]
         public void A2_KeysTypedWhileATagsHintShowsReachTheTagger()
         {
