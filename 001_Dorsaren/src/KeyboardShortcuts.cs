@@ -136,7 +136,7 @@ namespace Dorsaren
             {
                 AddinModule currentInstance = ADXAddinModule.CurrentInstance as AddinModule;
                 explorer = currentInstance.OutlookApp.ActiveExplorer();
-                selection = explorer.Selection as Outlook.Selection;
+                selection = explorer.Selection;
 
                      // Only a single selected item can name one conversation; no selection or a
                      // multi-selection does nothing.

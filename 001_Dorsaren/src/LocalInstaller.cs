@@ -224,7 +224,7 @@ namespace Dorsaren
 		private string GetOldUserDataPath()
 		{
 			DorsarenSettingsProvider settings = new DorsarenSettingsProvider();
-			string oldUserDataPath = settings.ReadPropertyValue(SETTINGS_PROPERTIES_NAMESPACE, ROAMING_CUSTOM_USER_DATA_LOCATION_SETTING_NAME, SettingsSerializeAs.String, true) as string;
+			string oldUserDataPath = settings.ReadPropertyValue(SETTINGS_PROPERTIES_NAMESPACE, ROAMING_CUSTOM_USER_DATA_LOCATION_SETTING_NAME, SettingsSerializeAs.String, true);
 
 			// Falls back to the first line of a marker file beside the assembly when the setting
 			// is empty.

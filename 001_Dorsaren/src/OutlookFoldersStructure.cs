@@ -58,7 +58,7 @@ namespace Dorsaren
 			RDOStores rs = null;
 			try
 			{
-				nativeSession = module.OutlookApp.Session as Outlook.NameSpace;
+				nativeSession = module.OutlookApp.Session;
 				session = (RDOSession)MAPIFactory.CreateNewObject(typeof(RDOSession));
 				// The Redemption session shares the MAPI session Outlook already has open, so no
 				// separate logon happens.
@@ -151,7 +151,7 @@ namespace Dorsaren
 			RDOStores rs = null;
 			try
 			{
-				nativeSession = module.OutlookApp.Session as Outlook.NameSpace;
+				nativeSession = module.OutlookApp.Session;
 				session = (RDOSession)MAPIFactory.CreateNewObject(typeof(RDOSession));
 				session.MAPIOBJECT = Utils.OLLateBoundPropertyGetHelper(nativeSession, "MAPIOBJECT");
 

@@ -45,15 +45,15 @@ namespace Dorsaren {
         private void InitializeComponents()
         {
             commandBar = new ADXOlExplorerCommandBar(addin.GetContainer());
-            ((ADXCommandBar)(this.commandBar)).CommandBarName = Dorsaren.Properties.Resources.TagBar_Name;
-            ((ADXCommandBar)(this.commandBar)).Position = AddinExpress.MSO.ADXMsoBarPosition.adxMsoBarTop;
-            ((ADXCommandBar)(this.commandBar)).CommandBarName = Dorsaren.Properties.Resources.Ribbon_Group_TagBar;
-            ((ADXCommandBar)(this.commandBar)).CommandBarTag = "7AB733DD-4AF3-4308-80BB-5287F563E700";
-            ((ADXCommandBar)(this.commandBar)).Enabled = false;
+            this.commandBar.CommandBarName = Dorsaren.Properties.Resources.TagBar_Name;
+            this.commandBar.Position = AddinExpress.MSO.ADXMsoBarPosition.adxMsoBarTop;
+            this.commandBar.CommandBarName = Dorsaren.Properties.Resources.Ribbon_Group_TagBar;
+            this.commandBar.CommandBarTag = "7AB733DD-4AF3-4308-80BB-5287F563E700";
+            this.commandBar.Enabled = false;
             this.commandBar.FolderName = "7AB733DD-4AF3-4308-80BB-5287F563E700";
-            ((ADXCommandBar)(this.commandBar)).Temporary = true;
-            ((ADXCommandBar)(this.commandBar)).UpdateCounter = 7;
-            ((ADXCommandBar)(this.commandBar)).Visible = false;
+            this.commandBar.Temporary = true;
+            this.commandBar.UpdateCounter = 7;
+            this.commandBar.Visible = false;
             // The bar applies only to explorer folders holding these item types.
             this.commandBar.ItemTypes = AddinExpress.MSO.ADXOlExplorerItemTypes.olMailItem
             | AddinExpress.MSO.ADXOlExplorerItemTypes.olAppointmentItem
@@ -73,13 +73,13 @@ namespace Dorsaren {
             config.ImageTransparentColor = System.Drawing.Color.White;
             config.Image = 12;
             config.Style = AddinExpress.MSO.ADXMsoButtonStyle.adxMsoButtonIconAndCaption;
-            ((ADXCommandBarControl)(config)).Caption = "Tag Bar";
-            ((ADXCommandBarControl)(config)).Temporary = true;
-            ((ADXCommandBarControl)(config)).TooltipText = Dorsaren.Properties.Resources.TagBar_ConfigureButtonToolTip;
-            ((ADXCommandBarControl)(config)).ControlTag = tagBarConfigButtonTag;
-            ((ADXCommandBarControl)(config)).BeginGroup = true;
+            config.Caption = "Tag Bar";
+            config.Temporary = true;
+            config.TooltipText = Dorsaren.Properties.Resources.TagBar_ConfigureButtonToolTip;
+            config.ControlTag = tagBarConfigButtonTag;
+            config.BeginGroup = true;
             config.Click += new AddinExpress.MSO.ADXClick_EventHandler(this.adxTagBarConfig_Click);
-            ((ADXBaseControlCollection)(this.commandBar.Controls)).Add(config);
+            this.commandBar.Controls.Add(config);
         }
 
         private void adxTagBarConfig_Click(object sender) {

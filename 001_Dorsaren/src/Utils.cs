@@ -763,7 +763,7 @@ namespace Dorsaren
 				string scope = "";
 
 				//new model - different then old model, ugg
-				folder = (Outlook.MAPIFolder)outlookApp.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
+				folder = outlookApp.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
 				// The parent of the Inbox is the root of its store, so the scope lists the Inbox
 				// and its sibling folders.
 				rootFolder = (Outlook.MAPIFolder)folder.Parent;
@@ -915,7 +915,7 @@ namespace Dorsaren
 			try
 			{
 				outlookNamespace = ThisAddin.OutlookApp.Session;
-				inboxFolder = (Outlook.MAPIFolder)outlookNamespace.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
+				inboxFolder = outlookNamespace.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
 
 				// Searches the root of the store holding the Inbox, i.e. the Inbox's siblings, not
 				// folders inside the Inbox.

@@ -36,7 +36,7 @@ namespace Dorsaren.Domain
                 AddinModule addin = ADXAddinModule.CurrentInstance as AddinModule;
                 controlPanelRoot = addin.OutlookApp.Session;
 
-                MAPIInboxFolder = ((Outlook.MAPIFolder)controlPanelRoot.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
+                MAPIInboxFolder = controlPanelRoot.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
                 Object missing = Missing.Value;
 
                 // The new folders go under the parent of the default Inbox, which is normally the

@@ -316,8 +316,8 @@ namespace Dorsaren.Domain.Search
                     // Will return a Unicode string that has had the lower 8 bits standard
                     // Unicode converted to the EID that would be stored by the APIs used in 
                     // Desktop Search Outlook 2003 extension.
-                    UInt32 ui32UniChar = (UInt32)(strEIDEncoded[i]);
-                    UInt32 conv = (ui32UniChar - (UInt32)(Convert.ToChar("가")));
+                    UInt32 ui32UniChar = strEIDEncoded[i];
+                    UInt32 conv = (ui32UniChar - Convert.ToChar("가"));
                     stbEID.AppendFormat("{0:X2}", conv & 0xFF);
                 }
                 return stbEID.ToString();

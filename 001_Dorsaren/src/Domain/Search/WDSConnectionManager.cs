@@ -68,10 +68,10 @@ namespace Dorsaren.Domain.Search
                 manager = new CSearchManagerClass();
 
             if (catalogManager == null)
-                catalogManager = (CSearchCatalogManager)manager.GetCatalog("SystemIndex");
+                catalogManager = manager.GetCatalog("SystemIndex");
 
             if (queryHelper == null)
-                queryHelper = (CSearchQueryHelper)catalogManager.GetQueryHelper();
+                queryHelper = catalogManager.GetQueryHelper();
 
             // check catalog availability...Windows Desktop Search service may have
             // have been restarted, and the service is getting initialized.. wait till

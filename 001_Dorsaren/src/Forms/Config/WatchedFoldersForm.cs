@@ -306,7 +306,7 @@ namespace Dorsaren.Forms.Config
 
                 wfolder.EntryId = folder.EntryID;
                 wfolder.StoreId = folder.StoreID;
-                wfolder.Name = ((Outlook.MAPIFolder)folder).Name;
+                wfolder.Name = folder.Name;
                 wfolder.FullPath = (string)Utils.OLLateBoundPropertyGetHelper(folder, "FullFolderPath");
                 
                 // FullPath is the only key. This duplicate check relies on the list box mirroring

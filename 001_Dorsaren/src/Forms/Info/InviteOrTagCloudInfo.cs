@@ -709,7 +709,7 @@ namespace Dorsaren.Forms.Info {
 
 			// Example: sizes 1 and 20 give scale 19. Size 20 gives 6*2.996/2.944+1 ≈ 7.1, capped
 			// to 7, so 16 px. Size 1 gives 6*0.1/2.944+1 ≈ 1.2, rounded to 1, so 10 px.
-			double fontSize = ((((6.0 * logSize) / (Math.Log((double)scale))) + 1));
+			double fontSize = ((((6.0 * logSize) / (Math.Log(scale))) + 1));
 			if(fontSize > 7.0) { 
 				fontSize = 7.0; 
 			}

@@ -2149,7 +2149,7 @@ namespace Dorsaren.Forms.Reader
 
                 bool isActive = false;
 
-                progressMilestone = (float)finalSearchItems.Count;
+                progressMilestone = finalSearchItems.Count;
 
                 // Picks how much preview text each bubble gets from the pane area per message.
                 // Integer division happens before the float conversion. Example: 400x300 gives
@@ -2177,7 +2177,7 @@ namespace Dorsaren.Forms.Reader
                 // is below 100, so 100 stays. A 300 px pane uses 7.0 and gives 43.
                 double avgCharWidth = webBrowserCollapsed.Width < 350 ? 7.0 : 6.3;
 
-                int editPreviews = Convert.ToInt32((double)webBrowserCollapsed.Width / avgCharWidth);
+                int editPreviews = Convert.ToInt32(webBrowserCollapsed.Width / avgCharWidth);
                 if (editPreviews > _maxPreviewLength)
                 {
                     _maxPreviewLength = editPreviews;

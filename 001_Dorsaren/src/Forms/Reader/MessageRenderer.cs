@@ -102,7 +102,7 @@ namespace Dorsaren.Forms.Reader
             int imgDisplayFlag = (int)obj3; // PR_BLOCK_STATUS
 
             int imgDisplayKey = ComputeImageUnblockStatusValue(rdoMail);
-            if (System.Math.Abs((int)(imgDisplayFlag - imgDisplayKey)) <= 1)
+            if (System.Math.Abs(imgDisplayFlag - imgDisplayKey) <= 1)
             {
                 return false;
             }
@@ -149,7 +149,7 @@ namespace Dorsaren.Forms.Reader
         {
             DateTime propertyss2 = (DateTime)si.get_Fields(PR_MESSAGE_DELIVERY_TIME);
             DateTime origin = new DateTime(1899, 12, 30, 0, 0, 0);
-            TimeSpan span3 = (TimeSpan)(propertyss2 - origin);
+            TimeSpan span3 = propertyss2 - origin;
             double num2 = ((span3.TotalDays - Math.Floor(span3.TotalDays)) * 100000000.0) + 3.0;
             return (int)num2;
         }

@@ -252,10 +252,10 @@ namespace Dorsaren.Forms.Search
 			    {
 			        case TagFilterCondition.all:
 			        case TagFilterCondition.without:
-			            OnTagClicked(clickedTag as LinkLabel, TagFilterCondition.none);
+			            OnTagClicked(clickedTag, TagFilterCondition.none);
 			            break;
 			        default:
-			            OnTagClicked(clickedTag as LinkLabel, TagFilterCondition.all);
+			            OnTagClicked(clickedTag, TagFilterCondition.all);
 			            break;
 			    }
 			}
