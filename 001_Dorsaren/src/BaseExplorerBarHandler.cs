@@ -87,8 +87,7 @@ namespace Dorsaren
         /// </Remarks>
         protected Forms.Reader.ReaderForm GetNewReader(bool makeItReadingPaneView)
         {
-            var rdr = new Forms.Reader.ReaderForm { IsReadeingPaneView = makeItReadingPaneView };
-            return rdr;
+            return new Forms.Reader.ReaderForm { IsReadeingPaneView = makeItReadingPaneView };
         }
 
 

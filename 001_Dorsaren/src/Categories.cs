@@ -61,8 +61,7 @@ namespace Dorsaren
                 {
                     Encoding encoding = Encoding.Unicode;
                     byte[] bytes = (byte[])masterList;
-                    string categories = encoding.GetString(bytes);
-                    return categories;
+                    return encoding.GetString(bytes);
                 }
                 if (outlookVersion == 9)
                 {

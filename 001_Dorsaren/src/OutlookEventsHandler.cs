@@ -962,9 +962,7 @@ namespace Dorsaren
                 return null;
             }
 
-            TaggerModel taggerModel = data.GetTaggerModel();
-
-            return taggerModel;
+            return data.GetTaggerModel();
         }
 
         public TaggerModel GetActiveExplorerTaggerModel()
@@ -979,9 +977,7 @@ namespace Dorsaren
                     return null;
                 }
 
-                TaggerModel taggerModel = data.GetTaggerModel();
-
-                return taggerModel;
+                return data.GetTaggerModel();
             }
             finally
             {

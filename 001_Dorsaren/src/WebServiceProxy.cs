@@ -1884,8 +1884,7 @@ namespace Dorsaren
             {
                 if (resp != null && resp.StatusCode == HttpStatusCode.OK)
                 {
-                    var tags = LoadUpdateCheckFromResponse(resp);
-                    return tags;
+                    return LoadUpdateCheckFromResponse(resp);
                 }
             }
             // A non-200 success code gives a default UpdateCheck, which has Verified unset.
@@ -2297,8 +2296,7 @@ namespace Dorsaren
                         LastConnectionStatus = ServerConnection.ConnectionStatus.Success;
                         using (StreamReader reader = new StreamReader(resp.GetResponseStream(), System.Text.Encoding.UTF8))
                         {
-                            string infotag = reader.ReadToEnd();
-                            return infotag;
+                            return reader.ReadToEnd();
                         }
                     }
                     LastConnectionStatus = ServerConnection.ConnectionStatus.ServerError;

@@ -118,9 +118,7 @@ namespace Dorsaren.Domain
                 }
             }
             // drop the last '|' on the pattern
-            string patternMatch = patternBuilder.ToString().TrimEnd(new char[] {'|'});
-
-            return patternMatch;
+            return patternBuilder.ToString().TrimEnd(new char[] {'|'});
         }
     }
 }

@@ -765,9 +765,7 @@ namespace Dorsaren.Domain
         {
             TagBundleListItem root = item.BundleRoot;
 
-            Tags tags = GetTagsForRootBundle(root);
-
-            return tags;
+            return GetTagsForRootBundle(root);
         }
 
         /// <summary>

@@ -149,8 +149,7 @@ namespace Dorsaren.Domain
         private String GetNodeName(TreeListNode node)
         {
             var record = node.TreeList.GetDataRecordByNode(node) as TagBundleListItem;
-            var value = record.IsPersonalRoot ? personalRootToken : record.Name;
-            return value;
+            return record.IsPersonalRoot ? personalRootToken : record.Name;
         }
 
 

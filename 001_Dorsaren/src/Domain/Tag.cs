@@ -92,8 +92,7 @@ namespace Dorsaren.Domain
         public override int GetHashCode()
         {
             // Use the Name's case insensitive hashcode.
-            int hashCode = internalNameComparer.GetHashCode(_name);
-            return hashCode;	
+            return internalNameComparer.GetHashCode(_name);
         }
 
         #endregion

@@ -408,8 +408,7 @@ namespace Dorsaren.Domain
         public static string GetEncodedInternetHeaderValue(string headerValue)
         {
             Rebex.Mime.MimeHeader mh = new Rebex.Mime.MimeHeader(LegacyInternetHeaderTagline, headerValue);
-            string encodedHeader = mh.Raw;
-            return encodedHeader;
+            return mh.Raw;
         }
 
         private static bool IsCharAt(string str, int index, char c)

@@ -409,8 +409,7 @@ namespace Dorsaren.Forms
             // accept button.
             if (keyData == Keys.Return)
                 return true;
-            bool isIt = base.IsInputKey(keyData);
-            return isIt;
+            return base.IsInputKey(keyData);
         }
 
         protected override bool ProcessDialogKey(Keys keyData)
@@ -442,8 +441,7 @@ namespace Dorsaren.Forms
                 HelpSystem.HelpTopicView("Tagging");
                 return true;
             }
-            bool result = base.ProcessDialogKey(keyData);
-            return result;
+            return base.ProcessDialogKey(keyData);
         }
 
         bool _justGotFocus;
@@ -1538,8 +1536,7 @@ namespace Dorsaren.Forms
                 }
             }
 
-            TagsChangedEventArgs eventArgs = new TagsChangedEventArgs(newTags, addedTags, removedTags);
-            return eventArgs;
+            return new TagsChangedEventArgs(newTags, addedTags, removedTags);
         }
 
         private string getUnrecognizedText(List<IdentifiedTag> parsedTags)

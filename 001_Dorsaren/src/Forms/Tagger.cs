@@ -1665,8 +1665,7 @@ namespace Dorsaren.Forms {
 
         MenuItem GetMenuItem_AcceptTagForAllGroups() {
             if (userHasGroups()) {
-                MenuItem acceptTagMenu = new MenuItem(Dorsaren.Properties.Resources.Tagger_menuAcceptForAllGroups);
-                return acceptTagMenu;
+                return new MenuItem(Dorsaren.Properties.Resources.Tagger_menuAcceptForAllGroups);
             }
             return null;
         }

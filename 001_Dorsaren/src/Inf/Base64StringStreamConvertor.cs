@@ -10,8 +10,7 @@ namespace Dorsaren.Inf
       stream.Seek(0, SeekOrigin.Begin);
 
       // GetBuffer can be longer than the data, so only Length bytes are encoded.
-      string base64String = System.Convert.ToBase64String(stream.GetBuffer(), 0, (int)stream.Length);
-      return base64String;
+      return System.Convert.ToBase64String(stream.GetBuffer(), 0, (int)stream.Length);
     }
 
     public static Stream ConvertFromBase64String(string base64String)

@@ -41,8 +41,7 @@ namespace Dorsaren.Domain.Config
                 using (StreamReader reader = file.OpenText())
                 {
                     XmlSerializer serialiser = new XmlSerializer(typeof(Configuration));
-                    Configuration tags = serialiser.Deserialize(reader) as Configuration;
-                    return tags;
+                    return serialiser.Deserialize(reader) as Configuration;
                 }
             }
             catch (Exception e)

@@ -160,9 +160,7 @@ namespace Dorsaren.Domain.Group
             // Conflict and RemoteException false.
             EntityTag cloneEtag = eTag.Clone();
             Tags cloneList = tags == null ? null : tags.Clone();
-            CachedTags cachedTags = new CachedTags(cloneEtag, cloneList, LocallyModified);
-
-            return cachedTags;
+            return new CachedTags(cloneEtag, cloneList, LocallyModified);
         }
 
         #endregion // Public methods

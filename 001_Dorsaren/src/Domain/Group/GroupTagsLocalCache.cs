@@ -36,8 +36,7 @@ namespace Dorsaren.Domain.Group
                 XmlSerializer serialiser = new XmlSerializer(typeof (Tags));
                 // The "as" cast yields null rather than throwing if the root deserializes to
                 // another type, so callers can receive a null Tags.
-                Tags tags = serialiser.Deserialize(reader) as Tags;
-                return tags;
+                return serialiser.Deserialize(reader) as Tags;
             }
         }
 

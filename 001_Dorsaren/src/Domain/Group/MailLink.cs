@@ -84,8 +84,7 @@ namespace Dorsaren.Domain.Group
         {
             // Passing the stored uri back in is fine, because it already has its prefix and none
             // is added again.
-            var result = new MailLink(uri);
-            return result;
+            return new MailLink(uri);
         }
 
         #region IComparable Members

@@ -337,16 +337,12 @@ namespace Dorsaren.Domain.Search
             SearchLocations searchLocations
         )
         {
-            ISearch result = new LocalSearch(wds, DefaultLocationStoreName, folderNames, userQuery, maxResultsCount, searchLocations);
-
-            return result;
+            return new LocalSearch(wds, DefaultLocationStoreName, folderNames, userQuery, maxResultsCount, searchLocations);
         }
 
         public ISearch CreateGroupSearch(List<string> groups, List<ISearchCriteriaModel> userQuery)
         {
-            ISearch result = new GroupSearch(groups, userQuery, webServiceProxy, masterConfiguration);
-
-            return result;
+            return new GroupSearch(groups, userQuery, webServiceProxy, masterConfiguration);
         }
 
         #endregion ISearchHandler Members
@@ -438,8 +434,7 @@ namespace Dorsaren.Domain.Search
 
                 // A missing key or value throws and is caught, giving Version() (0.0), which is
                 // below RequiredVersion and so reads as not installed.
-                Version v = new Version(value);
-                return v;
+                return new Version(value);
             }
             catch (Exception e)
             {

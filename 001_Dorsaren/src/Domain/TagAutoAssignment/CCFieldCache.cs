@@ -21,9 +21,7 @@ namespace Dorsaren.Domain.TagAutoAssignment
             }
 
             var emailAddress = OutlookItemGetPropertiesHelper.GetEmailAddressFromRecipient(recipient, AllowExchangeConnection);
-            var emailString = emailAddress.SmtpAddress ?? string.Empty;
-            
-            return emailString;
+            return emailAddress.SmtpAddress ?? string.Empty;
         }
 
         public override string GetValue()

@@ -27,8 +27,7 @@ namespace Dorsaren.Domain.TagAutoAssignment
 
             EmailAddress address = OutlookItemGetPropertiesHelper.GetEmailAddressFromRecipient(recipient, AllowExchangeConnection);
             // A missing SMTP address becomes an empty string, so callers never receive null.
-            string email = address.SmtpAddress ?? String.Empty;
-            return email;
+            return address.SmtpAddress ?? String.Empty;
         }
 
         public override string GetValue()

@@ -27,8 +27,7 @@ namespace Dorsaren.Domain.User
 
     public Configuration GetCachedUserConfiguration()
     {
-      Configuration userConfig = cache.GetCachedConfiguration();
-      return userConfig;
+      return cache.GetCachedConfiguration();
     }
 
     public void CacheUserConfiguration(Configuration configuration)

@@ -118,8 +118,7 @@ namespace Dorsaren.Forms.Config
         {
             // Looks the tag up by name in the user configuration, so MasterConfiguration must be
             // set before this is called.
-            TagSettings tagSettingsObj = MasterConfiguration.UserConfiguration.AllTagsSettings[selectedTag];
-            return tagSettingsObj;
+            return MasterConfiguration.UserConfiguration.AllTagsSettings[selectedTag];
         }
         #endregion
 

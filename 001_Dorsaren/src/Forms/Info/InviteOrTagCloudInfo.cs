@@ -360,8 +360,7 @@ namespace Dorsaren.Forms.Info {
 				return null;
 			}
 
-			StatusMessage sm = this.groupStatus.GetStatusForEmailAddress(lastUsedFromEmailAddress.SmtpAddress, lastGroupsList);
-			return sm;
+			return this.groupStatus.GetStatusForEmailAddress(lastUsedFromEmailAddress.SmtpAddress, lastGroupsList);
 		}
 
 		private void ShowTeamFeedStatus(StatusMessage sm) {

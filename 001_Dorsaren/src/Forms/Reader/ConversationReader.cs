@@ -567,8 +567,7 @@ namespace Dorsaren.Forms.Reader
             }
 
             int targetItemIndex = tagFutureConversations ? CurrentIndex : 0;
-            var itemProvider = new ConversationReaderItemProvider(tagSearchList, targetItemIndex);
-            return itemProvider;
+            return new ConversationReaderItemProvider(tagSearchList, targetItemIndex);
         }
 
         /// <summary>

@@ -420,9 +420,7 @@ namespace Dorsaren.Forms.Search
 			double logWeightedValue = (Math.Log(tag.Value) - Math.Log(min)) / (Math.Log(max) - Math.Log(min));
 			// The result always lies between minPruneTagFontSize and maxPruneTagFontSize, in whole
 			// pixels, because the weight runs from 0 to 1.
-			float fontSize = minPruneTagFontSize + (float)Math.Round((maxPruneTagFontSize - minPruneTagFontSize) * logWeightedValue);
-
-			return fontSize;
+			return minPruneTagFontSize + (float)Math.Round((maxPruneTagFontSize - minPruneTagFontSize) * logWeightedValue);
 		}
 
 		public void ClearSelected()

@@ -375,8 +375,7 @@ namespace Dorsaren.Forms.TagSuggestions
                 return true;
             }
 
-            bool returnValue = base.ProcessDialogKey(keyData);
-            return returnValue;
+            return base.ProcessDialogKey(keyData);
         }
     }
 }

@@ -113,8 +113,7 @@ namespace Dorsaren.Model.Filter
 			// A tag with no entry reports none.
 			if (filters.ContainsKey (tagName))
 			{
-				TagFilterCondition currFilter = filters [tagName];
-				return currFilter;
+				return filters [tagName];
 			}
 
 			return TagFilterCondition.none;

@@ -155,8 +155,7 @@ namespace Dorsaren.Model.Search
         {
             if (filters.ContainsKey(tagName))
             {
-                TagFilterCondition filter = filters[tagName];
-                return filter;
+                return filters[tagName];
             }
             return TagFilterCondition.none;
         }

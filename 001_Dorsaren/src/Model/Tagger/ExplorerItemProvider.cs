@@ -394,8 +394,7 @@ namespace Dorsaren.Model.Tagger
         /// </returns>
         private static bool Cancelled(IProgressCallback progress)
         {
-            bool result = progress.IsCancelled;
-            return result;
+            return progress.IsCancelled;
         }
 
         /// <summary>

@@ -222,8 +222,7 @@ namespace Dorsaren.Model.Tagger
                         // cancel.
                         if (!readOnlyInspector)
                         {
-                            TreeSet<Domain.Tag> tags = DeferredTaggedMessages.GetDeferredTags(item);
-                            return tags;
+                            return DeferredTaggedMessages.GetDeferredTags(item);
                         }
                         return DeferredTaggedMessages.GetDeferredInboxAction(item, out deferredInboxActionCacheId);
                     }

@@ -181,8 +181,7 @@ namespace Dorsaren.Model.Config.Subscriptions
             Subscription Subscription = this.Subscriptions[row];
             // Builds a URL of the form {server}/dorsaren.aspx/users/{uid}/feeds/{name}. The name
             // is inserted as-is.
-            String uri = String.Format("{0}/dorsaren.aspx/users/{1}/feeds/{2}", serverConnection.ServerAddr, serverConnection.Uid, Subscription.Name);
-            return uri;
+            return String.Format("{0}/dorsaren.aspx/users/{1}/feeds/{2}", serverConnection.ServerAddr, serverConnection.Uid, Subscription.Name);
         }
     }
 
