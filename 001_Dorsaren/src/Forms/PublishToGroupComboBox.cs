@@ -64,7 +64,7 @@ namespace Dorsaren.Forms
             }
             // Checkbox rows start 6 px from the top and step down by _yShift, so the third group
             // sits at y = 46.
-            int this_yPos = 6;
+            int this_yPos = _yPos;
             List<string> groupsToPublish = new List<string>();
             // Boxes are pre-checked from the current text, so reopening the popup shows the
             // previous choice.

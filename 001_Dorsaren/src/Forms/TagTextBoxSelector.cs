@@ -1607,8 +1607,6 @@ namespace Dorsaren.Forms
 
 
 
-        private const int EM_GETEVENTMASK = 0x043B;
-
         private int _updating;
         private IntPtr _eventMask = IntPtr.Zero;
         byte _suppressTagsChangedEvent = 0;
@@ -1624,7 +1622,7 @@ namespace Dorsaren.Forms
             if (_updating > 1)
                 return;
             NativeMethods.SendMessage(Handle, NativeMethods.WM_SETREDRAW, 0, IntPtr.Zero);
-            _eventMask = NativeMethods.SendMessage(Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
+            _eventMask = NativeMethods.SendMessage(Handle, NativeMethods.EM_GETEVENTMASK, 0, IntPtr.Zero);
 
         }
         public void EndUpdate()

@@ -2054,7 +2054,7 @@ namespace Dorsaren.Forms.Reader
                 var htmlContent = new StringBuilder();
                 // Progress runs against at most 200 items, matching the _maxMessages cutoff.
                 float progressMilestone = searchItems.Count;
-                const int renderLimit = 200;
+                const int renderLimit = _maxMessages;
                 
                 if (progressMilestone > renderLimit) progressMilestone = renderLimit;
 
