@@ -147,15 +147,15 @@ namespace Dorsaren.Domain.Filter
                     {
                         if (!String.IsNullOrEmpty(s))
                         {
-                            string toketmp = s.TrimEnd(')').Trim('\'');
+                            string unquoted = s.TrimEnd(')').Trim('\'');
                             // The connector strings and the parentheses of a oneOf group are
                             // removed, so AND, OR and NOT are lost. The result is always a flat
                             // list, and it ends with ", ".
-                            string toke = toketmp.Replace("\' AND (", "");
-                            toke = toke.Replace("\' AND ", "");
-                            toke = toke.Replace("\' OR ", "");
-                            toke = toke.Replace("\' NOT ", "");
-                            sb.Append(toke).Append(", ");
+                            string token = unquoted.Replace("\' AND (", "");
+                            token = token.Replace("\' AND ", "");
+                            token = token.Replace("\' OR ", "");
+                            token = token.Replace("\' NOT ", "");
+                            sb.Append(token).Append(", ");
                         }
                     }
                     return sb.ToString();
@@ -286,15 +286,15 @@ namespace Dorsaren.Domain.Filter
                     {
                         if (!String.IsNullOrEmpty(s))
                         {
-                            string toketmp = s.Trim('\'');
+                            string unquoted = s.Trim('\'');
                             // Here the connectors are kept in lower case, and so are the
                             // parentheses of a oneOf group. For example, 'a' AND ('b' OR 'c')
                             // becomes "a and (b or c)".
-                            string toke = toketmp.Replace("\' AND", " and");
-                            toke = toke.Replace("\' OR", " or");
-                            toke = toke.Replace("\' NOT", " not");
-                            toke = toke.Replace("\')", ")");
-                            formattedQuery.Append(toke);
+                            string token = unquoted.Replace("\' AND", " and");
+                            token = token.Replace("\' OR", " or");
+                            token = token.Replace("\' NOT", " not");
+                            token = token.Replace("\')", ")");
+                            formattedQuery.Append(token);
                         }
                     }
                 }
