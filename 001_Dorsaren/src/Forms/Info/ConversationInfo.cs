@@ -560,39 +560,39 @@ namespace Dorsaren.Forms.Info
 
             if (!string.IsNullOrEmpty(timeAgo))
             {
-                var seco = new LinkLabel();
-                seco.Name = "T" + index;
-                seco.Tag = index;
-                seco.AutoSize = false;
-                seco.Anchor = System.Windows.Forms.AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                seco.AutoEllipsis = true;
-                seco.Width = xtraScrollableConversations.Width;
-                seco.Height = 13;
-                seco.Top = link.Top + link.Height - 2;
-                seco.Left = lwidth;
-                seco.Visible = true;
-                seco.LinkColor = System.Drawing.Color.DarkGray;
-                seco.ActiveLinkColor = Color.Olive;
-                seco.Font = smallerFont;
-                seco.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+                var ageLink = new LinkLabel();
+                ageLink.Name = "T" + index;
+                ageLink.Tag = index;
+                ageLink.AutoSize = false;
+                ageLink.Anchor = System.Windows.Forms.AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                ageLink.AutoEllipsis = true;
+                ageLink.Width = xtraScrollableConversations.Width;
+                ageLink.Height = 13;
+                ageLink.Top = link.Top + link.Height - 2;
+                ageLink.Left = lwidth;
+                ageLink.Visible = true;
+                ageLink.LinkColor = System.Drawing.Color.DarkGray;
+                ageLink.ActiveLinkColor = Color.Olive;
+                ageLink.Font = smallerFont;
+                ageLink.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
 
                 // A messageCount of -1 marks attachment rows, which show only the age.
                 // Conversation rows show the count, e.g. "3 emails, 2 days ago".
                 if (messageCount == -1)
                 {
-                    seco.Text = timeAgo;
+                    ageLink.Text = timeAgo;
                 }
                 else
                 {
-                    seco.Text = string.Format("{0} email{1}, {2}", messageCount, messageCount == 1 ? "" : "s", timeAgo);
+                    ageLink.Text = string.Format("{0} email{1}, {2}", messageCount, messageCount == 1 ? "" : "s", timeAgo);
                 }
 
-                seco.Click += new EventHandler(link_Click);
-                xtraScrollableConversations.Controls.Add(seco);
+                ageLink.Click += new EventHandler(link_Click);
+                xtraScrollableConversations.Controls.Add(ageLink);
 
                 link.SendToBack();
 
-                toolTipController.SetSuperTip(seco, Utils.GetSimpleSuperTip("Click to see more"));
+                toolTipController.SetSuperTip(ageLink, Utils.GetSimpleSuperTip("Click to see more"));
             }
 
             var supertip = new SuperToolTip();
@@ -657,13 +657,13 @@ namespace Dorsaren.Forms.Info
 
             if (icon != null)
             {
-                var snc = new PictureBox();
-                snc.Size = messageCount == -1 ? new Size(16, 16) : new Size(12, 12);
-                snc.Image = icon;
-                snc.SizeMode = PictureBoxSizeMode.CenterImage;
-                snc.BackColor = Color.Transparent;
-                snc.Location = new Point(1, link.Top + 2);
-                xtraScrollableConversations.Controls.Add(snc);
+                var iconBox = new PictureBox();
+                iconBox.Size = messageCount == -1 ? new Size(16, 16) : new Size(12, 12);
+                iconBox.Image = icon;
+                iconBox.SizeMode = PictureBoxSizeMode.CenterImage;
+                iconBox.BackColor = Color.Transparent;
+                iconBox.Location = new Point(1, link.Top + 2);
+                xtraScrollableConversations.Controls.Add(iconBox);
             }
         }
 
@@ -939,9 +939,9 @@ namespace Dorsaren.Forms.Info
                                                                              (System.DateTime)reader.GetValue(0),
                                                                              GetToolTipPreview(reader.GetValue(maxSummaryMessages) as string));
 
-                                            var rba11 = reader.GetValue(11);
-                                            if (rba11 is bool)
-                                                foundItem.HasAttachment = (bool)rba11;
+                                            var hasAttachmentValue = reader.GetValue(11);
+                                            if (hasAttachmentValue is bool)
+                                                foundItem.HasAttachment = (bool)hasAttachmentValue;
                                         }
                                         foundItem.MessageCount += 1;
 
@@ -959,9 +959,9 @@ namespace Dorsaren.Forms.Info
                                                                                      GetToolTipPreview(reader.GetValue(maxSummaryMessages) as string));
                                         info.MessageCount = 1;
 
-                                        var rv11 = reader.GetValue(11);
-                                        if (rv11 is bool)
-                                            info.HasAttachment = (bool)rv11;
+                                        var hasAttachmentValue = reader.GetValue(11);
+                                        if (hasAttachmentValue is bool)
+                                            info.HasAttachment = (bool)hasAttachmentValue;
 
                                         localItems.Add(info);
                                         localHits.Add(info.ConversationId);
