@@ -198,9 +198,9 @@ namespace Dorsaren.Model.Config.Groups
 
 			GroupInvitesRepository invitesRepository = new GroupInvitesRepository(this.webservice);
 			invitesRepository.GetGroupInvitesCallback = this.LoadGroupInvitesCompleted;
-			GroupMembersRepository gmr = new GroupMembersRepository();
-			gmr.WebServiceProxy = this.webservice;
-			gmr.GetGroupMembersCallback = LoadGroupMembersCompleted;
+			GroupMembersRepository membersRepository = new GroupMembersRepository();
+			membersRepository.WebServiceProxy = this.webservice;
+			membersRepository.GetGroupMembersCallback = LoadGroupMembersCompleted;
 			if (serverConnection.SignedIn == false || userGroups.Children.Count == 0)
 			{
 				// Both conditions can hold at once, so the flags are combined, for example
@@ -227,7 +227,7 @@ namespace Dorsaren.Model.Config.Groups
 			// groupMembers with list change events suppressed.
 			foreach (UserGroup group in userGroups.Children)
 			{
-				gmr.GetGroupMembers(group.Group);
+				membersRepository.GetGroupMembers(group.Group);
 				invitesRepository.GetGroupInvites(group.Group);
 			}
 		}
@@ -277,21 +277,21 @@ namespace Dorsaren.Model.Config.Groups
 			groupMembers.RaiseListChangedEvents = false;
 			foreach (GroupInvite gi in invites.Invites)
 			{
-				var gmb = new GroupMemberBound(gi.Member);
-				gmb.Group = invites.Group;
-				gmb.InviteDate = gi.InviteDate;
-				gmb.Expires = gi.Expires;
+				var boundMember = new GroupMemberBound(gi.Member);
+				boundMember.Group = invites.Group;
+				boundMember.InviteDate = gi.InviteDate;
+				boundMember.Expires = gi.Expires;
 				// An invite that equals an existing entry only updates that entry's invite dates,
 				// so the same member is never listed twice.
-				if (groupMembers.Contains(gmb))
+				if (groupMembers.Contains(boundMember))
 				{
-					int at = groupMembers.IndexOf(gmb);
+					int at = groupMembers.IndexOf(boundMember);
 					groupMembers[at].InviteDate = gi.InviteDate;
 					groupMembers[at].Expires = gi.Expires;
 				}
 				else
 				{
-					groupMembers.Add(gmb);
+					groupMembers.Add(boundMember);
 				}
 			}
 			groupMembers.RaiseListChangedEvents = true;
@@ -314,10 +314,10 @@ namespace Dorsaren.Model.Config.Groups
 				
 				foreach (GroupMember gm in results.Members)
 				{
-					var gmb = new GroupMemberBound(gm);
-					gmb.Group = group;
-					groupMembers.Add(gmb);
-					gmb.Sequence = currentGroupSequence;
+					var boundMember = new GroupMemberBound(gm);
+					boundMember.Group = group;
+					groupMembers.Add(boundMember);
+					boundMember.Sequence = currentGroupSequence;
 					if (gm.UserName.Address.Equals(this.ServerConnection.Uid, StringComparison.CurrentCultureIgnoreCase))
 					{
 						// Dictionary.Add throws if the same group is reported twice for the
@@ -479,12 +479,12 @@ namespace Dorsaren.Model.Config.Groups
 				this.createdGroups.Add(group);
 				// The signed-in user becomes the active admin of the new group. That entry gets
 				// its own sequence number.
-				GroupMemberBound gmb = new GroupMemberBound(group, new MailLink(serverConnection.Uid), RoleDefinition.ADMIN);
-				gmb.AccountStatus = AccountStatus.ACTIVE;
-				gmb.Group = group;
-				gmb.Sequence = this.currentGroupSequence;
+				GroupMemberBound boundMember = new GroupMemberBound(group, new MailLink(serverConnection.Uid), RoleDefinition.ADMIN);
+				boundMember.AccountStatus = AccountStatus.ACTIVE;
+				boundMember.Group = group;
+				boundMember.Sequence = this.currentGroupSequence;
 				this.currentGroupSequence++;
-				this.GroupMembers.Add(gmb);
+				this.GroupMembers.Add(boundMember);
 				this.MyGroupRolesLookup.Add(group, Role.ADMIN);
 				this.knownGroopsInitialized = false;
 				created = true;
@@ -505,11 +505,11 @@ namespace Dorsaren.Model.Config.Groups
 				this.updatedGroups.Add(newGroup);
 
 				groupMembers.RaiseListChangedEvents = false;
-				foreach (GroupMemberBound gmb in groupMembers)
+				foreach (GroupMemberBound boundMember in groupMembers)
 				{
-					if (gmb.Group.Equals(group))
+					if (boundMember.Group.Equals(group))
 					{
-						gmb.Group = newGroup;
+						boundMember.Group = newGroup;
 					}
 				}
 				groupMembers.RaiseListChangedEvents = true;
@@ -555,9 +555,9 @@ namespace Dorsaren.Model.Config.Groups
 
 			groupMembers.RaiseListChangedEvents = false;
 			groupMembers.Clear();
-			foreach (GroupMemberBound gmb in list)
+			foreach (GroupMemberBound boundMember in list)
 			{
-				groupMembers.Add(gmb);
+				groupMembers.Add(boundMember);
 			}
 			groupMembers.RaiseListChangedEvents = true;
 
@@ -582,7 +582,7 @@ namespace Dorsaren.Model.Config.Groups
 
 		private void SyncBackChangesAsync(object sender, DoWorkEventArgs e)
 		{
-			var gmr = new GroupMembersRepository(this.webservice);
+			var membersRepository = new GroupMembersRepository(this.webservice);
 			var gr = new GroupRepository();
 			gr.WebServiceProxy = this.webservice;
 			var ir = new GroupInvitesRepository(this.webservice);
@@ -599,8 +599,8 @@ namespace Dorsaren.Model.Config.Groups
 			{
 				// Member deletions share the add/update callback, so a refused removal of a
 				// group's last admin is reported the same way.
-				gmr.DeleteMembersCallback = this.AddOrUpdateMembersCallBack;
-				gmr.DeleteMembers(this.deletedMembers);
+				membersRepository.DeleteMembersCallback = this.AddOrUpdateMembersCallBack;
+				membersRepository.DeleteMembers(this.deletedMembers);
 			}
 			if (this.deletedGroups.Count > 0)
 			{
@@ -614,25 +614,25 @@ namespace Dorsaren.Model.Config.Groups
 			}
 			if (this.addedMembers.Count > 0)
 			{
-				gmr.AddOrUpdateMembersCallback = this.AddOrUpdateMembersCallBack;
-				gmr.AddOrUpdateMembers(this.addedMembers);
+				membersRepository.AddOrUpdateMembersCallback = this.AddOrUpdateMembersCallBack;
+				membersRepository.AddOrUpdateMembers(this.addedMembers);
 			}
 			if (this.invitedMembers.Count > 0)
 			{
-				gmr.InviteMebersCallback = this.InviteMembersCallBack;
-				gmr.InviteMembers(this.invitedMembers);
+				membersRepository.InviteMebersCallback = this.InviteMembersCallBack;
+				membersRepository.InviteMembers(this.invitedMembers);
 			}
 
 			if (this.groupsJoined.Count > 0)
 			{
-				gmr.JoinGroupsCallback = this.JoinGroupsCallBack;
-				gmr.JoinGroups(this.groupsJoined);
+				membersRepository.JoinGroupsCallback = this.JoinGroupsCallBack;
+				membersRepository.JoinGroups(this.groupsJoined);
 			}
 
 			if (this.changedMembers.Count > 0)
 			{
-				gmr.AddOrUpdateMembersCallback = this.AddOrUpdateMembersCallBack;
-				gmr.AddOrUpdateMembers(this.changedMembers);
+				membersRepository.AddOrUpdateMembersCallback = this.AddOrUpdateMembersCallBack;
+				membersRepository.AddOrUpdateMembers(this.changedMembers);
 			}
 			if (this.updatedGroups.Count > 0)
 			{
