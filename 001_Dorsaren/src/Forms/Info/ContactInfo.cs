@@ -225,10 +225,10 @@ namespace Dorsaren.Forms.Info
 			
 			SetupContactsList();
 
-            ADXExplorerInfoForm exinf = this.FindForm() as ADXExplorerInfoForm;
-            if (exinf != null)
+            ADXExplorerInfoForm infoForm = this.FindForm() as ADXExplorerInfoForm;
+            if (infoForm != null)
             {
-                explorerId = addin.GetOutlookWindowHandle(exinf.ExplorerObj);
+                explorerId = addin.GetOutlookWindowHandle(infoForm.ExplorerObj);
                 addin.OutlookEventsHandler.GetExplorerInstanceData(explorerId).SelectionChangeEvent += new OutlookExplorerSelectionChangeEventHandler(OutlookEventsHandler_OutlookExplorerSelectionChangeEvent);
             }
 
@@ -931,15 +931,15 @@ namespace Dorsaren.Forms.Info
             string[] fieldsArray = name.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (fieldsArray != null && fieldsArray.Length > 0)
             {
-                int num = fieldsArray.Length;
+                int fieldCount = fieldsArray.Length;
                 // A single space-free token is retried as "Last,First", e.g. "Smith,John" becomes
                 // ["Smith","John"]. The comma is put back on the first part so the comma branch
                 // below treats it as a last name.
-                if (num == 1)
+                if (fieldCount == 1)
                 {
                     fieldsArray = name.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    num = fieldsArray.Length;
-                    if (num > 1)
+                    fieldCount = fieldsArray.Length;
+                    if (fieldCount > 1)
                     {
                         fieldsArray[0] += ",";
                     }
@@ -951,13 +951,13 @@ namespace Dorsaren.Forms.Info
                 {
                     // Lastname, Firstname Middlename?
                     contact.LastName = fieldsArray[0].Substring(0, fieldsArray[0].Length - 1);
-                    if (num > 1)
+                    if (fieldCount > 1)
                     {
                         int middleIndex = 2;
                         // With a title in second place the first name moves to index 2 and middle
                         // names start at 3. For "Smith, Dr. John Paul": Title Dr., FirstName John,
                         // MiddleName Paul.
-                        if (num > 2)
+                        if (fieldCount > 2)
                         {
                             // Lastname, Title, Firstname Middlename?
                             string titleTest = fieldsArray[1];
@@ -965,7 +965,7 @@ namespace Dorsaren.Forms.Info
                             {
                                 middleIndex = 3;
                                 contact.Title = titleTest;
-                                if (num > 3)
+                                if (fieldCount > 3)
                                 {
                                     contact.FirstName = fieldsArray[2];
                                 }
@@ -974,7 +974,7 @@ namespace Dorsaren.Forms.Info
                             {
                                 contact.FirstName = fieldsArray[1];
                             }
-                            while (middleIndex < num)
+                            while (middleIndex < fieldCount)
                             {
                                 // Reading MiddleName while it is still null yields "" under string
                                 // concatenation, so the first pass needs no special case. The
@@ -996,33 +996,33 @@ namespace Dorsaren.Forms.Info
                 else
                 {
                     // Title, Firstname Middlename .. Lastname or Firstname Middlename .. Lastname
-                    int num2 = 1;
+                    int middleIndex = 1;
                     string firstField = fieldsArray[0];
                     if (firstField == @"Mr" || firstField == @"Mr." || firstField == @"Miss" || firstField == @"Mrs." || firstField == @"Dr." || firstField == @"Dr" || firstField == @"Mrs" || firstField == @"Prof.")
                     {
                         contact.Title = firstField;
-                        num2 = 2;
-                        if (num > 1)
+                        middleIndex = 2;
+                        if (fieldCount > 1)
                         {
                             contact.FirstName = fieldsArray[1];
-                            if (num > 2)
+                            if (fieldCount > 2)
                             {
-                                contact.LastName = fieldsArray[num - 1];
+                                contact.LastName = fieldsArray[fieldCount - 1];
                             }
                         }
                     }
                     else
                     {
                         contact.FirstName = fieldsArray[0];
-                        if (num > 1)
+                        if (fieldCount > 1)
                         {
-                            contact.LastName = fieldsArray[num - 1];
+                            contact.LastName = fieldsArray[fieldCount - 1];
                         }
                     }
-                    while (num2 < (num - 1))
+                    while (middleIndex < (fieldCount - 1))
                     {
-                        contact.MiddleName = contact.MiddleName + fieldsArray[num2] + @" ";
-                        num2++;
+                        contact.MiddleName = contact.MiddleName + fieldsArray[middleIndex] + @" ";
+                        middleIndex++;
                     }
                     if (contact.MiddleName != null)
                     {
