@@ -263,7 +263,7 @@ namespace Dorsaren
                 {
                     bool remove = taggerBits[0] == "remove";
                     int resultCount = (int)Utils.OLLateBoundPropertyGetHelper(results, "Count");
-                    string dotags = taggerBits[1];
+                    string tagsText = taggerBits[1];
 
                     List<Tag> tagsList = GetTagsListFromString(taggerBits);
 
@@ -284,11 +284,11 @@ namespace Dorsaren
 
                             if (!remove)
                             {
-                                Tags.AddTagsToItem(item, dotags);
+                                Tags.AddTagsToItem(item, tagsText);
                             }
                             else
                             {
-                                Tags.RemoveTagsFromItem(item, dotags);
+                                Tags.RemoveTagsFromItem(item, tagsText);
                             }
                             // The item is saved before the actions run, so they see the tags as
                             // stored.
@@ -317,12 +317,12 @@ namespace Dorsaren
             }
         }
 
-        private List<Tag> GetTagsListFromString(string[] dotagbits)
+        private List<Tag> GetTagsListFromString(string[] taggerBits)
         {
             List<Tag> tagsList = new List<Tag>();
-            if (dotagbits.Length > 1 && !string.IsNullOrEmpty(dotagbits[1]))
+            if (taggerBits.Length > 1 && !string.IsNullOrEmpty(taggerBits[1]))
             {
-                string[] tags = dotagbits[1].Split(Forms.Tagger.TagSeparators.ToCharArray());
+                string[] tags = taggerBits[1].Split(Forms.Tagger.TagSeparators.ToCharArray());
                 foreach (string rawTag in tags)
                 {
                     // Separators and spaces are trimmed from each piece. Empty pieces, as in
@@ -636,9 +636,9 @@ namespace Dorsaren
                 if (addin.Configuration.ShowSuggestedTagsOnSend)
                 {
                     TagSuggestionsDialog TagSuggestionsDialog = new TagSuggestionsDialog();
-                    DialogResultEx dsuggResult = TagSuggestionsDialog.ShowDialog(e.Item);
+                    DialogResultEx suggestionsResult = TagSuggestionsDialog.ShowDialog(e.Item);
 
-                    if (dsuggResult == DialogResultEx.Yes || dsuggResult == DialogResultEx.YesAndAction)
+                    if (suggestionsResult == DialogResultEx.Yes || suggestionsResult == DialogResultEx.YesAndAction)
                     {
 
                         if (!string.IsNullOrEmpty(TagSuggestionsDialog.TaggerTags))
@@ -649,12 +649,12 @@ namespace Dorsaren
 
                         // "Yes and action" also deletes the message after it is sent, so no copy
                         // is kept in Sent Items.
-                        if (dsuggResult == DialogResultEx.YesAndAction)
+                        if (suggestionsResult == DialogResultEx.YesAndAction)
                         {
                             Utils.OLLateBoundPropertySetHelper(e.Item, "DeleteAfterSubmit", true);
                         }
                     }
-                    else if (dsuggResult == DialogResultEx.Cancel)
+                    else if (suggestionsResult == DialogResultEx.Cancel)
                     {
                         e.Cancel = true;
                     }
