@@ -2084,9 +2084,9 @@ namespace Dorsaren.Forms.Reader
                     // Update() forces the repaint because this loop holds the UI thread.
                     if ((uniqueItems.Count % 10) == 0 && progressMilestone > thresholdForPopulatingStatusBar)
                     {
-                        var num = (float)uniqueItems.Count;
+                        var loadedCount = (float)uniqueItems.Count;
                         
-                        labelControlTotal.Text = "Loading... " + string.Format("{0:0%}", num / progressMilestone);
+                        labelControlTotal.Text = "Loading... " + string.Format("{0:0%}", loadedCount / progressMilestone);
                         Update();
                         
                     }
@@ -2191,9 +2191,9 @@ namespace Dorsaren.Forms.Reader
 
                     if ((index % 10) == 0 && progressMilestone > thresholdForPopulatingStatusBar)
                     {
-                        var num = (float)index;
+                        var renderedCount = (float)index;
                         
-                        labelControlTotal.Text = "Rendering... " + string.Format("{0:0%}", num / progressMilestone);
+                        labelControlTotal.Text = "Rendering... " + string.Format("{0:0%}", renderedCount / progressMilestone);
                         Update();
                         
                     }

@@ -94,12 +94,12 @@ namespace Dorsaren.Forms.Reader
             {
                 return false;
             }
-            object obj3 = rdoMail.get_Fields(PR_BLOCK_STATUS);
-            if (obj3 == null)
+            object blockStatus = rdoMail.get_Fields(PR_BLOCK_STATUS);
+            if (blockStatus == null)
             {
                 return true;
             }
-            int imgDisplayFlag = (int)obj3; // PR_BLOCK_STATUS
+            int imgDisplayFlag = (int)blockStatus; // PR_BLOCK_STATUS
 
             int imgDisplayKey = ComputeImageUnblockStatusValue(rdoMail);
             if (System.Math.Abs(imgDisplayFlag - imgDisplayKey) <= 1)
@@ -147,11 +147,11 @@ namespace Dorsaren.Forms.Reader
 
         public static int ComputeImageUnblockStatusValue(RDOMail si)
         {
-            DateTime propertyss2 = (DateTime)si.get_Fields(PR_MESSAGE_DELIVERY_TIME);
+            DateTime deliveryTime = (DateTime)si.get_Fields(PR_MESSAGE_DELIVERY_TIME);
             DateTime origin = new DateTime(1899, 12, 30, 0, 0, 0);
-            TimeSpan span3 = propertyss2 - origin;
-            double num2 = ((span3.TotalDays - Math.Floor(span3.TotalDays)) * 100000000.0) + 3.0;
-            return (int)num2;
+            TimeSpan sinceOrigin = deliveryTime - origin;
+            double displayKey = ((sinceOrigin.TotalDays - Math.Floor(sinceOrigin.TotalDays)) * 100000000.0) + 3.0;
+            return (int)displayKey;
         }
 
         private static StringBuilder GetHtmlContent(SearchItem searchItem, string itemHTML, int browserWidth)
