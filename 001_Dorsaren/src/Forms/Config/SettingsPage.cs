@@ -376,10 +376,10 @@ namespace Dorsaren.Forms.Config {
 		private void PopulateContactsFolders() {
 			OutlookFoldersStructure folders = new OutlookFoldersStructure();
 			List<OutlookFolderItem> items = folders.Read(Outlook.OlItemType.olContactItem);
-			DevExpress.XtraEditors.Controls.ComboBoxItemCollection cmbbItems = this.comboBoxContactsFolder.Properties.Items;
+			DevExpress.XtraEditors.Controls.ComboBoxItemCollection contactsFolderItems = this.comboBoxContactsFolder.Properties.Items;
 			// A blank first entry lets the user choose no contacts folder.
-			cmbbItems.Add(new OutlookFolderItem()); // Create an empty item
-			cmbbItems.AddRange(items);
+			contactsFolderItems.Add(new OutlookFolderItem()); // Create an empty item
+			contactsFolderItems.AddRange(items);
 			OutlookFolderItem defaultContactsFolder = this.model.MasterConfiguration.UserConfiguration.DefaultContactsFolder;
 			if (defaultContactsFolder != null) {
 				// The stored folder only shows as selected if the combo finds it among the items
@@ -428,8 +428,8 @@ namespace Dorsaren.Forms.Config {
 			listBox.Items.Add("(none)");
 			// Codes 48 to 90 cover '0' to 'Z'. The punctuation codes 58 to 64 in between match
 			// neither test and are skipped.
-			for (int num = 48; num <= 90; num++) {
-				ch = Convert.ToChar(num);
+			for (int charCode = 48; charCode <= 90; charCode++) {
+				ch = Convert.ToChar(charCode);
 				if (char.IsLetter(ch)) {
 					listBox.Items.Add("Ctrl+" + ch.ToString().ToUpper());
 					listBox.Items.Add("Shift+" + ch.ToString().ToUpper());
