@@ -297,8 +297,8 @@ namespace Dorsaren
 		private bool FilteredOutFolder(RDOFolder checkedFolder)
 		{
 			String folderName = checkedFolder.Name;
-			List<String> lfilter = GetFilteredFolders();
-			foreach (String filteredFolder in lfilter)
+			List<String> filteredNames = GetFilteredFolders();
+			foreach (String filteredFolder in filteredNames)
 			{
 				if (folderName == filteredFolder)
 				{

@@ -302,20 +302,20 @@ namespace Dorsaren.Forms.Config
                     return;
                 }
 
-                WatchedFolder wfolder = new WatchedFolder();
+                WatchedFolder watchedFolder = new WatchedFolder();
 
-                wfolder.EntryId = folder.EntryID;
-                wfolder.StoreId = folder.StoreID;
-                wfolder.Name = folder.Name;
-                wfolder.FullPath = (string)Utils.OLLateBoundPropertyGetHelper(folder, "FullFolderPath");
+                watchedFolder.EntryId = folder.EntryID;
+                watchedFolder.StoreId = folder.StoreID;
+                watchedFolder.Name = folder.Name;
+                watchedFolder.FullPath = (string)Utils.OLLateBoundPropertyGetHelper(folder, "FullFolderPath");
                 
                 // FullPath is the only key. This duplicate check relies on the list box mirroring
                 // Folders.
-                if (!this.listFolders.Items.Contains(wfolder.FullPath))
+                if (!this.listFolders.Items.Contains(watchedFolder.FullPath))
                 {
-                    this.Folders.WatchedFolder.Add(wfolder);
+                    this.Folders.WatchedFolder.Add(watchedFolder);
                     this.Model.LocallyModified = true; 
-                    this.listFolders.Items.Add(wfolder.FullPath);
+                    this.listFolders.Items.Add(watchedFolder.FullPath);
                 }
             }
             finally
@@ -335,10 +335,10 @@ namespace Dorsaren.Forms.Config
             {
                 int index = 0;
 
-                foreach (WatchedFolder wfolder in this.Folders.WatchedFolder)
+                foreach (WatchedFolder watchedFolder in this.Folders.WatchedFolder)
                 {
                     // Each selected path removes only its first match.
-                    if (sel.ToString() == wfolder.FullPath)
+                    if (sel.ToString() == watchedFolder.FullPath)
                     {
                         this.Folders.WatchedFolder.RemoveAt(index);
                         this.Model.LocallyModified = true;

@@ -140,12 +140,12 @@ namespace Dorsaren.Forms.Controls
 
                 for (int i = 0; i < numberOfFormInstances; i++)
                 {
-                    AddinExpress.OL.ADXOlForm oform = addin.formsManagerHandler.adxExplorerSearch.FormInstances(i);
+                    AddinExpress.OL.ADXOlForm form = addin.formsManagerHandler.adxExplorerSearch.FormInstances(i);
 
-                    if (oform is Dorsaren.Forms.Search.SearchView)
+                    if (form is Dorsaren.Forms.Search.SearchView)
                     {
-                        (oform as Dorsaren.Forms.Search.SearchView).AddKeywordsSearchCriteria(textEdit.Text);
-                        (oform as Dorsaren.Forms.Search.SearchView).RunSearch();
+                        (form as Dorsaren.Forms.Search.SearchView).AddKeywordsSearchCriteria(textEdit.Text);
+                        (form as Dorsaren.Forms.Search.SearchView).RunSearch();
                         // Only the first SearchView instance gets the keywords and runs the
                         // search.
                         break;
