@@ -248,7 +248,7 @@ namespace Dorsaren
                         // the runner's own collection.
                         List<string> itemsToTag = new List<string>(tagConversationRunner.TaggedItems);
 
-                        // Issue #2144: Except the sent item itself from attachment - we dont want to tag the original, only when new messages arrive.
+                        // Except the sent item itself from attachment - we dont want to tag the original, only when new messages arrive.
                         if(!string.IsNullOrEmpty(messageEntryId))
                         {
                             // The sent message itself is left out, so deferred actions run only on

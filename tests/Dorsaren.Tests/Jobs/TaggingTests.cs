@@ -154,7 +154,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 as Outlook closes (issue 31, point 2): one new tag typed into the tagger with Return, the New Tags question
+        /// A2 as Outlook closes: one new tag typed into the tagger with Return, the New Tags question
         /// answered Yes, its settings window closed with OK, then Outlook's window closed with no other click: the tagger
         /// loses the focus as the window goes, and the mail has the tag.
         /// </summary>
@@ -187,7 +187,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 after Options (issue 25): Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
+        /// A2 after Options: Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
         /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
         /// </summary>
         [Fact]
@@ -211,7 +211,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 after an open mail (issue 31, point 1): the mail opened, its tagger clicked and given the keyboard, its window
+        /// A2 after an open mail: the mail opened, its tagger clicked and given the keyboard, its window
         /// closed; a click on the mail and on the tagger above the list puts the keys typed next there, and Return tags it.
         /// </summary>
         [Fact]

@@ -442,7 +442,7 @@ namespace Dorsaren.Forms.Info
             ContactSelectedEventArgs args = new ContactSelectedEventArgs() { Name = e.Name, EmailAddress = e.EmailAddress, SelectedItemEntryID = e.SelectedEntryId };
             SetupForNewContact(args);
 
-            // Optimization to prevent expensive contact info retrieval (See bug 60665)
+            // Optimization to prevent expensive contact info retrieval
             if (this.Visible == false)
             {
                 return;
