@@ -77,7 +77,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A1_TaggerButtonPopupTagsTheSelectedMailAndAddsTheNewTagToPersonalTags()
+        public void TaggerButtonPopupTagsTheSelectedMailAndAddsTheNewTagToPersonalTags()
         {
             MailItem mail = host.Tagged(inbox, "A1 tag me");
             host.SelectAndWait(inbox, mail);
@@ -100,7 +100,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A1_TaggerButtonPopupTakesTheKeysAfterTheNewTagsQuestion()
+        public void TaggerButtonPopupTakesTheKeysAfterTheNewTagsQuestion()
         {
             MailItem mail = host.Tagged(inbox, "A1 keys back");
             host.SelectAndWait(inbox, mail);
@@ -123,7 +123,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
+        public void EmbeddedTaggerShowsTheSelectionsTagsAndSavesTheEditedOnes()
         {
             MailItem mail = host.Tagged(inbox, "A2 follow me", "A2-Old");
             host.SelectAndWait(inbox, mail);
@@ -137,7 +137,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_EmbeddedTaggerSavesOneNewTagWhenTheFocusGoesToTheMailList()
+        public void EmbeddedTaggerSavesOneNewTagWhenTheFocusGoesToTheMailList()
         {
             MailItem mail = host.Tagged(inbox, "A2 leave me");
             host.SelectAndWait(inbox, mail);
@@ -159,7 +159,7 @@ namespace Dorsaren.Tests.Jobs
         /// loses the focus as the window goes, and the mail has the tag.
         /// </summary>
         [Fact]
-        public void A2_EmbeddedTaggerSavesOneNewTagWhenOutlookClosesRightAfter()
+        public void EmbeddedTaggerSavesOneNewTagWhenOutlookClosesRightAfter()
         {
             InOutlookOfItsOwn("14.0.0.0", SaveOneNewTagAsOutlookCloses);
         }
@@ -191,7 +191,7 @@ namespace Dorsaren.Tests.Jobs
         /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
         /// </summary>
         [Fact]
-        public void A2_TaggerTakesTheKeysAfterOptionsIsCancelled()
+        public void TaggerTakesTheKeysAfterOptionsIsCancelled()
         {
             host.PersonalTag("A2-Later");
             MailItem mail = host.Tagged(inbox, "A2 after options");
@@ -215,7 +215,7 @@ namespace Dorsaren.Tests.Jobs
         /// closed; a click on the mail and on the tagger above the list puts the keys typed next there, and Return tags it.
         /// </summary>
         [Fact]
-        public void A2_TaggerTakesTheKeysAfterAnOpenMailClosesFromItsTagger()
+        public void TaggerTakesTheKeysAfterAnOpenMailClosesFromItsTagger()
         {
             host.PersonalTag("A2-Reopened");
             MailItem mail = host.Tagged(inbox, "A2 after the open mail");
@@ -249,7 +249,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
+        public void KeysTypedIntoTheTaggerStayThereWhileItsSuggestionsShow()
         {
             host.PersonalTag("A2-Travel");
             host.PersonalTag("A2-Trip");
@@ -267,7 +267,7 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>A2: of the tags that match what is typed, the tagger's suggestions show the first twelve.</summary>
         [Fact]
-        public void A2_TaggerSuggestsAtMostTwelveTags()
+        public void TaggerSuggestsAtMostTwelveTags()
         {
             for (int i = 1; i <= 13; i++)
                 host.PersonalTag("A2-Many" + i.ToString("00"));
@@ -284,7 +284,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_KeysTypedWhileATagsHintShowsReachTheTagger()
+        public void KeysTypedWhileATagsHintShowsReachTheTagger()
         {
             host.PersonalTag("A2-Hover");
             MailItem mail = host.Tagged(inbox, "A2 hover me", "A2-Hover");
@@ -301,7 +301,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_TagChosenInTheTaggersTreeIsAddedAsTheTreeCloses()
+        public void TagChosenInTheTaggersTreeIsAddedAsTheTreeCloses()
         {
             host.PersonalTag("A2-Leaf");
             host.PersonalTag("A2-Branch");
@@ -329,7 +329,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_KeysTypedAfterTheNewTagsQuestionReachTheTagger()
+        public void KeysTypedAfterTheNewTagsQuestionReachTheTagger()
         {
             MailItem mail = host.Tagged(inbox, "A2 ask me");
             host.SelectAndWait(inbox, mail);
@@ -348,7 +348,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A3_InspectorTaggerSavesTheTagsWhenTheMessageCloses()
+        public void InspectorTaggerSavesTheTagsWhenTheMessageCloses()
         {
             MailItem mail = host.Tagged(inbox, "A3 open me");
             TypeAndClose(Open(mail), "A3-Fresh");
@@ -357,7 +357,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A3_InspectorTaggerTakesTheKeysAfterTheNewTagsQuestion()
+        public void InspectorTaggerTakesTheKeysAfterTheNewTagsQuestion()
         {
             ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A3 keys back"));
             TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(region));
@@ -381,7 +381,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A2_TaggerHotkeyInTheMailListPutsTheKeyboardIntoTheEmbeddedTagger()
+        public void TaggerHotkeyInTheMailListPutsTheKeyboardIntoTheEmbeddedTagger()
         {
             host.SelectAndWait(inbox, host.Tagged(inbox, "A2 hotkey"));
             Tagger tagger = EmbeddedTagger;
@@ -390,7 +390,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A3_TaggerHotkeyInAnOpenMailPutsTheKeyboardIntoItsTagger()
+        public void TaggerHotkeyInAnOpenMailPutsTheKeyboardIntoItsTagger()
         {
             ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A3 hotkey"));
             try
@@ -423,7 +423,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A4_TagBarTogglesItsTagOnAllSelectedMails()
+        public void TagBarTogglesItsTagOnAllSelectedMails()
         {
             MailItem one = host.Tagged(inbox, "A4 bar one", "Finance");
             MailItem two = host.Tagged(inbox, "A4 bar two");
@@ -441,7 +441,7 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>A4: the Home tab, clicked in the explorer, shows the add-in's Tag Bar group once (the add-in adds it to the tab twice).</summary>
         [Fact]
-        public void A4_HomeTabShowsTheTagBarGroupOnce()
+        public void HomeTabShowsTheTagBarGroupOnce()
         {
             // The window builds its ribbon anew as the add-in changes it (keeping the chosen tab): it is looked up each time.
             Func<TabControl> tabs = () => Find<TabControl>(host.Windows<ExplorerWindow>().Single().AddinArea);
@@ -453,7 +453,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A4_TagBarsSecondClickOnTheSameMailTakesItsTagOff()
+        public void TagBarsSecondClickOnTheSameMailTakesItsTagOff()
         {
             MailItem mail = host.Tagged(inbox, "A4 bar twice", "Finance");
             Action click = TagBarButton("A4-Twice");
@@ -465,7 +465,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A5_TagMenuAssignsATagOfOneMailToTheWholeSelection()
+        public void TagMenuAssignsATagOfOneMailToTheWholeSelection()
         {
             host.PersonalTag("A5-Part");
             MailItem one = host.Tagged(inbox, "A5 one", "A5-Part");
@@ -476,7 +476,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A5_RuleMadeFromTheTaggersMenuKeepsItsTagsWhenAnotherMailIsClicked()
+        public void RuleMadeFromTheTaggersMenuKeepsItsTagsWhenAnotherMailIsClicked()
         {
             host.PersonalTag("A5-Salad");
             MailItem one = host.Tagged(inbox, "A5 salad", "A5-Salad");
@@ -501,7 +501,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A6_TagMenuTagsEveryMessageOfTheConversation()
+        public void TagMenuTagsEveryMessageOfTheConversation()
         {
             host.PersonalTag("A6-Thread");
             MailItem first = host.Tagged(inbox, "A6 thread", "A6-Thread");
@@ -514,7 +514,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A7_ActionsButtonRunsTheTagsActions()
+        public void ActionsButtonRunsTheTagsActions()
         {
             // The store's top folder ("Personal Folders") as the tag's folder.
             MAPIFolder top = host.Ui(() => (MAPIFolder)inbox.Parent);
@@ -553,7 +553,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A8_TagFolderContentsTagsEveryItemOfTheFolder()
+        public void TagFolderContentsTagsEveryItemOfTheFolder()
         {
             MAPIFolder folder = host.Ui(() => inbox.Folders.Add("A8 Bulk"));
             MailItem one = host.Tagged(folder, "A8 one");
@@ -578,7 +578,7 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>A9 needs the Professional edition (and Windows Search): its check runs first and refuses.</summary>
         [Fact]
-        public void A9_WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
+        public void WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
         {
             ADXInspectorFormRegion region = Open(host.Tagged(inbox, "A9 watch me"));
             DevExpress.XtraEditors.CheckEdit watch = host.Ui(() => Find<DevExpress.XtraEditors.CheckEdit>(region, "chkTagConversation"));
@@ -594,7 +594,7 @@ namespace Dorsaren.Tests.Jobs
 
         /// <summary>A10 needs Windows Search, which is not here: the add-in says so and leaves the mail alone.</summary>
         [Fact]
-        public void A10_MuteSaysWindowsSearchIsRequired()
+        public void MuteSaysWindowsSearchIsRequired()
         {
             MailItem mail = host.Tagged(inbox, "A10 mute me");
             host.SelectAndWait(inbox, mail);
@@ -608,7 +608,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A11_RenamingATagInItsEditorRenamesItOnEveryTaggedItem()
+        public void RenamingATagInItsEditorRenamesItOnEveryTaggedItem()
         {
             host.PersonalTag("A11-Old");
             MailItem mail = host.Tagged(inbox, "A11 rename", "A11-Old");
@@ -630,7 +630,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         [Fact]
-        public void A12_TaggingAGroupMessageSendsItsNewTagsToTheServer()
+        public void TaggingAGroupMessageSendsItsNewTagsToTheServer()
         {
             using (ServerProcess server = new ServerProcess())
             {
