@@ -5,7 +5,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// AttachmentChecker (C3's check, which the licence keeps from the send here): the keywords from the settings are
+    /// AttachmentChecker (the attachment reminder's check, which the licence keeps from the send here): the keywords from the settings are
     /// looked for in the body before a quoted "From:" and then in the subject; a match with nothing attached asks, and
     /// only "No" (don't send without it) stops the send. An empty keyword setting asks about nothing.
     /// </summary>

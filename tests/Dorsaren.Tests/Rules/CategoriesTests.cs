@@ -7,7 +7,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// Categories, the tags' side of Outlook's master category list (B3): tags without a category get one in their
+    /// Categories, the tags' side of Outlook's master category list: tags without a category get one in their
     /// colour (a name differing only in case is the same category); Outlook's colours go to the tags' settings.
     /// </summary>
     [Collection("Addin")]

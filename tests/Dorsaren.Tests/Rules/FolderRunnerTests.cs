@@ -12,7 +12,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// TagAutoAssignmentFolderRunner (B6's "run now"): every item of the chosen folders is checked, other kinds of items
+    /// TagAutoAssignmentFolderRunner (a rule's "run now"): every item of the chosen folders is checked, other kinds of items
     /// among the mail included, only the matching ones are tagged and counted; a stopped run tags nothing more, and the
     /// progress window is told the run is over in every case.
     /// </summary>

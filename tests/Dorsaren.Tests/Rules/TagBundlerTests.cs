@@ -11,7 +11,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// TagBundler, the tag tree of the Options window (B1): a tag moves among its siblings and a new one is put at the
+    /// TagBundler, the tag tree of the Options window: a tag moves among its siblings and a new one is put at the
     /// chosen tag's place; deleting asks first and, once agreed, takes the tag off the mail too; renaming renames it on
     /// the mail when agreed.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// TagImporter (B4, B7): Outlook's categories become personal tags, trimmed, blank ones and tags already there
+    /// TagImporter: Outlook's categories become personal tags, trimmed, blank ones and tags already there
     /// left out; the tags of the first version are read from its tags file (none when it is missing or broken).
     /// </summary>
     [Collection("Addin")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Dorsaren.Tests.Rules
 {
     /// <summary>
-    /// The steps of WatchedFolderEvents (mail arriving, C6) and WatchedSentFolderEvents (sent mail, C5): a mail is
+    /// The steps of WatchedFolderEvents (mail arriving) and WatchedSentFolderEvents (sent mail): a mail is
     /// handled once however many watched folders it passes; mail of a watched conversation takes its tags, of a muted
     /// one goes to the muted folder; a sent mail waiting for its tag's move goes there unless moves of sent mail are off.
     /// </summary>
