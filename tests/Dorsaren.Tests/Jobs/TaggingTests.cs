@@ -17,7 +17,7 @@ using static Dorsaren.Tests.UiSteps;
 
 namespace Dorsaren.Tests.Jobs
 {
-    /// <summary>Jobs A1-A12: tagging Outlook items.</summary>
+    /// <summary>Tagging Outlook items.</summary>
     [Collection("Addin")]
     public class TaggingTests
     {
@@ -30,7 +30,7 @@ namespace Dorsaren.Tests.Jobs
             inbox = host.Folder(OlDefaultFolders.olFolderInbox);
         }
 
-        /// <summary>The tagger embedded above the mail list (A2), showing the tags of the selection.</summary>
+        /// <summary>The tagger embedded above the mail list, showing the tags of the selection.</summary>
         private Tagger EmbeddedTagger
         {
             get { return host.Ui(() => Find<Tagger>(host.Windows<ADXExplorerTaggerForm>().Single())); }
@@ -154,7 +154,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 as Outlook closes: one new tag typed into the tagger with Return, the New Tags question
+        /// The embedded tagger as Outlook closes: one new tag typed into the tagger with Return, the New Tags question
         /// answered Yes, its settings window closed with OK, then Outlook's window closed with no other click: the tagger
         /// loses the focus as the window goes, and the mail has the tag.
         /// </summary>
@@ -187,7 +187,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 after Options: Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
+        /// The embedded tagger after Options: Configure... clicked on the Dorsaren tab and Options closed with Cancel; a click on
         /// the mail and on the tagger above the list puts the keys typed next there, and Return tags the mail.
         /// </summary>
         [Fact]
@@ -211,7 +211,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// A2 after an open mail: the mail opened, its tagger clicked and given the keyboard, its window
+        /// The embedded tagger after an open mail: the mail opened, its tagger clicked and given the keyboard, its window
         /// closed; a click on the mail and on the tagger above the list puts the keys typed next there, and Return tags it.
         /// </summary>
         [Fact]
@@ -265,7 +265,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal("A2-Travel", host.Ui(() => mail.Categories));
         }
 
-        /// <summary>A2: of the tags that match what is typed, the tagger's suggestions show the first twelve.</summary>
+        /// <summary>Of the tags that match what is typed, the tagger's suggestions show the first twelve.</summary>
         [Fact]
         public void TaggerSuggestsAtMostTwelveTags()
         {
@@ -407,7 +407,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>Puts a new tag on the ribbon's tag bar (A4) and gives a click on its button.</summary>
+        /// <summary>Puts a new tag on the ribbon's tag bar and gives a click on its button.</summary>
         private Action TagBarButton(string name)
         {
             host.Ui(() =>
@@ -439,7 +439,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal(new[] { "Finance", "" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
 
-        /// <summary>A4: the Home tab, clicked in the explorer, shows the add-in's Tag Bar group once (the add-in adds it to the tab twice).</summary>
+        /// <summary>The Home tab, clicked in the explorer, shows the add-in's Tag Bar group once (the add-in adds it to the tab twice).</summary>
         [Fact]
         public void HomeTabShowsTheTagBarGroupOnce()
         {
@@ -481,7 +481,7 @@ namespace Dorsaren.Tests.Jobs
             host.PersonalTag("A5-Salad");
             MailItem one = host.Tagged(inbox, "A5 salad", "A5-Salad");
             MailItem two = host.Tagged(inbox, "A5 other", "Finance");
-            // The inbox shown (A8 leaves another folder shown), with the mail's tags in the tagger.
+            // The inbox shown (tagging a folder's contents leaves another folder shown), with the mail's tags in the tagger.
             host.Ui(() => host.Explorer.CurrentFolder = inbox);
             host.SelectAndWait(inbox, one);
             Assert.True(host.WaitFor(() => host.Ui(() => EmbeddedTagger.TagsString) == "A5-Salad"));
@@ -576,7 +576,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal(new[] { "A8-Bulk, A8 Bulk", "Finance, A8-Bulk, A8 Bulk" }, host.Ui(() => new[] { one.Categories, two.Categories }));
         }
 
-        /// <summary>A9 needs the Professional edition (and Windows Search): its check runs first and refuses.</summary>
+        /// <summary>Watching a conversation needs the Professional edition (and Windows Search): its check runs first and refuses.</summary>
         [Fact]
         public void WatchingAConversationIsRefusedOutsideTheProfessionalEdition()
         {
@@ -592,7 +592,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal(0, host.Ui(() => host.Addin.Configuration.WatchedConversations.Count));
         }
 
-        /// <summary>A10 needs Windows Search, which is not here: the add-in says so and leaves the mail alone.</summary>
+        /// <summary>Muting a conversation needs Windows Search, which is not here: the add-in says so and leaves the mail alone.</summary>
         [Fact]
         public void MuteSaysWindowsSearchIsRequired()
         {
@@ -645,7 +645,7 @@ namespace Dorsaren.Tests.Jobs
                 });
                 try
                 {
-                    // The local copy of the group message that opening it from a group search makes (D2).
+                    // The local copy of the group message that opening it from a group search makes.
                     MailItem message = host.Ui(() => (MailItem)host.Addin.DefaultSearchHandler.LoadServerItemFromUrl(
                         server.Root + "groups/team@groups.example/messages/0003"));
                     string localTags = host.Ui(() => message.Categories);
