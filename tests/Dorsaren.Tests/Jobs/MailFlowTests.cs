@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Dorsaren.Tests.Jobs
 {
-    /// <summary>C1–C7: what the add-in does to mail being sent and mail arriving.</summary>
+    /// <summary>What the add-in does to mail being sent and mail arriving.</summary>
     [Collection("Addin")]
     public class MailFlowTests : IDisposable
     {
@@ -84,7 +84,7 @@ namespace Dorsaren.Tests.Jobs
             return made[made.Count - 1];
         }
 
-        /// <summary>C1: the public tags of a sent mail travel with it as the Comment header, the comment property and a tagline.</summary>
+        /// <summary>The public tags of a sent mail travel with it as the Comment header, the comment property and a tagline.</summary>
         [Fact]
         public void SentMailCarriesItsPublicTags()
         {
@@ -96,7 +96,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.EndsWith("Tags: Itinerary", host.Ui(() => sent.Body).TrimEnd());
         }
 
-        /// <summary>C1 from the message window: a tag typed into its tagger goes with the mail its Send button sends.</summary>
+        /// <summary>From the message window: a tag typed into its tagger goes with the mail its Send button sends.</summary>
         [Fact]
         public void TagTypedIntoTheMessageWindowGoesWithTheMail()
         {
@@ -129,7 +129,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>C2: an untagged mail is offered for tagging on send; the tags typed there go on the mail and become personal tags.</summary>
+        /// <summary>An untagged mail is offered for tagging on send; the tags typed there go on the mail and become personal tags.</summary>
         [Fact]
         public void UntaggedMailIsTaggedFromTheSuggestionsDialog()
         {
@@ -167,7 +167,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>C3 (Pro): the reminder is a Pro feature; here the licence check holds, so the mail goes without asking.</summary>
+        /// <summary>The missing-attachment reminder is a Pro feature; here the licence check holds, so the mail goes without asking.</summary>
         [Fact]
         public void AttachmentReminderIsLeftOutWithoutAProLicence()
         {
@@ -189,7 +189,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>C4: a TeamFeed group chosen in the publish box of the message being written goes as a CC recipient.</summary>
+        /// <summary>A TeamFeed group chosen in the publish box of the message being written goes as a CC recipient.</summary>
         [Fact]
         public void GroupChosenToPublishToIsAddedAsCc()
         {
@@ -227,7 +227,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>C5: a private tag is kept off the wire and put back on the sent copy once Sent Items gets it.</summary>
+        /// <summary>A private tag is kept off the wire and put back on the sent copy once Sent Items gets it.</summary>
         [Fact]
         public void SentCopyGetsItsPrivateTagsBack()
         {
@@ -239,7 +239,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.DoesNotContain("Diary", Header(sent));
         }
 
-        /// <summary>C7: a folder chosen in Options › Settings › Incoming Mail Folders is watched after OK: mail arriving there is processed.</summary>
+        /// <summary>A folder chosen in Options › Settings › Incoming Mail Folders is watched after OK: mail arriving there is processed.</summary>
         [Fact]
         public void FolderChosenInOptionsIsWatched()
         {
@@ -285,7 +285,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>C6: mail arriving in the Inbox gets its sender's traveling tags and the tags of the rules it matches.</summary>
+        /// <summary>Mail arriving in the Inbox gets its sender's traveling tags and the tags of the rules it matches.</summary>
         [Fact]
         public void IncomingMailIsTaggedFromTravelingTagsAndRules()
         {

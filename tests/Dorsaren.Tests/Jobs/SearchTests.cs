@@ -23,7 +23,7 @@ namespace Dorsaren.Tests.Jobs
             this.host = host;
         }
 
-        /// <summary>D1: the ribbon's Search opens the search window, whose locations drop-down shows its tree of places; a
+        /// <summary>The ribbon's Search opens the search window, whose locations drop-down shows its tree of places; a
         /// keyword search everywhere lists the TeamFeed messages found on the server, and its local part answers that
         /// Windows Search is required.</summary>
         [Fact]
@@ -66,7 +66,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>D2: opening a TeamFeed message found by a search brings it from the server into Outlook (as a
+        /// <summary>Opening a TeamFeed message found by a search brings it from the server into Outlook (as a
         /// received message in Drafts) and shows it.</summary>
         [Fact]
         public void OpeningAGroupResultShowsTheServerMessage()
@@ -92,7 +92,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>D3: keywords entered in the quick-search box open the Dorsaren Search folder, whose search view takes
+        /// <summary>Keywords entered in the quick-search box open the Dorsaren Search folder, whose search view takes
         /// them and searches; its local search answers that Windows Search is required.</summary>
         [Fact]
         public void QuickSearchSearchesInTheDorsarenSearchFolder()
@@ -121,7 +121,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>D1 in Outlook 2007: Ctrl+Q puts the keyboard in the quick-search box shown on the Dorsaren command bar;
+        /// <summary>Search in Outlook 2007: Ctrl+Q puts the keyboard in the quick-search box shown on the Dorsaren command bar;
         /// keywords typed there and Return open the search window with them, whose local search asks for Windows Search.</summary>
         [Fact]
         public void CtrlQTypesIntoTheCommandBarQuickSearchBox()
@@ -149,7 +149,7 @@ namespace Dorsaren.Tests.Jobs
             host.Ui(() => host.Addin.SearchForm.Close());
         }
 
-        /// <summary>D4: a TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of
+        /// <summary>A TeamFeed alert made from the search window is stored on the server, listed on the Alerts page of
         /// the TeamFeed settings, and removed from the server when removed there and saved.</summary>
         [Fact]
         public void AlertIsCreatedListedAndDeleted()
@@ -174,7 +174,7 @@ namespace Dorsaren.Tests.Jobs
             });
         }
 
-        /// <summary>D4: New Alert takes the keywords typed in the box, though no search of them was run.</summary>
+        /// <summary>New Alert takes the keywords typed in the box, though no search of them was run.</summary>
         [Fact]
         public void AlertTakesTheKeywordsTypedButNotSearched()
         {
