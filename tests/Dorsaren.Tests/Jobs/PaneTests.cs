@@ -23,7 +23,7 @@ namespace Dorsaren.Tests.Jobs
             this.host = host;
         }
 
-        /// <summary>E1: the ribbon's Conversation button opens the reader on the selected mail's conversation; its
+        /// <summary>The ribbon's Conversation button opens the reader on the selected mail's conversation; its
         /// conversation search needs Windows Search, so the reader shows its message page (the "Windows Search Required"
         /// text, which Mono's engineless WebBrowser drops) with no messages, and nothing to open.</summary>
         [Fact]
@@ -45,7 +45,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E2: the ribbon's Filter button shows the filter pane; a click on "Tagged" there filters the current
+        /// <summary>The ribbon's Filter button shows the filter pane; a click on "Tagged" there filters the current
         /// folder's view to the items with categories (a DASL filter in the view's XML), on "Not Tagged" to those without,
         /// and Clear removes it.</summary>
         [Fact]
@@ -62,7 +62,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.Equal("", host.Ui(() => inbox.View.Filter));
         }
 
-        /// <summary>E2 by its hotkey, pressed in the mail list: the filter pane shows with the keyboard in its tag box.</summary>
+        /// <summary>The filter hotkey, pressed in the mail list: the filter pane shows with the keyboard in its tag box.</summary>
         [Fact]
         public void FilterHotkeyShowsTheFilterPaneWithTheKeyboardInItsTagBox()
         {
@@ -73,7 +73,7 @@ namespace Dorsaren.Tests.Jobs
             Assert.True(host.Ui(() => AddinHost.Find<Forms.TagTextBoxSelector>(host.Addin.formsManagerHandler.adxExplorerFilter.GetCurrentForm()).ContainsFocus));
         }
 
-        /// <summary>E3: the filter pane's Search Folder button saves its "Tagged" filter as an Outlook search folder over
+        /// <summary>The filter pane's Search Folder button saves its "Tagged" filter as an Outlook search folder over
         /// the mailbox's folders, which holds the tagged mails and not the others.</summary>
         [Fact]
         public void FilterIsSavedAsASearchFolder()
@@ -111,7 +111,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E4: the info pane shows a card for the selected mail's sender, whose menu button opens the card's menu;
+        /// <summary>The info pane shows a card for the selected mail's sender, whose menu button opens the card's menu;
         /// a sender not in Contacts is offered "Add to Contacts", which opens a new contact filled from the mail.</summary>
         [Fact]
         public void ContactPaneShowsTheSenderAndAddsThemToContacts()
@@ -144,7 +144,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E4: "Add to Contacts" fills the new contact's phones from the mail's quoted part only when that part
+        /// <summary>"Add to Contacts" fills the new contact's phones from the mail's quoted part only when that part
         /// is from the sender; a one-word sender name that is not in its From line takes none of that writer's numbers.</summary>
         [Fact]
         public void ContactPaneAddsNoPhoneOfAnotherWriter()
@@ -172,7 +172,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E4: words typed into the contact pane's search box (Enter) start that person's conversation search with
+        /// <summary>Words typed into the contact pane's search box (Enter) start that person's conversation search with
         /// them at once; without Windows Search that search ends with an error, and the list then stops showing
         /// "Searching...".</summary>
         [Fact]
@@ -213,7 +213,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E5: for the sender of the selected mail who shares a TeamFeed group, the people pane's tag cloud lists
+        /// <summary>For the sender of the selected mail who shares a TeamFeed group, the people pane's tag cloud lists
         /// the tags of their messages in that group, as the server counts them.</summary>
         [Fact]
         public void PeoplePaneShowsTheSendersTeamFeedTags()
@@ -257,7 +257,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>E6: choosing "right of the mail list" in the ribbon's contact pane menu re-docks the info pane there,
+        /// <summary>Choosing "right of the mail list" in the ribbon's contact pane menu re-docks the info pane there,
         /// keeps the choice in the settings and checks only that menu entry.</summary>
         [Fact]
         public void ContactPaneMenuRedocksThePaneAndKeepsTheChoice()
