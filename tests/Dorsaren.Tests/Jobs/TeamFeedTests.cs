@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Dorsaren.Tests.Jobs
 {
-    /// <summary>The TeamFeed jobs (F1-F7): the add-in against the server stand-in on a free local port.</summary>
+    /// <summary>The TeamFeed jobs: the add-in against the server stand-in on a free local port.</summary>
     [Collection("Addin")]
     public class TeamFeedTests
     {
@@ -18,7 +18,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F1: Sign In in the ribbon, the sign-in form's advanced panel pointed at the server, no proxy: the add-in is
+        /// Sign In in the ribbon, the sign-in form's advanced panel pointed at the server, no proxy: the add-in is
         /// signed in and the sync that follows brings Alice's groups from the server, one made there just before
         /// included. Sign Out in the same form ends the session and forgets the password.
         /// </summary>
@@ -41,7 +41,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F2: the TeamFeed settings page takes the server address and a manual proxy with its sign-in; OK applies them
+        /// The TeamFeed settings page takes the server address and a manual proxy with its sign-in; OK applies them
         /// to the connection and to every web request, and keeps them in the user's settings.
         /// </summary>
         [Fact]
@@ -86,7 +86,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F2: with the TeamFeed address emptied (the box keeps the focus and shows its error), a real click on OK is
+        /// With the TeamFeed address emptied (the box keeps the focus and shows its error), a real click on OK is
         /// refused; a valid address typed back and another field clicked clear the error; a click on Cancel closes the
         /// window without saving: the address is still the one before.
         /// </summary>
@@ -126,7 +126,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F3: Alice's edit of the Team group's tags meets another admin's edit on the server: the sync reports the
+        /// Alice's edit of the Team group's tags meets another admin's edit on the server: the sync reports the
         /// conflict on the status button, which opens the conflict list; keeping her copy puts it on the server.
         /// </summary>
         [Fact]
@@ -178,7 +178,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F4: on the Groups page of TeamFeed Settings, Alice invites Bob, and Carol who has no account, to her Projects
+        /// On the Groups page of TeamFeed Settings, Alice invites Bob, and Carol who has no account, to her Projects
         /// group (the invite dialog's captions in their own colours); OK sends the invitations to the server and an
         /// invitation mail to Bob from Outlook; Carol's account-creation mail is offered and, with Yes, sent to her.
         /// </summary>
@@ -237,7 +237,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F4: New Group on the Groups page without a name is refused with the error mark beside the address; with a name
+        /// New Group on the Groups page without a name is refused with the error mark beside the address; with a name
         /// and address the group is made and the mark goes.
         /// </summary>
         [Fact]
@@ -269,7 +269,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F5: the Status button's window posts Alice's status to the Team group, chosen with the mouse in the group
+        /// The Status button's window posts Alice's status to the Team group, chosen with the mouse in the group
         /// drop-down; the add-in reads it back from the server, and the group is remembered for the next status.
         /// </summary>
         [Fact]
@@ -304,7 +304,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F6: a TeamFeed message link opened through the add-in's public call while signed out: Alice agrees to sign
+        /// A TeamFeed message link opened through the add-in's public call while signed out: Alice agrees to sign
         /// in, and the server's message opens in a mail window; closing the window removes the temporary item.
         /// </summary>
         [Fact]
@@ -342,7 +342,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F7 at start, before any sign-in: the add-in asks the TeamFeed server its settings name whether its user has an
+        /// At start, before any sign-in: the add-in asks the TeamFeed server its settings name whether its user has an
         /// account. The host points that address (as the licence server's) at the local server, which gets the question.
         /// </summary>
         [Fact]
@@ -352,7 +352,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// F7: Create TeamFeed Account, for a user whose account is not verified yet, on a server that does not know
+        /// Create TeamFeed Account, for a user whose account is not verified yet, on a server that does not know
         /// her: she accepts the terms and activates; the account is made on the server and the add-in counts it as
         /// verified, in its settings too.
         /// </summary>
