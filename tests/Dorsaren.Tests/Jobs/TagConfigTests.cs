@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Dorsaren.Tests.Jobs
 {
-    /// <summary>B1–B7: the tag configuration of the Options window and the tools around it.</summary>
+    /// <summary>The tag configuration of the Options window and the tools around it.</summary>
     [Collection("Addin")]
     public class TagConfigTests
     {
@@ -69,7 +69,7 @@ namespace Dorsaren.Tests.Jobs
             return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
-        /// <summary>B1's entry: every control of the Dorsaren ribbon tab can be clicked in the explorer window, and Configure... opens Options.</summary>
+        /// <summary>Every control of the Dorsaren ribbon tab can be clicked in the explorer window, and Configure... opens Options.</summary>
         [Fact]
         public void EveryRibbonControlCanBeClickedAndConfigureOpensOptions()
         {
@@ -96,7 +96,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B1: a child tag added under the personal tags (with the tag tree's add-child button, seen by its face and
+        /// <summary>A child tag added under the personal tags (with the tag tree's add-child button, seen by its face and
         /// border) and made private in the Options window is the add-in's after OK.</summary>
         [Fact]
         public void TagAddedInOptionsIsKeptOnOk()
@@ -137,7 +137,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B1, B3: a colour chosen for a tag in the Options window is its Outlook category's after OK.</summary>
+        /// <summary>A colour chosen for a tag in the Options window is its Outlook category's after OK.</summary>
         [Fact]
         public void TagColourChosenInOptionsReachesItsCategoryOnOk()
         {
@@ -158,7 +158,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B1: a tag renamed in the Options window (F2) keeps its colour in its Outlook category after OK.</summary>
+        /// <summary>A tag renamed in the Options window (F2) keeps its colour in its Outlook category after OK.</summary>
         [Fact]
         public void TagRenamedInOptionsKeepsItsCategorysColour()
         {
@@ -189,7 +189,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B1: a tag moved up in the Options window's tag tree (its Up button) stays the highlighted node, as it
+        /// <summary>A tag moved up in the Options window's tag tree (its Up button) stays the highlighted node, as it
         /// stays the node the window works on.</summary>
         [Fact]
         public void TagMovedInOptionsStaysHighlighted()
@@ -213,7 +213,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B1: the Options window's status panel, shared by the Tools &amp; Support and Settings pages, stays shown as
+        /// <summary>The Options window's status panel, shared by the Tools &amp; Support and Settings pages, stays shown as
         /// the one goes to the other.</summary>
         [Fact]
         public void StatusPanelSharedByTwoOptionsPagesStaysShown()
@@ -232,7 +232,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B2: tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
+        /// <summary>Tags put on the tag bar in the Options window, reordered in its Tag Bar window, are the bar's tags in that order after OK.</summary>
         [Fact]
         public void TagBarTagsChosenAndOrderedInOptions()
         {
@@ -276,7 +276,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B2 in Outlook 2007, where the tag bar is a command bar: with a tag on it, another one put on it in Options is kept on OK.</summary>
+        /// <summary>In Outlook 2007, where the tag bar is a command bar: with a tag on it, another one put on it in Options is kept on OK.</summary>
         [Fact]
         public void TagPutOnTheCommandBarTagBarInOptionsIsKeptOnOk()
         {
@@ -409,7 +409,7 @@ namespace Dorsaren.Tests.Jobs
             });
         }
 
-        /// <summary>B5: a rule made in the auto-assigned tags window (from the ribbon) is the add-in's after OK.</summary>
+        /// <summary>A rule made in the auto-assigned tags window (from the ribbon) is the add-in's after OK.</summary>
         [Fact]
         public void RuleMadeInTheAutoAssignWindowIsKept()
         {
@@ -439,7 +439,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B5: the field name and comparison chosen for a new rule on the Options page are the rule's after OK.</summary>
+        /// <summary>The field name and comparison chosen for a new rule on the Options page are the rule's after OK.</summary>
         [Fact]
         public void RuleFieldAndComparisonChosenInOptionsAreKept()
         {
@@ -471,7 +471,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B5: the auto-assigned tags window opened from a mail's context menu opens the new rule with that mail's sender, and a field chosen takes its value from the mail.</summary>
+        /// <summary>The auto-assigned tags window opened from a mail's context menu opens the new rule with that mail's sender, and a field chosen takes its value from the mail.</summary>
         [Fact]
         public void RuleMadeFromAMailTakesItsValueFromTheMail()
         {
@@ -496,7 +496,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B5, B6: a rule left without tags in the auto-assigned tags window is not kept on OK.</summary>
+        /// <summary>A rule left without tags in the auto-assigned tags window is not kept on OK.</summary>
         [Fact]
         public void RuleWithoutTagsIsNotKeptOnOk()
         {
@@ -514,7 +514,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B6: "run now" on a rule in the Options window tags the matching mail of the current folder and reports how many.</summary>
+        /// <summary>"Run now" on a rule in the Options window tags the matching mail of the current folder and reports how many.</summary>
         [Fact]
         public void RuleRunNowTagsTheMatchingMailOfTheFolder()
         {
@@ -557,7 +557,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// B7 [WDS]: on the Tools page, adding brackets to the tag names on the mail needs Windows Search, which is absent
+        /// On the Tools page, adding brackets to the tag names on the mail needs Windows Search, which is absent
         /// here: the add-in says so and leaves the mail as it was; importing the Outlook categories (no Windows Search
         /// needed) makes them tags, kept on OK.
         /// </summary>
@@ -590,7 +590,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B3: after a sync with the server, the Outlook category of a tag takes the tag's colour.</summary>
+        /// <summary>After a sync with the server, the Outlook category of a tag takes the tag's colour.</summary>
         [Fact]
         public void CategoryTakesItsTagsColourAfterASync()
         {
@@ -619,7 +619,7 @@ namespace Dorsaren.Tests.Jobs
             }
         }
 
-        /// <summary>B4: once the installer asks for it, the next sync makes the Outlook categories tags, and marks the import done.</summary>
+        /// <summary>Once the installer asks for it, the next sync makes the Outlook categories tags, and marks the import done.</summary>
         [Fact]
         public void CategoriesBecomeTagsAfterTheInstallerAsks()
         {
