@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Dorsaren.Tests.Jobs
 {
-    /// <summary>Licence, settings, support and lifecycle jobs (G1-G8).</summary>
+    /// <summary>Licence, settings, support and lifecycle jobs.</summary>
     [Collection("Addin")]
     public class LifecycleTests
     {
@@ -17,7 +17,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G1: the trial is over (its notice was shown at start); Upgrade to Professional sends a well-formed code to the
+        /// The trial is over (its notice was shown at start); Upgrade to Professional sends a well-formed code to the
         /// licence server, which refuses it: the form says so, no licence is stored and the edition stays Standard.
         /// </summary>
         [Fact]
@@ -54,7 +54,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G2: Configure..., the Settings page, scrolled down with the mouse wheel: the filter hotkey set to Ctrl+Shift+J;
+        /// Configure..., the Settings page, scrolled down with the mouse wheel: the filter hotkey set to Ctrl+Shift+J;
         /// OK stores it in the user's configuration and binds it, so that key pressed in Outlook reaches the add-in and the
         /// old one no longer does.
         /// </summary>
@@ -97,7 +97,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G3: Request Support opens a mail to support holding the environment report, for the user to describe the
+        /// Request Support opens a mail to support holding the environment report, for the user to describe the
         /// problem and send.
         /// </summary>
         [Fact]
@@ -122,7 +122,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G4: the stand-alone report a support tool asks the add-in's assembly for (the setup example's report): the
+        /// The stand-alone report a support tool asks the add-in's assembly for (the setup example's report): the
         /// support mail's checks, then the COM registration (the add-in is not registered here) and the add-in's registry
         /// keys.
         /// </summary>
@@ -138,7 +138,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G5: Check for Updates against the server's ClientUpdateCheck.xml, which names a newer version: the add-in
+        /// Check for Updates against the server's ClientUpdateCheck.xml, which names a newer version: the add-in
         /// offers the download and marks the button; the offer declined, no browser is started.
         /// </summary>
         [Fact]
@@ -172,7 +172,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G6: Help asks the Windows help viewer (hh.exe, a recorder of its arguments on the PATH here) for the welcome
+        /// Help asks the Windows help viewer (hh.exe, a recorder of its arguments on the PATH here) for the welcome
         /// topic of the add-in's help file; About shows the add-in's version and its edition, Standard.
         /// </summary>
         [Fact]
@@ -205,7 +205,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G6/G7: Getting Started on the welcome note asks the help viewer for the welcome topic; the start puts the
+        /// Getting Started on the welcome note asks the help viewer for the welcome topic; the start puts the
         /// viewer's stand-in where Mono finds hh.exe (first on the PATH), so the click returns and the program runs on.
         /// </summary>
         [Fact]
@@ -229,7 +229,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G8: the installer's custom action given a new user data folder, run by the setup example as Windows Installer
+        /// The installer's custom action given a new user data folder, run by the setup example as Windows Installer
         /// runs it: the user data of the previous install (named beside the assembly) is copied there, the folder is
         /// stored as the user's data location (roaming and local) and the logged steps are printed.
         /// </summary>

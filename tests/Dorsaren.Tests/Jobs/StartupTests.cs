@@ -19,7 +19,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G7: the first start creates the add-in's folders, puts its welcome mail into the Inbox and shows its welcome;
+        /// The first start creates the add-in's folders, puts its welcome mail into the Inbox and shows its welcome;
         /// the module is the current instance.
         /// </summary>
         [Fact]
@@ -42,7 +42,7 @@ namespace Dorsaren.Tests.Jobs
         }
 
         /// <summary>
-        /// G7: the warning that the add-in did not start completely is laid out around its long message, so a click in the
+        /// The warning that the add-in did not start completely is laid out around its long message, so a click in the
         /// middle of its OK button reaches the button and closes the warning.
         /// </summary>
         [Fact]
