@@ -259,7 +259,7 @@ namespace Dorsaren.Tests.Jobs
             host.Ui(() => box.Focus());
             host.Type(box, "A2-Trav");
             Assert.Equal("A2-Trav", host.Ui(() => box.Text));
-            Assert.True(host.Ui(() => host.Windows<TagTextBoxSelectorPopupForm>().Single().Visible));
+            Assert.True(host.Ui(() => host.Windows<TagTextBoxSelectorPopupForm>().Single(p => p.carrierControl == box).Visible));
             // Return takes the suggestion, the next one tags the mail.
             host.Type(box, null, "Return Return");
             Assert.Equal("A2-Travel", host.Ui(() => mail.Categories));
@@ -274,9 +274,9 @@ namespace Dorsaren.Tests.Jobs
             MailItem mail = host.Tagged(inbox, "A2 many suggestions");
             host.SelectAndWait(inbox, mail);
             TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
-            host.Ui(() => box.Focus());
+            host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
             host.Type(box, "A2-Many");
-            TagTextBoxSelectorPopupForm popup = host.Windows<TagTextBoxSelectorPopupForm>().Single();
+            TagTextBoxSelectorPopupForm popup = host.Windows<TagTextBoxSelectorPopupForm>().Single(p => p.carrierControl == box);
             Assert.Equal(12, host.Ui(() => Find<ListBoxControl>(popup).Items.Count));
             // Return takes the first suggestion, the next one tags the mail.
             host.Type(box, null, "Return Return");
@@ -334,7 +334,7 @@ namespace Dorsaren.Tests.Jobs
             MailItem mail = host.Tagged(inbox, "A2 ask me");
             host.SelectAndWait(inbox, mail);
             TagTextBoxSelector box = host.Ui(() => Find<TagTextBoxSelector>(EmbeddedTagger));
-            host.Ui(() => box.Focus());
+            host.ClickAt(box, host.Ui(() => Center(box.ClientRectangle)));
             host.Type(box, "A2-Alpha");
             using (new Answers(host, "buttonYes"))
             {
