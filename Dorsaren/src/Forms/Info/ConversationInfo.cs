@@ -901,13 +901,10 @@ namespace Dorsaren.Forms.Info
                                     info.ItemDate = (System.DateTime)reader.GetValue(0);
                                     info.EntryURL = reader.GetValue(1) as string;
                                     info.Subject = ScrubSubjectLine(reader.GetValue(3) as string);
-                                    // maxSummaryMessages is 10, so GetValue(maxSummaryMessages)
-                                    // reads column 10, System.Search.AutoSummary. Changing that
-                                    // constant also changes which column feeds the preview.
                                     info.ConversationSummary = ToFromDatePlusPreviewLine(reader.GetValue(9) as string[],
                                                                                          reader.GetValue(5) as string[], 
                                                                                          (System.DateTime)reader.GetValue(0),
-                                                                                         GetToolTipPreview(reader.GetValue(maxSummaryMessages) as string));
+                                                                                         GetToolTipPreview(reader.GetValue(10) as string));
                                     info.FileType = reader.GetValue(12) as string;
                                     localItems.Add(info);
                                     // In attachment mode ConversationId is never set, so a null is
@@ -937,7 +934,7 @@ namespace Dorsaren.Forms.Info
                                                 foundItem.ConversationSummary += ToFromDatePlusPreviewLine(reader.GetValue(9) as string[],
                                                                                         reader.GetValue(5) as string[], 
                                                                              (System.DateTime)reader.GetValue(0),
-                                                                             GetToolTipPreview(reader.GetValue(maxSummaryMessages) as string));
+                                                                             GetToolTipPreview(reader.GetValue(10) as string));
 
                                             var hasAttachmentValue = reader.GetValue(11);
                                             if (hasAttachmentValue is bool)
@@ -956,7 +953,7 @@ namespace Dorsaren.Forms.Info
                                         info.ConversationSummary = ToFromDatePlusPreviewLine(reader.GetValue(9) as string[],
                                                                                  reader.GetValue(5) as string[],
                                                                                  (System.DateTime)reader.GetValue(0),
-                                                                                     GetToolTipPreview(reader.GetValue(maxSummaryMessages) as string));
+                                                                                     GetToolTipPreview(reader.GetValue(10) as string));
                                         info.MessageCount = 1;
 
                                         var hasAttachmentValue = reader.GetValue(11);
