@@ -102,6 +102,15 @@ namespace Dorsaren.Tests.Rules
                     }
                     Assert.Equal("alice@example.com; team@groups.example", shared.GetFieldValue(OutlookItemFieldName.To));
                 }
+                // The rule editor shows a field's value first; a rule checked on the same item then finds it as shown.
+                foreach (OutlookItemFieldName field in new[] { OutlookItemFieldName.To, OutlookItemFieldName.CC })
+                {
+                    using (OutlookItemPropertiesCache shown = new OutlookItemPropertiesCache(mail, true, false))
+                    {
+                        string value = shown.GetFieldValue(field);
+                        Assert.True(shown.CheckCondition(field, ComparisonType.Is, value), value);
+                    }
+                }
             });
         }
 

@@ -31,11 +31,12 @@ namespace Dorsaren.Domain.TagAutoAssignment
                 return string.Empty;
             }
 
-            // readCompleted is not set here, so until it is set elsewhere every call re-reads all
-            // CC SMTP addresses.
+            // The whole list is read at once, so the cache is complete and a later condition check
+            // appends no address to it again.
             if (!readCompleted)
             {
                 fieldValue = OutlookItemGetPropertiesHelper.GetAllCCSmtpAddresses(item) ?? string.Empty;
+                readCompleted = true;
             }
 
             return fieldValue;

@@ -37,11 +37,12 @@ namespace Dorsaren.Domain.TagAutoAssignment
                 return String.Empty;
             }
 
-            // The helper is only called while readCompleted is false; once it is set, the cached
-            // fieldValue is returned as is.
+            // The helper is only called while readCompleted is false; it reads the whole list, so
+            // the cached fieldValue is returned as is afterwards.
             if (!readCompleted)
             {
                 fieldValue = OutlookItemGetPropertiesHelper.GetAllTOSmtpAddresses(item) ?? String.Empty;
+                readCompleted = true;
             }
 
             return fieldValue;
