@@ -21,10 +21,12 @@ namespace Dorsaren.Model.Tagger
         private readonly string groupEmail;
 
         /// <summary>
-        /// Also serves as the backing field of ShouldTagConversations, so setting that property
-        /// changes how InitialTagActions and CancelDeferredInboxMoveActions behave.
+        /// Decides how InitialTagActions and CancelDeferredInboxMoveActions behave; it also gives
+        /// ShouldTagConversations its first value.
         /// </summary>
         private bool readOnlyInspector;
+
+        private bool shouldTagConversations;
 
         private bool replaceTagsOnItemsByDefault;
 
@@ -43,6 +45,7 @@ namespace Dorsaren.Model.Tagger
             this.groupEmail = groupEmail;
 
             this.readOnlyInspector = readOnlyInspector;
+            this.shouldTagConversations = readOnlyInspector;
             Tags = tags;
             NotOnAllItemsTags = new Dictionary<string, int>();
         }
@@ -105,12 +108,12 @@ namespace Dorsaren.Model.Tagger
         {
             get
             {
-                // Reports the read-only flag, and the setter overwrites that same flag.
-                return readOnlyInspector;
+                // Starts as the read-only flag; setting it leaves that flag as it is.
+                return shouldTagConversations;
             }
             set
             {
-                readOnlyInspector = value;
+                shouldTagConversations = value;
             }
         }
 
