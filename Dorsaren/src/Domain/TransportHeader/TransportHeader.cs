@@ -123,7 +123,7 @@ namespace Dorsaren.Domain.TransportHeader
             {                
                 sb.Append(header.Substring(0, startindex));
             }
-            if (endindex > 0)
+            if (startindex > -1 && endindex > 0)
             {
                 int nEndSkipIndex = endindex + GetInternetHeaderSuffix().Length;
                 // Text after the suffix is kept only when at least two characters remain past it.
@@ -134,7 +134,7 @@ namespace Dorsaren.Domain.TransportHeader
             }
             else
             {
-                // With no suffix found the header comes back unchanged.
+                // With no prefix or no suffix found the header comes back unchanged.
                 return header;
             }
             return sb.ToString().Trim();
