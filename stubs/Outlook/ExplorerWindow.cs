@@ -186,10 +186,12 @@ namespace Microsoft.Office.Interop.Outlook
                 // Windows gives the focus back to the control that had it as the window over the Outlook window (the add-in's,
                 // or an open item's) closes, or to the window itself where none had it. Mono asks a window manager to (with
                 // none, as under Xvfb, the focus is left nowhere, and a click then focuses nothing in the window), and
-                // closing a window refocuses only the outermost of the nested containers that hold that control.
+                // closing a window refocuses only the outermost of the nested containers that hold that control. A control
+                // given the focus since the window closed keeps it, as this may run only after that.
                 if (explorerCovered && active == Explorer)
                 {
-                    if (focusedControl != null && !focusedControl.IsDisposed && !focusedControl.Focused)
+                    Control now = WindowAnswers.Focused(this);
+                    if (focusedControl != null && !focusedControl.IsDisposed && (now == null || now.Contains(focusedControl)))
                         focusedControl.Focus();
                     else
                         KeepFocus(this);
